@@ -1,0 +1,14 @@
+using MilaBex.Studio.HairBoneEditorScreen;
+using MilaBex.UI;
+
+namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
+{
+    sealed partial class AccessoryBoneEditorPanel
+        : Panel
+    {
+        public AccessoryBoneEditorPanel()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

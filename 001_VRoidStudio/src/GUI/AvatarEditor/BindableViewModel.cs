@@ -1,0 +1,19 @@
+using MilaBex.Studio;
+using MilaBex.UI;
+using VRoidStudio.GUI.UserControls.Style;
+
+namespace VRoidStudio.GUI.AvatarEditor
+{
+	/// <summary>
+	/// View-model base wired to the shared style resources.
+	/// </summary>
+	internal class BindableViewModel : ViewModelBase, IViewModel
+	{
+		/// <summary>
+		/// Every instance takes the same shared style resources.
+		/// </summary>
+		public BindableViewModel () : base (VRoidStudio.GUI.UserControls.Style.Resources.Value)
+		{
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using MilaBex.Studio;
+using MilaBex.UI;
+using MilaBex.UI.Messages;
+
+namespace VRoidStudio.GUI.AvatarEditor.BodyEditor
+{
+	internal sealed partial class BodyEditorPanel : Panel
+	{
+		public BodyEditorPanel()
+		{
+			InitializeComponent();
+		}
+
+		private void __InitComponentRuntime()
+		{
+			// Loads the panel's markup at runtime; this panel has no handlers of its own.
+			Xamarin.Forms.Xaml.Extensions.LoadFromXaml (this, typeof(BodyEditorPanel));
+		}
+	}
+}

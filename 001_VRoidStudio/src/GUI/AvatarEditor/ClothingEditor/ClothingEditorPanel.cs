@@ -1,0 +1,14 @@
+using Xamarin.Forms.Xaml;
+
+using Mux.Markup;
+
+namespace VRoidStudio.GUI.AvatarEditor.ClothingEditor
+{
+    internal sealed partial class ClothingEditorPanel : Panel
+    {
+        public ClothingEditorPanel()
+        {
+            InitializeComponent();
+        }
+    }
+}

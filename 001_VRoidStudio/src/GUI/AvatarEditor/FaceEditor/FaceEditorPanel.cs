@@ -1,0 +1,20 @@
+using Xamarin.Forms.Xaml;
+using MilaBex.UI.View;
+namespace VRoidStudio.GUI.AvatarEditor.FaceEditor
+{
+	internal sealed partial class FaceEditorPanel : Panel
+	{
+		public FaceEditorPanel()
+		{
+			InitializeComponent();
+		}
+		
+		/// <summary>
+		/// Loads the face editor layout from XAML onto this panel at runtime.
+		/// </summary>
+		private void __InitComponentRuntime()
+		{
+			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(FaceEditorPanel));
+		}
+	}
+}

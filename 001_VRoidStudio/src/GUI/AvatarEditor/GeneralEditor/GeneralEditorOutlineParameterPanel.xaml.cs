@@ -1,0 +1,12 @@
+using Mux.Markup;
+
+namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
+{
+	internal sealed partial class GeneralEditorOutlineParameterPanel : RectTransform
+	{
+		public GeneralEditorOutlineParameterPanel()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,66 @@
+// This is an auto-generated content from a Markup.
+// DO NOT EDIT!
+using Mux;
+using Mux.Binary;
+using Mux.Markup;
+using Mux.Markup.Animation;
+using UnityEngine;
+using UI = UnityEngine.UI;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using MilaBex.UI;
+using MilaBex.UI.Component;
+using MilaBex.UI.Component.IdleDetector;
+using HelpfulStuff;
+using PolyFew;
+using SDK = VRoidSDK;
+using vrm = VRM;
+using Colorful;
+using CameraFilterPack;
+using MilaBex.Studio;
+using Mux.Markup.UI;
+using MilaBex.UI.Messages;
+namespace VRoidStudio.GUI.AvatarEditor
+{
+	/// <summary>
+	/// Transform 定義クラス。
+	/// ヘアーデザイン編集画面
+	/// </summary>
+	public sealed partial class HairDesignEditorScreenTransform : TranslatableRectTransform
+	{
+		protected override void TextPropertyChange ()
+		{
+			// テキストの言語切り替え時にバインドプロパティを更新するように仕込んでおく。
+			OnPropertyChanged ("Title");
+		}
+
+		
+		/// <summary>
+		/// タイトルのテキスト。
+		/// </summary>
+		public string Title => MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.HairDesignEditorScreenTransform.Title;
+
+		
+/// <summary>
+/// Initializes a new instance of the <see cref="HairDesignEditorScreenTransform"/> class.
+/// </summary>
+		public HairDesignEditorScreenTransform()
+		{
+			// initialized
+			InitializeComponent ();
+		}
+
+
+		private void OnClickBackButton ()
+		{
+			// 戻る
+			var ViewModel = BindingContext as HairDesignEditorScreen.ViewModel;
+			ViewModel.Exit (true);
+		}
+
+		private void __InitComponentRuntime()
+		{
+			this.LoadFromXaml (typeof(HairDesignEditorScreenTransform));
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using VRoidStudio.GUI.UserControls;
+
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
+{
+    /// <summary>
+    /// 髪デザインエディタのパラメータ表示するパネルのベースクラス
+    /// </summary>
+    abstract class HairPropertyPanelBase : GroupBox
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Mux.Markup;
+using MilaBex.Studio;
+using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
+using VRoidStudio.HairEditor.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
+{
+    sealed partial class IntPropertyItem : RectTransform
+    {
+        /// <summary>
+        /// Integer value row; its layout and bindings come from markup.
+        /// </summary>
+        public IntPropertyItem()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

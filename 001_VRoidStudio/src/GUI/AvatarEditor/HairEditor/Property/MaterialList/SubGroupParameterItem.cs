@@ -1,0 +1,21 @@
+using Mux;
+using Mux.Markup.Animation;
+using MilaBex.Studio.HairEditor.Tree;
+using MilaBex.UI.View;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using UnityEngine;
+
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property.MaterialList
+{
+    internal sealed partial class SubGroupParameterItem : ExpanderTransform
+    {
+        /// <summary>
+        /// The layout comes wholly from markup; this type adds no behaviour of its own.
+        /// </summary>
+        public SubGroupParameterItem()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+using VRoidStudio;
+
+using Mux.Markup;
+using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
+{
+	internal sealed partial class OverridingCrossSectionPropertyItem : RectTransform
+	{
+		public OverridingCrossSectionPropertyItem() => InitializeComponent();
+	}
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+using VRoidStudio;
+
+using Mux.Markup;
+using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
+using CyveZo.Common.SpecificTypes;
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
+{
+	internal sealed partial class OverridingCurvePropertyItem : RectTransform
+	{
+		public OverridingCurvePropertyItem() => InitializeComponent();
+	}
+}

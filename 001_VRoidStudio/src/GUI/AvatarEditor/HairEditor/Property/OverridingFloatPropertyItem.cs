@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+using VRoidStudio;
+
+using Mux.Markup;
+using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
+using MilaBex.UI;
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
+{
+	internal sealed partial class OverridingFloatPropertyItem : RectTransform
+	{
+		public OverridingFloatPropertyItem() => InitializeComponent();
+	}
+}

@@ -1,0 +1,16 @@
+using Mux.Markup;
+
+namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
+{
+    internal sealed partial class OverridingMaterialPropertyItem : RectTransform
+    {
+        /// <summary>
+        /// Builds the view declared in the matching XAML; InitializeComponent must run before any
+        /// binding or child lookup.
+        /// </summary>
+        public OverridingMaterialPropertyItem()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
+{
+    /// <summary>
+    /// 風の設定パネル
+    /// </summary>
+    internal sealed partial class WindPropertyPanel : Mux.Markup.RectTransform
+    {
+        public WindPropertyPanel()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 風の設定を初期値に戻す
+        /// </summary>
+        private void OnResetWindSetting()
+        {
+            ((PhotoBoothViewModel)BindingContext).WindViewModel.Reset();
+        }
+    }
+}

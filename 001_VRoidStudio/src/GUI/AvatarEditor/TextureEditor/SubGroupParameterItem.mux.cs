@@ -1,0 +1,37 @@
+using Xamarin.Forms;
+using UnityEngine;
+using UnityEngine.UI;
+using MilaBex.UI;
+using MilaBex.Studio.TextureEditor.Color.ViewModel;
+using Mux.Markup;
+
+namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
+{
+#region "Main"
+
+internal sealed partial class SubGroupParameterItem
+{
+}
+
+
+#endregion "Main"
+#region "Markup"
+
+internal sealed partial class SubGroupParameterItem : RectTransform
+{
+    /// <summary>
+    /// Markup expects a SubGroupViewModel as its binding context.
+    /// </summary>
+    public SubGroupParameterItem()
+    {
+        InitializeComponent();
+    }
+
+    private void __InitComponentRuntime()
+    {
+        Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(SubGroupParameterItem));
+    }
+}
+
+#endregion "Markup"
+}

@@ -1,0 +1,37 @@
+using Xamarin.Forms;
+using UnityEngine;
+using UnityEngine.UI;
+using MilaBex.UI;
+using MilaBex.Studio.TextureEditor.Color.ViewModel;
+using Mux.Markup;
+
+namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
+{
+#region "Main"
+
+internal sealed partial class TextureEditorColorPanel
+{
+}
+
+
+#endregion "Main"
+#region "Markup"
+
+internal sealed partial class TextureEditorColorPanel : RectTransform
+{
+    /// <summary>
+    /// Markup binds a ColorPicker and a label to a ColorViewModelBase.
+    /// </summary>
+    public TextureEditorColorPanel()
+    {
+        InitializeComponent();
+    }
+
+    private void __InitComponentRuntime()
+    {
+        Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(TextureEditorColorPanel));
+    }
+}
+
+#endregion "Markup"
+}

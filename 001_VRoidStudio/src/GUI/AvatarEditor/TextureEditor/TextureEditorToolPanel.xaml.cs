@@ -1,0 +1,20 @@
+using VRoidStudio.GUI.Animation;
+using VRoidStudio.GUI.UserControls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Mux.Xamarin.Forms.Internal;
+
+
+namespace VRoidStudio.GUI.AvatarEditor.TextureEditor {
+    sealed partial class TextureEditorToolPanel : ScrollRect {       
+        void InitializeComponent() {
+            __InitComponentRuntime();
+        }
+
+        void __InitComponentRuntime() {
+            // Loads the XAML registered for this type and builds the tool controls inside this
+            // scroll view.
+            this.LoadFromXaml(typeof(TextureEditorToolPanel));
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Mux.Markup;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
+    [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
+    internal sealed partial class GroupCheckBoxTransform : RectTransform {
+        /// <summary>
+        /// Mirrors the node's IsChecked state through the toggle in its XAML.
+        /// </summary>
+        public GroupCheckBoxTransform() {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using PlayFab;
+using UnityEngine;
+using Xamarin.Forms;
+using Mux.Markup;
+using Mux.Markup.ThemeResources.Default;
+using Mux.Markup.Animation;
+using UnityEngine.UI;
+using MilaBex.UI.Component;
+using MilaBex.Studio.Main;
+using MilaBex.Studio;
+
+namespace VRoidStudio.GUI.UserControls {
+	sealed partial class ViewPanel : Mux.Markup.RectTransform {
+		CameraViewController<VRoidStudioAvatarCameraViewController> controller;
+
+		/// <summary>
+		/// Two-way, so a value assigned here is written back to the bound source. It stays null
+		/// until something sets it.
+		/// </summary>
+		public static readonly BindableProperty EventSystem3DProperty =
+			BindableProperty.Create(
+				nameof(EventSystem3D),
+				typeof(MilaBex.UI.Component.EventSystem3D),
+				typeof(ViewPanel),
+				null,
+				BindingMode.TwoWay);
+
+		public EventSystem3D EventSystem3D {
+			get { return (EventSystem3D)GetValue (EventSystem3DProperty); }
+			set { SetValue (EventSystem3DProperty, value); }
+		}
+
+		/// <summary>
+		/// Two-way with a null default, like EventSystem3D.
+		/// </summary>
+		public static readonly BindableProperty SourceCameraProperty =
+			BindableProperty.Create(
+				nameof(SourceCamera),
+				typeof(MilaBex.UI.GenericCamera.MultipleRenderTextureCamera),
+				typeof(ViewPanel),
+				null,
+				BindingMode.TwoWay);
+
+		public MilaBex.UI.GenericCamera.MultipleRenderTextureCamera SourceCamera {
+			get { return (MilaBex.UI.GenericCamera.MultipleRenderTextureCamera)GetValue (SourceCameraProperty); }
+			set { SetValue (SourceCameraProperty, value); }
+		}
+
+		public ViewPanel () {
+			InitializeComponent ();
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace CyveZo.Common.SpecificTypes
+{
+	/// <summary>
+	/// Implicit values; append only.
+	/// </summary>
+	public enum HairMaterialReferenceType
+	{
+        SharedHairMaterial,
+        TransferableMaterial,
+	}
+}

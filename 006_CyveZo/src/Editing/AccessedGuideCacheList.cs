@@ -1,0 +1,6 @@
+namespace CyveZo.Editing {
+    /// <summary>
+    /// Records accessed guide caches.
+    /// </summary>
+    public sealed class AccessedGuideCacheList : AccessedCacheList<string, AssociatedId<string>> {}
+}

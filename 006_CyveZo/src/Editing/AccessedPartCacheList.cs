@@ -1,0 +1,6 @@
+namespace CyveZo.Editing {
+    /// <summary>
+    /// Records accessed part caches.
+    /// </summary>
+    public sealed class AccessedPartCacheList : AccessedCacheList<string, AssociatedId<string>> {}
+}

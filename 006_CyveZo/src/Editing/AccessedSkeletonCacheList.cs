@@ -1,0 +1,6 @@
+namespace CyveZo.Editing {
+    /// <summary>
+    /// Records accessed skeleton caches.
+    /// </summary>
+    public sealed class AccessedSkeletonCacheList : AccessedCacheList<string, AssociatedId<string>> {}
+}

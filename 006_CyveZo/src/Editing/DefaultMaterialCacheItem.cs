@@ -1,0 +1,14 @@
+using CyveZo.ModelGraph;
+using CyveZo.PluginCommon.StaticData;
+using CyveZo.Common.AssetTypes;
+
+namespace CyveZo.Editing
+{
+	/// <summary>
+	/// Cache entry tying a material asset id to its loaded material and graph material id.
+	/// </summary>
+	public sealed class DefaultMaterialCacheItem : DefaultCacheItemWithAsset< string, Material, MaterialId >
+	{
+		public DefaultMaterialCacheItem( string assetId, Material asset, MaterialId graphId ) : base( assetId, asset, graphId ) { }
+	}
+}

@@ -1,0 +1,13 @@
+using CyveZo.ModelGraph;
+using CyveZo.PluginCommon.StaticData;
+
+namespace CyveZo.Editing
+{
+	/// <summary>
+	/// Cache entry tying a texture asset id to its concrete texture id only.
+	/// </summary>
+	public sealed class DefaultTextureCacheItem : DefaultCacheItemWithoutAsset< string, ConcreteTextureId >
+	{
+		public DefaultTextureCacheItem( string assetId, ConcreteTextureId graphId ) : base( assetId, graphId ) { }
+	}
+}

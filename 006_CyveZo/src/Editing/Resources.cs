@@ -1,0 +1,9 @@
+namespace CyveZo.Editing
+{
+    /// <summary>
+    /// Holds no members at all.
+    /// </summary>
+    public sealed class Resources
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyveZo.GLTF {
+    /// <summary>
+    /// Has no members yet.
+    /// </summary>
+    public class GLBExporter {
+    }
+}

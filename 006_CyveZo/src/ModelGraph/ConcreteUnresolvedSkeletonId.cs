@@ -1,0 +1,13 @@
+using UnityEngine;
+using CyveZo.Util;
+using CyveZo.Common.Types;
+
+namespace CyveZo.ModelGraph
+{
+	public sealed class ConcreteUnresolvedSkeletonId : ConcreteSkeletonId
+	{
+		public ConcreteUnresolvedSkeletonId(string val) : base(val)
+		{
+		}
+	}
+}

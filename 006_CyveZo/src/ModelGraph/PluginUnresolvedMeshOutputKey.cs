@@ -1,0 +1,21 @@
+using UnityEngine;
+using CyveZo.Util;
+using CyveZo.Common;
+using CyveZo.Common.Types;
+
+namespace CyveZo.ModelGraph
+{
+	/// <summary>
+	/// Typed key naming one unresolved-mesh output of a plugin instance.
+	/// </summary>
+	public sealed class PluginUnresolvedMeshOutputKey : PluginOutputKey
+	{
+		private PluginUnresolvedMeshOutputKey() : base()
+		{
+		}
+
+		public PluginUnresolvedMeshOutputKey(string val) : base(val)
+		{
+		}
+	}
+}

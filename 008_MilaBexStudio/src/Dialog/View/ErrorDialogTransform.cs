@@ -1,0 +1,20 @@
+using Mux.Markup;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using MilaBex.Studio.Dialog.ViewModel;
+
+namespace MilaBex.Studio.Dialog.View
+{
+    public sealed partial class ErrorDialogTransform : TitledClosableDialogTransform
+    {
+        public ErrorDialogTransform()
+        {
+            InitializeComponent();
+        }
+
+        public void OnClickOKButton()
+        {
+            ((ErrorDialogViewModel) BindingContext).Dismiss();
+        }
+    }
+}

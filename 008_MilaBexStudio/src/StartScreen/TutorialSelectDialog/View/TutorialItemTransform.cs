@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Mux;
+using Mux.Markup;
+using Mux.Markup.Xaml;
+using System.Linq;
+using MilaBex.Studio.StartScreen.TutorialSelectDialog.ViewModel;
+using Xamarin.Forms;
+
+namespace MilaBex.Studio.StartScreen.TutorialSelectDialog.View
+{
+    public sealed partial class TutorialItemTransform : RectTransform
+    {
+        public TutorialItemTransform()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// BindingContext must be a TutorialItemViewModel set by the item template; otherwise the
+        /// cast throws.
+        /// </summary>
+        private void OnClick()
+        {
+            var viewModel = (TutorialItemViewModel) BindingContext;
+            viewModel.Select();
+        }
+    }
+}

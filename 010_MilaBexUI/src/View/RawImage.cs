@@ -1,0 +1,15 @@
+using MilaBex.UI.ResourceGetter;
+
+namespace MilaBex.UI.View
+{
+    /// <summary>
+    /// Raw image that starts with the app's default UI material instead of the engine default.
+    /// </summary>
+    public sealed class RawImage: Mux.Markup.RawImage
+    {
+        public RawImage()
+        {
+            Material = StaticResources.MilaBexUIDefaultMaterial;
+        }
+    }
+}
