@@ -315,6 +315,12 @@ public sealed class OptionalPartOrigin : pb::IMessage<OptionalPartOrigin> {
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+  public void ClearOptionalBody() {
+    optionalBodyCase_ = OptionalBodyOneofCase.None;
+    optionalBody_ = null;
+  }
+
+  [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
   public override bool Equals(object other) {
     return Equals(other as OptionalPartOrigin);
   }

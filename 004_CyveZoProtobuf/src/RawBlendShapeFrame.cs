@@ -139,7 +139,7 @@ public sealed class RawBlendShapeFrame : pb::IMessage<RawBlendShapeFrame> {
     }
     // Weights are compared bit for bit, so NaN equals the same NaN, while 0.0 and -0.0 are
     // unequal.
-    if (!pb::ProtobufEqualityComparers.BitwiseSingleEqualityComparer.Equals(Weight, other.Weight)) return false;
+    if (!pbc::ProtobufEqualityComparers.BitwiseSingleEqualityComparer.Equals(Weight, other.Weight)) return false;
     if (DeltaVertices != other.DeltaVertices) return false;
     if (DeltaNormals != other.DeltaNormals) return false;
     if (DeltaTangents != other.DeltaTangents) return false;
@@ -151,7 +151,7 @@ public sealed class RawBlendShapeFrame : pb::IMessage<RawBlendShapeFrame> {
     int hash = 1;
     // Hashing uses the same bitwise rule as Equals, which keeps NaN weights consistent between
     // equality and hashing.
-    if (Weight != 0F) hash ^= pb::ProtobufEqualityComparers.BitwiseSingleEqualityComparer.GetHashCode(Weight);
+    if (Weight != 0F) hash ^= pbc::ProtobufEqualityComparers.BitwiseSingleEqualityComparer.GetHashCode(Weight);
     if (DeltaVertices.Length != 0) hash ^= DeltaVertices.GetHashCode();
     if (DeltaNormals.Length != 0) hash ^= DeltaNormals.GetHashCode();
     if (DeltaTangents.Length != 0) hash ^= DeltaTangents.GetHashCode();

@@ -51,6 +51,8 @@ namespace CyveZo.Protobuf {
     /// The parser and the OnConstruction hook are declared in the other part of this partial class.
     /// </summary>
     private pb::UnknownFieldSet _unknownFields;
+    private static readonly pb::MessageParser<RawVertexAttributes> _parser = new pb::MessageParser<RawVertexAttributes>(() => new RawVertexAttributes());
+    partial void OnConstruction();
 
     [DebuggerNonUserCodeAttribute]
     public static pb::MessageParser<RawVertexAttributes> Parser { get { return _parser; } }

@@ -62,6 +62,7 @@ public static class MaterialReflection {
 
 }
 #region Messages
+#if MATERIAL_REPEAT // a repeat of Material in Material.cs, which is the copy built
 /// <summary>
 /// マテリアル
 /// </summary>
@@ -591,6 +592,7 @@ public sealed class Material : pb::IMessage<Material> {
 
 }
 
+#endif
 #endregion
 
 }

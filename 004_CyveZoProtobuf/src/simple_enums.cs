@@ -8,6 +8,7 @@ using scg = global::System.Collections.Generic;
 #region Enums
 namespace CyveZo.Protobuf {
 
+#if ENUM_REPEAT // repeats of CommonRenderMode (common_render_mode.pb.cs) and MeshTopology (MeshTopology.cs), the copies built
   /// <summary>
   /// Values are stored on the wire as integers, so existing numbers must not be renumbered; numbers
   /// not listed here can still be read.
@@ -25,6 +26,7 @@ namespace CyveZo.Protobuf {
     [pbr::OriginalName("Triangles")] Triangles = 0,
   }
 
+#endif
   /// <summary>
   /// Body is 0, so an unset category reads as Body; new categories must take unused numbers.
   /// </summary>

@@ -63,7 +63,7 @@ namespace CyveZo.Protobuf.Specifics {
     private bool isVisible_;
 
     public const int LocalizedNameFieldNumber = 7;
-    private global::CyveZo.Protobuf.Specifics.LocalizedString localizedName_;
+    private global::CyveZo.Protobuf.LocalizedString localizedName_;
 
     public const int IsEditableFieldNumber = 8;
     private bool isEditable_;
@@ -145,7 +145,7 @@ namespace CyveZo.Protobuf.Specifics {
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    public global::CyveZo.Protobuf.Specifics.LocalizedString LocalizedName {
+    public global::CyveZo.Protobuf.LocalizedString LocalizedName {
       get { return localizedName_; }
       set {
         localizedName_ = value;
@@ -319,7 +319,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.localizedName_ != null) {
         if (localizedName_ == null) {
-          localizedName_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+          localizedName_ = new global::CyveZo.Protobuf.LocalizedString();
         }
         LocalizedName.MergeFrom(other.LocalizedName);
       }
@@ -379,7 +379,7 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 58: {
             if (localizedName_ == null) {
-              localizedName_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+              localizedName_ = new global::CyveZo.Protobuf.LocalizedString();
             }
             input.ReadMessage(localizedName_);
             break;

@@ -156,9 +156,9 @@ namespace CyveZo.Protobuf.Specifics {
 
     /// <summary>Field number for the "localized_name" field.</summary>
     public const int LocalizedNameFieldNumber = 10;
-    private global::CyveZo.Protobuf.Specifics.LocalizedString localizedName_;
+    private global::CyveZo.Protobuf.LocalizedString localizedName_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.LocalizedString LocalizedName {
+    public global::CyveZo.Protobuf.LocalizedString LocalizedName {
       get { return localizedName_; }
       set {
         localizedName_ = value;
@@ -357,7 +357,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.localizedName_ != null) {
         if (localizedName_ == null) {
-          localizedName_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+          localizedName_ = new global::CyveZo.Protobuf.LocalizedString();
         }
         LocalizedName.MergeFrom(other.LocalizedName);
       }
@@ -422,7 +422,7 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 82: {
             if (localizedName_ == null) {
-              localizedName_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+              localizedName_ = new global::CyveZo.Protobuf.LocalizedString();
             }
             input.ReadMessage(localizedName_);
             break;

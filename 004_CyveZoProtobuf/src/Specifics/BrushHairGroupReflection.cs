@@ -46,7 +46,7 @@ namespace CyveZo.Protobuf.Specifics {
       // The dependencies must be listed in the same order as the imports inside the descriptor
       // bytes, and each of their descriptors must be built first, which touching them here forces.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.Specifics.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.GuideReflection.Descriptor, global::CyveZo.Protobuf.Specifics.BrushHairGroupParameterSetReflection.Descriptor, global::CyveZo.Protobuf.Specifics.BrushHairGroupletReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.GuideReflection.Descriptor, global::CyveZo.Protobuf.Specifics.BrushHairGroupParameterSetReflection.Descriptor, global::CyveZo.Protobuf.Specifics.BrushHairGroupletReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.BrushHairGroup), global::CyveZo.Protobuf.Specifics.BrushHairGroup.Parser, new[]{ "Id", "TransferElementInfo", "TransformId", "ParameterSet", "Children", "Guide", "Name", "IsVisible", "IsInGuideSpace", "LocalizedName", "IsEditable" }, null, null, null)
           }));

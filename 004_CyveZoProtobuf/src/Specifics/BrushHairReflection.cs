@@ -41,7 +41,7 @@ namespace CyveZo.Protobuf.Specifics {
       // The property names are paired with the message fields by position, so the name list has to
       // follow the field order in the serialized descriptor.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { CyveZo.Protobuf.Specifics.LocalizedStringReflection.Descriptor, CyveZo.Protobuf.Specifics.BrushHairParameterSetReflection.Descriptor, CyveZo.Protobuf.Specifics.ControlPointReflection.Descriptor, CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
+          new pbr::FileDescriptor[] { CyveZo.Protobuf.LocalizedStringReflection.Descriptor, CyveZo.Protobuf.Specifics.BrushHairParameterSetReflection.Descriptor, CyveZo.Protobuf.Specifics.ControlPointReflection.Descriptor, CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.BrushHair), global::CyveZo.Protobuf.Specifics.BrushHair.Parser, new[]{ "Id", "TransferElementInfo", "ParameterSet", "ControlPoints", "Name", "IsVisible", "LocalizedName", "IsEditable" }, null, null, null)
           }));

@@ -16,9 +16,9 @@ namespace CyveZo.Protobuf.Specifics {
     private pb::UnknownFieldSet _unknownFields;
 
     public const int PositionFieldNumber = 1;
-    private global::CyveZo.Protobuf.Specifics.Vector3 position_;
+    private global::CyveZo.Protobuf.Vector3 position_;
     public const int QuaternionFieldNumber = 2;
-    private global::CyveZo.Protobuf.Specifics.Quaternion quaternion_;
+    private global::CyveZo.Protobuf.Quaternion quaternion_;
     public const int HullFieldNumber = 3;
     /// <summary>
     /// Tag 26 is field 3 with wire type 2 (3 &lt;&lt; 3 | 2), so each hull entry is written as its
@@ -61,7 +61,7 @@ namespace CyveZo.Protobuf.Specifics {
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.Vector3 Position {
+    public global::CyveZo.Protobuf.Vector3 Position {
       get { return position_; }
       set {
         position_ = value;
@@ -69,7 +69,7 @@ namespace CyveZo.Protobuf.Specifics {
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.Quaternion Quaternion {
+    public global::CyveZo.Protobuf.Quaternion Quaternion {
       get { return quaternion_; }
       set {
         quaternion_ = value;
@@ -166,13 +166,13 @@ namespace CyveZo.Protobuf.Specifics {
       // following protobuf merge rules.
       if (other.position_ != null) {
         if (position_ == null) {
-          position_ = new global::CyveZo.Protobuf.Specifics.Vector3();
+          position_ = new global::CyveZo.Protobuf.Vector3();
         }
         Position.MergeFrom(other.Position);
       }
       if (other.quaternion_ != null) {
         if (quaternion_ == null) {
-          quaternion_ = new global::CyveZo.Protobuf.Specifics.Quaternion();
+          quaternion_ = new global::CyveZo.Protobuf.Quaternion();
         }
         Quaternion.MergeFrom(other.Quaternion);
       }
@@ -196,14 +196,14 @@ namespace CyveZo.Protobuf.Specifics {
           case 10: {
             // A repeated tag 10 or 18 merges into the object already read instead of replacing it.
             if (position_ == null) {
-              position_ = new global::CyveZo.Protobuf.Specifics.Vector3();
+              position_ = new global::CyveZo.Protobuf.Vector3();
             }
             input.ReadMessage(position_);
             break;
           }
           case 18: {
             if (quaternion_ == null) {
-              quaternion_ = new global::CyveZo.Protobuf.Specifics.Quaternion();
+              quaternion_ = new global::CyveZo.Protobuf.Quaternion();
             }
             input.ReadMessage(quaternion_);
             break;

@@ -33,7 +33,7 @@ namespace CyveZo.Protobuf.Specifics {
       // The dependency descriptors must load first, because Guide refers to CylinderPoint and
       // Transform types defined in them.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.Specifics.TransformReflection.Descriptor, global::CyveZo.Protobuf.Specifics.CylinderPointReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.TransformReflection.Descriptor, global::CyveZo.Protobuf.Specifics.CylinderPointReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.Guide), global::CyveZo.Protobuf.Specifics.Guide.Parser, new[]{ "RawCylinderPoints", "OffsetCylinderPoints", "Origin" }, null, null, null)
           }));
@@ -105,9 +105,9 @@ namespace CyveZo.Protobuf.Specifics {
     }
 
     public const int OriginFieldNumber = 3;
-    private global::CyveZo.Protobuf.Specifics.Transform origin_;
+    private global::CyveZo.Protobuf.Transform origin_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.Transform Origin {
+    public global::CyveZo.Protobuf.Transform Origin {
       get { return origin_; }
       set {
         origin_ = value;
@@ -192,7 +192,7 @@ namespace CyveZo.Protobuf.Specifics {
       offsetCylinderPoints_.Add(other.offsetCylinderPoints_);
       if (other.origin_ != null) {
         if (origin_ == null) {
-          origin_ = new global::CyveZo.Protobuf.Specifics.Transform();
+          origin_ = new global::CyveZo.Protobuf.Transform();
         }
         Origin.MergeFrom(other.Origin);
       }
@@ -220,7 +220,7 @@ namespace CyveZo.Protobuf.Specifics {
           case 26: {
             // A second Origin on the wire merges into the first rather than replacing it.
             if (origin_ == null) {
-              origin_ = new global::CyveZo.Protobuf.Specifics.Transform();
+              origin_ = new global::CyveZo.Protobuf.Transform();
             }
             input.ReadMessage(origin_);
             break;

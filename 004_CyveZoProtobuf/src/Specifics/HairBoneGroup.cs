@@ -39,7 +39,7 @@ namespace CyveZo.Protobuf.Specifics {
       // descriptor; the names are paired with fields by position, so reordering either breaks
       // reflection lookups.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { CyveZo.Protobuf.Specifics.LocalizedStringReflection.Descriptor, CyveZo.Protobuf.Specifics.Vector3Reflection.Descriptor, },
+          new pbr::FileDescriptor[] { CyveZo.Protobuf.LocalizedStringReflection.Descriptor, CyveZo.Protobuf.Vector3Reflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.HairBoneGroup), global::CyveZo.Protobuf.Specifics.HairBoneGroup.Parser, new[]{ "Id", "Name", "AdditionalSkeletonId", "HairIds", "AxisHintHairIds", "BoneCount", "SpringRootRate", "VrmSpringBoneStiffness", "VrmSpringBoneGravity", "VrmSpringBoneColliderRadius", "WeightAnchorPoints", "AutoGrouping" }, null, null, null)
           }));
@@ -114,9 +114,9 @@ namespace CyveZo.Protobuf.Specifics {
 
     /// <summary>Field number for the "name" field.</summary>
     public const int NameFieldNumber = 2;
-    private global::CyveZo.Protobuf.Specifics.LocalizedString name_;
+    private global::CyveZo.Protobuf.LocalizedString name_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.LocalizedString Name {
+    public global::CyveZo.Protobuf.LocalizedString Name {
       get { return name_; }
       set {
         // Unlike the string fields, null is allowed and means the name is absent; it is then
@@ -224,11 +224,11 @@ namespace CyveZo.Protobuf.Specifics {
     /// Tag 90 is field 11 with wire type 2 (11 &lt;&lt; 3 | 2); each point is written as its own
     /// length-prefixed message.
     /// </summary>
-    private static readonly pb::FieldCodec<global::CyveZo.Protobuf.Specifics.Vector3> _repeated_weightAnchorPoints_codec
-        = pb::FieldCodec.ForMessage(90, global::CyveZo.Protobuf.Specifics.Vector3.Parser);
-    private readonly pbc::RepeatedField<global::CyveZo.Protobuf.Specifics.Vector3> weightAnchorPoints_ = new pbc::RepeatedField<global::CyveZo.Protobuf.Specifics.Vector3>();
+    private static readonly pb::FieldCodec<global::CyveZo.Protobuf.Vector3> _repeated_weightAnchorPoints_codec
+        = pb::FieldCodec.ForMessage(90, global::CyveZo.Protobuf.Vector3.Parser);
+    private readonly pbc::RepeatedField<global::CyveZo.Protobuf.Vector3> weightAnchorPoints_ = new pbc::RepeatedField<global::CyveZo.Protobuf.Vector3>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::CyveZo.Protobuf.Specifics.Vector3> WeightAnchorPoints {
+    public pbc::RepeatedField<global::CyveZo.Protobuf.Vector3> WeightAnchorPoints {
       get { return weightAnchorPoints_; }
     }
 
@@ -409,7 +409,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.name_ != null) {
         if (name_ == null) {
-          name_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+          name_ = new global::CyveZo.Protobuf.LocalizedString();
         }
         // The nested name is merged field by field, not replaced, so fields set only on this side
         // survive.
@@ -465,7 +465,7 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 18: {
             if (name_ == null) {
-              name_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+              name_ = new global::CyveZo.Protobuf.LocalizedString();
             }
             // An existing name is merged into, not replaced, so repeated occurrences of field 2
             // combine.

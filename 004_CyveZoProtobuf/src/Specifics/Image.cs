@@ -29,7 +29,7 @@ public sealed class Image : pb::IMessage<Image> {
   private global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfo transferElementInfo_;
   /// <summary>Field number for the "name_override" field.</summary>
   public const int NameOverrideFieldNumber = 3;
-  private global::CyveZo.Protobuf.Specifics.OptionalLocalizedString nameOverride_;
+  private global::CyveZo.Protobuf.OptionalLocalizedString nameOverride_;
   /// <summary>Field number for the "asset_image" field.</summary>
   public const int AssetImageFieldNumber = 4;
   /// <summary>Field number for the "embedded_image" field.</summary>
@@ -123,7 +123,7 @@ public sealed class Image : pb::IMessage<Image> {
   }
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::CyveZo.Protobuf.Specifics.OptionalLocalizedString NameOverride {
+  public global::CyveZo.Protobuf.OptionalLocalizedString NameOverride {
     get { return nameOverride_; }
     set {
       nameOverride_ = value;
@@ -300,7 +300,7 @@ public sealed class Image : pb::IMessage<Image> {
     }
     if (other.nameOverride_ != null) {
       if (nameOverride_ == null) {
-        nameOverride_ = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+        nameOverride_ = new global::CyveZo.Protobuf.OptionalLocalizedString();
       }
       NameOverride.MergeFrom(other.NameOverride);
     }
@@ -356,7 +356,7 @@ public sealed class Image : pb::IMessage<Image> {
         }
         case 26: {
           if (nameOverride_ == null) {
-            nameOverride_ = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+            nameOverride_ = new global::CyveZo.Protobuf.OptionalLocalizedString();
           }
           input.ReadMessage(nameOverride_);
           break;

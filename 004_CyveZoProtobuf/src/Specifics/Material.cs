@@ -120,9 +120,9 @@ public sealed class Material : pb::IMessage<Material> {
   }
 
   public const int NameOverrideFieldNumber = 5;
-  private global::CyveZo.Protobuf.Specifics.OptionalLocalizedString nameOverride_;
+  private global::CyveZo.Protobuf.OptionalLocalizedString nameOverride_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::CyveZo.Protobuf.Specifics.OptionalLocalizedString NameOverride {
+  public global::CyveZo.Protobuf.OptionalLocalizedString NameOverride {
     get { return nameOverride_; }
     set {
       nameOverride_ = value;
@@ -432,7 +432,7 @@ public sealed class Material : pb::IMessage<Material> {
     }
     if (other.nameOverride_ != null) {
       if (nameOverride_ == null) {
-        NameOverride = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+        NameOverride = new global::CyveZo.Protobuf.OptionalLocalizedString();
       }
       NameOverride.MergeFrom(other.NameOverride);
     }
@@ -509,7 +509,7 @@ public sealed class Material : pb::IMessage<Material> {
         }
         case 42: {
           if (nameOverride_ == null) {
-            NameOverride = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+            NameOverride = new global::CyveZo.Protobuf.OptionalLocalizedString();
           }
           input.ReadMessage(NameOverride);
           break;

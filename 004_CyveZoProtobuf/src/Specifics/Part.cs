@@ -89,8 +89,8 @@ namespace CyveZo.Protobuf.Specifics {
     }
 
     public const int NameOverrideFieldNumber = 4;
-    private global::CyveZo.Protobuf.Specifics.OptionalLocalizedString nameOverride_;
-    public global::CyveZo.Protobuf.Specifics.OptionalLocalizedString NameOverride {
+    private global::CyveZo.Protobuf.OptionalLocalizedString nameOverride_;
+    public global::CyveZo.Protobuf.OptionalLocalizedString NameOverride {
       get { return nameOverride_; }
       set {
         nameOverride_ = value;
@@ -306,7 +306,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.nameOverride_ != null) {
         if (nameOverride_ == null) {
-          nameOverride_ = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+          nameOverride_ = new global::CyveZo.Protobuf.OptionalLocalizedString();
         }
         NameOverride.MergeFrom(other.NameOverride);
       }
@@ -360,7 +360,7 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 34: {
             if (nameOverride_ == null) {
-              nameOverride_ = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+              nameOverride_ = new global::CyveZo.Protobuf.OptionalLocalizedString();
             }
             input.ReadMessage(nameOverride_);
             break;

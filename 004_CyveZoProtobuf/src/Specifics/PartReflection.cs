@@ -55,7 +55,7 @@ namespace CyveZo.Protobuf.Specifics {
       // The dependency list must hold each imported file's descriptor, or the referenced message
       // types cannot be resolved.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::Google.Protobuf.WellKnownTypes.WrappersReflection.Descriptor, global::CyveZo.Protobuf.Specifics.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalSharedElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.NonRemovableOverrideReflection.Descriptor, global::CyveZo.Protobuf.Specifics.BlendShapeReferenceReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::Google.Protobuf.WellKnownTypes.WrappersReflection.Descriptor, global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalSharedElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.NonRemovableOverrideReflection.Descriptor, global::CyveZo.Protobuf.Specifics.BlendShapeReferenceReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.Part), global::CyveZo.Protobuf.Specifics.Part.Parser, new[]{ "Id", "SharedElementInfo", "TransferElementInfo", "NameOverride", "MaterialOverrides", "BlendShapeValues", "MergeKey", "ObjectNameOverride", "BlendShapeReferences" }, null, null, new pbr::GeneratedClrTypeInfo[] { null, null, })
           }));

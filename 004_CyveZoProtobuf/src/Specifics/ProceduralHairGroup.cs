@@ -209,9 +209,9 @@ namespace CyveZo.Protobuf.Specifics {
 
     /// <summary>Field number for the "localized_name" field.</summary>
     public const int LocalizedNameFieldNumber = 10;
-    private global::CyveZo.Protobuf.Specifics.LocalizedString localizedName_;
+    private global::CyveZo.Protobuf.LocalizedString localizedName_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.LocalizedString LocalizedName {
+    public global::CyveZo.Protobuf.LocalizedString LocalizedName {
       get { return localizedName_; }
       set {
         localizedName_ = value;
@@ -426,7 +426,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.localizedName_ != null) {
         if (localizedName_ == null) {
-          localizedName_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+          localizedName_ = new global::CyveZo.Protobuf.LocalizedString();
         }
         LocalizedName.MergeFrom(other.LocalizedName);
       }
@@ -507,7 +507,7 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 82: {
             if (localizedName_ == null) {
-              localizedName_ = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+              localizedName_ = new global::CyveZo.Protobuf.LocalizedString();
             }
             input.ReadMessage(localizedName_);
             break;

@@ -41,7 +41,7 @@ namespace CyveZo.Protobuf.Specifics {
       // All four imported file descriptors must be listed and initialized before this one is
       // built; the order in this array is the order the schema declares its imports.
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.Primitives.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ProceduralHairParameterSetReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ControlPointReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ProceduralHairParameterSetReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ControlPointReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.ProceduralHair), global::CyveZo.Protobuf.Specifics.ProceduralHair.Parser, new[]{ "Id", "TransferElementInfo", "ParameterSet", "ControlPoints", "Name", "IsVisible", "LocalizedName", "IsEditable" }, null, null, null)
           }));

@@ -35,7 +35,7 @@ public static class RenderModeOverrideReflection {
     // The property and oneof names must match the generated RenderModeOverride class, or
     // reflection over the message will fail.
     descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-        new pbr::FileDescriptor[] { global::CyveZo.Protobuf.Specifics.CommonRenderModeReflection.Descriptor, },
+        new pbr::FileDescriptor[] { global::CyveZo.Protobuf.CommonRenderModeReflection.Descriptor, },
         new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
           new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.RenderModeOverride), global::CyveZo.Protobuf.Specifics.RenderModeOverride.Parser, new[]{ "RenderMode" }, new[]{ "OverrideBody" }, null, null)
         }));

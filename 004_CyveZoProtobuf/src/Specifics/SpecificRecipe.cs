@@ -73,9 +73,9 @@ namespace CyveZo.Protobuf.Specifics {
 
     /// <summary>Field number for the "name_override" field.</summary>
     public const int NameOverrideFieldNumber = 3;
-    private global::CyveZo.Protobuf.Specifics.OptionalLocalizedString nameOverride_;
+    private global::CyveZo.Protobuf.OptionalLocalizedString nameOverride_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.OptionalLocalizedString NameOverride {
+    public global::CyveZo.Protobuf.OptionalLocalizedString NameOverride {
       get { return nameOverride_; }
       set {
         nameOverride_ = value;
@@ -184,7 +184,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.nameOverride_ != null) {
         if (nameOverride_ == null) {
-          NameOverride = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+          NameOverride = new global::CyveZo.Protobuf.OptionalLocalizedString();
         }
         NameOverride.MergeFrom(other.NameOverride);
       }
@@ -220,7 +220,7 @@ namespace CyveZo.Protobuf.Specifics {
         }
         case 26: {
           if (nameOverride_ == null) {
-            NameOverride = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+            NameOverride = new global::CyveZo.Protobuf.OptionalLocalizedString();
           }
           input.ReadMessage(NameOverride);
           break;

@@ -44,7 +44,7 @@ namespace CyveZo.Protobuf.Specifics {
             "dG9idWYuU3RyaW5nVmFsdWVCH6oCHFZSb2lkQ29yZS5Qcm90b2J1Zi5TcGVj",
             "aWZpY3NiBnByb3RvMw=="));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::Google.Protobuf.WellKnownTypes.WrappersReflection.Descriptor, global::CyveZo.Protobuf.Specifics.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalSharedElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.TextureModifierReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::Google.Protobuf.WellKnownTypes.WrappersReflection.Descriptor, global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalSharedElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.TextureModifierReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.Texture), global::CyveZo.Protobuf.Specifics.Texture.Parser, new[]{ "Id", "SharedElementInfo", "TransferElementInfo", "ObjectNameOverride", "NameOverride", "ImageIdOverride", "Modifiers", "MergeKey" }, null, null, null)
           }));
@@ -152,9 +152,9 @@ namespace CyveZo.Protobuf.Specifics {
 
     /// <summary>Field number for the "name_override" field.</summary>
     public const int NameOverrideFieldNumber = 5;
-    private global::CyveZo.Protobuf.Specifics.OptionalLocalizedString nameOverride_;
+    private global::CyveZo.Protobuf.OptionalLocalizedString nameOverride_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::CyveZo.Protobuf.Specifics.OptionalLocalizedString NameOverride {
+    public global::CyveZo.Protobuf.OptionalLocalizedString NameOverride {
       get { return nameOverride_; }
       set {
         nameOverride_ = value;
@@ -361,7 +361,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.nameOverride_ != null) {
         if (nameOverride_ == null) {
-          nameOverride_ = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+          nameOverride_ = new global::CyveZo.Protobuf.OptionalLocalizedString();
         }
         NameOverride.MergeFrom(other.NameOverride);
       }
@@ -423,7 +423,7 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 42: {
             if (nameOverride_ == null) {
-              nameOverride_ = new global::CyveZo.Protobuf.Specifics.OptionalLocalizedString();
+              nameOverride_ = new global::CyveZo.Protobuf.OptionalLocalizedString();
             }
             input.ReadMessage(nameOverride_);
             break;

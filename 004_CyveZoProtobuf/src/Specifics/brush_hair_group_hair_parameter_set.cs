@@ -167,10 +167,10 @@ namespace CyveZo.Protobuf.Specifics {
     /// <summary>Field number for the "cross_section" field.</summary>
     public const int CrossSectionFieldNumber = 8;
     /// <summary>
-    /// Square is the default here, so it plays the role that zero plays for the numeric fields: it
+    /// Diamond is the default here, so it plays the role that zero plays for the numeric fields: it
     /// is never serialised, and it never overrides another value in MergeFrom.
     /// </summary>
-    private global::CyveZo.Protobuf.Specifics.HairCrossSection crossSection_ = global::CyveZo.Protobuf.Specifics.HairCrossSection.Square;
+    private global::CyveZo.Protobuf.Specifics.HairCrossSection crossSection_ = global::CyveZo.Protobuf.Specifics.HairCrossSection.Diamond;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public global::CyveZo.Protobuf.Specifics.HairCrossSection CrossSection {
       get { return crossSection_; }
@@ -229,7 +229,7 @@ namespace CyveZo.Protobuf.Specifics {
       if (TwistAmplitude != 0F) hash ^= pbc::ProtobufEqualityComparers.BitwiseSingleEqualityComparer.GetHashCode(TwistAmplitude);
       if (TwistDistortion != 0F) hash ^= pbc::ProtobufEqualityComparers.BitwiseSingleEqualityComparer.GetHashCode(TwistDistortion);
       if (DivisionCount != 0) hash ^= DivisionCount.GetHashCode();
-      if (CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Square) hash ^= CrossSection.GetHashCode();
+      if (CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Diamond) hash ^= CrossSection.GetHashCode();
       if (HairWidthCurveId.Length != 0) hash ^= HairWidthCurveId.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
@@ -277,7 +277,7 @@ namespace CyveZo.Protobuf.Specifics {
         output.WriteRawTag(56);
         output.WriteInt32(DivisionCount);
       }
-      if (CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Square) {
+      if (CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Diamond) {
         // Tag 64 is field 8 as a varint enum.
         output.WriteRawTag(64);
         output.WriteEnum((int) CrossSection);
@@ -318,7 +318,7 @@ namespace CyveZo.Protobuf.Specifics {
       if (DivisionCount != 0) {
         size += 1 + pb::CodedOutputStream.ComputeInt32Size(DivisionCount);
       }
-      if (CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Square) {
+      if (CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Diamond) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) CrossSection);
       }
       if (HairWidthCurveId.Length != 0) {
@@ -358,7 +358,7 @@ namespace CyveZo.Protobuf.Specifics {
       if (other.DivisionCount != 0) {
         DivisionCount = other.DivisionCount;
       }
-      if (other.CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Square) {
+      if (other.CrossSection != global::CyveZo.Protobuf.Specifics.HairCrossSection.Diamond) {
         CrossSection = other.CrossSection;
       }
       if (other.HairWidthCurveId.Length != 0) {

@@ -43,7 +43,7 @@ public static partial class ProceduralHairGroupReflection {
     // The dependency list must contain the descriptors of every referenced message file before
     // this one can be built. The property names must follow the schema's field order.
     descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-        new pbr::FileDescriptor[] { global::CyveZo.Protobuf.Specifics.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.GuideReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ProceduralHairGroupParameterSetReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ProceduralHairReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
+        new pbr::FileDescriptor[] { global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.GuideReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ProceduralHairGroupParameterSetReflection.Descriptor, global::CyveZo.Protobuf.Specifics.ProceduralHairReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
         new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
           new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.ProceduralHairGroup), global::CyveZo.Protobuf.Specifics.ProceduralHairGroup.Parser, new[]{ "Id", "TransferElementInfo", "TransformId", "ParameterSet", "Children", "Guide", "Name", "IsVisible", "IsInGuideSpace", "LocalizedName", "IsEditable" }, null, null, null)
         }));
@@ -181,9 +181,9 @@ public sealed class ProceduralHair : pb::IMessage<ProceduralHair>
 
   /// <summary>Field number for the "localized_name" field.</summary>
   public const int LocalizedNameFieldNumber = 7;
-  private global::CyveZo.Protobuf.Specifics.LocalizedString localizedName_;
+  private global::CyveZo.Protobuf.LocalizedString localizedName_;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-  public global::CyveZo.Protobuf.Specifics.LocalizedString LocalizedName {
+  public global::CyveZo.Protobuf.LocalizedString LocalizedName {
     get { return localizedName_; }
     set {
       localizedName_ = value;
@@ -366,7 +366,7 @@ public sealed class ProceduralHair : pb::IMessage<ProceduralHair>
     }
     if (other.localizedName_ != null) {
       if (localizedName_ == null) {
-        LocalizedName = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+        LocalizedName = new global::CyveZo.Protobuf.LocalizedString();
       }
       LocalizedName.MergeFrom(other.LocalizedName);
     }
@@ -426,7 +426,7 @@ public sealed class ProceduralHair : pb::IMessage<ProceduralHair>
         }
         case 58: {
           if (localizedName_ == null) {
-            LocalizedName = new global::CyveZo.Protobuf.Specifics.LocalizedString();
+            LocalizedName = new global::CyveZo.Protobuf.LocalizedString();
           }
           input.ReadMessage(LocalizedName);
           break;

@@ -99,10 +99,10 @@ namespace CyveZo.Protobuf.Transferables {
     /// <summary>Field number for the "visible_type" field.</summary>
     public const int VisibleTypeFieldNumber = 4;
     /// <summary>
-    /// None is the zero value and counts as unset: it is skipped on write, in the hash and as a
+    /// NotSaved is the zero value and counts as unset: it is skipped on write, in the hash and as a
     /// merge source.
     /// </summary>
-    private global::CyveZo.Protobuf.Transferables.TransferableSavedType visibleType_ = global::CyveZo.Protobuf.Transferables.TransferableSavedType.None;
+    private global::CyveZo.Protobuf.Transferables.TransferableSavedType visibleType_ = global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public global::CyveZo.Protobuf.Transferables.TransferableSavedType VisibleType {
       get { return visibleType_; }
@@ -113,7 +113,7 @@ namespace CyveZo.Protobuf.Transferables {
 
     /// <summary>Field number for the "editable_type" field.</summary>
     public const int EditableTypeFieldNumber = 5;
-    private global::CyveZo.Protobuf.Transferables.TransferableSavedType editableType_ = global::CyveZo.Protobuf.Transferables.TransferableSavedType.None;
+    private global::CyveZo.Protobuf.Transferables.TransferableSavedType editableType_ = global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public global::CyveZo.Protobuf.Transferables.TransferableSavedType EditableType {
       get { return editableType_; }
@@ -152,8 +152,8 @@ namespace CyveZo.Protobuf.Transferables {
       if (header_ != null) hash ^= Header.GetHashCode();
       if (TypeId.Length != 0) hash ^= TypeId.GetHashCode();
       if (collection_ != null) hash ^= Collection.GetHashCode();
-      if (VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) hash ^= VisibleType.GetHashCode();
-      if (EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) hash ^= EditableType.GetHashCode();
+      if (VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) hash ^= VisibleType.GetHashCode();
+      if (EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) hash ^= EditableType.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
       }
@@ -181,11 +181,11 @@ namespace CyveZo.Protobuf.Transferables {
         output.WriteRawTag(26);
         output.WriteMessage(Collection);
       }
-      if (VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) {
+      if (VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) {
         output.WriteRawTag(32);
         output.WriteEnum((int) VisibleType);
       }
-      if (EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) {
+      if (EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) {
         output.WriteRawTag(40);
         output.WriteEnum((int) EditableType);
       }
@@ -208,10 +208,10 @@ namespace CyveZo.Protobuf.Transferables {
       if (collection_ != null) {
         size += 1 + pb::CodedOutputStream.ComputeMessageSize(Collection);
       }
-      if (VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) {
+      if (VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) VisibleType);
       }
-      if (EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) {
+      if (EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) EditableType);
       }
       if (_unknownFields != null) {
@@ -244,10 +244,10 @@ namespace CyveZo.Protobuf.Transferables {
         }
         Collection.MergeFrom(other.Collection);
       }
-      if (other.VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) {
+      if (other.VisibleType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) {
         VisibleType = other.VisibleType;
       }
-      if (other.EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.None) {
+      if (other.EditableType != global::CyveZo.Protobuf.Transferables.TransferableSavedType.NotSaved) {
         EditableType = other.EditableType;
       }
       _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
