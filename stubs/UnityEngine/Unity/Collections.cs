@@ -3,6 +3,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Buffers;
+using System.Runtime.InteropServices;
 
 namespace Unity.Collections
 {
@@ -30,76 +32,285 @@ namespace Unity.Collections
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class DeallocateOnJobCompletionAttribute : Attribute { }
 
+    /// <summary>The managed memory behind native containers; every copy of a container refers to one.</summary>
+    internal sealed class NativeBuffer<T> where T : struct
+    {
+        private Memory<T> _memory;
+        private bool _disposed;
+        private MemoryHandle _pin;
+        private Memory<T> _pinned;
+        public int Count;
+
+        public NativeBuffer(Memory<T> memory, int count)
+        {
+            _memory = memory;
+            Count = count;
+        }
+
+        public bool IsCreated => !_disposed;
+
+        public Memory<T> Memory
+        {
+            get => !_disposed ? _memory : throw new ObjectDisposedException("The native container has been deallocated");
+            set => _memory = value;
+        }
+
+        public Span<T> Span => Memory.Span;
+
+        /// <summary>Moves the items to a larger array (lists only).</summary>
+        public void Grow(int capacity)
+        {
+            var items = new T[capacity];
+            Span.Slice(0, Count).CopyTo(items);
+            _memory = items;
+        }
+
+        public unsafe IntPtr Pin(int index)
+        {
+            var memory = Memory;
+            if (!_pinned.Equals(memory))
+            {
+                _pin.Dispose();
+                _pin = memory.Pin();
+                _pinned = memory;
+            }
+            return (IntPtr) ((byte*) _pin.Pointer + MemoryMarshal.AsBytes(memory.Span.Slice(0, index)).Length);
+        }
+
+        public void Release()
+        {
+            if (_disposed) throw new ObjectDisposedException("The native container has already been deallocated");
+            _pin.Dispose();
+            _pinned = default;
+            _disposed = true;
+        }
+    }
+
+    /// <summary>Elements of type T laid over a byte array, for native arrays that view other data in place.</summary>
+    internal sealed class ReinterpretedMemory<T> : MemoryManager<T> where T : struct
+    {
+        private readonly byte[] _bytes;
+
+        public ReinterpretedMemory(byte[] bytes) => _bytes = bytes;
+
+        public override Span<T> GetSpan() => MemoryMarshal.Cast<byte, T>(_bytes);
+
+        public override unsafe MemoryHandle Pin(int elementIndex = 0)
+        {
+            var handle = GCHandle.Alloc(_bytes, GCHandleType.Pinned);
+            var offset = MemoryMarshal.AsBytes(GetSpan().Slice(0, elementIndex)).Length;
+            return new MemoryHandle((byte*) handle.AddrOfPinnedObject() + offset, handle, this);
+        }
+
+        public override void Unpin() { }
+
+        protected override void Dispose(bool disposing) { }
+    }
+
+    /// <summary>Native arrays over memory that another engine object owns (a texture's raw data, ...).</summary>
+    internal static class NativeArrayViews
+    {
+        /// <summary>A NativeArray whose elements are the given bytes, read and written in place.</summary>
+        public static NativeArray<T> Over<T>(byte[] bytes) where T : struct
+        {
+            var memory = new ReinterpretedMemory<T>(bytes).Memory;
+            return new NativeArray<T>(new NativeBuffer<T>(memory, memory.Length), 0, memory.Length);
+        }
+    }
+
     public struct NativeArray<T> : IDisposable, IEnumerable<T>, IEquatable<NativeArray<T>> where T : struct
     {
-        private T[] _buffer;
+        private NativeBuffer<T> _storage;
+        private int _offset;
+        private int _length;
 
         public NativeArray(int length, Allocator allocator, NativeArrayOptions options = NativeArrayOptions.ClearMemory)
         {
             if (length < 0) throw new ArgumentOutOfRangeException(nameof(length), "Length must be >= 0");
-            _buffer = new T[length];
+            _storage = new NativeBuffer<T>(new T[length], length);
+            _offset = 0;
+            _length = length;
         }
 
         public NativeArray(T[] array, Allocator allocator)
         {
             if (array == null) throw new ArgumentNullException(nameof(array));
-            _buffer = (T[]) array.Clone();
+            _storage = new NativeBuffer<T>((T[]) array.Clone(), array.Length);
+            _offset = 0;
+            _length = array.Length;
         }
 
-        public NativeArray(NativeArray<T> array, Allocator allocator)
+        public NativeArray(NativeArray<T> array, Allocator allocator) : this(array.ToArray(), allocator) { }
+
+        internal NativeArray(NativeBuffer<T> storage, int offset, int length)
         {
-            _buffer = array.ToArray();
+            _storage = storage;
+            _offset = offset;
+            _length = length;
         }
 
-        public bool IsCreated => _buffer != null;
+        public bool IsCreated => _storage != null && _storage.IsCreated;
 
-        public int Length => _buffer?.Length ?? 0;
+        public int Length => IsCreated ? _length : 0;
 
         public T this[int index]
         {
-            get => Buffer[index];
-            set => Buffer[index] = value;
+            get
+            {
+                Check(index);
+                return Storage.Span[_offset + index];
+            }
+            set
+            {
+                Check(index);
+                Storage.Span[_offset + index] = value;
+            }
         }
 
-        private T[] Buffer => _buffer ?? throw new ObjectDisposedException("The NativeArray has been deallocated");
+        private void Check(int index)
+        {
+            if ((uint) index >= (uint) _length)
+                throw new IndexOutOfRangeException($"Index {index} is out of range of '{_length}' Length.");
+        }
 
-        public Span<T> AsSpan() => Buffer;
+        private NativeBuffer<T> Storage => _storage ?? throw new ObjectDisposedException("The NativeArray has been deallocated");
 
-        public T[] ToArray() => (T[]) Buffer.Clone();
+        public Span<T> AsSpan() => Storage.Span.Slice(_offset, _length);
+
+        internal IntPtr Address => Storage.Pin(_offset);
+
+        public T[] ToArray() => AsSpan().ToArray();
 
         public void CopyFrom(T[] array)
         {
             if (array.Length != Length) throw new ArgumentException("source and destination length must be the same");
-            Array.Copy(array, Buffer, array.Length);
+            array.AsSpan().CopyTo(AsSpan());
         }
 
-        public void CopyFrom(NativeArray<T> array) => CopyFrom(array.Buffer);
+        public void CopyFrom(NativeArray<T> array)
+        {
+            if (array.Length != Length) throw new ArgumentException("source and destination length must be the same");
+            array.AsSpan().CopyTo(AsSpan());
+        }
 
         public void CopyTo(T[] array)
         {
             if (array.Length != Length) throw new ArgumentException("source and destination length must be the same");
-            Array.Copy(Buffer, array, array.Length);
+            AsSpan().CopyTo(array);
         }
 
-        public void CopyTo(NativeArray<T> array) => CopyTo(array.Buffer);
+        public void CopyTo(NativeArray<T> array) => array.CopyFrom(this);
+
+        public static void Copy(NativeArray<T> src, int srcIndex, NativeArray<T> dst, int dstIndex, int length) =>
+            src.AsSpan().Slice(srcIndex, length).CopyTo(dst.AsSpan().Slice(dstIndex));
+
+        public static void Copy(T[] src, int srcIndex, NativeArray<T> dst, int dstIndex, int length) =>
+            src.AsSpan(srcIndex, length).CopyTo(dst.AsSpan().Slice(dstIndex));
+
+        public static void Copy(NativeArray<T> src, int srcIndex, T[] dst, int dstIndex, int length) =>
+            src.AsSpan().Slice(srcIndex, length).CopyTo(dst.AsSpan(dstIndex));
 
         public NativeArray<TU> Reinterpret<TU>() where TU : struct
         {
-            var bytes = System.Runtime.InteropServices.MemoryMarshal.AsBytes(AsSpan());
-            return new NativeArray<TU>(System.Runtime.InteropServices.MemoryMarshal.Cast<byte, TU>(bytes).ToArray(), Allocator.None);
+            var bytes = MemoryMarshal.AsBytes(AsSpan());
+            return new NativeArray<TU>(MemoryMarshal.Cast<byte, TU>(bytes).ToArray(), Allocator.None);
         }
 
         public void Dispose()
         {
-            if (_buffer == null) throw new ObjectDisposedException("The NativeArray has already been deallocated");
-            _buffer = null;
+            Storage.Release();
         }
 
-        public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>) Buffer).GetEnumerator();
+        public IEnumerator<T> GetEnumerator()
+        {
+            var storage = Storage;
+            for (var i = 0; i < _length; i++) yield return storage.Span[_offset + i];
+        }
+
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-        public bool Equals(NativeArray<T> other) => ReferenceEquals(_buffer, other._buffer);
+        public bool Equals(NativeArray<T> other) => ReferenceEquals(_storage, other._storage) && _offset == other._offset && _length == other._length;
         public override bool Equals(object obj) => obj is NativeArray<T> other && Equals(other);
-        public override int GetHashCode() => _buffer?.GetHashCode() ?? 0;
+        public override int GetHashCode() => HashCode.Combine(_storage, _offset, _length);
+        public static bool operator ==(NativeArray<T> a, NativeArray<T> b) => a.Equals(b);
+        public static bool operator !=(NativeArray<T> a, NativeArray<T> b) => !a.Equals(b);
+    }
+
+    /// <summary>A growable list; copies of the struct share the same items.</summary>
+    public struct NativeList<T> : IDisposable where T : struct
+    {
+        private NativeBuffer<T> _storage;
+
+        public NativeList(Allocator allocator) : this(1, allocator) { }
+
+        public NativeList(int initialCapacity, Allocator allocator)
+        {
+            _storage = new NativeBuffer<T>(new T[Math.Max(initialCapacity, 1)], 0);
+        }
+
+        private NativeBuffer<T> Storage => _storage ?? throw new ObjectDisposedException("The NativeList has been deallocated");
+
+        public bool IsCreated => _storage != null && _storage.IsCreated;
+
+        public int Length => Storage.Count;
+
+        public T this[int index]
+        {
+            get => Storage.Span[Check(index)];
+            set => Storage.Span[Check(index)] = value;
+        }
+
+        private int Check(int index)
+        {
+            if ((uint) index >= (uint) Storage.Count)
+                throw new IndexOutOfRangeException($"Index {index} is out of range in NativeList of '{Storage.Count}' Length.");
+            return index;
+        }
+
+        public void Add(T value)
+        {
+            var s = Storage;
+            if (s.Count == s.Memory.Length) s.Grow(s.Count * 2);
+            s.Span[s.Count++] = value;
+        }
+
+        public void Clear() => Storage.Count = 0;
+
+        public void Dispose() => Storage.Release();
+    }
+
+    /// <summary>One value that every copy of the struct (and so a job and its scheduler) shares.</summary>
+    public struct NativeReference<T> : IDisposable where T : struct
+    {
+        private NativeBuffer<T> _storage;
+
+        public NativeReference(Allocator allocator, NativeArrayOptions options = NativeArrayOptions.ClearMemory)
+        {
+            _storage = new NativeBuffer<T>(new T[1], 1);
+        }
+
+        public bool IsCreated => _storage != null && _storage.IsCreated;
+
+        public T Value
+        {
+            get => Storage.Span[0];
+            set => Storage.Span[0] = value;
+        }
+
+        private NativeBuffer<T> Storage => _storage ?? throw new ObjectDisposedException("The NativeReference has been deallocated");
+
+        public void Dispose() => Storage.Release();
+    }
+}
+
+namespace Unity.Collections.LowLevel.Unsafe
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class NativeDisableUnsafePtrRestrictionAttribute : Attribute { }
+
+    public static class NativeArrayUnsafeUtility
+    {
+        /// <summary>The address of the first element; the managed buffer stays pinned until the array is disposed.</summary>
+        public static unsafe void* GetUnsafePtr<T>(this NativeArray<T> nativeArray) where T : struct => (void*) nativeArray.Address;
     }
 }

@@ -27,6 +27,8 @@ namespace Unity.Jobs
         public static JobHandle CombineDependencies(JobHandle job0, JobHandle job1) => default;
 
         public static JobHandle CombineDependencies(JobHandle job0, JobHandle job1, JobHandle job2) => default;
+
+        public static JobHandle CombineDependencies(Unity.Collections.NativeArray<JobHandle> jobs) => default;
     }
 
     public static class IJobExtensions
@@ -60,10 +62,25 @@ namespace Unity.Jobs
 
 namespace Unity.Burst
 {
+    public enum FloatPrecision
+    {
+        Standard = 0,
+        High = 1,
+        Medium = 2,
+        Low = 3,
+    }
+
     /// <summary>Marks code for the Burst compiler; here the job runs as plain C#.</summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Method | AttributeTargets.Assembly)]
     public sealed class BurstCompileAttribute : Attribute
     {
         public BurstCompileAttribute() { }
+
+        public FloatPrecision FloatPrecision { get; set; }
+        public bool CompileSynchronously { get; set; }
     }
+
+    /// <summary>Tells Burst that a field or parameter does not alias another; no effect here.</summary>
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.ReturnValue | AttributeTargets.Struct | AttributeTargets.Method)]
+    public sealed class NoAliasAttribute : Attribute { }
 }

@@ -49,6 +49,48 @@ namespace UnityEngine
         public static bool Approximately(float a, float b) =>
             Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8f);
 
+        private static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
+        public static float PingPong(float t, float length)
+        {
+            t = Repeat(t, length * 2f);
+            return length - Abs(t - length);
+        }
+
+        /// <summary>2D gradient noise, about 0..1 (Perlin's improved noise).</summary>
+        public static float PerlinNoise(float x, float y)
+        {
+            var xi = (int) Math.Floor(x) & 255;
+            var yi = (int) Math.Floor(y) & 255;
+            x -= (float) Math.Floor(x);
+            y -= (float) Math.Floor(y);
+            float u = Fade(x), v = Fade(y);
+            int a = Perm(xi) + yi, b = Perm(xi + 1) + yi;
+            var n = LerpUnclamped(
+                LerpUnclamped(Grad(Perm(a), x, y), Grad(Perm(b), x - 1f, y), u),
+                LerpUnclamped(Grad(Perm(a + 1), x, y - 1f), Grad(Perm(b + 1), x - 1f, y - 1f), u), v);
+            return Clamp01((n + 1f) * 0.5f);
+        }
+
+        private static float Fade(float t) => t * t * t * (t * (t * 6f - 15f) + 10f);
+        private static float Grad(int hash, float x, float y) =>
+            (hash & 3) switch { 0 => x + y, 1 => -x + y, 2 => x - y, _ => -x - y };
+        private static int Perm(int i) => PerlinTable[i & 255];
+
+        private static readonly int[] PerlinTable = MakePerlinTable();
+
+        private static int[] MakePerlinTable()
+        {
+            var table = new int[256];
+            for (var i = 0; i < 256; i++) table[i] = i;
+            var rng = new System.Random(0);
+            for (var i = 255; i > 0; i--)
+            {
+                var j = rng.Next(i + 1);
+                (table[i], table[j]) = (table[j], table[i]);
+            }
+            return table;
+        }
+
         /// <summary>sRGB to linear, per channel.</summary>
         public static float GammaToLinearSpace(float value)
         {

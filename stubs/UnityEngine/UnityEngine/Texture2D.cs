@@ -28,13 +28,15 @@ namespace UnityEngine
         RG32 = 72,
         RGB48 = 73,
         RGBA64 = 74,
-    }
-
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-        public virtual bool isReadable => true;
+        // Block-compressed formats: no texel is read or written in them here.
+        DXT1 = 10, DXT5 = 12, BC6H = 24, BC7 = 25, BC4 = 26, BC5 = 27, DXT1Crunched = 28, DXT5Crunched = 29,
+        PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34,
+        EAC_R = 41, EAC_R_SIGNED = 42, EAC_RG = 43, EAC_RG_SIGNED = 44, ETC2_RGB = 45, ETC2_RGBA1 = 46, ETC2_RGBA8 = 47,
+        ASTC_4x4 = 48, ASTC_5x5 = 49, ASTC_6x6 = 50, ASTC_8x8 = 51, ASTC_10x10 = 52, ASTC_12x12 = 53,
+        ASTC_RGB_4x4 = 48, ASTC_RGB_5x5 = 49, ASTC_RGB_6x6 = 50, ASTC_RGB_8x8 = 51, ASTC_RGB_10x10 = 52, ASTC_RGB_12x12 = 53,
+        ASTC_RGBA_4x4 = 54, ASTC_RGBA_5x5 = 55, ASTC_RGBA_6x6 = 56, ASTC_RGBA_8x8 = 57, ASTC_RGBA_10x10 = 58, ASTC_RGBA_12x12 = 59,
+        ETC_RGB4_3DS = 60, ETC_RGBA8_3DS = 61, ETC_RGB4Crunched = 64, ETC2_RGBA8Crunched = 65,
+        ASTC_HDR_4x4 = 66, ASTC_HDR_5x5 = 67, ASTC_HDR_6x6 = 68, ASTC_HDR_8x8 = 69, ASTC_HDR_10x10 = 70, ASTC_HDR_12x12 = 71,
     }
 
     public class Texture2D : Texture
@@ -42,7 +44,7 @@ namespace UnityEngine
         private Color[] _pixels;
         private bool _readable = true;
 
-        public TextureFormat format { get; }
+        public TextureFormat format { get; private set; }
         public bool linear { get; }
         public int mipmapCount { get; }
 
@@ -63,9 +65,75 @@ namespace UnityEngine
 
         public override bool isReadable => _readable;
 
+        private Texture2D() : this(1, 1) { }
+
+        private static Texture2D _white;
+        /// <summary>A small all-white texture shared by everything that draws untextured.</summary>
+        public static Texture2D whiteTexture
+        {
+            get
+            {
+                if (_white) return _white;
+                _white = new Texture2D(4, 4, TextureFormat.RGBA32, false) { name = "UnityWhite" };
+                _white.SetPixels(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat(Color.white, 16)));
+                return _white;
+            }
+        }
+
+        internal override Color[] Texels => _pixels;
+
+        public byte[] EncodeToPNG() => ImageConversion.EncodeToPNG(this);
+
+        /// <summary>Bilinear sample at normalised coordinates, with this texture's wrap mode.</summary>
+        public Color GetPixelBilinear(float u, float v)
+        {
+            CheckReadable();
+            return Sample(_pixels, u, v, false);
+        }
+        public override UnityEngine.Experimental.Rendering.GraphicsFormat graphicsFormat => UnityEngine.Experimental.Rendering.GraphicsFormatUtility.Of(format, linear);
+
+        /// <summary>Copies a rectangle of RenderTexture.active; with none active it reads the screen, where nothing is drawn (black).</summary>
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
+        {
+            CheckReadable();
+            var rt = RenderTexture.active;
+            var src = rt != null ? rt.Texels : null;
+            int sw = rt != null ? rt.width : Screen.width, sh = rt != null ? rt.height : Screen.height;
+            int x0 = (int)source.x, y0 = (int)source.y, w = (int)source.width, h = (int)source.height;
+            for (var y = 0; y < h; y++)
+            for (var x = 0; x < w; x++)
+            {
+                int sx = x0 + x, sy = y0 + y, dx = destX + x, dy = destY + y;
+                if (sx < 0 || sy < 0 || sx >= sw || sy >= sh || dx >= width || dy >= height || dx < 0 || dy < 0) continue;
+                _pixels[dy * width + dx] = Quantize(src != null ? src[sy * sw + sx] : Color.black);
+            }
+        }
+
+        /// <summary>Takes decoded image pixels: size and format change to the image's, as loading an image does.</summary>
+        internal void LoadDecoded(int w, int h, TextureFormat textureFormat, Color[] pixels, bool markNonReadable)
+        {
+            format = textureFormat;
+            Reinitialize(w, h);
+            for (var i = 0; i < pixels.Length; i++) _pixels[i] = Quantize(pixels[i]);
+            _readable = !markNonReadable;
+        }
+
         private void CheckReadable()
         {
             if (!_readable) throw new UnityException($"Texture '{name}' is not readable");
+            if (_rawView == null) return;
+            var raw = _rawView;
+            _rawView = null;
+            SetRawTextureData(raw);
+        }
+
+        private byte[] _rawView;
+
+        /// <summary>The texels in this format's bytes, written in place; the next use of the texture (Apply) takes them in.</summary>
+        public NativeArray<T> GetRawTextureData<T>() where T : struct
+        {
+            _rawView = GetRawTextureData();
+            return NativeArrayViews.Over<T>(_rawView);
         }
 
         public Color[] GetPixels() => GetPixels(0);
@@ -164,6 +232,7 @@ namespace UnityEngine
 
         public bool Reinitialize(int width, int height)
         {
+            _rawView = null;
             base.width = width;
             base.height = height;
             _pixels = new Color[width * height];

@@ -1,0 +1,255 @@
+// Stand-in for the Unity engine's Graphic, MaskableGraphic and CanvasUpdateRegistry: meshes are built into the CanvasRenderer, nothing is drawn (shared/PLAN.md, stubs/UnityEngine)
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public enum CanvasUpdate { Prelayout = 0, Layout = 1, PostLayout = 2, PreRender = 3, LatePreRender = 4, MaxUpdateValue = 5 }
+
+    public interface ICanvasElement
+    {
+        Transform transform { get; }
+        void Rebuild(CanvasUpdate executing);
+        void LayoutComplete();
+        void GraphicUpdateComplete();
+        bool IsDestroyed();
+    }
+
+    public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
+    public interface IMaterialModifier { Material GetModifiedMaterial(Material baseMaterial); }
+    public interface IMaskable { void RecalculateMasking(); }
+
+    public class CanvasUpdateRegistry
+    {
+        private static readonly List<ICanvasElement> s_Layout = new List<ICanvasElement>(), s_Graphic = new List<ICanvasElement>();
+        private static bool s_Hooked, s_RebuildingLayout, s_RebuildingGraphics;
+        public static CanvasUpdateRegistry instance { get; } = new CanvasUpdateRegistry();
+
+        private static void Hook()
+        {
+            if (s_Hooked) return;
+            s_Hooked = true;
+            Canvas.willRenderCanvases += PerformUpdate;
+        }
+
+        public static bool IsRebuildingLayout() => s_RebuildingLayout;
+        public static bool IsRebuildingGraphics() => s_RebuildingGraphics;
+        public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element) => TryRegisterCanvasElementForLayoutRebuild(element);
+        public static bool TryRegisterCanvasElementForLayoutRebuild(ICanvasElement element)
+        {
+            Hook();
+            if (s_RebuildingLayout || element == null || s_Layout.Contains(element)) return false;
+            s_Layout.Add(element);
+            return true;
+        }
+        public static void RegisterCanvasElementForGraphicRebuild(ICanvasElement element) => TryRegisterCanvasElementForGraphicRebuild(element);
+        public static bool TryRegisterCanvasElementForGraphicRebuild(ICanvasElement element)
+        {
+            Hook();
+            if (s_RebuildingGraphics || element == null || s_Graphic.Contains(element)) return false;
+            s_Graphic.Add(element);
+            return true;
+        }
+        public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) { s_Layout.Remove(element); s_Graphic.Remove(element); }
+
+        private static int Depth(ICanvasElement e) { int d = 0; for (var t = e.transform; t != null; t = t.parent) d++; return d; }
+        private static bool Alive(ICanvasElement e) => e != null && !e.IsDestroyed() && !(e is Object o && o == null);
+
+        private static void PerformUpdate()
+        {
+            s_RebuildingLayout = true;
+            var layout = s_Layout.FindAll(Alive);
+            s_Layout.Clear();
+            layout.Sort((a, b) => Depth(a).CompareTo(Depth(b)));
+            for (int u = 0; u <= (int)CanvasUpdate.PostLayout; u++)
+                foreach (var e in layout)
+                {
+                    try { e.Rebuild((CanvasUpdate)u); }
+                    catch (System.Exception ex) { Debug.LogException(ex, e as Object); }
+                }
+            foreach (var e in layout) e.LayoutComplete();
+            s_RebuildingLayout = false;
+
+            s_RebuildingGraphics = true;
+            var graphics = s_Graphic.FindAll(Alive);
+            s_Graphic.Clear();
+            for (int u = (int)CanvasUpdate.PreRender; u < (int)CanvasUpdate.MaxUpdateValue; u++)
+                foreach (var e in graphics)
+                {
+                    try { e.Rebuild((CanvasUpdate)u); }
+                    catch (System.Exception ex) { Debug.LogException(ex, e as Object); }
+                }
+            foreach (var e in graphics) e.GraphicUpdateComplete();
+            s_RebuildingGraphics = false;
+        }
+    }
+
+    [RequireComponent(typeof(RectTransform)), RequireComponent(typeof(CanvasRenderer))]
+    public abstract class Graphic : UIBehaviour, ICanvasElement
+    {
+        private static Material s_DefaultUI;
+        public static Material defaultGraphicMaterial => s_DefaultUI != null ? s_DefaultUI : (s_DefaultUI = new Material(Shader.Find("UI/Default")));
+
+        [SerializeField] protected Material m_Material;
+        [SerializeField] private Color m_Color = Color.white;
+        [SerializeField] private bool m_RaycastTarget = true;
+        private bool m_VertsDirty, m_MaterialDirty;
+        private UnityAction m_OnDirtyLayout, m_OnDirtyVerts, m_OnDirtyMaterial;
+        private static readonly VertexHelper s_VertexHelper = new VertexHelper();
+        private static readonly List<UIVertex> s_Stream = new List<UIVertex>();
+
+        public virtual Color color { get => m_Color; set { if (m_Color != value) { m_Color = value; SetVerticesDirty(); } } }
+        public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
+        public Vector4 raycastPadding { get; set; }
+        public int depth => canvasRenderer.absoluteDepth;
+        public RectTransform rectTransform => transform as RectTransform;
+        public Canvas canvas => GetComponentInParent<Canvas>();
+        public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
+        public virtual Material defaultMaterial => defaultGraphicMaterial;
+        public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material != value) { m_Material = value; SetMaterialDirty(); } } }
+        public virtual Material materialForRendering
+        {
+            get
+            {
+                var m = material;
+                foreach (var mod in GetComponents<IMaterialModifier>()) if (!(mod is Behaviour b) || b.enabled) m = mod.GetModifiedMaterial(m);
+                return m;
+            }
+        }
+        public virtual Texture mainTexture => Texture2D.whiteTexture;
+
+        public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
+        public virtual void SetLayoutDirty()
+        {
+            if (!IsActive()) return;
+            LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
+            m_OnDirtyLayout?.Invoke();
+        }
+        public virtual void SetVerticesDirty()
+        {
+            if (!IsActive()) return;
+            m_VertsDirty = true;
+            CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this);
+            m_OnDirtyVerts?.Invoke();
+        }
+        public virtual void SetMaterialDirty()
+        {
+            if (!IsActive()) return;
+            m_MaterialDirty = true;
+            CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this);
+            m_OnDirtyMaterial?.Invoke();
+        }
+        public void RegisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout += action;
+        public void UnregisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout -= action;
+        public void RegisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVerts += action;
+        public void UnregisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVerts -= action;
+        public void RegisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterial += action;
+        public void UnregisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterial -= action;
+
+        public virtual void Rebuild(CanvasUpdate update)
+        {
+            if (update != CanvasUpdate.PreRender || canvasRenderer.cull) return;
+            if (m_VertsDirty) { UpdateGeometry(); m_VertsDirty = false; }
+            if (m_MaterialDirty) { UpdateMaterial(); m_MaterialDirty = false; }
+        }
+        public virtual void LayoutComplete() { }
+        public virtual void GraphicUpdateComplete() { }
+
+        protected virtual void UpdateGeometry()
+        {
+            var r = rectTransform.rect;
+            s_VertexHelper.Clear();
+            if (r.width >= 0f && r.height >= 0f) OnPopulateMesh(s_VertexHelper);
+            foreach (var mod in GetComponents<IMeshModifier>()) if (!(mod is Behaviour b) || b.enabled) mod.ModifyMesh(s_VertexHelper);
+            s_VertexHelper.GetUIVertexStream(s_Stream);
+            canvasRenderer.SetVertices(s_Stream);
+        }
+        protected virtual void UpdateMaterial()
+        {
+            if (!IsActive()) return;
+            canvasRenderer.materialCount = 1;
+            canvasRenderer.SetMaterial(materialForRendering, 0);
+            canvasRenderer.SetTexture(mainTexture);
+        }
+
+        protected virtual void OnPopulateMesh(VertexHelper vh)
+        {
+            var r = GetPixelAdjustedRect();
+            Color32 c = color;
+            vh.Clear();
+            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(0f, 0f));
+            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(0f, 1f));
+            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(1f, 1f));
+            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1f, 0f));
+            vh.AddTriangle(0, 1, 2);
+            vh.AddTriangle(2, 3, 0);
+        }
+
+        public Rect GetPixelAdjustedRect()
+        {
+            var c = canvas;
+            return c == null || c.renderMode == RenderMode.WorldSpace || c.scaleFactor == 0f || !c.pixelPerfect ? rectTransform.rect : RectTransformUtility.PixelAdjustRect(rectTransform, c);
+        }
+        public Vector2 PixelAdjustPoint(Vector2 point) => RectTransformUtility.PixelAdjustPoint(point, transform, canvas);
+
+        public virtual void SetNativeSize() { }
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
+        {
+            var c = canvasRenderer.GetColor();
+            if (useRGB) { c.r = targetColor.r; c.g = targetColor.g; c.b = targetColor.b; }
+            if (useAlpha) c.a = targetColor.a;
+            canvasRenderer.SetColor(c);
+        }
+        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => canvasRenderer.SetAlpha(alpha);
+
+        public virtual bool Raycast(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled) return false;
+            for (var t = transform; t != null; t = t.parent)
+            {
+                bool ignoreParents = false;
+                foreach (var c in t.GetComponents<Component>())
+                {
+                    if (c is Behaviour b && !b.enabled) continue;
+                    if (c is ICanvasRaycastFilter f && !f.IsRaycastLocationValid(sp, eventCamera)) return false;
+                    if (c is CanvasGroup g && g.ignoreParentGroups) ignoreParents = true;
+                    if (c is Canvas cv && cv.overrideSorting) ignoreParents = true;
+                }
+                if (ignoreParents) break;
+            }
+            return true;
+        }
+
+        protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
+        protected override void OnDisable()
+        {
+            CanvasUpdateRegistry.UnRegisterCanvasElementForRebuild(this);
+            var cr = GetComponent<CanvasRenderer>();
+            if (cr != null) cr.Clear();
+            LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
+            base.OnDisable();
+        }
+        protected override void OnRectTransformDimensionsChange()
+        {
+            if (!gameObject.activeInHierarchy) return;
+            SetVerticesDirty();
+            if (!CanvasUpdateRegistry.IsRebuildingLayout()) SetLayoutDirty();
+        }
+        protected override void OnTransformParentChanged() { base.OnTransformParentChanged(); SetAllDirty(); }
+        protected override void OnDidApplyAnimationProperties() => SetAllDirty();
+    }
+
+    public abstract class MaskableGraphic : Graphic, IMaskable, IMaterialModifier
+    {
+        [System.Serializable] public class CullStateChangedEvent : UnityEvent<bool> { }
+        [SerializeField] private bool m_Maskable = true;
+        public CullStateChangedEvent onCullStateChanged { get; set; } = new CullStateChangedEvent();
+        public bool maskable { get => m_Maskable; set { if (m_Maskable != value) { m_Maskable = value; SetMaterialDirty(); } } }
+        public bool isMaskingGraphic { get; set; }
+        public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
+        public virtual void RecalculateMasking() => SetMaterialDirty();
+        public virtual void RecalculateClipping() => SetVerticesDirty();
+    }
+}

@@ -1,0 +1,223 @@
+// Stand-in for the Unity engine's Selectable with ColorBlock, Navigation, SpriteState, AnimationTriggers (shared/PLAN.md, stubs/UnityEngine)
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [System.Serializable]
+    public struct ColorBlock : System.IEquatable<ColorBlock>
+    {
+        public Color normalColor { get; set; }
+        public Color highlightedColor { get; set; }
+        public Color pressedColor { get; set; }
+        public Color selectedColor { get; set; }
+        public Color disabledColor { get; set; }
+        public float colorMultiplier { get; set; }
+        public float fadeDuration { get; set; }
+        public static ColorBlock defaultColorBlock => new ColorBlock
+        {
+            normalColor = new Color32(255, 255, 255, 255),
+            highlightedColor = new Color32(245, 245, 245, 255),
+            pressedColor = new Color32(200, 200, 200, 255),
+            selectedColor = new Color32(245, 245, 245, 255),
+            disabledColor = new Color32(200, 200, 200, 128),
+            colorMultiplier = 1f,
+            fadeDuration = 0.1f,
+        };
+        public bool Equals(ColorBlock o) => normalColor == o.normalColor && highlightedColor == o.highlightedColor && pressedColor == o.pressedColor
+            && selectedColor == o.selectedColor && disabledColor == o.disabledColor && colorMultiplier == o.colorMultiplier && fadeDuration == o.fadeDuration;
+        public override bool Equals(object obj) => obj is ColorBlock o && Equals(o);
+        public override int GetHashCode() => normalColor.GetHashCode() ^ pressedColor.GetHashCode() ^ disabledColor.GetHashCode();
+        public static bool operator ==(ColorBlock a, ColorBlock b) => a.Equals(b);
+        public static bool operator !=(ColorBlock a, ColorBlock b) => !a.Equals(b);
+    }
+
+    [System.Serializable]
+    public struct Navigation : System.IEquatable<Navigation>
+    {
+        [System.Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public Mode mode { get; set; }
+        public bool wrapAround { get; set; }
+        public Selectable selectOnUp { get; set; }
+        public Selectable selectOnDown { get; set; }
+        public Selectable selectOnLeft { get; set; }
+        public Selectable selectOnRight { get; set; }
+        public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
+        public bool Equals(Navigation o) => mode == o.mode && selectOnUp == o.selectOnUp && selectOnDown == o.selectOnDown && selectOnLeft == o.selectOnLeft && selectOnRight == o.selectOnRight;
+        public override bool Equals(object obj) => obj is Navigation o && Equals(o);
+        public override int GetHashCode() => (int)mode;
+    }
+
+    [System.Serializable]
+    public struct SpriteState : System.IEquatable<SpriteState>
+    {
+        public Sprite highlightedSprite { get; set; }
+        public Sprite pressedSprite { get; set; }
+        public Sprite selectedSprite { get; set; }
+        public Sprite disabledSprite { get; set; }
+        public bool Equals(SpriteState o) => highlightedSprite == o.highlightedSprite && pressedSprite == o.pressedSprite && selectedSprite == o.selectedSprite && disabledSprite == o.disabledSprite;
+        public override bool Equals(object obj) => obj is SpriteState o && Equals(o);
+        public override int GetHashCode() => 0;
+    }
+
+    [System.Serializable]
+    public class AnimationTriggers
+    {
+        public string normalTrigger { get; set; } = "Normal";
+        public string highlightedTrigger { get; set; } = "Highlighted";
+        public string pressedTrigger { get; set; } = "Pressed";
+        public string selectedTrigger { get; set; } = "Selected";
+        public string disabledTrigger { get; set; } = "Disabled";
+    }
+
+    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    {
+        public enum Transition { None, ColorTint, SpriteSwap, Animation }
+        protected enum SelectionState { Normal, Highlighted, Pressed, Selected, Disabled }
+
+        private static readonly List<Selectable> s_Selectables = new List<Selectable>();
+        public static Selectable[] allSelectablesArray => s_Selectables.ToArray();
+        public static int allSelectableCount => s_Selectables.Count;
+
+        [SerializeField] private Navigation m_Navigation = Navigation.defaultNavigation;
+        [SerializeField] private Transition m_Transition = Transition.ColorTint;
+        [SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
+        [SerializeField] private SpriteState m_SpriteState;
+        [SerializeField] private AnimationTriggers m_AnimationTriggers = new AnimationTriggers();
+        [SerializeField] private bool m_Interactable = true;
+        [SerializeField] private Graphic m_TargetGraphic;
+        private bool isPointerInside, isPointerDown, hasSelection;
+
+        public Navigation navigation { get => m_Navigation; set { m_Navigation = value; OnSetProperty(); } }
+        public Transition transition { get => m_Transition; set { m_Transition = value; OnSetProperty(); } }
+        public ColorBlock colors { get => m_Colors; set { m_Colors = value; OnSetProperty(); } }
+        public SpriteState spriteState { get => m_SpriteState; set { m_SpriteState = value; OnSetProperty(); } }
+        public AnimationTriggers animationTriggers { get => m_AnimationTriggers; set { m_AnimationTriggers = value; OnSetProperty(); } }
+        public Graphic targetGraphic { get => m_TargetGraphic; set { m_TargetGraphic = value; OnSetProperty(); } }
+        public bool interactable
+        {
+            get => m_Interactable;
+            set
+            {
+                if (m_Interactable == value) return;
+                m_Interactable = value;
+                if (!m_Interactable && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
+                    EventSystem.current.SetSelectedGameObject(null);
+                OnSetProperty();
+            }
+        }
+        public Image image { get => m_TargetGraphic as Image; set => targetGraphic = value; }
+
+        protected SelectionState currentSelectionState =>
+            !IsInteractable() ? SelectionState.Disabled : isPointerDown ? SelectionState.Pressed : hasSelection ? SelectionState.Selected : isPointerInside ? SelectionState.Highlighted : SelectionState.Normal;
+
+        public virtual bool IsInteractable() => m_Interactable && CanvasGroup.AllowsInteraction(gameObject);
+        protected bool IsHighlighted() => IsActive() && IsInteractable() && isPointerInside && !isPointerDown && !hasSelection;
+        protected bool IsPressed() => IsActive() && IsInteractable() && isPointerDown;
+
+        protected override void Awake() { base.Awake(); if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            s_Selectables.Add(this);
+            if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject) hasSelection = true;
+            isPointerDown = false;
+            DoStateTransition(currentSelectionState, true);
+        }
+        protected override void OnDisable() { s_Selectables.Remove(this); InstantClearState(); base.OnDisable(); }
+        protected override void OnCanvasGroupChanged() => OnSetProperty();
+        protected override void OnDidApplyAnimationProperties() => OnSetProperty();
+
+        private void OnSetProperty() { if (gameObject != null && IsActive()) DoStateTransition(currentSelectionState, false); }
+
+        protected virtual void InstantClearState()
+        {
+            isPointerInside = isPointerDown = hasSelection = false;
+            if (m_Transition == Transition.ColorTint) StartColorTween(Color.white, true);
+            else if (m_Transition == Transition.SpriteSwap && image != null) image.overrideSprite = null;
+        }
+
+        protected virtual void DoStateTransition(SelectionState state, bool instant)
+        {
+            if (!gameObject.activeInHierarchy) return;
+            Color tint;
+            Sprite sprite;
+            switch (state)
+            {
+                case SelectionState.Highlighted: tint = m_Colors.highlightedColor; sprite = m_SpriteState.highlightedSprite; break;
+                case SelectionState.Pressed: tint = m_Colors.pressedColor; sprite = m_SpriteState.pressedSprite; break;
+                case SelectionState.Selected: tint = m_Colors.selectedColor; sprite = m_SpriteState.selectedSprite; break;
+                case SelectionState.Disabled: tint = m_Colors.disabledColor; sprite = m_SpriteState.disabledSprite; break;
+                default: tint = m_Colors.normalColor; sprite = null; break;
+            }
+            if (m_Transition == Transition.ColorTint) StartColorTween(tint * m_Colors.colorMultiplier, instant);
+            else if (m_Transition == Transition.SpriteSwap && image != null) image.overrideSprite = sprite;
+        }
+
+        private void StartColorTween(Color target, bool instant) => m_TargetGraphic?.CrossFadeColor(target, instant ? 0f : m_Colors.fadeDuration, true, true);
+
+        private void Evaluate() => DoStateTransition(currentSelectionState, false);
+
+        public virtual Selectable FindSelectableOnLeft() => m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnLeft : (m_Navigation.mode & Navigation.Mode.Horizontal) != 0 ? FindSelectable(transform.rotation * Vector3.left) : null;
+        public virtual Selectable FindSelectableOnRight() => m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnRight : (m_Navigation.mode & Navigation.Mode.Horizontal) != 0 ? FindSelectable(transform.rotation * Vector3.right) : null;
+        public virtual Selectable FindSelectableOnUp() => m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnUp : (m_Navigation.mode & Navigation.Mode.Vertical) != 0 ? FindSelectable(transform.rotation * Vector3.up) : null;
+        public virtual Selectable FindSelectableOnDown() => m_Navigation.mode == Navigation.Mode.Explicit ? m_Navigation.selectOnDown : (m_Navigation.mode & Navigation.Mode.Vertical) != 0 ? FindSelectable(transform.rotation * Vector3.down) : null;
+
+        // The nearest interactable selectable whose centre lies in the given world direction.
+        public Selectable FindSelectable(Vector3 dir)
+        {
+            dir = dir.normalized;
+            var from = transform.position;
+            Selectable best = null;
+            float bestScore = float.NegativeInfinity;
+            foreach (var s in s_Selectables)
+            {
+                if (s == this || !s.IsInteractable() || s.navigation.mode == Navigation.Mode.None) continue;
+                var v = s.transform.position - from;
+                float dot = Vector3.Dot(dir, v);
+                if (dot <= 0f) continue;
+                float score = dot / v.sqrMagnitude;
+                if (score > bestScore) { bestScore = score; best = s; }
+            }
+            return best;
+        }
+
+        public virtual void OnMove(AxisEventData eventData)
+        {
+            Selectable next = null;
+            switch (eventData.moveDir)
+            {
+                case MoveDirection.Right: next = FindSelectableOnRight(); break;
+                case MoveDirection.Up: next = FindSelectableOnUp(); break;
+                case MoveDirection.Left: next = FindSelectableOnLeft(); break;
+                case MoveDirection.Down: next = FindSelectableOnDown(); break;
+            }
+            if (next != null && next.IsActive()) { eventData.selectedObject = next.gameObject; }
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            if (IsInteractable() && navigation.mode != Navigation.Mode.None && EventSystem.current != null)
+                EventSystem.current.SetSelectedGameObject(gameObject, eventData);
+            isPointerDown = true;
+            Evaluate();
+        }
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            isPointerDown = false;
+            Evaluate();
+        }
+        public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; Evaluate(); }
+        public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; Evaluate(); }
+        public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; Evaluate(); }
+        public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; Evaluate(); }
+
+        public virtual void Select()
+        {
+            if (EventSystem.current == null || EventSystem.current.alreadySelecting) return;
+            EventSystem.current.SetSelectedGameObject(gameObject);
+        }
+    }
+}
