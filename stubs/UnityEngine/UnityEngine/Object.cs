@@ -137,6 +137,7 @@ namespace UnityEngine
                 case null: return null;
                 case Object o: return map.TryGetValue(o, out var m) ? m : o;
                 case string _: return v;
+                case Events.UnityEventBase _: return Activator.CreateInstance(v.GetType());
                 case Array a:
                     var arr = (Array)a.Clone();
                     if (!a.GetType().GetElementType().IsPrimitive)

@@ -107,6 +107,7 @@ namespace UnityEngine
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             var old = parentField;
+            Engine.ParentChanged(this, "OnBeforeTransformParentChanged");
             SetParentRaw(p);
             if (worldPositionStays)
             {
@@ -118,6 +119,7 @@ namespace UnityEngine
             if (old != null) Engine.ChildrenChanged(old);
             if (p != null) Engine.ChildrenChanged(p);
             gameObject.RefreshActive(p == null || p.gameObject.activeInHierarchy);
+            Engine.ParentChanged(this, "OnTransformParentChanged");
         }
         internal void SetParentRaw(Transform p)
         {

@@ -96,6 +96,7 @@ namespace UnityEngine.StandIn
             foreach (var c in coroutines.ToArray())
                 if (!c.done && !c.atEndOfFrame && c.lastFrame < Time.frameCount && (c.waiting == null || !c.waiting())) Step(c);
             foreach (var mb in behaviours.ToArray()) if (mb.started && mb.isActiveAndEnabled) Call(mb, "LateUpdate");
+            Canvas.ForceUpdateCanvases();
             while (destroyQueue.Count > 0)
             {
                 var batch = destroyQueue.ToArray();
@@ -191,6 +192,11 @@ namespace UnityEngine.StandIn
                 StopCoroutines(mb, _ => true);
             }
             c.destroyed = true;
+        }
+
+        internal static void ParentChanged(Transform t, string message)
+        {
+            foreach (var mb in t.GetComponentsInChildren<MonoBehaviour>(true)) if (mb.isActiveAndEnabled) Call(mb, message);
         }
 
         internal static void ChildrenChanged(Transform t)

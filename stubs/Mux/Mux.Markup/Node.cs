@@ -1,0 +1,132 @@
+// Stands in for Mux's markup nodes: Xamarin.Forms elements that build and drive engine objects.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xamarin.Forms;
+
+[assembly: XmlnsDefinition("http://mux.jp/mux", "Mux.Markup")]
+[assembly: XmlnsDefinition("", "Xamarin.Forms.Xaml", AssemblyName = "Xamarin.Forms.Xaml")]
+[assembly: XmlnsDefinition("", "Xamarin.Forms", AssemblyName = "Xamarin.Forms.Core")]
+
+namespace Mux.Markup
+{
+    public abstract class Node : Element
+    {
+        /// <summary>Builds this node's engine objects on the given GameObject, then awakes them.</summary>
+        public void AddTo(GameObject gameObject)
+        {
+            Forms.mainThread.Send(state =>
+            {
+                AddToInMainThread(gameObject);
+                AwakeInMainThread();
+            }, null);
+        }
+
+        /// <summary>Destroys the engine objects that this node made.</summary>
+        public void DestroyMux() => Forms.mainThread.Send(state => DestroyMuxInMainThread(), null);
+
+        protected abstract void AddToInMainThread(GameObject gameObject);
+
+        protected virtual void AwakeInMainThread() { }
+
+        protected virtual void DestroyMuxInMainThread() { }
+
+        internal void AddToInMainThreadInternal(GameObject gameObject) => AddToInMainThread(gameObject);
+        internal void AwakeInMainThreadInternal() => AwakeInMainThread();
+        internal void DestroyMuxInMainThreadInternal() => DestroyMuxInMainThread();
+    }
+
+    public abstract class Component<T> : Node where T : UnityEngine.Component
+    {
+        private static readonly List<KeyValuePair<BindableProperty, Action<T, object>>> s_bodyProperties =
+            new List<KeyValuePair<BindableProperty, Action<T, object>>>();
+
+        public static readonly BindableProperty BodyProperty =
+            BindableProperty.Create(nameof(Body), typeof(T), typeof(Component<T>), null, BindingMode.OneWayToSource);
+
+        public T Body
+        {
+            get => (T)GetValue(BodyProperty);
+            protected set => SetValue(BodyProperty, value);
+        }
+
+        /// <summary>
+        /// A bindable property whose value is written into the body through the delegate, at once if
+        /// the body exists, and when the body is made otherwise.
+        /// </summary>
+        public static BindableProperty CreateBindableBodyProperty<TValue>(
+            string propertyName,
+            Type declaringType,
+            Action<T, TValue> bodyChangedDelegate,
+            TValue defaultValue = default,
+            BindingMode defaultBindingMode = BindingMode.OneWay,
+            BindableProperty.ValidateValueDelegate validateValue = null)
+        {
+            var property = BindableProperty.Create(propertyName, typeof(TValue), declaringType, defaultValue,
+                defaultBindingMode, validateValue,
+                (sender, oldValue, newValue) =>
+                {
+                    var body = ((Component<T>)sender).Body;
+                    if (body != null)
+                        Forms.mainThread.Send(state => bodyChangedDelegate(body, (TValue)newValue), null);
+                });
+            lock (s_bodyProperties)
+                s_bodyProperties.Add(new KeyValuePair<BindableProperty, Action<T, object>>(
+                    property, (body, value) => bodyChangedDelegate(body, (TValue)value)));
+            return property;
+        }
+
+        /// <summary>The body is the component of type T on the GameObject, added if it has none.</summary>
+        protected override void AddToInMainThread(GameObject gameObject)
+        {
+            var body = gameObject.GetComponent<T>();
+            if (body == null) body = gameObject.AddComponent<T>();
+            SetBodyInMainThread(body);
+        }
+
+        protected void SetBodyInMainThread(T body)
+        {
+            Body = body;
+            KeyValuePair<BindableProperty, Action<T, object>>[] properties;
+            lock (s_bodyProperties) properties = s_bodyProperties.ToArray();
+            foreach (var pair in properties)
+                if (pair.Key.DeclaringType.IsInstanceOfType(this))
+                    pair.Value(body, GetValue(pair.Key));
+        }
+
+        protected override void DestroyMuxInMainThread()
+        {
+            var body = Body;
+            Body = null;
+            if (body != null && !(body is UnityEngine.Transform)) UnityEngine.Object.Destroy(body);
+        }
+
+        /// <summary>A value that, once given a body, changes how that body behaves.</summary>
+        public abstract class Modifier : BindableObject
+        {
+            public T Body { get; private set; }
+
+            public void InitializeBody(T body)
+            {
+                Body = body;
+                InitializeBodyInMainThread();
+            }
+
+            protected abstract void InitializeBodyInMainThread();
+        }
+    }
+
+    public abstract class Behaviour<T> : Component<T> where T : UnityEngine.Behaviour
+    {
+        public static readonly BindableProperty EnabledProperty = CreateBindableBodyProperty<bool>(
+            nameof(Enabled), typeof(Behaviour<T>), (body, value) => body.enabled = value, true);
+
+        public static readonly BindableProperty enabledProperty = EnabledProperty;
+
+        public bool Enabled
+        {
+            get => (bool)GetValue(EnabledProperty);
+            set => SetValue(EnabledProperty, value);
+        }
+    }
+}
