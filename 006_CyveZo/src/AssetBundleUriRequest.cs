@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using CyveZo.UnitySerialization;
 
 namespace CyveZo
 {
@@ -21,7 +20,7 @@ public sealed class AssetBundleUriData
     private string uriString;
 
     [SerializeField]
-    private UnitySerialization.SerializableNullableString cacheName;
+    private SerializableNullableString cacheName;
 
     [SerializeField]
     private string hashString;
@@ -44,7 +43,7 @@ public sealed class AssetBundleUriData
         }
 
         this.uriString = uri.AbsoluteUri;
-        this.cacheName = new UnitySerialization.SerializableNullableString(cacheName);
+        this.cacheName = new SerializableNullableString(cacheName);
         this.hashString = hash.ToString();
         // The crc is stored as decimal text here and parsed back with uint.TryParse in Crc.
         this.crcString = crc.ToString();

@@ -5,7 +5,6 @@ using System;
 
 using Directory = System.IO.Directory;
 using File = System.IO.File;
-using Path = Common.Util.Path;
 
 using Vector3 = UnityEngine.Vector3;
 using Vector4 = UnityEngine.Vector4;
@@ -14,9 +13,7 @@ using Mathf = UnityEngine.Mathf;
 using GameObject = UnityEngine.GameObject;
 using Transform = UnityEngine.Transform;
 
-using MathUtil = Common.Util.Math;
 using Common.Types;
-using Common.Util;
 
 /// <summary>
 /// These dump and clear methods have empty bodies in this build, so calling them has no effect. The

@@ -24,29 +24,32 @@ namespace CyveZo.Protobuf.Specifics {
             "b3JlLnNwZWNpZmljcxohcHJpbWl0aXZlcy9sb2NhbGl6ZWRfc3RyaW5nLnBy",
             "b3RvGjdzcGVjaWZpY3Mvc2hhcmVkX2VsZW1lbnRfaW5mby9zaGFyZWRfZWxl",
             "bWVudF9pbmZvLnByb3RvGkRzcGVjaWZpY3MvdHJhbnNmZXJfZWxlbWVudF9p",
-            "bmZvL29wdGlvbmFsX3RyYW5zZmVyX2VsZW1lbnRfaW5mby5wcm90byLgAgoF",
-            "SW1hZ2USCgoCaWQYASABKAkSUAoVdHJhbnNmZXJfZWxlbWVudF9pbmZvGAIg",
-            "ASgLMjEudnJvaWRfY29yZS5zcGVjaWZpY3MuT3B0aW9uYWxUcmFuc2ZlckVs",
-            "ZW1lbnRJbmZvEjoKDW5hbWVfb3ZlcnJpZGUYAyABKAsyIy52cm9pZF9jb3Jl",
-            "Lk9wdGlvbmFsTG9jYWxpemVkU3RyaW5nEjcKC2Fzc2V0X2ltYWdlGAQgASgL",
-            "MiAudnJvaWRfY29yZS5zcGVjaWZpY3MuQXNzZXRJbWFnZUgAEj0KDmVtYmVk",
-            "ZGVkX2ltYWdlGAUgASgLMiMudnJvaWRfY29yZS5zcGVjaWZpY3MuRW1iZWRk",
-            "ZWRJbWFnZUgAEj0KDmVkaXRhYmxlX2ltYWdlGAYgASgLMiMudnJvaWRfY29y",
-            "ZS5zcGVjaWZpY3MuRWRpdGFibGVJbWFnZUgAQgYKBGJvZHkiUgoKQXNzZXRJ",
-            "bWFnZRJEChNzaGFyZWRfZWxlbWVudF9pbmZvGAEgASgLMicudnJvaWRfY29y",
-            "ZS5zcGVjaWZpY3MuU2hhcmVkRWxlbWVudEluZm8igwEKDUVtYmVkZGVkSW1h",
-            "Z2USQgoIYmxvYl9pZHMYASADKAsyMC52cm9pZF9jb3JlLnNwZWNpZmljcy5F",
-            "bWJlZGRlZEltYWdlLkJsb2JJZHNFbnRyeRouCgxCbG9iSWRzRW50cnkSCwoD",
-            "a2V5GAEgASgFEg0KBXZhbHVlGAIgASgJOgI4ASJBCg1FZGl0YWJsZUltYWdl",
-            "Eg0KBXdpZHRoGAEgASgNEg4KBmhlaWdodBgCIAEoDRIRCglpc19lZGl0ZWQY",
-            "BCABKAhCHKoCGUN5dmVaby5Qcm90b2J1Zi5TcGVjaWZpY3NiBnByb3RvMw=="));
+            "bmZvL29wdGlvbmFsX3RyYW5zZmVyX2VsZW1lbnRfaW5mby5wcm90bxonc3Bl",
+            "Y2lmaWNzL2NvbW1vbi9pbWFnZS9sYXllcl90cmVlLnByb3RvIuACCgVJbWFn",
+            "ZRIKCgJpZBgBIAEoCRJQChV0cmFuc2Zlcl9lbGVtZW50X2luZm8YAiABKAsy",
+            "MS52cm9pZF9jb3JlLnNwZWNpZmljcy5PcHRpb25hbFRyYW5zZmVyRWxlbWVu",
+            "dEluZm8SOgoNbmFtZV9vdmVycmlkZRgDIAEoCzIjLnZyb2lkX2NvcmUuT3B0",
+            "aW9uYWxMb2NhbGl6ZWRTdHJpbmcSNwoLYXNzZXRfaW1hZ2UYBCABKAsyIC52",
+            "cm9pZF9jb3JlLnNwZWNpZmljcy5Bc3NldEltYWdlSAASPQoOZW1iZWRkZWRf",
+            "aW1hZ2UYBSABKAsyIy52cm9pZF9jb3JlLnNwZWNpZmljcy5FbWJlZGRlZElt",
+            "YWdlSAASPQoOZWRpdGFibGVfaW1hZ2UYBiABKAsyIy52cm9pZF9jb3JlLnNw",
+            "ZWNpZmljcy5FZGl0YWJsZUltYWdlSABCBgoEYm9keSJSCgpBc3NldEltYWdl",
+            "EkQKE3NoYXJlZF9lbGVtZW50X2luZm8YASABKAsyJy52cm9pZF9jb3JlLnNw",
+            "ZWNpZmljcy5TaGFyZWRFbGVtZW50SW5mbyKDAQoNRW1iZWRkZWRJbWFnZRJC",
+            "CghibG9iX2lkcxgBIAMoCzIwLnZyb2lkX2NvcmUuc3BlY2lmaWNzLkVtYmVk",
+            "ZGVkSW1hZ2UuQmxvYklkc0VudHJ5Gi4KDEJsb2JJZHNFbnRyeRILCgNrZXkY",
+            "ASABKAUSDQoFdmFsdWUYAiABKAk6AjgBIn0KDUVkaXRhYmxlSW1hZ2USDQoF",
+            "d2lkdGgYASABKA0SDgoGaGVpZ2h0GAIgASgNEjoKEHJvb3RfbGF5ZXJfZ3Jv",
+            "dXAYAyABKAsyIC52cm9pZF9jb3JlLnNwZWNpZmljcy5MYXllckdyb3VwEhEK",
+            "CWlzX2VkaXRlZBgEIAEoCEIcqgIZQ3l2ZVpvLlByb3RvYnVmLlNwZWNpZmlj",
+            "c2IGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
-          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.SharedElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, },
+          new pbr::FileDescriptor[] { global::CyveZo.Protobuf.LocalizedStringReflection.Descriptor, global::CyveZo.Protobuf.Specifics.SharedElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.OptionalTransferElementInfoReflection.Descriptor, global::CyveZo.Protobuf.Specifics.LayerTreeReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(null, null, new pbr::GeneratedClrTypeInfo[] {
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.Image), global::CyveZo.Protobuf.Specifics.Image.Parser, new[]{ "Id", "TransferElementInfo", "NameOverride", "AssetImage", "EmbeddedImage", "EditableImage" }, new[]{ "Body" }, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.AssetImage), global::CyveZo.Protobuf.Specifics.AssetImage.Parser, new[]{ "SharedElementInfo" }, null, null, null, null),
             new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.EmbeddedImage), global::CyveZo.Protobuf.Specifics.EmbeddedImage.Parser, new[]{ "BlobIds" }, null, null, null, new pbr::GeneratedClrTypeInfo[] { null, }),
-            new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.EditableImage), global::CyveZo.Protobuf.Specifics.EditableImage.Parser, new[]{ "Width", "Height", "IsEdited" }, null, null, null, null)
+            new pbr::GeneratedClrTypeInfo(typeof(global::CyveZo.Protobuf.Specifics.EditableImage), global::CyveZo.Protobuf.Specifics.EditableImage.Parser, new[]{ "Width", "Height", "RootLayerGroup", "IsEdited" }, null, null, null, null)
           }));
     }
     #endregion
@@ -351,6 +354,7 @@ namespace CyveZo.Protobuf.Specifics {
     public EditableImage(EditableImage other) : this() {
       width_ = other.width_;
       height_ = other.height_;
+      rootLayerGroup_ = other.rootLayerGroup_ != null ? other.rootLayerGroup_.Clone() : null;
       isEdited_ = other.isEdited_;
       _unknownFields = pb::UnknownFieldSet.Clone(other._unknownFields);
     }
@@ -382,6 +386,17 @@ namespace CyveZo.Protobuf.Specifics {
       }
     }
 
+    /// <summary>Field number for the "root_layer_group" field.</summary>
+    public const int RootLayerGroupFieldNumber = 3;
+    private global::CyveZo.Protobuf.Specifics.LayerGroup rootLayerGroup_;
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+    public global::CyveZo.Protobuf.Specifics.LayerGroup RootLayerGroup {
+      get { return rootLayerGroup_; }
+      set {
+        rootLayerGroup_ = value;
+      }
+    }
+
     /// <summary>Field number for the "is_edited" field.</summary>
     public const int IsEditedFieldNumber = 4;
     private bool isEdited_;
@@ -408,6 +423,7 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (Width != other.Width) return false;
       if (Height != other.Height) return false;
+      if (!object.Equals(RootLayerGroup, other.RootLayerGroup)) return false;
       if (IsEdited != other.IsEdited) return false;
       return Equals(_unknownFields, other._unknownFields);
     }
@@ -417,6 +433,7 @@ namespace CyveZo.Protobuf.Specifics {
       int hash = 1;
       if (Width != 0) hash ^= Width.GetHashCode();
       if (Height != 0) hash ^= Height.GetHashCode();
+      if (rootLayerGroup_ != null) hash ^= RootLayerGroup.GetHashCode();
       if (IsEdited != false) hash ^= IsEdited.GetHashCode();
       if (_unknownFields != null) {
         hash ^= _unknownFields.GetHashCode();
@@ -439,6 +456,10 @@ namespace CyveZo.Protobuf.Specifics {
         output.WriteRawTag(16);
         output.WriteUInt32(Height);
       }
+      if (rootLayerGroup_ != null) {
+        output.WriteRawTag(26);
+        output.WriteMessage(RootLayerGroup);
+      }
       if (IsEdited != false) {
         output.WriteRawTag(32);
         output.WriteBool(IsEdited);
@@ -457,6 +478,9 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (Height != 0) {
         size += 1 + pb::CodedOutputStream.ComputeUInt32Size(Height);
+      }
+      if (rootLayerGroup_ != null) {
+        size += 1 + pb::CodedOutputStream.ComputeMessageSize(RootLayerGroup);
       }
       if (IsEdited != false) {
         size += 1 + 1;
@@ -477,6 +501,12 @@ namespace CyveZo.Protobuf.Specifics {
       }
       if (other.Height != 0) {
         Height = other.Height;
+      }
+      if (other.rootLayerGroup_ != null) {
+        if (rootLayerGroup_ == null) {
+          RootLayerGroup = new global::CyveZo.Protobuf.Specifics.LayerGroup();
+        }
+        RootLayerGroup.MergeFrom(other.RootLayerGroup);
       }
       if (other.IsEdited != false) {
         IsEdited = other.IsEdited;
@@ -502,6 +532,13 @@ namespace CyveZo.Protobuf.Specifics {
           }
           case 16: {
             Height = input.ReadUInt32();
+            break;
+          }
+          case 26: {
+            if (rootLayerGroup_ == null) {
+              RootLayerGroup = new global::CyveZo.Protobuf.Specifics.LayerGroup();
+            }
+            input.ReadMessage(RootLayerGroup);
             break;
           }
           case 32: {

@@ -30,9 +30,9 @@ namespace CyveZo.Protobuf.Transferables {
             "YmxlX3R5cGUYBCABKA4yLy52cm9pZF9jb3JlLnRyYW5zZmVyYWJsZXMuVHJh",
             "bnNmZXJhYmxlU2F2ZWRUeXBlEkYKDWVkaXRhYmxlX3R5cGUYBSABKA4yLy52",
             "cm9pZF9jb3JlLnRyYW5zZmVyYWJsZXMuVHJhbnNmZXJhYmxlU2F2ZWRUeXBl",
-            "KjYKFVRyYW5zZmVyYWJsZVNhdmVkVHlwZRIMCghOb3RTYXZlZBAAEgcKA09m",
-            "ZhABEgYKAk9uEAJCIKoCHUN5dmVaby5Qcm90b2J1Zi5UcmFuc2ZlcmFibGVz",
-            "YgZwcm90bzM="));
+            "KlUKFVRyYW5zZmVyYWJsZVNhdmVkVHlwZRIMCghOb3RTYXZlZBAAEgcKA09m",
+            "ZhABEgYKAk9uEAISDgoKQ3VzdG9tVHlwZRABEgkKBVNhdmVkEAIaAhABQiCq",
+            "Ah1DeXZlWm8uUHJvdG9idWYuVHJhbnNmZXJhYmxlc2IGcHJvdG8z"));
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { global::CyveZo.Protobuf.Transferables.HeaderReflection.Descriptor, global::CyveZo.Protobuf.Specifics.SpecificCollectionReflection.Descriptor, },
           new pbr::GeneratedClrTypeInfo(new[] {typeof(global::CyveZo.Protobuf.Transferables.TransferableSavedType), }, null, new pbr::GeneratedClrTypeInfo[] {

@@ -12,6 +12,8 @@ public enum TransferableSavedType {
   Off,
   [pbr::OriginalName("On")]
   On,
+  [pbr::OriginalName("CustomType", PreferredAlias = false)] CustomType = Off,
+  [pbr::OriginalName("Saved", PreferredAlias = false)] Saved = On,
 }
 }
 #pragma warning restore 1591

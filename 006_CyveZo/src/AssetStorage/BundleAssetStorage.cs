@@ -5,6 +5,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Protobuf;
 
 using VoidAction = System.Action;
+using AssetHeader = CyveZo.Common.AssetTypes.AssetHeader;
 
 namespace CyveZo.AssetStorage
 {

@@ -1,5 +1,4 @@
 using System;
-using CyveZo.UnitySerialization;
 using VRCA = CyveZo.AssetStorage.ScriptableObjects.CyveZoAssetCatalog;
 
 namespace CyveZo.AssetStorage

@@ -8,5 +8,6 @@ namespace CyveZo.AssetStorage
         NoCaching = 0,
         Temporary = 1,
         Persistent = 2,
+        Session = 3,
     }
 }

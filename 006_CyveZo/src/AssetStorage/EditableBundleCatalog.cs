@@ -6,7 +6,6 @@ using System.Text;
 using UnityEngine;
 
 using CyveZo.AssetStorage.ScriptableObjects;
-using CyveZo.UnitySerialization;
 
 namespace CyveZo.AssetStorage
 {

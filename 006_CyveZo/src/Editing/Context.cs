@@ -4,9 +4,7 @@ using System.Linq;
 using Google.Protobuf;
 using Unity.Jobs;
 using UnityEngine;
-using UnityEngine.Assertions;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.ExclusiveTypes.Pool;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
@@ -16,14 +14,13 @@ using CyveZo.Restorable;
 using CyveZo.Common;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Draw.TiledBitmap;
-using UnityEngine.Assertions.Comparers;
-using UnityEngine.Rendering;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.Revision;
 using CyveZo.Editing.Query;
 using CyveZo.Common.Types;
-using CyveZo.Common.SpecificTypes.Guide;
-using CyveZo.QualityFilter;
+using static CyveZo.Common.SpecificTypes.Guide;
+using Color = UnityEngine.Color;
+using CyveZo.Common.Format;
 
 namespace CyveZo.Editing
 {
@@ -1052,7 +1049,7 @@ namespace CyveZo.Editing
                 throw new InvalidOperationException();
             }
 
-            var command = new SetBoneTransformParameterCommand(transferableGroupId, parameters, isExternalCausation: false);
+            var command = new SetBoneTransformParameterCommand(transferableGroupId, parameters, needsMarkUpdatedSinceLastRevision: false);
 
             var notifier = new SyncEventNotifier(this);
             // Sync commands write straight into the editing copy. Their events go to listeners
@@ -1067,7 +1064,7 @@ namespace CyveZo.Editing
                 throw new InvalidOperationException();
             }
 
-            var command = new SetColorParameterCommand(transferableGroupId, parameters, isExternalCausation: false);
+            var command = new SetColorParameterCommand(transferableGroupId, parameters, needsMarkUpdatedSinceLastRevision: false);
 
             var notifier = new SyncEventNotifier(this);
             historyManager.ExecuteCommandSync(historyManagerContext, command, editingModel, notifier);
@@ -1816,7 +1813,7 @@ namespace CyveZo.Editing
             void NotifyTransferableGroupListUpdated();
             void NotifyTransferableGroupParameterUpdated(string transferableGroupId);
             void NotifyBaseContentUpdated();
-            void NotifyTransferableContentUpdated(string transferableId, TransferableContentType type, ITransferableContentUpdatedEventArgs eventArgs);
+            void NotifyTransferableContentUpdated(string transferableId, TransferableContentType type = TransferableContentType.Anything, ITransferableContentUpdatedEventArgs eventArgs = null);
         }
 
         /// <summary>

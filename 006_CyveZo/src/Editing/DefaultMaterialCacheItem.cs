@@ -1,6 +1,6 @@
 using CyveZo.ModelGraph;
-using CyveZo.PluginCommon.StaticData;
 using CyveZo.Common.AssetTypes;
+using Material = CyveZo.Common.AssetTypes.Material;
 
 namespace CyveZo.Editing
 {

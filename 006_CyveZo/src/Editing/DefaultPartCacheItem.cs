@@ -1,5 +1,4 @@
 using CyveZo.ModelGraph;
-using CyveZo.PluginCommon.StaticData;
 using CyveZo.Common.AssetTypes;
 
 namespace CyveZo.Editing

@@ -1,5 +1,4 @@
 using CyveZo.ModelGraph;
-using CyveZo.PluginCommon.StaticData;
 
 namespace CyveZo.Editing
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using Unity.Collections.LowLevel.Unsafe;
 
 using CyveZo.Common;
 using CyveZo.Common.Algorithm;
@@ -9,7 +8,8 @@ using CyveZo.Common.Revision;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 
-using CyveZo.Draw;
+using Brush3d = CyveZo.Draw.Brush.Brush3d;
+using BitmapFormat = CyveZo.Draw.BitmapFormat;
 using CyveZo.Draw.Brush;
 using CyveZo.Draw.TiledBitmap;
 using static CyveZo.Common.Algorithm.LayerCompositionUtil;
@@ -245,7 +245,7 @@ namespace CyveZo.Editing
 
 				switch ( sizeSpace )
 				{
-					case SizeSpace.Pixel:
+					case SizeSpace.UV:
 						{
 							return radius;
 						}
@@ -287,7 +287,7 @@ namespace CyveZo.Editing
 
 				switch ( sizeSpace )
 				{
-					case SizeSpace.Pixel:
+					case SizeSpace.UV:
 						{
 							// A zero radius is returned when the screen position maps to no point
 							// on the model.

@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Unity.Collections.LowLevel.Unsafe;
 
-using CyveZo.Common.Billboarding;
 
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.Types;
-using CyveZo.Common.Types.Basic;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.ModelGraph;
-using CyveZo.PluginCommon.StaticData;
 using CyveZo.Restorable;
-using CyveZo.Plugin.BoneTransformPluginImplementation;
+using static CyveZo.Plugin.BoneTransformPluginImplementation;
 
 namespace CyveZo.Editing
 {

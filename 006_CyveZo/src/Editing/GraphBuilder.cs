@@ -2,23 +2,17 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Anon;
-using Anon.Logging;
-using Anon.Threading;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.ModelGraph;
-using CyveZo.Numerics;
 using CyveZo.Plugin;
 using CyveZo.Restorable;
-using Asset = CyveZo.Common.AssetTypes.Asset;
-using Avatar = CyveZo.Common.Types.Avatar;
-using Collection = CyveZo.Common.SpecificTypes.Collection;
 using Material = CyveZo.Common.AssetTypes.Material;
 using Texture = CyveZo.Common.AssetTypes.Texture;
 using Vector3 = UnityEngine.Vector3;
+using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
 
 namespace CyveZo.Editing
 {

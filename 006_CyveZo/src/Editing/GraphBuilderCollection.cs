@@ -1,18 +1,11 @@
 using System.Collections.Generic;
-using Anon;
-using Anon.Logging;
-using Anon.Threading;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.Types;
 using CyveZo.ModelGraph;
-using CyveZo.Numerics;
 using CyveZo.Restorable;
-using Asset = CyveZo.Common.AssetTypes.Asset;
-using Avatar = CyveZo.Common.Types.Avatar;
-using Collection = CyveZo.Common.SpecificTypes.Collection;
 using Material = CyveZo.Common.AssetTypes.Material;
 using Texture = CyveZo.Common.AssetTypes.Texture;
 

@@ -11,6 +11,7 @@ using CyveZo.ModelGraph;
 using CyveZo.Restorable;
 using UnityEngine;
 using Texture = UnityEngine.Texture;
+using TextureWrapMode = UnityEngine.TextureWrapMode;
 
 namespace CyveZo.Editing
 {
@@ -110,7 +111,7 @@ namespace CyveZo.Editing
               // outlives it.
               using(var pool = new LayerCompositionUtil.ResourcePool(editableImage.TiledBitmapProperty.bitmapSize))
               {
-                result = LayerCompositionUtil.Compose(pool, editableImage.RootLayerGroup);
+                result = LayerCompositionUtil.Compose(pool, editableImage.RootLayerGroup, new Unity.Jobs.JobHandle());
               }
 
               // The composed render texture is owned here, so it is destroyed when its graph entry
@@ -151,7 +152,7 @@ namespace CyveZo.Editing
           RenderTexture result;
           using(var pool = new LayerCompositionUtil.ResourcePool(image.EditableImage.TiledBitmapProperty.bitmapSize))
           {
-            result = LayerCompositionUtil.Compose(pool, image.EditableImage.RootLayerGroup);
+            result = LayerCompositionUtil.Compose(pool, image.EditableImage.RootLayerGroup, new Unity.Jobs.JobHandle());
           }
           
           var cTexture = new ConcreteTexture(concreteTextureId, new ReferenceCounted<Texture>(result, DeleterUtil.UnityEngineObjectDestroyDeleter));

@@ -6,10 +6,10 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.ModelGraph;
 using CyveZo.Restorable;
-using CyveZo.Unsafe;
 using AssetMaterial = CyveZo.Common.AssetTypes.Material;
 using SpecificMaterial = CyveZo.Common.SpecificTypes.Material;
 using PartSubCategory = CyveZo.Protobuf.PartSubCategory;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing
 {
@@ -432,7 +432,7 @@ namespace CyveZo.Editing
                     // entries for unknown names are ignored. Unspecified entries never replace an
                     // earlier value.
                     if (!overrideList.TryGetValue(key, out targetOverride) ||
-                        targetOverride.Status == NonRemovableOverrideStatus.Unspecified)
+                        targetOverride.Status == NonRemovableOverrideStatus.UseDefault)
                     {
                         continue;
                     }
@@ -470,7 +470,7 @@ namespace CyveZo.Editing
                     // a key wins. Entries marked unspecified are skipped so they cannot mask an
                     // earlier override.
                     if (!overrideList.TryGetValue(key, out targetOverride) ||
-                        targetOverride.Status == TextureParameterOverrideStatus.Unspecified)
+                        targetOverride.Status == TextureParameterOverrideStatus.UseDefault)
                     {
                         continue;
                     }

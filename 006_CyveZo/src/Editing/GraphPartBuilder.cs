@@ -10,10 +10,12 @@ using CyveZo.ModelGraph;
 using CyveZo.ModelIR.Attachment;
 using CyveZo.ModelIR.Attachment.Unity;
 using CyveZo.Plugin;
-using CyveZo.Plugin.BoneTransformPluginImplementation;
-using CyveZo.Primitive;
+using static CyveZo.Plugin.BoneTransformPluginImplementation;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
+using Part = CyveZo.Common.SpecificTypes.Part;
+using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
+using Material = CyveZo.Common.SpecificTypes.Material;
 
 namespace CyveZo.Editing
 {
@@ -348,7 +350,7 @@ namespace CyveZo.Editing
 						graphBuilders: graphBuilders,
 						specificCollection: associatedBasePart.Collection,
 						accessedCacheLists: accessedCacheLists,
-						assetSkeletonId: assetSkeletonId
+						assetId: assetSkeletonId
 					);
 				
 				result.Add(new AssociatedUnresolvedSkeletonId(transferableId, unresolvedSkeletonId));
@@ -401,7 +403,7 @@ namespace CyveZo.Editing
 					var materialOverride = materialOverrideEntry.Value;
 					switch (materialOverride.Status)
 					{
-						case NonRemovableOverrideStatus.Fallback:
+						case NonRemovableOverrideStatus.UseDefault:
 						{
 							// Throws if the asset has no material for this slot name.
 							var fallbackMaterialId = part.Asset.MaterialIds[slotName];
@@ -412,8 +414,8 @@ namespace CyveZo.Editing
 								graphBuilders: graphBuilders,
 								accessedCacheLists: accessedCacheLists,
 								global: global,
-								baseCollection: associatedBaseCollection,
-								assetMaterialId: fallbackMaterialId,
+								specificCollection: associatedBaseCollection,
+								assetId: fallbackMaterialId,
 								associatedMergeMaterials: new CollectionAssociated<Material>[0],
 								partSubCategory: partSubCategory
 							);
@@ -518,8 +520,8 @@ namespace CyveZo.Editing
 									graphBuilders: graphBuilders,
 									accessedCacheLists: accessedCacheLists,
 									global: global,
-									collectionAssociatedBaseMaterial: baseMaterial,
-									collectionAssociatedMergeMaterials: associatedMergeMaterials.Values,
+									associatedBaseMaterial: baseMaterial,
+									associatedMergeMaterials: associatedMergeMaterials.Values,
 									partSubCategory: partSubCategory
 								);
 
@@ -867,7 +869,7 @@ namespace CyveZo.Editing
 					restorationInfo: restorationInfo,
 					graphBuilders: graphBuilders,
 					accessedCacheLists: accessedCacheLists,
-					assetMeshId: meshId
+					assetId: meshId
 				));
 
 			// NOTE:
@@ -884,7 +886,7 @@ namespace CyveZo.Editing
 					restorationInfo: restorationInfo,
 					graphBuilders: graphBuilders,
 					accessedCacheLists: accessedCacheLists,
-					assetMeshId: meshId
+					assetId: meshId
 				));
 			meshBakePluginInstance2.SetInput(MeshBakePluginImplementation.MeshInputKey,
 				cacheItem.MeshFringeResultIntermediateObjectId);
@@ -927,7 +929,7 @@ namespace CyveZo.Editing
 				MaterialId graphMaterialId;
 				switch (materialOverride.Status)
 				{
-					case NonRemovableOverrideStatus.Fallback:
+					case NonRemovableOverrideStatus.UseDefault:
 					{
 						// Relies on BuildMaterialsForPartGroup having filled both dictionaries for
 						// this part; a missing entry throws.

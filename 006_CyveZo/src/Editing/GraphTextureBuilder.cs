@@ -310,7 +310,7 @@ namespace CyveZo.Editing
             var enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                 imageCollection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                 imageTransferableId, synchronous, textureImage,
-                ifNoModifier: associatedModifiers.Count == 0 && ifLinear,
+                linear: associatedModifiers.Count == 0 && ifLinear,
                 imageResult);
             while(enumerator.MoveNext()) { yield return enumerator.Current; }
             var textureGraphId = imageResult.textureId;
@@ -375,7 +375,7 @@ namespace CyveZo.Editing
                         enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                             collection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                             associatedModifier.TransferableId, synchronous, overlayImage,
-                            ifNoModifier: false,
+                            linear: false,
                             blendTextureResult);
                         while(enumerator.MoveNext()) { yield return enumerator.Current; }
                         var blendTextureGraphId = blendTextureResult.textureId;
@@ -421,7 +421,7 @@ namespace CyveZo.Editing
                         enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                             collection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                             associatedModifier.TransferableId, synchronous, alphaImage,
-                            ifNoModifier: false,
+                            linear: false,
                             alphaResult);
                         while(enumerator.MoveNext()) { yield return enumerator.Current; }
                         var alphaTextureGraphId = alphaResult.textureId;
@@ -463,7 +463,7 @@ namespace CyveZo.Editing
                         enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                             collection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                             associatedModifier.TransferableId, synchronous, overlayImage,
-                            ifNoModifier: false,
+                            linear: false,
                             blendTextureResult);
                         while(enumerator.MoveNext()) { yield return enumerator.Current; }
                         var blendTextureGraphId = blendTextureResult.textureId;
@@ -560,7 +560,7 @@ namespace CyveZo.Editing
             var enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                 imageCollection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                 imageTransferableId, synchronous, textureImage,
-                ifNoModifier: associatedModifiers.Count == 0 && ifLinear,
+                linear: associatedModifiers.Count == 0 && ifLinear,
                 imageResult);
             while(enumerator.MoveNext()) { yield return enumerator.Current; }
             var textureGraphId = imageResult.textureId;
@@ -638,7 +638,7 @@ namespace CyveZo.Editing
                             enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                                 collection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                                 associatedModifier.TransferableId, synchronous, overlayImage,
-                                ifNoModifier: false,
+                                linear: false,
                                 blendTextureResult);
                             while(enumerator.MoveNext()) { yield return enumerator.Current; }
                             var blendTextureGraphId = blendTextureResult.textureId;
@@ -722,7 +722,7 @@ namespace CyveZo.Editing
                             enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                                 collection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                                 associatedModifier.TransferableId, synchronous, alphaImage,
-                                ifNoModifier: false,
+                                linear: false,
                                 alphaResult);
                             while(enumerator.MoveNext()) { yield return enumerator.Current; }
                             var alphaTextureGraphId = alphaResult.textureId;
@@ -810,7 +810,7 @@ namespace CyveZo.Editing
                             enumerator = graphBuilders.GraphImageBuilder.EnsureAndGetSpecificGraphId(
                                 collection, graph, restorationInfo, graphBuilders, accessedCacheLists,
                                 associatedModifier.TransferableId, synchronous, overlayImage,
-                                ifNoModifier: false,
+                                linear: false,
                                 blendTextureResult);
                             while(enumerator.MoveNext()) { yield return enumerator.Current; }
                             var blendTextureGraphId = blendTextureResult.textureId;

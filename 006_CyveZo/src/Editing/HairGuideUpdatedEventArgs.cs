@@ -13,7 +13,7 @@ namespace CyveZo.Editing
 
         public HairGuideUpdatedEventArgs(
             IHairGroupPath hairGroupPath,
-            UnresolvedMesh generatedMesh
+            UnresolvedMesh generatedMesh = null
         )
         {
             this.hairGroupPath = hairGroupPath;

@@ -12,7 +12,7 @@ namespace CyveZo.Editing
         public readonly IHairGroupPath hairGroupPath;
         public readonly HashSet<IHairStrandPath> hairStrandPaths;
 
-        public HairStrandUpdatedEventArgs(IHairGroupPath hairGroupPath, IEnumerable<IHairStrandPath> hairStrandPaths)
+        public HairStrandUpdatedEventArgs(IHairGroupPath hairGroupPath, IEnumerable<IHairStrandPath> hairStrandPaths = null)
         {
             this.hairGroupPath = hairGroupPath;
             // A null sequence is kept as null rather than turned into an empty set, because

@@ -1,6 +1,7 @@
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.Types;
 using CyveZo.ModelGraph;
+using Material = CyveZo.Common.AssetTypes.Material;
 
 namespace CyveZo.Editing
 {

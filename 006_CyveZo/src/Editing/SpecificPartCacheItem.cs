@@ -3,6 +3,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Common.Types;
 using CyveZo.ModelGraph;
+using Part = CyveZo.Common.AssetTypes.Part;
 
 namespace CyveZo.Editing
 {

@@ -3,6 +3,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.ModelGraph;
+using Texture = CyveZo.Common.AssetTypes.Texture;
 
 namespace CyveZo.Editing
 {

@@ -4,21 +4,17 @@ using UnityEngine;
 using System;
 using System.Linq;
 using CyveZo.Common;
-using CyveZo.Common.Algorithm.HairUtil;
-using CyveZo.Common.ModelUtil;
+using static CyveZo.Common.Algorithm.HairUtil;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.Suite;
 using CyveZo.Common.Types;
-using CyveZo.Common.Types.SerializedColor;
-using CyveZo.Common.Unsafe;
 using CyveZo.ModelGraph;
-using CyveZo.ModelGraph.Algorithm;
 using CyveZo.ModelIR.Attachment;
 using CyveZo.ModelIR.Attachment.Unity;
 using CyveZo.Plugin;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
-using CyveZo.Domain;
+using Matrix4x4 = UnityEngine.Matrix4x4;
+using Vector3 = UnityEngine.Vector3;
 
 namespace CyveZo.Editing
 {

@@ -2,7 +2,6 @@ using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.Types;
 using CyveZo.Restorable;
-using CyveZo.Unity;
 
 namespace CyveZo.ModelGraph
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CyveZo.Util;
 using CyveZo.Common.Types;
 
 namespace CyveZo.ModelGraph

@@ -7,7 +7,6 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Common.Types;
 using CyveZo.Restorable;
 using CyveZo.ModelGraph.Utils;
-using CyveZo.MeshUtil;
 
 namespace CyveZo.ModelGraph
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common;
 using CyveZo.Restorable;
-using CyveZo.Unity;
 
 namespace CyveZo.ModelGraph
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CyveZo.ModelIR.Attachment;
-using CyveZo.ModelIR.Skeleton;
 using CyveZo.Common.AssetTypes;
 
 namespace CyveZo.ModelGraph

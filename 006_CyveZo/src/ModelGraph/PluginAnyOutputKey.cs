@@ -1,4 +1,3 @@
-using CyveZo.ModelIR.ParameterTrack;
 
 namespace CyveZo.ModelGraph
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CyveZo.Util;
 
 namespace CyveZo.ModelGraph
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CyveZo.Util;
 using CyveZo.Common;
 using CyveZo.Common.Types;
 

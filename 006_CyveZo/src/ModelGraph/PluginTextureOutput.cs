@@ -1,5 +1,4 @@
 using UnityEngine;
-using CyveZo.Util;
 using CyveZo.Common;
 
 namespace CyveZo.ModelGraph

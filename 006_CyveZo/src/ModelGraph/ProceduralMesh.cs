@@ -1,6 +1,5 @@
 using System;
 using CyveZo.Common;
-using CyveZo.ModelIR.Skeleton;
 using CyveZo.Restorable;
 
 namespace CyveZo.ModelGraph

@@ -1,6 +1,5 @@
 using CyveZo.Common;
 using CyveZo.Common.Types;
-using CyveZo.ModelIR.Skeleton;
 
 namespace CyveZo.ModelGraph
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CyveZo.Util;
 
 namespace CyveZo.ModelGraph
 {

@@ -1,4 +1,3 @@
-using CyveZo.Util;
 using CyveZo.Common;
 
 namespace CyveZo.ModelGraph

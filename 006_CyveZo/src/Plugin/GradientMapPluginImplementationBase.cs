@@ -3,6 +3,7 @@ using UnityEngine;
 using CyveZo.Common;
 using CyveZo.Common.Unity;
 using CyveZo.ModelGraph;
+using Material = UnityEngine.Material;
 
 namespace CyveZo.Plugin
 {

@@ -3,6 +3,7 @@ using CyveZo.Common;
 using CyveZo.Common.Unity;
 using CyveZo.ModelGraph;
 using CyveZo.Restorable;
+using Material = UnityEngine.Material;
 
 namespace CyveZo.Plugin
 {

@@ -51,7 +51,7 @@ namespace CyveZo.Plugin
                 return true;
             }
 
-            var result = MeshWeldUtil.Weld(unresolvedMesh.MeshBody);
+            var result = MeshWeldUtil.Weld<UnresolvedMesh, UnresolvedBoneId>(unresolvedMesh.MeshBody);
             meshWeldResultOutput.NeedsUpdateDependents = true;
             meshWeldResultOutput.OutputObject = result;
 

@@ -46,6 +46,7 @@ namespace UnityEngine.Networking
         public UnityWebRequest() { }
         public UnityWebRequest(string url) => this.url = url;
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri) { downloadHandler = new DownloadHandlerBuffer() };
+        public static UnityWebRequest Get(System.Uri uri) => Get(uri.AbsoluteUri);
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

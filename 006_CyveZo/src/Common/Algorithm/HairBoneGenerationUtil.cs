@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
+using Transform = CyveZo.Common.Types.Transform;
 
 namespace CyveZo.Common.Algorithm
 {

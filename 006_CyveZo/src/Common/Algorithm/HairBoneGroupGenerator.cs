@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Common.Types.Model.Collections;
 
 namespace CyveZo.Common.Algorithm
 {

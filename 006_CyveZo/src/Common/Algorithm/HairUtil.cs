@@ -5,6 +5,7 @@ using PartOrigin = CyveZo.Common.Types.PartOrigin;
 using Curve = CyveZo.Common.Types.Curve;
 using System.Collections.Generic;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Common.Algorithm {
     static class HairUtil {

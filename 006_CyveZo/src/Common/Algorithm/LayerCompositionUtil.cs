@@ -7,6 +7,9 @@ using CyveZo.Protobuf.Specifics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Texture = UnityEngine.Texture;
+using Material = UnityEngine.Material;
+using Color = UnityEngine.Color;
 
 
 namespace CyveZo.Common.Algorithm {

@@ -1,4 +1,3 @@
-using CyveZo.Common.Service;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
@@ -10,7 +9,6 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Draw.TiledBitmap;
 using System.Collections.Generic;
 using System.Linq;
-using CyveZo.Resource;
 
 
 namespace CyveZo.Common.Algorithm {

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using Unity.Collections;
 using Unity.Jobs;
-using Unity = UnityEngine;
 using CyveZo.Unsafe;
 using CyveZo.Common.Format;
 using CyveZo.Common.Types;
@@ -12,6 +11,7 @@ using CyveZo.Common.SpecificTypes;
 
 namespace CyveZo.Common.Algorithm
 {
+    using Unity = UnityEngine;
     internal static class MeshWeldUtil
     {
         /// <summary>

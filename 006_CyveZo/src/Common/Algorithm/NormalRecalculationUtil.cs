@@ -1,5 +1,4 @@
 using UnityEngine;
-using Unity = UnityEngine;
 using CyveZo.Common.Types;
 using Unity.Collections;
 using Unity.Burst;
@@ -8,6 +7,7 @@ using Unity.Jobs;
 
 namespace CyveZo.Common.Algorithm
 {
+    using Unity = UnityEngine;
     public static class NormalRecalculationUtil
     {
         /// <summary>

@@ -2,13 +2,13 @@ using System.IO.Compression;
 using UnityEngine;
 using Unity.Collections;
 using Unity.Jobs;
-using Unity = UnityEngine;
 using CyveZo.Unsafe;
 using CyveZo.Common.Format;
 using CyveZo.Common.Types;
 
 namespace CyveZo.Common.Algorithm
 {
+    using Unity = UnityEngine;
     public static class NormalSmoothingUtil
     {
         static Unity.Vector3 Z_POSITIVE = new Vector3(0, 0, 1);

@@ -5,10 +5,10 @@ using System.Threading.Tasks;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
-using Unity = UnityEngine;
 
 namespace CyveZo.Common.Algorithm
 {
+    using Unity = UnityEngine;
     internal static class ProceduralHairUtil
     {
         const int numControlPoints = 16;

@@ -1,7 +1,6 @@
-using Unity = UnityEngine;
-
 namespace CyveZo.Common.Algorithm
 {
+    using Unity = UnityEngine;
     public static class QuaternionUtil
     {
         public static Unity.Quaternion Exp(Unity.Vector4 logQuat)

@@ -32,7 +32,7 @@ namespace CyveZo.Common.AssetTypes
 		{
 			var props = new Protobuf.Material();
 
-			props.AssetHeader = new AssetHeader
+			props.AssetHeader = new Protobuf.AssetHeader
 			{
 				SchemaVersion = 5,
 				Id = id,

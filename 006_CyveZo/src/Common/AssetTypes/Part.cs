@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CyveZo.Common.Types;
 using CyveZo.Protobuf;
+using PartOrigin = CyveZo.Common.Types.PartOrigin;
 
 namespace CyveZo.Common.AssetTypes
 {
@@ -47,7 +48,7 @@ namespace CyveZo.Common.AssetTypes
         public Protobuf.Part ToProtobuf(string id)
         {
             var part = new Protobuf.Part();
-            part.AssetHeader = new AssetHeader
+            part.AssetHeader = new Protobuf.AssetHeader
             {
                 SchemaVersion = 5,
                 Id = id,

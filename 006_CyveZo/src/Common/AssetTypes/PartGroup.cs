@@ -35,7 +35,7 @@ namespace CyveZo.Common.AssetTypes
         public Protobuf.PartGroup ToProtobuf(string id)
         {
             var serialized = new Protobuf.PartGroup();
-            serialized.AssetHeader = new AssetHeader
+            serialized.AssetHeader = new Protobuf.AssetHeader
             {
                 SchemaVersion = 5,
                 Id = id,

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using CyveZo.Protobuf;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Common.AssetTypes
 {

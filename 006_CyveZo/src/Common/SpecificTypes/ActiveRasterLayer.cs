@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using Unity.Jobs;
-using CyveZo.Common.Algorithm.LayerCompositionUtil;
+using static CyveZo.Common.Algorithm.LayerCompositionUtil;
 using CyveZo.Draw.GPUBitmap;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Draw.TextureBlitter;
@@ -17,7 +17,7 @@ namespace CyveZo.Common.SpecificTypes {
   public sealed class ActiveRasterLayer : DisposableBase, IRasterLayer, CyveZo.Common.Algorithm.LayerCompositionUtil.IRasterLayer {
 
     private UnmanagedReferenceMember<TiledBitmap<PixelType>> _tiledBitmap;
-    private readonly UnmanagedReferenceMember<Material> _blitMaterial;
+    private readonly UnmanagedReferenceMember<UnityEngine.Material> _blitMaterial;
     private readonly UnmanagedReferenceMember<IGPUBitmap<PixelType, PixelType>> _gpuBitmap;
 
 
@@ -57,7 +57,7 @@ namespace CyveZo.Common.SpecificTypes {
 
         // A fresh copy of the loaded material is made so that this layer owns it and can destroy
         // it without touching the shared resource.
-        this._blitMaterial = new UnmanagedReferenceMember<Material>(UnityEngine.Object.Instantiate(Resources.Load<Material>("CyveZo/Draw/BlitMaterial")));
+        this._blitMaterial = new UnmanagedReferenceMember<UnityEngine.Material>(UnityEngine.Object.Instantiate(Resources.Load<UnityEngine.Material>("CyveZo/Draw/BlitMaterial")));
         if (this._blitMaterial == null) {
           throw new InvalidOperationException("Failed to load CyveZo/Draw/BlitMaterial");
         }
@@ -68,7 +68,7 @@ namespace CyveZo.Common.SpecificTypes {
 
         // The blitter gets its own copy of the blit material, separate from the one held in
         // _blitMaterial.
-        var dta = new Material(this._blitMaterial.Body);
+        var dta = new UnityEngine.Material(this._blitMaterial.Body);
         var tb = new DrawTextureBlitter(dta);
 
         var bmp = new PatchUpdateGPUBitmap<PixelType, PixelType>(rta, pta, ptu, tb, tiledBitmapProperty);
@@ -175,12 +175,12 @@ namespace CyveZo.Common.SpecificTypes {
     /// </summary>
     private sealed class DisposeData : IDisposeData {
       private readonly TiledBitmap<PixelType> tiledBitmap;
-      private readonly Material blitMaterial;
+      private readonly UnityEngine.Material blitMaterial;
       private readonly IGPUBitmap<PixelType, PixelType> gpuBitmap;
 
       public DisposeData(
         TiledBitmap<PixelType> tiledBitmap,
-        Material blitMaterial,
+        UnityEngine.Material blitMaterial,
         IGPUBitmap<PixelType, PixelType> gpuBitmap
       ) {
         this.tiledBitmap = tiledBitmap;

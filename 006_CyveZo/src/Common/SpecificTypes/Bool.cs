@@ -1,7 +1,6 @@
 using UnityEngine;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
-using CyveZo.Protobuf.SpecificSerializeExtensions;
 
 namespace CyveZo.Common.SpecificTypes {
 	/// <summary>

@@ -6,6 +6,9 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Common.Types;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
+using Matrix4x4 = UnityEngine.Matrix4x4;
+using Vector3 = UnityEngine.Vector3;
+using Vector2 = UnityEngine.Vector2;
 
 namespace CyveZo.Common.SpecificTypes
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CyveZo.Common.SpecificTypes.ObjectModel;
 
 namespace CyveZo.Common.SpecificTypes
 {

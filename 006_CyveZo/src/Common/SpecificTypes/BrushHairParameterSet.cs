@@ -1,4 +1,3 @@
-using CyveZo.Common.SpecificTypes.ObjectModel;
 
 namespace CyveZo.Common.SpecificTypes
 {

@@ -4,7 +4,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
 using CyveZo.Restorable;
-using Blob = CyveZo.Common.AssetTypes.Blob;
+using Blob = CyveZo.Common.SpecificTypes.Blob;
 
 namespace CyveZo.Common.SpecificTypes
 {

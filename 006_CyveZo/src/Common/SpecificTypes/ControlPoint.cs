@@ -1,5 +1,4 @@
 using UnityEngine;
-using CyveZo.Common.SpecificTypes.ObjectModel;
 using CyveZo.Common.Types.Serializable;
 
 namespace CyveZo.Common.SpecificTypes

@@ -52,7 +52,7 @@ namespace CyveZo.Common.SpecificTypes
         }
 
         public string DuplicateDeep(SpecificTypes.Common sourceCommon, SpecificTypes.Common destinationCommon,
-            AssetTypes.Blob sourceBlob, AssetTypes.Blob destinationBlob)
+            SpecificTypes.Blob sourceBlob, SpecificTypes.Blob destinationBlob)
         {
             // A fresh GUID in "N" form (32 hex digits, no dashes) gives the copy an id that will
             // not clash with the source's.
@@ -69,7 +69,7 @@ namespace CyveZo.Common.SpecificTypes
         /// <summary>
         /// A curve refers to no other entries or blob data, so there is nothing further to release.
         /// </summary>
-        public void DestroyDeep(SpecificTypes.Common common, AssetTypes.Blob blob)
+        public void DestroyDeep(SpecificTypes.Common common, SpecificTypes.Blob blob)
         {
         }
     }

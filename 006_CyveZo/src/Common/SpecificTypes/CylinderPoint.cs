@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using CyveZo.Common.SpecificTypes.ObjectModel;
 using CyveZo.Common.Types.Serializable;
 
 namespace CyveZo.Common.SpecificTypes

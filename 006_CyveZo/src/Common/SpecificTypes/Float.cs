@@ -46,7 +46,7 @@ namespace CyveZo.Common.SpecificTypes
         /// without a key clash.
         /// </summary>
         public string DuplicateDeep(SpecificTypes.Common sourceCommon, SpecificTypes.Common destinationCommon,
-            AssetTypes.Blob sourceBlob, AssetTypes.Blob destinationBlob)
+            SpecificTypes.Blob sourceBlob, SpecificTypes.Blob destinationBlob)
         {
             var duplicated = new Float
             {
@@ -61,7 +61,7 @@ namespace CyveZo.Common.SpecificTypes
         /// <summary>
         /// A float refers to nothing else, so destroying it has nothing to release.
         /// </summary>
-        public void DestroyDeep(SpecificTypes.Common common, AssetTypes.Blob blob)
+        public void DestroyDeep(SpecificTypes.Common common, SpecificTypes.Blob blob)
         {
         }
     }

@@ -156,7 +156,7 @@ namespace CyveZo.Common.SpecificTypes
         /// <summary>
         /// hairWidthId is accepted but not used by the built parameter set.
         /// </summary>
-        internal static ProceduralHairParameterSet ProceduralHairParameterSet(HairMaterialReference materialId, string hairWidthId)
+        internal static ProceduralHairParameterSet ProceduralHairParameterSet(HairMaterialReference materialId = null, string hairWidthId = null)
         {
             return new ProceduralHairParameterSet
             {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common.Types;
 using CyveZo.Protobuf;
+using Matrix4x4 = UnityEngine.Matrix4x4;
 
 namespace CyveZo.Common.SpecificTypes
 {

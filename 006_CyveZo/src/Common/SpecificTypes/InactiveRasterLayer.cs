@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
-using CyveZo.Common.Algorithm.LayerCompositionUtil;
-using CyveZo.Draw.BitmapFormat;
+using static CyveZo.Common.Algorithm.LayerCompositionUtil;
+using RGBA8 = CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Protobuf.Specifics;
 

@@ -1,5 +1,5 @@
 using System;
-using CyveZo.Draw.BitmapFormat;
+using RGBA8 = CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.TiledBitmap;
 
 namespace CyveZo.Common.SpecificTypes

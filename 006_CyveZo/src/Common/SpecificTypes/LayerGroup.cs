@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using CyveZo.Common.Algorithm.LayerCompositionUtil;
+using static CyveZo.Common.Algorithm.LayerCompositionUtil;
 
 namespace CyveZo.Common.SpecificTypes
 {

@@ -2,23 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MToon;
 using UnityEngine;
 using CyveZo.AssetStorage;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
-using CyveZo.Common.TemplateTypes;
-using CyveZo.Common.TemplateTypes.Path;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Common.Types;
 using CyveZo.Editing;
 using CyveZo.Protobuf.Specifics;
 using CyveZo.Restorable;
-using CyveZo.Serialization;
 using CyveZo.Common.Algorithm;
 using Quaternion = UnityEngine.Quaternion;
 using Vector3 = UnityEngine.Vector3;
+using HairMaterial = CyveZo.Common.SpecificTypes.SharedMaterial.HairMaterial;
 
 namespace CyveZo.Common.SpecificTypes {
 public sealed class Model

@@ -40,7 +40,7 @@ namespace CyveZo.Common.SpecificTypes {
         /// The null check comes first so null raises ArgumentNullException and an empty string
         /// raises ArgumentException. The disable flag id may be null.
         /// </summary>
-        public void SetOverrideWithDisableFlag(string overrideValueId, string disableFlagId) {
+        public void SetOverrideWithDisableFlag(string overrideValueId, string disableFlagId = null) {
             if (overrideValueId == null) {
                 throw new ArgumentNullException("overrideValueId");
             }

@@ -7,10 +7,6 @@ using CyveZo.Protobuf.Specifics;
 using CyveZo.Restorable;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Exceptions;
-using CyveZo.Logging;
-using CyveZo.NodeData;
-using CyveZo.ObjectLibraries;
 
 namespace CyveZo.Common.SpecificTypes
 {

@@ -1,7 +1,5 @@
 using System;
 using Google.Protobuf.WellKnownTypes;
-using CyveZo.Common.Transferable;
-using CyveZo.Protobuf.SpecificSerializeExtensions;
 
 namespace CyveZo.Common.SpecificTypes
 {

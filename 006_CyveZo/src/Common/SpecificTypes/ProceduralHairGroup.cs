@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CyveZo.Common.Extensions;
 using CyveZo.Common.Types;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
-using CyveZo.Unsafe.Extensions;
-using CyveZo.Unsafe.Geometry;
 
 namespace CyveZo.Common.SpecificTypes
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.Transferable;
 using CyveZo.Editing;
-using CyveZo.Protobuf.SpecificSerializeExtensions;
 using CyveZo.Restorable;
 
 namespace CyveZo.Common.SpecificTypes

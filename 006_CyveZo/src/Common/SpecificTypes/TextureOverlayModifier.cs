@@ -2,6 +2,7 @@ using UnityEngine;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
+using Rect = UnityEngine.Rect;
 
 namespace CyveZo.Common.SpecificTypes
 {

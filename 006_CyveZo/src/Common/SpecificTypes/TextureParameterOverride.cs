@@ -1,6 +1,4 @@
 using System;
-using CyveZo.Common.Internal;
-using CyveZo.Common.Types.AutoConvert;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
 

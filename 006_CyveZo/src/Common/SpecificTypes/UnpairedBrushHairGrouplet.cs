@@ -1,7 +1,6 @@
 using CyveZo.Common.Types;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
-using CyveZo.Unsafe.Geometry;
 
 namespace CyveZo.Common.SpecificTypes
 {

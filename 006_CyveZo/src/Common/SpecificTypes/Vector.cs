@@ -1,5 +1,4 @@
 using System;
-using CyveZo.Common.Internal;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CyveZo.CloningAssertion;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CyveZo.CloningAssertion;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Transferables;

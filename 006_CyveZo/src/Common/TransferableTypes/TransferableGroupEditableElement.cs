@@ -1,4 +1,3 @@
-using CyveZo.CloningAssertion;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Transferables;

@@ -1,6 +1,5 @@
 using System;
 using CyveZo.Common.Json;
-using CyveZo.Common.Serialization;
 using CyveZo.Protobuf;
 
 

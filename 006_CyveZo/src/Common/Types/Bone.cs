@@ -4,7 +4,6 @@ using System.Linq;
 
 using UnityEngine;
 
-using CyveZo.Common.Specification;
 
 using VRoid = CyveZo.Protobuf;
 
@@ -257,7 +256,7 @@ namespace CyveZo.Common.Types
             return true;
         }
 
-        public override bool Equals(Object obj)
+        public override bool Equals(object obj)
         {
             if (ReferenceEquals(null, obj))
             {

@@ -4,6 +4,7 @@ using UnityEngine;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
 using CyveZo.Unsafe;
+using MeshTopology = UnityEngine.MeshTopology;
 
 namespace CyveZo.Common.Types
 {

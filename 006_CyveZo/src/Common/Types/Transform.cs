@@ -5,6 +5,7 @@ using CyveZo.Protobuf;
 using vec3 = UnityEngine.Vector3;
 using vec4 = UnityEngine.Vector4;
 using quat = UnityEngine.Quaternion;
+using Matrix4x4 = UnityEngine.Matrix4x4;
 
 namespace CyveZo.Common.Types
 {

@@ -1,6 +1,8 @@
 using UnityEngine;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
+using Vector3 = UnityEngine.Vector3;
+using Vector4 = UnityEngine.Vector4;
 
 
 namespace CyveZo.Common.Types

@@ -6,7 +6,7 @@ using CyveZo.Common;
 using CyveZo.Common.Revision;
 using RGBA8 = CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush
 {

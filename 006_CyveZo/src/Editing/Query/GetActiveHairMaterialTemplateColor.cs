@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.Query
 {

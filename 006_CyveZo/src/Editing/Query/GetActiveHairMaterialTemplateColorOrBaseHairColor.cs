@@ -5,6 +5,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
 using CyveZo.Common.TransferableTypes.Path;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.Query
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.Query
 {

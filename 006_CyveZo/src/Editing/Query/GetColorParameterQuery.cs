@@ -1,6 +1,7 @@
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes.Path;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.Query
 {

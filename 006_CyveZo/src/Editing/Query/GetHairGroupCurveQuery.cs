@@ -1,6 +1,7 @@
 using System;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
+using Curve = CyveZo.Common.Types.Curve;
 
 namespace CyveZo.Editing.Query
 {

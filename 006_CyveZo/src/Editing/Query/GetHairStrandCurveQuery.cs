@@ -1,5 +1,6 @@
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
+using Curve = CyveZo.Common.Types.Curve;
 
 namespace CyveZo.Editing.Query
 {

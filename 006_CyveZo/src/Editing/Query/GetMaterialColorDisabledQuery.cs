@@ -31,7 +31,7 @@ namespace CyveZo.Editing.Query
             switch (parameterOverride.Status)
             {
                 // An inherited colour has no disable flag, so it is never reported as disabled.
-                case NonRemovableOverrideStatus.Inherit:
+                case NonRemovableOverrideStatus.UseDefault:
                 {
                     return false;
                 }

@@ -31,7 +31,7 @@ namespace CyveZo.Editing.Query
 
             switch (parameterOverride.Status)
             {
-                case NonRemovableOverrideStatus.Inherit:
+                case NonRemovableOverrideStatus.UseDefault:
                 {
                     // Inherit falls back to the default declared by the material's asset for the
                     // same key.

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.TransferableTypes.NodeData;
 using CyveZo.Common.Types;
-using CyveZo.ModelGraph.RenderedElements.IrConversion;
 using CyveZo.ModelIR.Context.State;
 using Avatar = CyveZo.Common.AssetTypes.Avatar;
 namespace CyveZo.ModelGraph.Utils {

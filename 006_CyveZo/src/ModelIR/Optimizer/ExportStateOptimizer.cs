@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using CyveZo.Common.Math3d;
 using CyveZo.Common.Types;
-using CyveZo.ModelData;
 using CyveZo.ModelIR.Context;
 using CyveZo.ModelIR.Context.State;
 using CyveZo.ModelIR.Optimizer.Utils;

@@ -9,7 +9,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
     public static class SerializableAssetTypeConversionUtil
     {
         // Texture
-        public static Protobuf.TextureColorSpace ToVRoid(TextureColorSpace textureColorSpace)
+        public static Protobuf.TextureColorSpace ToVRoid(this TextureColorSpace textureColorSpace)
         {
             switch (textureColorSpace)
             {
@@ -26,7 +26,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// Converts a Protobuf color space back; Srgb and SRGB differ only in casing across the two
         /// enums.
         /// </summary>
-        public static TextureColorSpace ToUnity(Protobuf.TextureColorSpace textureColorSpace)
+        public static TextureColorSpace ToUnity(this Protobuf.TextureColorSpace textureColorSpace)
         {
             switch (textureColorSpace)
             {
@@ -43,7 +43,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// Maps the texture edit type; None is an explicit case and is passed through, not treated
         /// as missing.
         /// </summary>
-        public static Protobuf.TextureEditType ToVRoid(TextureEditType textureEditType)
+        public static Protobuf.TextureEditType ToVRoid(this TextureEditType textureEditType)
         {
             switch (textureEditType)
             {
@@ -58,7 +58,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
             }
         }
 
-        public static TextureEditType ToUnity(Protobuf.TextureEditType textureEditType)
+        public static TextureEditType ToUnity(this Protobuf.TextureEditType textureEditType)
         {
             switch (textureEditType)
             {
@@ -76,7 +76,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// <summary>
         /// Filter mode mapping; both enums use the same names, so each case maps by name.
         /// </summary>
-        public static Protobuf.TextureFilterMode ToVRoid(TextureFilterMode textureFilterMode)
+        public static Protobuf.TextureFilterMode ToVRoid(this TextureFilterMode textureFilterMode)
         {
             switch (textureFilterMode)
             {
@@ -91,7 +91,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
             }
         }
 
-        public static TextureFilterMode ToUnity(Protobuf.TextureFilterMode textureFilterMode)
+        public static TextureFilterMode ToUnity(this Protobuf.TextureFilterMode textureFilterMode)
         {
             switch (textureFilterMode)
             {
@@ -110,7 +110,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// Only 8-bit RGB and RGBA formats are supported. Any other format fails here instead of
         /// being converted silently.
         /// </summary>
-        public static Protobuf.TextureFormat ToVRoid(TextureFormat textureFormat)
+        public static Protobuf.TextureFormat ToVRoid(this TextureFormat textureFormat)
         {
             switch (textureFormat)
             {
@@ -123,7 +123,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
             }
         }
 
-        public static TextureFormat ToUnity(Protobuf.TextureFormat textureFormat)
+        public static TextureFormat ToUnity(this Protobuf.TextureFormat textureFormat)
         {
             switch (textureFormat)
             {
@@ -140,7 +140,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// All five usages must stay in this list. Normal is the usage that triggers the channel
         /// conversion when a texture is loaded.
         /// </summary>
-        public static Protobuf.TextureUsage ToVRoid(TextureUsage textureUsage)
+        public static Protobuf.TextureUsage ToVRoid(this TextureUsage textureUsage)
         {
             switch (textureUsage)
             {
@@ -163,7 +163,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// Reverse usage mapping; it must list the same five cases as the forward mapping so round
         /// trips succeed.
         /// </summary>
-        public static TextureUsage ToUnity(Protobuf.TextureUsage textureUsage)
+        public static TextureUsage ToUnity(this Protobuf.TextureUsage textureUsage)
         {
             switch (textureUsage)
             {
@@ -186,7 +186,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
         /// Wrap mode mapping; Clamp, Mirror and Repeat are the only values accepted in either
         /// direction.
         /// </summary>
-        public static Protobuf.TextureWrapMode ToVRoid(TextureWrapMode textureWrapMode)
+        public static Protobuf.TextureWrapMode ToVRoid(this TextureWrapMode textureWrapMode)
         {
             switch (textureWrapMode)
             {
@@ -201,7 +201,7 @@ namespace CyveZo.Common.AssetTypes.Serializable
             }
         }
 
-        public static TextureWrapMode ToUnity(Protobuf.TextureWrapMode textureWrapMode)
+        public static TextureWrapMode ToUnity(this Protobuf.TextureWrapMode textureWrapMode)
         {
             switch (textureWrapMode)
             {

@@ -1,6 +1,3 @@
-using CyveZo.Collections;
-using CyveZo.Serialization.Converters;
-
 namespace CyveZo.Common.TransferableTypes.Path
 {
     /// <summary>

@@ -1,7 +1,4 @@
 using System;
-using CyveZo.Collections;
-using CyveZo.Serialization.Converters;
-
 namespace CyveZo.Common.TransferableTypes.Path
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using CyveZo.Serialization.Converters;
-
 namespace CyveZo.Common.TransferableTypes.Path
 {
     /// <summary>

@@ -14,7 +14,7 @@ namespace CyveZo.Common.Types.Serializable
         /// Every element is converted by the matching SerializableTypeConversionUtil method and the
         /// result is materialized at once.
         /// </summary>
-        public static Protobuf.Vector2[] ToVRoid(IEnumerable<Vector2> x)
+        public static Protobuf.Vector2[] ToVRoid(this IEnumerable<Vector2> x)
         {
             if (x == null)
             {
@@ -23,7 +23,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToVRoid(y)).ToArray();
         }
         
-        public static Protobuf.Vector3[] ToVRoid(IEnumerable<Vector3> x)
+        public static Protobuf.Vector3[] ToVRoid(this IEnumerable<Vector3> x)
         {
             if (x == null)
             {
@@ -32,7 +32,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToVRoid(y)).ToArray();
         }
         
-        public static Protobuf.Vector4[] ToVRoid(IEnumerable<Vector4> x)
+        public static Protobuf.Vector4[] ToVRoid(this IEnumerable<Vector4> x)
         {
             if (x == null)
             {
@@ -41,7 +41,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToVRoid(y)).ToArray();
         }
         
-        public static Protobuf.BoneWeight[] ToVRoid(IEnumerable<BoneWeight> x)
+        public static Protobuf.BoneWeight[] ToVRoid(this IEnumerable<BoneWeight> x)
         {
             if (x == null)
             {
@@ -50,7 +50,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToVRoid(y)).ToArray();
         }
         
-        public static Protobuf.Color[] ToVRoid(IEnumerable<Color> x)
+        public static Protobuf.Color[] ToVRoid(this IEnumerable<Color> x)
         {
             if (x == null)
             {
@@ -59,7 +59,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToVRoid(y)).ToArray();
         }
         
-        public static Protobuf.Matrix4x4[] ToVRoid(IEnumerable<Matrix4x4> x)
+        public static Protobuf.Matrix4x4[] ToVRoid(this IEnumerable<Matrix4x4> x)
         {
             if (x == null)
             {
@@ -71,7 +71,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// The reverse overloads follow the same null rule, so a round trip keeps null as null.
         /// </summary>
-        public static Vector2[] ToUnity(IEnumerable<Protobuf.Vector2> x)
+        public static Vector2[] ToUnity(this IEnumerable<Protobuf.Vector2> x)
         {
             if (x == null)
             {
@@ -80,7 +80,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToUnity(y)).ToArray();
         }
         
-        public static Vector3[] ToUnity(IEnumerable<Protobuf.Vector3> x)
+        public static Vector3[] ToUnity(this IEnumerable<Protobuf.Vector3> x)
         {
             if (x == null)
             {
@@ -89,7 +89,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToUnity(y)).ToArray();
         }
         
-        public static Vector4[] ToUnity(IEnumerable<Protobuf.Vector4> x)
+        public static Vector4[] ToUnity(this IEnumerable<Protobuf.Vector4> x)
         {
             if (x == null)
             {
@@ -98,7 +98,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToUnity(y)).ToArray();
         }
         
-        public static BoneWeight[] ToUnity(IEnumerable<Protobuf.BoneWeight> x)
+        public static BoneWeight[] ToUnity(this IEnumerable<Protobuf.BoneWeight> x)
         {
             if (x == null)
             {
@@ -107,7 +107,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToUnity(y)).ToArray();
         }
         
-        public static Color[] ToUnity(IEnumerable<Protobuf.Color> x)
+        public static Color[] ToUnity(this IEnumerable<Protobuf.Color> x)
         {
             if (x == null)
             {
@@ -116,7 +116,7 @@ namespace CyveZo.Common.Types.Serializable
             return x.Select(y => SerializableTypeConversionUtil.ToUnity(y)).ToArray();
         }
         
-        public static Matrix4x4[] ToUnity(IEnumerable<Protobuf.Matrix4x4> x)
+        public static Matrix4x4[] ToUnity(this IEnumerable<Protobuf.Matrix4x4> x)
         {
             if (x == null)
             {

@@ -11,7 +11,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// All four index/weight slots are copied unchanged, including zero-weight slots.
         /// </summary>
-        public static Protobuf.BoneWeight ToVRoid(BoneWeight w)
+        public static Protobuf.BoneWeight ToVRoid(this BoneWeight w)
         {
             return new Protobuf.BoneWeight
             {
@@ -26,7 +26,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
 
-        public static BoneWeight ToUnity(Protobuf.BoneWeight w)
+        public static BoneWeight ToUnity(this Protobuf.BoneWeight w)
         {
             return new BoneWeight
             {
@@ -41,7 +41,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
         
-        public static Protobuf.Bounds ToVRoid(Bounds b)
+        public static Protobuf.Bounds ToVRoid(this Bounds b)
         {
             return new Protobuf.Bounds
             {
@@ -53,7 +53,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// Reads b.Center and b.Size, so a message missing either sub-message cannot be converted.
         /// </summary>
-        public static Bounds ToUnity(Protobuf.Bounds b)
+        public static Bounds ToUnity(this Protobuf.Bounds b)
         {
             return new Bounds
             {
@@ -62,7 +62,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
         
-        public static Protobuf.Color ToVRoid(Color c)
+        public static Protobuf.Color ToVRoid(this Color c)
         {
             return new Protobuf.Color
             {
@@ -73,7 +73,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
 
-        public static Color ToUnity(Protobuf.Color c)
+        public static Color ToUnity(this Protobuf.Color c)
         {
             return new Color
             {
@@ -87,7 +87,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// Copies all sixteen elements by name, so row or column order does not matter here.
         /// </summary>
-        public static Protobuf.Matrix4x4 ToVRoid(Matrix4x4 m)
+        public static Protobuf.Matrix4x4 ToVRoid(this Matrix4x4 m)
         {
             return new Protobuf.Matrix4x4
             {
@@ -98,7 +98,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
         
-        public static UnityEngine.Matrix4x4 ToUnity(Protobuf.Matrix4x4 m)
+        public static UnityEngine.Matrix4x4 ToUnity(this Protobuf.Matrix4x4 m)
         {
             return new Matrix4x4
             {
@@ -109,7 +109,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
         
-        public static Protobuf.Quaternion ToVRoid(Quaternion q)
+        public static Protobuf.Quaternion ToVRoid(this Quaternion q)
         {
             return new Protobuf.Quaternion
             {
@@ -123,7 +123,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// Components go in unchanged, without normalizing the quaternion.
         /// </summary>
-        public static Quaternion ToUnity(Protobuf.Quaternion q)
+        public static Quaternion ToUnity(this Protobuf.Quaternion q)
         {
             return new Quaternion(q.X, q.Y, q.Z, q.W);
         }
@@ -131,7 +131,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// Stores local values only; applying them under a different parent changes the world pose.
         /// </summary>
-        public static Protobuf.Transform ToVRoid(UnityEngine.Transform t)
+        public static Protobuf.Transform ToVRoid(this UnityEngine.Transform t)
         {
             return new Protobuf.Transform
             {
@@ -152,7 +152,7 @@ namespace CyveZo.Common.Types.Serializable
             unityTransform.localScale = ToUnity(vroidTransform.Scale);
         }
 
-        public static Protobuf.Vector2 ToVRoid(Vector2 v)
+        public static Protobuf.Vector2 ToVRoid(this Vector2 v)
         {
             return new Protobuf.Vector2
             {
@@ -161,12 +161,12 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
 
-        public static Vector2 ToUnity(Protobuf.Vector2 v)
+        public static Vector2 ToUnity(this Protobuf.Vector2 v)
         {
             return new Vector2(v.X, v.Y);
         }
 
-        public static Protobuf.Vector3 ToVRoid(Vector3 v)
+        public static Protobuf.Vector3 ToVRoid(this Vector3 v)
         {
             return new Protobuf.Vector3
             {
@@ -176,12 +176,12 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
 
-        public static Vector3 ToUnity(Protobuf.Vector3 v)
+        public static Vector3 ToUnity(this Protobuf.Vector3 v)
         {
             return new Vector3(v.X, v.Y, v.Z);
         }
 
-        public static Protobuf.Vector4 ToVRoid(Vector4 v)
+        public static Protobuf.Vector4 ToVRoid(this Vector4 v)
         {
             return new Protobuf.Vector4
             {
@@ -192,7 +192,7 @@ namespace CyveZo.Common.Types.Serializable
             };
         }
 
-        public static Vector4 ToUnity(Protobuf.Vector4 v)
+        public static Vector4 ToUnity(this Protobuf.Vector4 v)
         {
             return new Vector4(v.X, v.Y, v.Z, v.W);
         }
@@ -201,7 +201,7 @@ namespace CyveZo.Common.Types.Serializable
         /// Only Triangles can be converted; any other topology throws InvalidCastException, which
         /// also stops ConvertSubmeshes output from being serialized.
         /// </summary>
-        public static Protobuf.MeshTopology ToVRoid(MeshTopology meshTopology)
+        public static Protobuf.MeshTopology ToVRoid(this MeshTopology meshTopology)
         {
             if (meshTopology == MeshTopology.Triangles)
             {
@@ -216,7 +216,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// Same single-value rule in reverse, so no other topology can come back from a message.
         /// </summary>
-        public static MeshTopology ToUnity(Protobuf.MeshTopology meshTopology)
+        public static MeshTopology ToUnity(this Protobuf.MeshTopology meshTopology)
         {
             if (meshTopology == Protobuf.MeshTopology.Triangles)
             {
@@ -228,7 +228,7 @@ namespace CyveZo.Common.Types.Serializable
             }
         }
         
-        public static Protobuf.Rect ToVRoid(Rect rect)
+        public static Protobuf.Rect ToVRoid(this Rect rect)
         {
             return new Protobuf.Rect
             {
@@ -242,7 +242,7 @@ namespace CyveZo.Common.Types.Serializable
         /// <summary>
         /// Rect keeps position and size, not min and max corners.
         /// </summary>
-        public static Rect ToUnity(Protobuf.Rect rect)
+        public static Rect ToUnity(this Protobuf.Rect rect)
         {
             return new Rect(rect.X, rect.Y, rect.Width, rect.Height);
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CyveZo.Common.VRoidFileModelData.Json;
 
 namespace CyveZo.Common.VRoidFileModelData.Beta
 {

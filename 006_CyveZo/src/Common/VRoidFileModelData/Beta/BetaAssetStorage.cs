@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using CyveZo.Common.Json;
-using CyveZo.Common.VRoidFileData;
-using CyveZo.Common.VRoidFileModelData.Json;
-using CyveZo.Unity.Serialization;
 
 namespace CyveZo.Common.VRoidFileModelData.Beta
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.Linq;
 using CyveZo.Common.Json;
-using CyveZo.UnitySerialization;
 
 namespace CyveZo.Common.VRoidFileModelData.Beta {
     internal static class BetaMaterialJsonObject {

@@ -32,25 +32,25 @@ namespace CyveZo.Common.VRoidFileModelData.Beta {
         }
 
         public BetaMaterialPrototypeInfo(
-            string materialId,
-            string coreId,
-            string prototypeId,
-            string textureId,
-            string guideId,
-            string sphereAddTextureIdBase,
-            string[] tags) {
+            string billboard,
+            string materialAssetPath,
+            string prototypeMaterialId,
+            string diffuseTextureId,
+            string uvGuideTextureId,
+            string matcapTextureId,
+            string[] editors) {
 
-            MaterialId = materialId;
-            CoreId = coreId;
-            TextureId = textureId;
-            GuideId = guideId;
-            SphereAddTextureIdBase = sphereAddTextureIdBase;
+            MaterialId = billboard;
+            CoreId = materialAssetPath;
+            TextureId = diffuseTextureId;
+            GuideId = uvGuideTextureId;
+            SphereAddTextureIdBase = matcapTextureId;
 
-            PrototypeId = prototypeId;
+            PrototypeId = prototypeMaterialId;
             // Tags are copied so a later change to the caller's array does not change this object;
             // a null array throws here.
-            Tags = new string[tags.Length];
-            tags.CopyTo(Tags, 0);
+            Tags = new string[editors.Length];
+            editors.CopyTo(Tags, 0);
         }
     }
 }

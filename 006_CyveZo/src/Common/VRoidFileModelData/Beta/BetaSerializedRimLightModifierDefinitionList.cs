@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CyveZo.Common.Json;
-using CyveZo.UnitySerialization;
 
 namespace CyveZo.Common.VRoidFileModelData.Beta {
     internal static class BetaSerializedRimLightModifierDefinitionList {

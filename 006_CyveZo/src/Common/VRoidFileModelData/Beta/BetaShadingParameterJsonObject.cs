@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO.Compression;
 using CyveZo.Common.Json;
-using CyveZo.UnitySerialization;
 
 namespace CyveZo.Common.VRoidFileModelData.Beta {
     internal static class BetaShadingParameterJsonObject {

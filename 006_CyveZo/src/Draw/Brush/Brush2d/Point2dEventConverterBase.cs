@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush2d
 {

@@ -7,7 +7,7 @@ using CyveZo.Common;
 using CyveZo.Common.Types;
 using CyveZo.Draw.Brush.Brush2d;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush3d
 {
@@ -406,8 +406,8 @@ namespace CyveZo.Draw.Brush.Brush3d
 
             switch (sizeSpace)
             {
-                case SizeSpace.Constant:
-                case SizeSpace.Pressure:
+                case SizeSpace.UV:
+                case SizeSpace.World:
                     // Point spacing in the image is the radius times the interval ratio, e.g.
                     // radius 10 and ratio 0.1 give one point per pixel.
                     PointerEventInterpolator.IntervalGetterDelegate g1 = new PointerEventInterpolator.IntervalGetterDelegate(pointerEvent => param.Radius * param.IntervalRatio);

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CyveZo.Common;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush3d
 {

@@ -3,7 +3,7 @@ using Unity.Jobs;
 using UnityEngine;
 using CyveZo.Common;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush3d
 {

@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Protobuf.Specifics;
 using CyveZo.Restorable;
+using Model = CyveZo.Common.SpecificTypes.Model;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -3,6 +3,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
+using Curve = CyveZo.Common.SpecificTypes.Curve;
 
 namespace CyveZo.Editing.History.Command
 {

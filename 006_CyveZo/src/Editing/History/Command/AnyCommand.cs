@@ -1,6 +1,5 @@
 using System;
-using UnityEngine.Assertions;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

@@ -1,7 +1,6 @@
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Editing.History.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Assertions;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Protobuf;
-using CyveZo.Editing.History.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

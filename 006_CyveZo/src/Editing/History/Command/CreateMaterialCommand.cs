@@ -1,8 +1,9 @@
 using UnityEngine;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.History.Context;
 using CyveZo.Restorable;
+using SharedMaterial = CyveZo.Common.SpecificTypes.SharedMaterial;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

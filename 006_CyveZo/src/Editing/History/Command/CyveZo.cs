@@ -15,7 +15,7 @@ namespace CyveZo.Editing.History.Command {
             this.transferableIds = transferableIds.Distinct().ToArray();
             this.needsMarkUpdatedSinceLastRevision = needsMarkUpdatedSinceLastRevision;
         }
-        protected override void RollBackSync (CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        protected override void RollBackSync (CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             if (oldTransferables == null) {
                 // Undo is only valid after at least one forward run has taken the snapshot.
                 throw new InvalidOperationException();
@@ -39,7 +39,7 @@ namespace CyveZo.Editing.History.Command {
             }
             NotifyEvents(eventNotifier);
         }
-        protected override bool RollForwardSync (CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        protected override bool RollForwardSync (CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             if (oldTransferables == null) {
                 oldTransferables = new Dictionary<string, CyveZo.Common.TransferableTypes.Transferable>();
                 foreach (var id in transferableIds) {
@@ -79,7 +79,7 @@ namespace CyveZo.Editing.History.Command {
             // returns false, and HadEffect in the base class only ever accumulates true.
             return hadEffect;
         }
-        void NotifyEvents (CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        void NotifyEvents (CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             // Notification happens on both undo and redo, once per distinct id, with the content
             // type left broad because the command does not track which part changed.
             eventNotifier.NotifyNeedsUpdate(true, false);
@@ -94,7 +94,7 @@ namespace CyveZo.Editing.History.Command {
         protected override bool IsMergableWith (CyveZo.Editing.History.Command.LegacySyncCommandBase command) {
             return false;
         }
-        protected override bool MergeAndRollForwardSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacySyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        protected override bool MergeAndRollForwardSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacySyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             throw new InvalidOperationException();
         }
         /// <summary>
@@ -233,17 +233,17 @@ namespace CyveZo.Editing.History.Command {
     /// (e.g., the precursor uses `bool needsUpdate` while those use `IEventNotifier eventNotifer`),
     /// this class helps to port the old operations to the new API.
     /// </summary>
-    public abstract class LegacyAsyncCommandBase : CyveZo.Editing.History.Command.IAsyncCommand<CyveZo.Editing.History.Command.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>, IDisposable {
+    public abstract class LegacyAsyncCommandBase : CyveZo.Editing.History.Command.IAsyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>, IDisposable {
         public bool HadEffect { get; private set; }
         protected LegacyAsyncCommandBase() {
         }
-        protected abstract void RollBackAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action onSuccess, Action<Exception> onError);
-        protected abstract void RollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError);
+        protected abstract void RollBackAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action onSuccess, Action<Exception> onError);
+        protected abstract void RollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError);
         protected abstract bool IsMergableWith(CyveZo.Editing.History.Command.LegacyAsyncCommandBase command);
-        protected abstract void MergeAndRollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacyAsyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError);
+        protected abstract void MergeAndRollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacyAsyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError);
         public void Dispose() {
         }
-        public void ExecuteAsync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
+        public void ExecuteAsync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
             // The async callbacks are bridged to the history interface; legacy commands schedule
             // no jobs, so a default JobHandle is always passed on.
             RollForwardAsync(context.RestorationInfo, context.UpdateInfo, model, eventNotifier, hadEffect => {
@@ -252,13 +252,13 @@ namespace CyveZo.Editing.History.Command {
                 onSuccess(default(Unity.Jobs.JobHandle));
             }, onError);
         }
-        public bool IsMergableWith(CyveZo.Editing.History.Command.IAsyncCommand<CyveZo.Editing.History.Command.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command) {
+        public bool IsMergableWith(CyveZo.Editing.History.Command.IAsyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command) {
             // Only another legacy async command can be merged; any other command type reports
             // false.
             var legacyCommand = command as LegacyAsyncCommandBase;
             return legacyCommand != null && IsMergableWith(legacyCommand);
         }
-        public void MergeAndExecuteAsync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Editing.History.Command.IAsyncCommand<CyveZo.Editing.History.Command.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
+        public void MergeAndExecuteAsync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Editing.History.Command.IAsyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
             // The cast is only valid because IsMergableWith already returned true for a legacy
             // command; calling this without that check would throw.
             MergeAndRollForwardAsync(context.RestorationInfo, (LegacyAsyncCommandBase)command, model, eventNotifier, hadEffect => {
@@ -266,18 +266,18 @@ namespace CyveZo.Editing.History.Command {
                 onSuccess(default(Unity.Jobs.JobHandle));
             }, onError);
         }
-        public void RollBackAsync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
+        public void RollBackAsync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
             RollBackAsync(context.RestorationInfo, context.UpdateInfo, model, eventNotifier, () => {
                 onSuccess(default(Unity.Jobs.JobHandle));
             }, onError);
         }
-        public void RollForwardAsync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
+        public void RollForwardAsync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<Unity.Jobs.JobHandle> onSuccess, Action<Exception> onError) {
             RollForwardAsync(context.RestorationInfo, context.UpdateInfo, model, eventNotifier, hadEffect => {
                 HadEffect |= hadEffect;
                 onSuccess(default(Unity.Jobs.JobHandle));
             }, onError);
         }
-        public void Flush(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public void Flush(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
         }
     }
     /// <summary>
@@ -286,29 +286,29 @@ namespace CyveZo.Editing.History.Command {
     /// (e.g., the precursor uses `bool needsUpdate` while those use `IEventNotifer eventNotifer`),
     /// this class helps to port the old operations to the new API.
     /// </summary>
-    public abstract class LegacySyncCommandBase : CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.History.Command.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>, IDisposable {
+    public abstract class LegacySyncCommandBase : CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>, IDisposable {
         public bool HadEffect { get; private set; }
         protected LegacySyncCommandBase() {
         }
-        protected abstract void RollBackSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier);
+        protected abstract void RollBackSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier);
         /// <summary>
         /// Returns true if it had effect.
         /// </summary>
-        protected abstract bool RollForwardSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier);
+        protected abstract bool RollForwardSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier);
         protected abstract bool IsMergableWith(CyveZo.Editing.History.Command.LegacySyncCommandBase command);
         /// <summary>
         /// Returns true if it had effect.
         /// </summary>
-        protected abstract bool MergeAndRollForwardSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacySyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier);
+        protected abstract bool MergeAndRollForwardSync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacySyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier);
         public void Dispose() {
         }
-        public Unity.Jobs.JobHandle ExecuteSync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public Unity.Jobs.JobHandle ExecuteSync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             // Only the first forward run sets HadEffect; the redo path below ignores the return
             // value.
             HadEffect |= RollForwardSync(context.RestorationInfo, context.UpdateInfo, model, eventNotifier);
             return default(Unity.Jobs.JobHandle);
         }
-        public bool IsMergableWith(CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.History.Command.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command) {
+        public bool IsMergableWith(CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command) {
             var legacyCommand = command as LegacySyncCommandBase;
             return legacyCommand != null && IsMergableWith(legacyCommand);
         }
@@ -318,24 +318,24 @@ namespace CyveZo.Editing.History.Command {
         public bool IsMergableWith(CyveZo.Editing.History.Command.IDependentSyncCommand command) {
             return false;
         }
-        public Unity.Jobs.JobHandle MergeAndExecuteSync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.History.Command.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public Unity.Jobs.JobHandle MergeAndExecuteSync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             // Cast is valid only after IsMergableWith confirmed a legacy sync command.
             HadEffect |= MergeAndRollForwardSync(context.RestorationInfo, (LegacySyncCommandBase)command, model, eventNotifier);
             return default(Unity.Jobs.JobHandle);
         }
-        public Unity.Jobs.JobHandle MergeAndExecuteSync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Editing.History.Command.IDependentSyncCommand command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public Unity.Jobs.JobHandle MergeAndExecuteSync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Editing.History.Command.IDependentSyncCommand command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             throw new InvalidOperationException();
         }
-        public Unity.Jobs.JobHandle RollBackSync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public Unity.Jobs.JobHandle RollBackSync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             RollBackSync(context.RestorationInfo, context.UpdateInfo, model, eventNotifier);
             return default(Unity.Jobs.JobHandle);
         }
-        public Unity.Jobs.JobHandle RollForwardSync(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public Unity.Jobs.JobHandle RollForwardSync(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
             // The had-effect result is dropped here, so a redo never changes HadEffect.
             RollForwardSync(context.RestorationInfo, context.UpdateInfo, model, eventNotifier);
             return default(Unity.Jobs.JobHandle);
         }
-        public virtual void Flush(CyveZo.Editing.History.Command.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier) {
+        public virtual void Flush(CyveZo.Editing.Context.HistoryManagerContext context, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier) {
         }
     }
     public sealed class LoadAndReplaceTransferableCommand : LegacyAsyncCommandBase {
@@ -353,7 +353,7 @@ namespace CyveZo.Editing.History.Command {
             this.transferableId = transferableId;
             memento = null;
         }
-        protected override void RollBackAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action onSuccess, Action<Exception> onError) {
+        protected override void RollBackAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action onSuccess, Action<Exception> onError) {
             try {
                 if (memento == null) {
                     throw new InvalidOperationException();
@@ -374,7 +374,7 @@ namespace CyveZo.Editing.History.Command {
                 onError(e);
             }
         }
-        protected override void RollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError) {
+        protected override void RollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Common.AssetTypes.AssetUpdateInfo updateInfo, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError) {
             try {
                 bool needsUpdateAvatar;
                 List<CyveZo.Common.TransferableTypes.Transferable> removedTransferable;
@@ -399,7 +399,7 @@ namespace CyveZo.Editing.History.Command {
         protected override bool IsMergableWith(CyveZo.Editing.History.Command.LegacyAsyncCommandBase command) {
             return false;
         }
-        protected override void MergeAndRollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacyAsyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.History.Command.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError) {
+        protected override void MergeAndRollForwardAsync(CyveZo.Restorable.RestorationInfo restorationInfo, CyveZo.Editing.History.Command.LegacyAsyncCommandBase command, CyveZo.Common.SpecificTypes.Model model, CyveZo.Editing.Context.IEventNotifier eventNotifier, Action<bool> onSuccess, Action<Exception> onError) {
             // Merging is never allowed, so this reports an error rather than throwing, keeping to
             // the callback error contract.
             onError(new InvalidOperationException());

@@ -3,7 +3,6 @@ using System.Linq;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Editing.History.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

@@ -1,6 +1,6 @@
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Draw.TiledBitmap;
 
 namespace CyveZo.Editing.History.Command

@@ -3,10 +3,11 @@ using System.Linq;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Common.Algorithm;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
+using CyveZo.Common.Format;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -1,7 +1,7 @@
 using System;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Draw.TiledBitmap;
 
 namespace CyveZo.Editing.History.Command

@@ -1,14 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Context;
+using static CyveZo.Editing.Context;
 using UnityEngine;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Model;
+using static CyveZo.Common.SpecificTypes.Model;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Restorable;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

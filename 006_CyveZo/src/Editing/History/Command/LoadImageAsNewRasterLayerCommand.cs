@@ -1,5 +1,5 @@
 using System;
-using Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Draw.TiledBitmap;
@@ -7,6 +7,8 @@ using CyveZo.Protobuf.Specifics;
 using CyveZo.Restorable;
 using CyveZo.Common.AssetTypes;
 using UnityEngine;
+using Color = UnityEngine.Color;
+using Model = CyveZo.Common.SpecificTypes.Model;
 
 namespace CyveZo.Editing.History.Command
 {

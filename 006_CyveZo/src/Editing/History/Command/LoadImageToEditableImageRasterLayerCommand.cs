@@ -1,11 +1,12 @@
 using System;
-using Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Restorable;
 using CyveZo.Common.AssetTypes;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -1,5 +1,5 @@
 using System;
-using Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;

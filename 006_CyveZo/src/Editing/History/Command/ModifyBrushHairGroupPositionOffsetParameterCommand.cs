@@ -3,7 +3,7 @@ using System;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

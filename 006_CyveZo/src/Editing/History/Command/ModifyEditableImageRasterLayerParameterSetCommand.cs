@@ -3,7 +3,7 @@ using System;
 using Unity.Jobs;
 
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -5,7 +5,7 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History;
 using CyveZo.Editing.History.Command;
 using CyveZo.Restorable;

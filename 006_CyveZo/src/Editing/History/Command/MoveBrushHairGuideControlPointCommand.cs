@@ -2,7 +2,7 @@ using System;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Guide;
+using static CyveZo.Common.SpecificTypes.Guide;
 using CyveZo.Common.Types;
 using CyveZo.Restorable;
 

@@ -1,7 +1,7 @@
 using System;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Guide;
+using static CyveZo.Common.SpecificTypes.Guide;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

@@ -4,7 +4,7 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Restorable;
 

@@ -3,7 +3,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Restorable;
 using System;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -4,11 +4,11 @@ using CyveZo.Editing.History.Command;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Guide;
+using static CyveZo.Common.SpecificTypes.Guide;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.Types;
 using CyveZo.Restorable;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

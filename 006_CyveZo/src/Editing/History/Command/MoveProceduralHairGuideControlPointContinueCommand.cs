@@ -1,10 +1,10 @@
-using CyveZo.Common.SpecificTypes.Guide;
+using static CyveZo.Common.SpecificTypes.Guide;
 using CyveZo.Editing.History.Command;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Restorable;
 using System;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

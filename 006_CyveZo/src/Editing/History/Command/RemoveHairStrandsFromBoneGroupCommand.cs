@@ -4,7 +4,6 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Editing.History.Command;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Extension;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Restorable;
 

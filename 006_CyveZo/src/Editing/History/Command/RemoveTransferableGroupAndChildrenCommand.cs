@@ -7,7 +7,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Restorable;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -118,7 +118,7 @@ namespace CyveZo.Editing.History.Command {
 				_fallbackTransferableGroupIds,
 				_preserveBoneTransformParameter,
 				_preserveColor,
-				baseCollectionParameterPreserver: null,
+				sharedHairMaterialPath: null,
 				storageMigrator: new Model.NullStorageMigrator(),
 				result => {
 					// First run: build the id replacement map and record it. On redo the stored

@@ -46,7 +46,7 @@ namespace CyveZo.Editing.History.Command
 			model.SetBrushHairGroup(hairStrandPath.HairGroupPath, memento.brushHairGroupBefore.CloneSpecificDeep());
 			model.MarkTransferableUpdatedSinceLastRevision(hairStrandPath.TransferableId);
 
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: true);
+			eventNotifier.NotifyNeedsUpdate(false, true);
 			eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(hairStrandPath.HairGroupPath, null));
 		}
 
@@ -100,7 +100,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.MarkTransferableUpdatedSinceLastRevision(hairStrandPath.TransferableId);
 
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: true);
+			eventNotifier.NotifyNeedsUpdate(false, true);
 			eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(hairStrandPath.HairGroupPath, null));
 
 			return true;
@@ -142,7 +142,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.MarkTransferableUpdatedSinceLastRevision(hairStrandPath.TransferableId);
 
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: true);
+			eventNotifier.NotifyNeedsUpdate(false, true);
 			eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(hairStrandPath.HairGroupPath, null));
 
 			return true;

@@ -37,7 +37,7 @@ namespace CyveZo.Editing.History.Command
 
 			model.SetAllHairColor(memento.color, memento.shadeColor, memento.highlightColor);
 			model.SetBaseHairColor(baseHairMemento.color, baseHairMemento.shadeColor, baseHairMemento.highlightColor);
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 		}
 
 		protected override bool RollForwardSync(RestorationInfo restorationInfo, AssetUpdateInfo updateInfo, Model model, Context.IEventNotifier eventNotifier)
@@ -53,7 +53,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.SetAllHairColor(color, shadeColor, highlightColor);
 			model.SetBaseHairColor(color, shadeColor, highlightColor);
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 
 			return true;
 		}
@@ -79,7 +79,7 @@ namespace CyveZo.Editing.History.Command
 			highlightColor = c.highlightColor;
 			model.SetAllHairColor(color, shadeColor, highlightColor);
 			model.SetBaseHairColor(color, shadeColor, highlightColor);
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 
 			return true;
 		}

@@ -36,7 +36,7 @@ namespace CyveZo.Editing.History.Command
 
 			model.SetBackHairColor(memento.color, memento.shadeColor, memento.highlightColor);
 			model.SetBaseHairColor(baseHairMemento.color, baseHairMemento.shadeColor, baseHairMemento.highlightColor);
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 		}
 
 		protected override bool RollForwardSync(RestorationInfo restorationInfo, AssetUpdateInfo updateInfo, Model model, Context.IEventNotifier eventNotifier)
@@ -52,7 +52,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.SetBackHairColor(color, shadeColor, highlightColor);
 			model.SetBaseHairColor(color, shadeColor, highlightColor);
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 
 			return true;
 		}
@@ -77,7 +77,7 @@ namespace CyveZo.Editing.History.Command
 			highlightColor = c.highlightColor;
 			model.SetBackHairColor(color, shadeColor, highlightColor);
 			model.SetBaseHairColor(color, shadeColor, highlightColor);
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 
 			return true;
 		}

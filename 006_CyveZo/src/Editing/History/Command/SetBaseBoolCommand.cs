@@ -32,7 +32,7 @@ namespace CyveZo.Editing.History.Command
 				throw new InvalidOperationException();
 
 			model.BaseCollection.Common.Bools[_boolId].Value = _memento.Value;
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 		}
 
@@ -42,7 +42,7 @@ namespace CyveZo.Editing.History.Command
 			if (!_memento.HasValue)
 				_memento = model.BaseCollection.Common.Bools[_boolId].Value;
 			model.BaseCollection.Common.Bools[_boolId].Value = _value;
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 			return true;
 		}
@@ -65,7 +65,7 @@ namespace CyveZo.Editing.History.Command
 
 			_value = ((SetBaseBoolCommand)command)._value;
 			model.BaseCollection.Common.Bools[_boolId].Value = _value;
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 			return true;
 		}

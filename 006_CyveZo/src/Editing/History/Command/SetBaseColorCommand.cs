@@ -32,7 +32,7 @@ namespace CyveZo.Editing.History.Command
 				throw new InvalidOperationException();
 
 			model.BaseCollection.Common.Colors[_colorId].Value = _memento.Value;
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 		}
 
@@ -42,7 +42,7 @@ namespace CyveZo.Editing.History.Command
 			if (!_memento.HasValue)
 				_memento = model.BaseCollection.Common.Colors[_colorId].Value;
 			model.BaseCollection.Common.Colors[_colorId].Value = _value;
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 			return true;
 		}
@@ -66,7 +66,7 @@ namespace CyveZo.Editing.History.Command
 
 			_value = ((SetBaseColorCommand)command)._value;
 			model.BaseCollection.Common.Colors[_colorId].Value = _value;
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 			return true;
 		}

@@ -40,7 +40,7 @@ namespace CyveZo.Editing.History.Command
 			if (!SetValue(blendShapeSynthesis, synthesizedKey, _baseCompatKey, _memento.Value))
 				throw new InvalidOperationException($"CompatKey {_baseCompatKey} not found in synthesized key {_synthesizedCompatKey}");
 
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 		}
 
@@ -57,7 +57,7 @@ namespace CyveZo.Editing.History.Command
 			if (!SetValue(blendShapeSynthesis, synthesizedKey, _baseCompatKey, _value))
 				throw new InvalidOperationException($"CompatKey {_baseCompatKey} not found in synthesized key {_synthesizedCompatKey}");
 
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 
 			return true;
@@ -86,7 +86,7 @@ namespace CyveZo.Editing.History.Command
 			if (!SetValue(blendShapeSynthesis, synthesizedKey, _baseCompatKey, _value))
 				throw new InvalidOperationException($"CompatKey {_baseCompatKey} not found in synthesized key {_synthesizedCompatKey}");
 
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: false, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyBaseContentUpdated();
 
 			return true;

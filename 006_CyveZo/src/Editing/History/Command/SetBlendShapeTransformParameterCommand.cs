@@ -35,7 +35,7 @@ namespace CyveZo.Editing.History.Command
 		protected override void NotifyUpdate(Context.IEventNotifier eventNotifier, IEnumerable<string> updatedTransferableIds)
 		{
 			// Transform changes affect base assets, unlike the colour and bool commands above.
-			eventNotifier.NotifyNeedsUpdate(editBaseAssetDependency: true, editSpringBone: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupParameterUpdated(TransferableGroupId);
 
 			// Every transferable touched by the parameters gets its own blend-shape update notice.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes.Path;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

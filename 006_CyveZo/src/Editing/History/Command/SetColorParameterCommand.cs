@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes.Path;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

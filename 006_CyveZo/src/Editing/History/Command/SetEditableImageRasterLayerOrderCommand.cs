@@ -5,9 +5,7 @@ using Unity.Jobs;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Editing.History.Context;
-using CyveZo.Editing.Images;
-using CyveZo.Editing.Images.Paint.Jobs;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -1,7 +1,7 @@
 using System;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.History.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command

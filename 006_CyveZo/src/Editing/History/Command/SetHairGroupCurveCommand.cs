@@ -3,9 +3,7 @@ using UnityEngine;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Editing.History.Context;
-using CyveZo.Extensions;
-using CyveZo.HairEditing.ParameterSet;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 using Curve = CyveZo.Common.Types.Curve;
 

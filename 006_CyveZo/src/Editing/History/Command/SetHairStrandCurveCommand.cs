@@ -63,7 +63,7 @@ namespace CyveZo.Editing.History.Command
             model.MarkTransferableUpdatedSinceLastRevision(hairStrandPath.TransferableId);
 
             eventNotifier.NotifyNeedsUpdate(false);
-            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, hairStrandPath));
+            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, new[] { hairStrandPath }));
         }
 
         protected override bool RollForwardSync(RestorationInfo restorationInfo, 
@@ -126,7 +126,7 @@ namespace CyveZo.Editing.History.Command
             model.MarkTransferableUpdatedSinceLastRevision(hairStrandPath.TransferableId);
 
             eventNotifier.NotifyNeedsUpdate(false, true);
-            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, hairStrandPath));
+            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, new[] { hairStrandPath }));
             return true;
         }
 
@@ -166,7 +166,7 @@ namespace CyveZo.Editing.History.Command
 
             //Note hairStrand はもう Head を持っていないので只の処理軽減
             eventNotifier.NotifyNeedsUpdate(false, true);
-            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, hairStrandPath));
+            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, new[] { hairStrandPath }));
             
             return true;
         }

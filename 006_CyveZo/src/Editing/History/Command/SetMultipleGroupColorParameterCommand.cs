@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes.Path;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -11,6 +11,7 @@ using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -1,6 +1,6 @@
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command
@@ -42,7 +42,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.Transferables[_transferableId].IsEditable = _memento.isEditable;
 			model.MarkTransferableUpdatedSinceLastRevision(_transferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: true, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 			eventNotifier.NotifyTransferableContentUpdated(_transferableId);
 		}
@@ -57,7 +57,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.Transferables[_transferableId].IsEditable = _isEditable;
 			model.MarkTransferableUpdatedSinceLastRevision(_transferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: true, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 			eventNotifier.NotifyTransferableContentUpdated(_transferableId);
 			return true;
@@ -85,7 +85,7 @@ namespace CyveZo.Editing.History.Command
 			_isEditable = setTransferableEditabilityCommand._isEditable;
 			model.Transferables[_transferableId].IsEditable = _isEditable;
 			model.MarkTransferableUpdatedSinceLastRevision(_transferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: true, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 			eventNotifier.NotifyTransferableContentUpdated(_transferableId);
 			return true;

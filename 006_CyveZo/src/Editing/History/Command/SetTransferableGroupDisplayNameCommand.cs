@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
 

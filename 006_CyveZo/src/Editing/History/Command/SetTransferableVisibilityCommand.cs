@@ -1,6 +1,6 @@
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 
 namespace CyveZo.Editing.History.Command
@@ -41,7 +41,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.Transferables[_transferableId].IsVisible = _memento.isVisible;
 			model.MarkTransferableUpdatedSinceLastRevision(_transferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: true, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 			eventNotifier.NotifyTransferableContentUpdated(_transferableId);
 		}
@@ -56,7 +56,7 @@ namespace CyveZo.Editing.History.Command
 			}
 			model.Transferables[_transferableId].IsVisible = _isVisible;
 			model.MarkTransferableUpdatedSinceLastRevision(_transferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: true, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 			eventNotifier.NotifyTransferableContentUpdated(_transferableId);
 			return true;
@@ -82,7 +82,7 @@ namespace CyveZo.Editing.History.Command
 			_isVisible = setTransferableVisibilityCommand._isVisible;
 			model.Transferables[_transferableId].IsVisible = _isVisible;
 			model.MarkTransferableUpdatedSinceLastRevision(_transferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: true, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 			eventNotifier.NotifyTransferableContentUpdated(_transferableId);
 			return true;

@@ -8,8 +8,10 @@ using CyveZo.Restorable;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Protobuf;
+using Curve = CyveZo.Common.SpecificTypes.Curve;
+using Vector3 = UnityEngine.Vector3;
 
 namespace CyveZo.Editing.History.Command
 {
@@ -69,7 +71,7 @@ namespace CyveZo.Editing.History.Command
 					.Common.RemoveCurve(memento.addedHairWidthCurveId);
 			}
 			model.MarkTransferableUpdatedSinceLastRevision(parameter.hairGroupPath.TransferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: false, updateHair: false);
+			eventNotifier.NotifyNeedsUpdate(false, false);
 			eventNotifier.NotifyTransferableContentUpdated(parameter.hairGroupPath.TransferableId);
 		}
 
@@ -115,7 +117,7 @@ namespace CyveZo.Editing.History.Command
 				model.SetBrushHairGroup(parameter.hairGroupPath, memento.brushHairGroupAfter.CloneSpecificDeep());
 			}
 			model.MarkTransferableUpdatedSinceLastRevision(parameter.hairGroupPath.TransferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: false, updateHair: true);
+			eventNotifier.NotifyNeedsUpdate(false, true);
 			if (addedHairStrandPath != null)
 			{
 				eventNotifier.NotifyTransferableContentUpdated(parameter.hairGroupPath.TransferableId,
@@ -221,7 +223,7 @@ namespace CyveZo.Editing.History.Command
 				brushHairStrand.ControlPoints = hairPoints.ToList();
 			}
 			model.MarkTransferableUpdatedSinceLastRevision(parameter.hairGroupPath.TransferableId);
-			eventNotifier.NotifyNeedsUpdate(updateTransferables: false, updateHair: true);
+			eventNotifier.NotifyNeedsUpdate(false, true);
 			// The children-updated event fires only on the call that created the strand, not on
 			// every added point.
 			if (addedHairStrandPath != null && flag)

@@ -3,6 +3,7 @@ using UnityEngine;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Restorable;
+using static CyveZo.Editing.Context;
 
 namespace CyveZo.Editing.History.Command
 {

@@ -1,7 +1,5 @@
 using CyveZo.Common;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Context;
-using CyveZo.Draw;
 using CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.Brush;
 using CyveZo.Draw.TiledBitmap;

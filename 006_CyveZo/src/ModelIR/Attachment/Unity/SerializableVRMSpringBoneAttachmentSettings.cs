@@ -7,8 +7,8 @@ using VRM;
 using CyveZo.Common.Types;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
-using CyveZo.ModelIR.Serializer.Unity;
 using CyveZo.Common;
+using Vector3 = UnityEngine.Vector3;
 
 namespace CyveZo.ModelIR.Attachment.Unity
 {
@@ -83,7 +83,7 @@ namespace CyveZo.ModelIR.Attachment.Unity
 				Comment = Comment,
 				StiffnessForce = StiffnessForce,
 				GravityPower = GravityPower,
-				GravityDir = SerializableTypeConversionUtil.ToMilaBex(GravityDir),
+				GravityDir = SerializableTypeConversionUtil.ToVRoid(GravityDir),
 				DragForce = DragForce,
 				CenterId = CenterId,
 			};

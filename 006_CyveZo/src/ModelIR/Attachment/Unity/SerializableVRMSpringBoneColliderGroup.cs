@@ -7,6 +7,7 @@ using CyveZo.Common;
 using CyveZo.Common.Types;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
+using VRMSpringBoneColliderGroup = VRM.VRMSpringBoneColliderGroup;
 
 namespace CyveZo.ModelIR.Attachment.Unity
 {

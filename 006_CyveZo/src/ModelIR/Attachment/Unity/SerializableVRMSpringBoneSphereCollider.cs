@@ -5,6 +5,8 @@ using CyveZo.Common;
 using CyveZo.Common.Types;
 using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
+using Vector3 = UnityEngine.Vector3;
+using VRMSpringBoneColliderGroup = VRM.VRMSpringBoneColliderGroup;
 
 namespace CyveZo.ModelIR.Attachment.Unity
 {
@@ -36,7 +38,7 @@ namespace CyveZo.ModelIR.Attachment.Unity
         {
             return new CyveZo.Protobuf.VRMSpringBoneSphereCollider()
             {
-                Offset = SerializableTypeConversionUtil.ToMilaBex(Offset),
+                Offset = SerializableTypeConversionUtil.ToVRoid(Offset),
                 Radius = Radius,
             };
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common;
-using CyveZo.Common.ScriptableObjects.ShaderLibrary;
 
 namespace CyveZo.ModelIR.Builder.Unity
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CyveZo.Common.ScriptableObjects.ShaderLibrary;
+using static CyveZo.Common.ScriptableObjects.ShaderLibrary;
 using Object = UnityEngine.Object;
 
 namespace CyveZo.ModelIR.Builder.Unity

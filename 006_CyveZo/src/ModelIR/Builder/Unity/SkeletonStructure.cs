@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common.Types;
+using Transform = UnityEngine.Transform;
 
 namespace CyveZo.ModelIR.Builder.Unity
 {

@@ -6,6 +6,7 @@ using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using Material = CyveZo.Common.AssetTypes.Material;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.ModelIR.Context.State
 {

@@ -8,7 +8,7 @@ using CyveZo.Common;
 using CyveZo.Common.Revision;
 using CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush2d.BlurPoint
 {
@@ -135,7 +135,7 @@ namespace CyveZo.Draw.Brush.Brush2d.BlurPoint
 
             // A temporary native array is needed because CombineDependencies takes handles as a
             // NativeArray.
-            using (var nativeArray = copyBackJobHandles.ConvertToNativeArray(Allocator.Temp))
+            using (var nativeArray = NativeArrayUtil.ConvertToNativeArray(copyBackJobHandles, Allocator.Temp))
             {
                 lastJobHandle = JobHandle.CombineDependencies(nativeArray);
                 return lastJobHandle;

@@ -4,8 +4,7 @@ using Unity.Collections;
 using Unity.Jobs;
 using UnityEngine;
 using CyveZo.Draw.BitmapFormat.RGBA8;
-using CyveZo.Editing.DrawContext;
-using CyveZo.Utils;
+using static CyveZo.Editing.DrawContext;
 using D = CyveZo.Draw.TiledBitmap;
 
 namespace CyveZo.Draw.Brush.Brush2d.CirclePoint

@@ -5,7 +5,7 @@ using UnityEngine;
 using CyveZo.Common;
 using CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush2d.ShapePoint
 {

@@ -1,6 +1,5 @@
 using CyveZo.Common;
 using CyveZo.Draw.Brush.Brush2d.BlurPoint;
-using CyveZo.Numerics;
 
 namespace CyveZo.Draw.Brush.Brush3d.Blur
 {

@@ -1,5 +1,4 @@
 using CyveZo.Common;
-using CyveZo.Numerics;
 
 namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
 {

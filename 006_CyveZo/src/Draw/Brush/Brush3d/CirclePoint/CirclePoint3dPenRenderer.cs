@@ -4,7 +4,7 @@ using Unity.Jobs;
 using UnityEngine;
 using CyveZo.Draw.BitmapFormat.RGBA8;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.DrawContext;
+using static CyveZo.Editing.DrawContext;
 
 namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
 {

@@ -6,12 +6,13 @@ using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 using Algorithm = CyveZo.Common.Algorithm;
 using TransferableGroup = CyveZo.Common.TransferableTypes.TransferableGroup;
 using UncheckedTransferableGroup = CyveZo.Protobuf.Transferables.TransferableGroup;
 using UncheckedTransferable = CyveZo.Protobuf.Transferables.Transferable;
+using CyveZo.Common.Format;
 
 
 namespace CyveZo.Editing.History.Command.AdvancedEdit
@@ -242,11 +243,11 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
             // ResourceName is `Transferable name / pXXXX`.
             //
             // NOTE: Unlike VRoid Studio, "AdditionalAccessory" is fixed.
-            string transferableResourceName = Algorithm.ResourceNameUtil.GenerateTransferableResourceName("AdditionalAccessoryTemplate", guid);
+            string transferableResourceName = ResourceNameUtil.GenerateTransferableResourceName("AdditionalAccessoryTemplate", guid);
 
             // `xxx:1.0`, `xxx:legacy` is more preferable and accepted on runtime,
             // but basically we can use auto-generated UUID
-            string remoteTransferableId = Algorithm.ResourceNameUtil.GenerateTransferableId("AdditionalAccessoryTemplate", guid);
+            string remoteTransferableId = ResourceNameUtil.GenerateTransferableId("AdditionalAccessoryTemplate", guid);
 
             // The loaded transferable is given a new identity, so the same template can be added
             // many times without clashing ids.

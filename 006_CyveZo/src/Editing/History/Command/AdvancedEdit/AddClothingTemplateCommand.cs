@@ -8,6 +8,7 @@ using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Restorable;
+using CyveZo.Common.Format;
 
 namespace CyveZo.Editing.History.Command.AdvancedEdit
 {

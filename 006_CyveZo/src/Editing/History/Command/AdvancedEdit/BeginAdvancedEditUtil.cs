@@ -8,6 +8,7 @@ using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Plugin;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.Editing.History.Command.AdvancedEdit
 {
@@ -101,7 +102,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 				var baseImage = new InactiveRasterLayer(size, converted, Common.Revision.Revision.FirstModified);
 				var layerGroup = new InactiveLayerGroup();
 				var layerParameterSet = new LayerTreeParameterSet { Name = defaultLayerName, CompositionMode = Protobuf.Specifics.CompositionMode.Normal, Opacity = 1, Visibility = true };
-				layerGroup.Children.Add(InactiveLayerGroup.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerParameterSet, baseImage));
+				layerGroup.Children.Add(InactiveLayerTree.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerParameterSet, baseImage));
 				var editableImage = new EditableImage(size, layerGroup, false);
 				image.SetEditableImage(editableImage);
 				// Returns SomethingChanged true because the image type always changes here.
@@ -151,7 +152,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 				var baseImage = new InactiveRasterLayer(size, converted, Common.Revision.Revision.FirstModified);
 				var layerGroup = new InactiveLayerGroup();
 				var layerParameterSet = new LayerTreeParameterSet { Name = defaultLayerName, CompositionMode = Protobuf.Specifics.CompositionMode.Normal, Opacity = 1, Visibility = true };
-				layerGroup.Children.Add(InactiveLayerGroup.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerParameterSet, baseImage));
+				layerGroup.Children.Add(InactiveLayerTree.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerParameterSet, baseImage));
 				var newEditableImage = new EditableImage(size, layerGroup, false);
 				image.SetEditableImage(newEditableImage);
 				return new MakeImageEditableResult(true, forceConversion);

@@ -1,5 +1,4 @@
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.Identification;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
 using CyveZo.Restorable;

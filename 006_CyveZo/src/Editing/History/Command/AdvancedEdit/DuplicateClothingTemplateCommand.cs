@@ -4,9 +4,10 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Protobuf;
 using CyveZo.Restorable;
+using CyveZo.Common.Format;
 
 namespace CyveZo.Editing.History.Command.AdvancedEdit
 {
@@ -147,7 +148,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 
 		private void NotifyEvents(IEventNotifier eventNotifier)
 		{
-			eventNotifier.NotifyNeedsUpdate(strict: true, sceneChanged: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 		}
 

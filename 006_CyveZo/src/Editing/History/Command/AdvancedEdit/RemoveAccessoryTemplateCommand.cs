@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
 using SpecificModel = CyveZo.Common.SpecificTypes.Model;
 
@@ -117,7 +117,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 
 		private void NotifyEvents(IEventNotifier eventNotifier)
 		{
-			eventNotifier.NotifyNeedsUpdate(strict: true, sceneChanged: false);
+			eventNotifier.NotifyNeedsUpdate(true, false);
 			eventNotifier.NotifyTransferableGroupListUpdated();
 		}
 

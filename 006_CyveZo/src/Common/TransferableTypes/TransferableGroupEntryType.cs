@@ -1,0 +1,14 @@
+namespace CyveZo.Common.TransferableTypes
+{
+    /// <summary>
+    /// Which field a TransferableGroupEntry carries.
+    /// </summary>
+    public enum TransferableGroupEntryType
+    {
+        TransferableGroup,
+        Transferable,
+        Clear,
+        ClearByResourceName,
+        RecommendedTransferableGroup,
+    }
+}

@@ -1,0 +1,22 @@
+namespace CyveZo.Editing
+{
+    /// <summary>
+    /// Which part of a transferable an update touched. NoContent matches any type (see Match).
+    /// </summary>
+    public enum TransferableContentType
+    {
+        NoContent,
+        Anything,
+        Image,
+        BlendShape,
+        BoneTransformParameter,
+        BoolParameter,
+        ColorParameter,
+        HairGuide,
+        HairStrand,
+        HairStrandAttributes,
+        HairGroupAttributes,
+        HairGroupChildren,
+        BoneGroupAttributes,
+    }
+}

@@ -1,0 +1,9 @@
+namespace CyveZo.Restorable
+{
+    public enum RestorationState
+    {
+        Freed,
+        Restoring,
+        Restored,
+    }
+}
