@@ -22,8 +22,13 @@ namespace Mux.Markup
             }, null);
         }
 
-        /// <summary>Destroys the engine objects that this node made.</summary>
-        public void DestroyMux() => Forms.mainThread.Send(state => DestroyMuxInMainThread(), null);
+        /// <summary>Destroys the engine objects that this node made, after the given seconds.</summary>
+        public void Destroy(float t = 0f)
+        {
+            if (t <= 0f) Forms.mainThread.Send(state => DestroyMuxInMainThread(), null);
+            else System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(t))
+                .ContinueWith(task => Forms.mainThread.Post(state => DestroyMuxInMainThread(), null));
+        }
 
         protected abstract void AddToInMainThread(GameObject gameObject);
 

@@ -125,7 +125,7 @@ namespace Mux.Markup
         public bool Remove(Node item)
         {
             if (!_children.Remove(item)) return false;
-            if (Body != null) item.DestroyMux();
+            if (Body != null) item.Destroy();
             return true;
         }
 

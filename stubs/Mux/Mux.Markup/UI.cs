@@ -27,6 +27,16 @@ namespace Mux.Markup
         public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
         public Material Material { get => (Material)GetValue(MaterialProperty); set => SetValue(MaterialProperty, value); }
         public bool RaycastTarget { get => (bool)GetValue(RaycastTargetProperty); set => SetValue(RaycastTargetProperty, value); }
+
+        /// <summary>The body property maker, under the parameter names that graphics' callers give.</summary>
+        public new static BindableProperty CreateBindableBodyProperty<TValue>(
+            string propertyName,
+            Type bodyType,
+            Action<T, TValue> valueApplier,
+            TValue defaultValue = default,
+            BindingMode defaultBindingMode = BindingMode.OneWay,
+            BindableProperty.ValidateValueDelegate validateValue = null) =>
+            Component<T>.CreateBindableBodyProperty(propertyName, bodyType, valueApplier, defaultValue, defaultBindingMode, validateValue);
     }
 
     public class Image : Graphic<UnityEngine.UI.Image>
@@ -65,6 +75,17 @@ namespace Mux.Markup
         public UnityEngine.Font Font { get => (UnityEngine.Font)GetValue(FontProperty); set => SetValue(FontProperty, value); }
         public int FontSize { get => (int)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }
         public TextAnchor Alignment { get => (TextAnchor)GetValue(AlignmentProperty); set => SetValue(AlignmentProperty, value); }
+
+        public static readonly BindableProperty HorizontalOverflowProperty = CreateBindableBodyProperty<HorizontalWrapMode>(
+            nameof(HorizontalOverflow), typeof(Text), (body, value) => body.horizontalOverflow = value, HorizontalWrapMode.Wrap);
+        public static readonly BindableProperty VerticalOverflowProperty = CreateBindableBodyProperty<VerticalWrapMode>(
+            nameof(VerticalOverflow), typeof(Text), (body, value) => body.verticalOverflow = value, VerticalWrapMode.Truncate);
+        public static readonly BindableProperty SupportRichTextProperty = CreateBindableBodyProperty<bool>(
+            nameof(SupportRichText), typeof(Text), (body, value) => body.supportRichText = value, true);
+
+        public HorizontalWrapMode HorizontalOverflow { get => (HorizontalWrapMode)GetValue(HorizontalOverflowProperty); set => SetValue(HorizontalOverflowProperty, value); }
+        public VerticalWrapMode VerticalOverflow { get => (VerticalWrapMode)GetValue(VerticalOverflowProperty); set => SetValue(VerticalOverflowProperty, value); }
+        public bool SupportRichText { get => (bool)GetValue(SupportRichTextProperty); set => SetValue(SupportRichTextProperty, value); }
     }
 
     public abstract class Selectable<T> : Behaviour<T> where T : UnityEngine.UI.Selectable
@@ -162,10 +183,19 @@ namespace Mux.Markup
         public UnityEngine.UI.Graphic Placeholder { get => (UnityEngine.UI.Graphic)GetValue(PlaceholderProperty); set => SetValue(PlaceholderProperty, value); }
         public UnityEngine.UI.Text TextComponent { get => (UnityEngine.UI.Text)GetValue(TextComponentProperty); set => SetValue(TextComponentProperty, value); }
 
+        public static readonly BindableProperty ContentTypeProperty = CreateBindableBodyProperty<UnityEngine.UI.InputField.ContentType>(
+            nameof(ContentType), typeof(InputField), (body, value) => body.contentType = value);
+
+        public UnityEngine.UI.InputField.ContentType ContentType { get => (UnityEngine.UI.InputField.ContentType)GetValue(ContentTypeProperty); set => SetValue(ContentTypeProperty, value); }
+
+        /// <summary>Raised with the text when the body ends an edit.</summary>
+        public event Action<string> OnEndEdit;
+
         protected override void AddToInMainThread(GameObject gameObject)
         {
             base.AddToInMainThread(gameObject);
             Body.onValueChanged.AddListener(value => Text = value);
+            Body.onEndEdit.AddListener(value => OnEndEdit?.Invoke(value));
         }
     }
 
@@ -183,6 +213,14 @@ namespace Mux.Markup
         public float MinValue { get => (float)GetValue(MinValueProperty); set => SetValue(MinValueProperty, value); }
         public float MaxValue { get => (float)GetValue(MaxValueProperty); set => SetValue(MaxValueProperty, value); }
         public float Value { get => (float)GetValue(ValueProperty); set => SetValue(ValueProperty, value); }
+
+        public static readonly BindableProperty WholeNumbersProperty = CreateBindableBodyProperty<bool>(
+            nameof(WholeNumbers), typeof(Slider), (body, value) => body.wholeNumbers = value);
+        public static readonly BindableProperty DirectionProperty = CreateBindableBodyProperty<UnityEngine.UI.Slider.Direction>(
+            nameof(Direction), typeof(Slider), (body, value) => body.direction = value);
+
+        public bool WholeNumbers { get => (bool)GetValue(WholeNumbersProperty); set => SetValue(WholeNumbersProperty, value); }
+        public UnityEngine.UI.Slider.Direction Direction { get => (UnityEngine.UI.Slider.Direction)GetValue(DirectionProperty); set => SetValue(DirectionProperty, value); }
 
         protected override void AddToInMainThread(GameObject gameObject)
         {
