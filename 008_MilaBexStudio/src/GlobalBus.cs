@@ -46,6 +46,31 @@ namespace MilaBex.Studio
 
         public readonly ShortcutHandler mainShortcutHandler;
 
+        public GlobalBus(
+            MainViewModel mainViewModel,
+            IContextMenuProvider contextMenuProvider,
+            IPopupProvider popupProvider,
+            IProgressProvider progressProvider,
+            IDialogProvider dialogProvider,
+            IMessageOverlayProvider messageOverlayProvider,
+            IHubConnection hubConnection,
+            UnityTablet.UnityTabletPlugin unityTabletPlugin
+        ) : base(mainViewModel.Resources)
+        {
+            OverlayManager = new OverlayManager(mainViewModel);
+            Common3D = new Common3DViewModel(mainViewModel.Resources);
+            ScreenNavigation = new ScreenNavigationViewModel(mainViewModel.Resources);
+            ColorPalette = new ColorPaletteViewModel(mainViewModel.Resources);
+            mainShortcutHandler = new ShortcutHandler();
+            ContextMenuProvider = contextMenuProvider;
+            PopupProvider = popupProvider;
+            ProgressProvider = progressProvider;
+            DialogProvider = dialogProvider;
+            MessageOverlayProvider = messageOverlayProvider;
+            HubConnection = hubConnection;
+            UnityTabletPlugin = unityTabletPlugin;
+        }
+
         public Transform ModelOrigin
         {
             get

@@ -259,6 +259,7 @@ namespace MilaBex.Studio
             // CurrentFile is built only when both model transforms are already set; otherwise it
             // stays null and the exception below is thrown.
             RenewCurrentFileViewModel();
+            ActionHandler.SetListener();
 
             if (CurrentFile == null)
             {
@@ -270,7 +271,7 @@ namespace MilaBex.Studio
 
             // Pops the start screen before pushing the editor, so going back from the editor does
             // not return to it.
-            GlobalBus.ScreenNavigation.Pop();
+            GlobalBus.ScreenNavigation.Pop(null, false);
             GlobalBus.ScreenNavigation.Push(null, () =>
                 new EditRootScreen.ViewModel(
                     Resources,
@@ -294,7 +295,7 @@ namespace MilaBex.Studio
             _mainModel.currentFile = null;
             RenewCurrentFileViewModel();
             // Closes every screen that depends on the current file, now that it has been cleared.
-            GlobalBus.ScreenNavigation.PopAllOfType<ScreenWithCurrentFileViewModelBase>();
+            GlobalBus.ScreenNavigation.PopAllOfType<ScreenWithCurrentFileViewModelBase>(null, false, false);
         }
 
         // NOTE: Must be called from UI context

@@ -79,6 +79,7 @@ namespace MilaBex.Studio
             // file.
             _mainModel.currentFile = new CurrentFileModel(newEngine, dontSetPath ? null : path);
             _mainViewModel.RenewCurrentFileViewModel();
+            SetListener();
             UpdateWindowTitle();
         }
 

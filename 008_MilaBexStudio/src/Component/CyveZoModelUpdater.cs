@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.Events;
 using CyveZo.AssetStorage;
-using CyveZo.AssetStorage.EditableAssetCatalog;
+using static CyveZo.AssetStorage.EditableAssetCatalog;
 using CyveZo.Common;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
@@ -17,7 +17,7 @@ using CyveZo.Common.Unity;
 using CyveZo.ModelGraph;
 using CyveZo.ModelGraph.Utils;
 using CyveZo.ModelIR.Builder.Unity;
-using CyveZo.ModelIR.Context;
+using static CyveZo.ModelIR.Context;
 using CyveZo.ModelIR.Context.State;
 
 namespace MilaBex.Studio.Component

@@ -163,7 +163,7 @@ namespace MilaBex.Studio.EditRootScreen
         bool _doNotShowToApplyColorMessageAgain;
 
         readonly MainViewModel _mainViewModel;
-        readonly Model _engineModel;
+        readonly Engine.Model _engineModel;
         readonly CustomItemRegistry _customItemRegistry;
         readonly IReadOnlyDictionary<string, CombinedBlendShapeParameterModel[]> _clothingCombinedBlendshapeParameterModels;
 
@@ -178,6 +178,72 @@ namespace MilaBex.Studio.EditRootScreen
         public AccountIcon.ViewModel AccountIconViewModel { get; }
         public override ShortcutHandler ShortcutHandler { get; }
         public MilaBex.UI.ColorPaletteViewModel ColorPalette { get; }
+
+        public ViewModel(
+            BindableResources resources,
+            CurrentFileModel currentFileModel,
+            CurrentFileViewModel currentFile,
+            GlobalBus globalBus,
+            MainViewModel mainViewModel,
+            IObsoleteLegacyPhotoBoothViewModel obsoleteLegacyPhotoBoothViewModel,
+            MainActionHandler mainActionHandler,
+            PlayFabUserModel playFabUser,
+            CustomItemRegistry customItemRegistry
+        ) : base(resources, currentFile, globalBus)
+        {
+            this.obsoleteLegacyPhotoBoothViewModel = obsoleteLegacyPhotoBoothViewModel;
+            _mainViewModel = mainViewModel;
+            _mainActionHandler = mainActionHandler;
+            _customItemRegistry = customItemRegistry;
+            _engineModel = currentFileModel.engine;
+            _clothingCombinedBlendshapeParameterModels = playFabUser.clothingCombinedBlendshapeParameterModels;
+            Dictionary = new SuffixDictionary("GUI.AvatarEditor.EditorWindowViewModel");
+            AvatarEditorCommonDictionary = new SuffixDictionary("GUI.AvatarEditor.Common");
+            ColorPalette = globalBus.ColorPalette;
+            AccountIconViewModel = new AccountIcon.ViewModel(globalBus, resources);
+
+            var engine = _engineModel;
+            var engineViewModel = currentFile.Engine;
+            var presetCategories = playFabUser.presetCategories["N00"];
+            MultiCustomItemSavingModel Saving(List<CustomItemCategoryModel> categories) =>
+                new MultiCustomItemSavingModel(customItemRegistry, engine.Context, categories);
+            string[] TypeIds(List<CustomItemCategoryModel> categories) =>
+                categories.Select(category => category.TransferableGroupType).ToArray();
+
+            var faceModel = new FaceEditor.Model(engine, Saving(playFabUser.GetFaceCustomizableTransferableGroupTypes()));
+            var hairModel = new HairEditor.Model(engine,
+                Saving(playFabUser.GetAllHairCustomizableTransferableGroupTypes()),
+                Saving(playFabUser.GetNonBaseHairCustomizableTransferableGroupTypes()),
+                Saving(playFabUser.GetBaseHairCustomizableTransferableGroupTypes()));
+            var bodyModel = new BodyEditor.Model(engine, Saving(playFabUser.GetBodyCustomizableTransferableGroupTypes()));
+            var clothingModel = new ClothingEditor.Model(engine, Saving(playFabUser.GetClothingCustomizableTransferableGroupTypes()));
+
+            FaceEditor = new FaceEditor.ViewModel(resources, globalBus, faceModel, engine,
+                new FaceEditor.PresetsSelectorViewModel(globalBus, engine, engineViewModel, presetCategories, customItemRegistry, this, faceModel));
+            HairEditor = new HairEditor.ViewModel(resources, globalBus, this, hairModel, engine, engineViewModel, presetCategories, customItemRegistry);
+            BodyEditor = new BodyEditor.ViewModel(resources, globalBus, bodyModel, engine,
+                new BodyEditor.PresetsSelectorViewModel(globalBus, engine, engineViewModel, presetCategories, customItemRegistry, this, bodyModel));
+            ClothingEditor = new ClothingEditor.ViewModel(resources, globalBus, clothingModel, engine, engineViewModel,
+                new ClothingEditor.PresetsSelectorViewModel(globalBus, engine, engineViewModel, presetCategories, customItemRegistry, this, clothingModel),
+                playFabUser.clothingCombinedBlendshapeParameterModels);
+            AccessoryEditor = new AccessoryEditor.ViewModel(resources, globalBus, new AccessoryEditor.Model(engine), engine, engineViewModel);
+            GeneralEditor = new GeneralEditor.ViewModel(resources, globalBus, new GeneralEditor.Model(engine), engine);
+
+            _faceTypeIdList = TypeIds(playFabUser.GetFaceCustomizableTransferableGroupTypes());
+            _hairTypeIdList = TypeIds(playFabUser.GetAllHairCustomizableTransferableGroupTypes());
+            _clothingTypeIdList = TypeIds(playFabUser.GetClothingCustomizableTransferableGroupTypes());
+            _bodyTypeIdList = TypeIds(playFabUser.GetBodyCustomizableTransferableGroupTypes());
+
+            // The first mode's feature is entered by OnScreenActivate, not here.
+            _editMode = EditMode.FaceEditor;
+            _activeFeature = FaceEditor;
+
+            ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
+                .Bind(AccessoryShortcutHandler())
+                .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
+
+            _customItemRegistry.InitializeOnImportItem(OnImportItem);
+        }
 
         /// <summary>
         /// Only the four preset-based editors have a preset toggle. In accessory or general mode
@@ -589,7 +655,7 @@ namespace MilaBex.Studio.EditRootScreen
             string filePath = await FileDialogUtil.OpenFilePanelSingle(
                 dialogTitle,
                 null,
-                new FileDialogUtil.ExtensionFilter(filterName, "vroidcustomitem")
+                new[] { new FileDialogUtil.ExtensionFilter(filterName, "vroidcustomitem") }
             );
             if (filePath == null)
             {
@@ -671,8 +737,8 @@ namespace MilaBex.Studio.EditRootScreen
                 .StashCustomItemsByType(
                     _customItemRegistry,
                     matchedPresetsSelectorViewModel.Context,
-                    MilaBexCustomItemFileMetaData.CreateWithMilaBexFileMetaData(
-                        matchedPresetsSelectorViewModel.Engine.MilaBexFileMetaData
+                    VRoidCustomItemFileMetaData.CreateWithVRoidFileMetaData(
+                        matchedPresetsSelectorViewModel.Engine.VRoidFileMetaData
                     ),
                     customItemTransferableObject.customItemMetaData.rootTransferableGroupTypeId,
                     GlobalBus.CreateThumbnailProvider()

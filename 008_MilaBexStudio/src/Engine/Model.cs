@@ -20,7 +20,7 @@ using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
 using CyveZo.ModelIR.Builder.Unity;
 using CyveZo.Restorable;
-using CyveZo.TransferableGenerator.MigrationUtil;
+using static CyveZo.TransferableGenerator.MigrationUtil;
 
 using ISyncCommand = CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>;
 using Color = UnityEngine.Color;
@@ -552,9 +552,9 @@ namespace MilaBex.Studio.Engine
 
             // The archive is written to the temporary directory under persistent data first. The
             // bytes are serialized before this so the snapshot matches the moment Save is called.
-            path.SafeFileSaveZip((zipArchive, _1, _2) =>
+            SafeFileSaveUtil.SafeFileSaveZip(path, (zipArchive, _1, _2) =>
             {
-                zipArchive.Store(
+                ContainerUtil.Store(zipArchive,
                     new V1VRoidFileContents<VRoidFileMetaData>(
                         VRoidFileMetaData,
                         bytes,

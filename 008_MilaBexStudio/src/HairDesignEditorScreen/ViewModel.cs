@@ -1,5 +1,5 @@
 using MilaBex.Studio.AccessoryEditor;
-using MilaBex.Studio.AccessoryEditor.GizmoModeShortcutHelper;
+using static MilaBex.Studio.AccessoryEditor.GizmoModeShortcutHelper;
 using MilaBex.Studio.EditRootScreen.SaveAsCustomItemDialog.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor;
 using MilaBex.Studio.ModelPresetsSelector;
@@ -22,6 +22,32 @@ namespace MilaBex.Studio.HairDesignEditorScreen
 		public HairEditor.ViewModel HairEditor { get; }
 
 		public bool IsActive { get; private set; } = false;
+
+		public ViewModel(
+			BindableResources resources,
+			CurrentFileViewModel currentFileViewModel,
+			GlobalBus globalBus,
+			EditRootScreen.ViewModel editRootScreen,
+			HairEditor.Model model,
+			MultiCustomItemSavingModel multiCustomItemSavingModel) : base(resources, currentFileViewModel, globalBus)
+		{
+			_multiCustomItemSaving = multiCustomItemSavingModel;
+			HairEditor = editRootScreen.HairEditor;
+			DesignEditor = new HairEditor.DesignEditor.ViewModel(resources, currentFileViewModel, globalBus, model,
+				currentFileViewModel.model.engine, currentFileViewModel.Engine, HairEditor);
+			// The shared hair editor sees the same design editor as this screen.
+			HairEditor.DesignEditor = DesignEditor;
+
+			ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
+				.Bind(CreateGizmoModeShortcutHandler(this))
+				.Bind(new HotKeyDown(ModifierPattern.NoModifier, UnityEngine.KeyCode.H), SelectHandTool)
+				.Bind(new HotKeyDown(ModifierPattern.NoModifier, UnityEngine.KeyCode.B), SelectBrushTool)
+				.Bind(new HotKeyDown(ModifierPattern.NoModifier, UnityEngine.KeyCode.T), SelectRetouchTool)
+				.Bind(new HotKeyDown(ModifierPattern.NoModifier, UnityEngine.KeyCode.C), SelectControlPointTool)
+				.Bind(new HotKeyDown(ModifierPattern.NoModifier, UnityEngine.KeyCode.Delete), DeleteSelectedItem)
+				.Bind(new HotKeyDown(ModifierPattern.NoModifier, UnityEngine.KeyCode.S), SmoothSelectedItem)
+				.BindState(new HotKey(ModifierPattern.ShiftLoose, UnityEngine.KeyCode.LeftShift), SetRetouchToolTemporarilyEnabled);
+		}
 
 		public override void Dispose()
 		{

@@ -333,7 +333,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
             ContainerUtil.Store(zipArchive, newV1CustomItemContents, Settings.GetDefault());
           },
           false, null,
-          Model.EnsureAndGetMilaBexFileTemporaryDirPath(), true, null);
+          Model.EnsureAndGetVRoidFileTemporaryDirPath(), true, null);
       }
       catch (Exception ex)
       {
@@ -386,14 +386,14 @@ namespace MilaBex.Studio.ModelPresetsSelector
         : s_emptyFileCustomItemModels;
     }
 
-    public void SaveCustomItemAsNew(V1CustomItemContents<MilaBexCustomItemFileMetaData> v1CustomItemContents)
+    public void SaveCustomItemAsNew(V1CustomItemContents<VRoidCustomItemFileMetaData> v1CustomItemContents)
     {
       DisposeCheck();
       var modelFilePath = this.CreateNewCustomItemFilePath(v1CustomItemContents.customItemMetaData.rootTransferableGroupTypeId);
       this.Save(v1CustomItemContents, modelFilePath, false);
     }
 
-    public bool SaveCustomItem(V1CustomItemContents<MilaBexCustomItemFileMetaData> v1CustomItemContents, CustomItemId customItemIdToOverwrite, bool tryOverwrite)
+    public bool SaveCustomItem(V1CustomItemContents<VRoidCustomItemFileMetaData> v1CustomItemContents, CustomItemId customItemIdToOverwrite, bool tryOverwrite)
     {
       DisposeCheck();
 
@@ -419,7 +419,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
       return isOverwrite;
     }
 
-    private void Save(V1CustomItemContents<MilaBexCustomItemFileMetaData> v1CustomItemContents, string modelFilePath, bool tryOverwrite)
+    private void Save(V1CustomItemContents<VRoidCustomItemFileMetaData> v1CustomItemContents, string modelFilePath, bool tryOverwrite)
     {
       try
       {
@@ -431,7 +431,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
             ContainerUtil.Store(zipArchive, v1CustomItemContents, Settings.GetDefault());
           },
           tryOverwrite, null,
-          Model.EnsureAndGetMilaBexFileTemporaryDirPath(), true, null);
+          Model.EnsureAndGetVRoidFileTemporaryDirPath(), true, null);
 
         // Saving an item for a type drops the stash entry for that type, since the file on disk
         // now holds it; the stash holds at most one item per type.
@@ -459,7 +459,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
       }
     }
 
-    public void StashCustomItems(IEnumerable<V1CustomItemContents<MilaBexCustomItemFileMetaData>> v1CustomItemContentsList)
+    public void StashCustomItems(IEnumerable<V1CustomItemContents<VRoidCustomItemFileMetaData>> v1CustomItemContentsList)
     {
       DisposeCheck();
       bool isDictionaryChanged = false;
@@ -478,7 +478,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
       }
     }
 
-    public void StashCustomItem(V1CustomItemContents<MilaBexCustomItemFileMetaData> v1CustomItemContents)
+    public void StashCustomItem(V1CustomItemContents<VRoidCustomItemFileMetaData> v1CustomItemContents)
     {
       DisposeCheck();
       this._transferableGroupTypeToStashedCustomItemModels[v1CustomItemContents.customItemMetaData.rootTransferableGroupTypeId] =
@@ -723,11 +723,11 @@ namespace MilaBex.Studio.ModelPresetsSelector
       }
     }
     
-    public Task<V1CustomItemContents<MilaBexCustomItemFileMetaData>> LoadCustomItemContentFromPath(string customItemPath)
+    public Task<V1CustomItemContents<VRoidCustomItemFileMetaData>> LoadCustomItemContentFromPath(string customItemPath)
     {
       // Loading runs on a worker thread; callers awaiting it resume on their own context.
       return Task.Run(() =>
-        ContainerUtil.LoadCustomItem<MilaBexCustomItemFileMetaData>(customItemPath, Settings.GetDefault(), loadThumbnail:true , groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)));
+        ContainerUtil.LoadCustomItem<VRoidCustomItemFileMetaData>(customItemPath, Settings.GetDefault(), loadThumbnail:true , groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)));
     }
   }
 }

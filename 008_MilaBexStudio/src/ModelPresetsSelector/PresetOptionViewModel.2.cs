@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using CyveZo.Common.TransferableTypes.Path;
+using CyveZo.Common.Types;
 using CyveZo.Editing;
 using MilaBex.Studio.ColorSelection.Model;
 using MilaBex.Studio.Saving;

@@ -4,6 +4,7 @@ using MilaBex.UI;
 using MilaBex.UI.Messages;
 using MilaBex.UI.TextureSource;
 using CyveZo;
+using CyveZo.Editing;
 
 namespace MilaBex.Studio.ModelPresetsSelector
 {
@@ -129,7 +130,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
             var extensionTypeName =
                 Messages.Current.Studio.ModelPresetsSelector.CustomItemRegistry.ImportCustomItem.DialogFileType;
             var selectedPath = await Util.FileDialogUtil.OpenFilePanelSingle(dialogTitle, null,
-                new Util.FileDialogUtil.ExtensionFilter(extensionTypeName, "vroidcustomitem"));
+                new[] { new Util.FileDialogUtil.ExtensionFilter(extensionTypeName, "vroidcustomitem") });
             // A null path means the file dialog was cancelled.
             if (selectedPath == null)
             {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using MilaBex.Studio.Engine;
 using MilaBex.UI;
 using CyveZo.Common.TransferableTypes.Path;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 

@@ -9,7 +9,7 @@ using MilaBex.UI.Messages;
 using CyveZo.Common;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Draw.TiledBitmap;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.History.Command.AdvancedEdit;
 using CyveZo.Editing.Query;

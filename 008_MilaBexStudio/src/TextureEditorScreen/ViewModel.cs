@@ -1,3 +1,6 @@
+using K = UnityEngine.KeyCode;
+using M = MilaBex.UI.Shortcut.ModifierPattern;
+
 namespace MilaBex.Studio.TextureEditorScreen
 {
     /// <summary>
@@ -27,6 +30,62 @@ namespace MilaBex.Studio.TextureEditorScreen
         public MilaBex.UI.ColorPaletteViewModel ColorPalette
         {
             get;
+        }
+
+        public ViewModel(
+            MilaBex.UI.BindableResources resources,
+            CurrentFileViewModel currentFile,
+            GlobalBus globalBus,
+            MilaBex.Studio.EditRootScreen.EditMode editMode,
+            MilaBex.Studio.TextureEditor.BakingCategoryKey.IBakingCategoryKey bakingCategoryKey,
+            MilaBex.Studio.ModelPresetsSelector.MultiCustomItemSavingModel multiCustomItemSaving,
+            MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase.SectionArguments sectionArguments,
+            System.Func<System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Category.ViewModel.ICategoryViewModel>, MilaBex.Studio.TextureEditor.Category.ViewModel.ICategoryViewModel> initialCategorySelector)
+            : base(resources, currentFile, globalBus)
+        {
+            _editMode = editMode;
+            _multiCustomItemSaving = multiCustomItemSaving;
+            _linerLight = MilaBex.UI.Colors.Gray20.r;
+            _linerDark = MilaBex.UI.Colors.Gray80.r;
+            ColorPalette = globalBus.ColorPalette;
+            var engine = currentFile.model.engine;
+            TextureEditor = new MilaBex.Studio.TextureEditor.ViewModel(resources, globalBus,
+                new MilaBex.Studio.TextureEditor.Model(engine), engine, currentFile.Engine,
+                editMode, bakingCategoryKey, sectionArguments, initialCategorySelector);
+
+            ShortcutHandler = new MilaBex.UI.Shortcut.ShortcutHandler(
+                CreateBaseShortcutHandlerCameraRotate(globalBus.EditAvatarCameraPosition)
+                    .Bind(new[] { Held(K.Semicolon), Held(K.Equals), Held(K.UpArrow), Held(K.KeypadPlus) }, ZoomIn)
+                    .Bind(new[] { Held(K.Minus), Held(K.KeypadMinus) }, ZoomOut))
+                .Bind(Keys((M.NoModifier, K.LeftBracket)), DecreaseBrushSize)
+                .Bind(Keys((M.NoModifier, K.RightBracket)), IncreaseBrushSize)
+                .Bind(Keys((M.ShiftStrict, K.LeftBracket)), DecreaseBrushOpacity)
+                .Bind(Keys((M.ShiftStrict, K.RightBracket)), IncreaseBrushOpacity)
+                .Bind(Keys((M.NoModifier, K.B)), SelectBrushTool)
+                .Bind(Keys((M.NoModifier, K.E)), SelectEraserTool)
+                .Bind(Keys((M.NoModifier, K.Delete)), DeleteSelectedLayer)
+                .Bind(Keys((M.CtrlStrict, K.J)), DuplicateSelectedLayer)
+                .Bind(Keys((M.CtrlStrict, K.H)), ToggleSelectedLayerVisibility)
+                .Bind(Keys((M.NoModifier, K.F2)), RenameSelectedLayer)
+                .Bind(Keys((M.CtrlStrict, K.L)), ToggleSelectedLayerAlphaLock)
+                .Bind(Keys((M.CtrlStrict, K.I)), ImportSelectedLayer)
+                .Bind(Keys((M.CtrlStrict, K.E)), ExportSelectedLayer)
+                .Bind(Keys((M.CtrlStrict, K.UpArrow)), MoveUpSelectedLayer)
+                .Bind(Keys((M.CtrlStrict, K.DownArrow)), MoveDownSelectedLayer)
+                .Bind(Keys((M.NoModifier, K.F5)), ShowBrush)
+                .Bind(Keys((M.NoModifier, K.F6)), ShowOption)
+                .BindState(new MilaBex.UI.Shortcut.HotKey(M.AltLoose, K.LeftAlt), SetColorPickerOnByKeyboard);
+        }
+
+        private static MilaBex.UI.Shortcut.IShortcutTrigger Held(K key)
+        {
+            return new MilaBex.UI.Shortcut.HotKey(M.CtrlLoose, key);
+        }
+
+        private static MilaBex.UI.Shortcut.IShortcutTrigger[] Keys(params (M, K)[] keys)
+        {
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(keys,
+                key => (MilaBex.UI.Shortcut.IShortcutTrigger)new MilaBex.UI.Shortcut.HotKeyDown(key.Item1, key.Item2)));
         }
 
         public string Title

@@ -24,7 +24,7 @@ using CyveZo.TransferableGenerator;
 using CyveZo.TransferableGenerator.Batch;
 using CyveZo.TransferableGenerator.InputDataConverters;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.MigrationUtil;
+using static CyveZo.TransferableGenerator.MigrationUtil;
 using CyveZo.TransferableGenerator.N00;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using Application = UnityEngine.Application;

@@ -58,4 +58,14 @@ namespace UnityEngine.Scripting
 {
     [AttributeUsage(AttributeTargets.All, Inherited = false)]
     public class PreserveAttribute : Attribute { }
+
+    public static class GarbageCollector
+    {
+        /// <summary>Runs a full collection at once, so no work is left for a later slice.</summary>
+        public static bool CollectIncremental(ulong nanoseconds = 0)
+        {
+            GC.Collect();
+            return false;
+        }
+    }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 using MilaBex.Studio.Engine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes.Path;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 

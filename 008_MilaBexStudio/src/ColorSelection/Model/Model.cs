@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common.TransferableTypes.Path;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 

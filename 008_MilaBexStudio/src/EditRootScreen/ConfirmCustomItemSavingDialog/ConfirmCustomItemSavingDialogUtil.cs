@@ -56,7 +56,7 @@ namespace MilaBex.Studio.EditRootScreen.ConfirmCustomItemSavingDialog
             GlobalBus globalBus,
             MultiCustomItemSavingModel multiCustomItemSaving,
             string wornTemporaryTransferableGroupType,
-            MilaBexCustomItemFileMetaData milabexCustomItemFileMetaData,
+            VRoidCustomItemFileMetaData milabexCustomItemFileMetaData,
             IThumbnailProvider thumbnailProvider,
             MessageType messageType = MessageType.Edit)
         {

@@ -6,7 +6,7 @@ using MilaBex.Studio.Collections;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.Util;
 using MilaBex.UI;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.Util;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;

@@ -18,7 +18,7 @@ using CyveZo.Common.Types.Template;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Common.Unity;
 using CyveZo.Editing;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 using CyveZo.Editing.Query.AdvancedEdit;

@@ -15,7 +15,7 @@ using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Common.Types;
 using CyveZo.Common.Unity;
 using CyveZo.Editing;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 

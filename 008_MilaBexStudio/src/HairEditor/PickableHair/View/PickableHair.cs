@@ -1,7 +1,7 @@
 using UnityEngine.Events;
 using MilaBex.Studio.HairEditor.PickableHair.Component;
 using MilaBex.Studio.HairEditor.PickableHair.ViewModel;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using Mux.Markup;
 
 namespace MilaBex.Studio.HairEditor.PickableHair.View

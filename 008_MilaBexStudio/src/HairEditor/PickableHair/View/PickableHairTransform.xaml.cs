@@ -3,7 +3,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MilaBex.Studio.HairEditor.PickableHair.ViewModel;
 using MilaBex.Studio.View;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.HairEditor.PickableHair.View
 {

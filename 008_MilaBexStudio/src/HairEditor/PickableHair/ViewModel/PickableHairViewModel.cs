@@ -1,5 +1,5 @@
 using MilaBex.UI;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using CyveZo.Common;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing.Query;

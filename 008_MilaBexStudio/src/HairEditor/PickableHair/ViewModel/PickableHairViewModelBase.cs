@@ -1,7 +1,7 @@
 using UnityEngine;
 using MilaBex.Studio.Engine;
 using MilaBex.UI;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using CyveZo.Common;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.Recipe;

@@ -1,6 +1,6 @@
 using MilaBex.UI;
 using MilaBex.UI.Messages;
-using MilaBex.UI.View.ElementToIndexConverter;
+using static MilaBex.UI.View.ElementToIndexConverter;
 using CyveZo.Protobuf.Specifics;
 
 namespace MilaBex.Studio.TextureEditor.Layer.ViewModel

@@ -1,5 +1,5 @@
 using UnityEngine;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.TextureEditor.MeshOverlay.Component
 {

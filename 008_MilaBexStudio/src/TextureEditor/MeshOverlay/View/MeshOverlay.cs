@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using MilaBex.Studio.TextureEditor.MeshOverlay.Component;
 using MilaBex.Studio.TextureEditor.MeshOverlay.ViewModel;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.TextureEditor.MeshOverlay.View
 {

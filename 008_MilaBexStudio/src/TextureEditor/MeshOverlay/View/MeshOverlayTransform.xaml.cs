@@ -10,7 +10,7 @@ using CyveZo.Common.Types;
 using CyveZo.Draw.Brush;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.TextureEditor.MeshOverlay.View
 {

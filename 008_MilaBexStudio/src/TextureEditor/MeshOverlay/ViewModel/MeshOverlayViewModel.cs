@@ -8,7 +8,7 @@ using CyveZo.Common;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.Editing;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 
 namespace MilaBex.Studio.TextureEditor.MeshOverlay.ViewModel
 {

@@ -3,7 +3,7 @@ using MilaBex.Studio.HairEditor.SubEditor.ViewModel;
 using MilaBex.UI.Messages;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 

@@ -9,7 +9,7 @@ using MilaBex.Studio.HairEditor.DesignEditor.Mode.ViewModel;
 using MilaBex.Studio.HairEditor.SubEditor.ViewModel;
 using MilaBex.Studio.HairEditor.Tree;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.Query;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel

@@ -12,7 +12,7 @@ using MilaBex.Studio.HairEditor.Tree;
 using MilaBex.Studio.Util;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.Query;
 using CyveZo.Protobuf;
 

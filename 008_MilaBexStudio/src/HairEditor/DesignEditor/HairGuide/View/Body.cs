@@ -1,6 +1,6 @@
 using UnityEngine.Events;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.Component;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.View
 {

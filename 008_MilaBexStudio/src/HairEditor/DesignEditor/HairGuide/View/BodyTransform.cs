@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using MilaBex.Studio.View;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,7 @@
 using Mux;
 using Mux.Markup;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.View;
 using Xamarin.Forms;
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.View

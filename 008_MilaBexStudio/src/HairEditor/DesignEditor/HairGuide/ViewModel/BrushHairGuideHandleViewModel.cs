@@ -2,8 +2,8 @@
 using MilaBex.Studio.Engine;
 using Mux.Markup;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Guide;
-using CyveZo.Editing.Context;
+using static CyveZo.Common.SpecificTypes.Guide;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using Model = MilaBex.Studio.Engine.Model;
 

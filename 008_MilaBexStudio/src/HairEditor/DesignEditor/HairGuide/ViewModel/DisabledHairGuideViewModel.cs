@@ -2,7 +2,7 @@
 using System.Collections.ObjectModel;
 using MilaBex.Studio.Engine;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.Query;
 using Model = MilaBex.Studio.Engine.Model;
 

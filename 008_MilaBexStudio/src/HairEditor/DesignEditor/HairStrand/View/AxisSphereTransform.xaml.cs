@@ -1,6 +1,6 @@
 using Mux.Markup;
 using MilaBex.UI;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.GenericCamera;
 using MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel;
 using Xamarin.Forms.Xaml;

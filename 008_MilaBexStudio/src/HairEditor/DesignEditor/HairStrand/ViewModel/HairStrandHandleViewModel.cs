@@ -3,7 +3,7 @@ using UnityEngine;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.HairEditor.DesignEditor.Mode.ViewModel;
 using MilaBex.UI;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;

@@ -6,7 +6,7 @@ using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
 using MilaBex.Studio.HairEditor.Tree;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
-using CyveZo.Editing.Context;
+using static CyveZo.Editing.Context;
 using CyveZo.Editing.Query;
 using CyveZo.Editing.Query.AdvancedEdit;
 using MilaBex.Studio.HairEditor.DesignEditor;

@@ -1,6 +1,6 @@
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing.History.Command;
 

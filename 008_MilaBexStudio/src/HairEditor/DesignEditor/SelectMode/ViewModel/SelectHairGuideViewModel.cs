@@ -3,7 +3,7 @@ using System.Linq;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.Engine.TransferableContent.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.Util;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;

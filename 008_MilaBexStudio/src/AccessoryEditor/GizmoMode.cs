@@ -1,0 +1,10 @@
+namespace MilaBex.Studio.AccessoryEditor
+{
+    public enum GizmoMode
+    {
+        None,
+        Translate,
+        Rotate,
+        Scale,
+    }
+}

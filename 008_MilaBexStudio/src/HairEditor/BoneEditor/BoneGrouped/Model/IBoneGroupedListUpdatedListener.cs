@@ -1,0 +1,7 @@
+namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.Model
+{
+    public interface IBoneGroupedListUpdatedListener
+    {
+        void OnListUpdated();
+    }
+}

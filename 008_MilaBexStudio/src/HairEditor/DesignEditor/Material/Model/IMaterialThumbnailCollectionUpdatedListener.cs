@@ -1,0 +1,7 @@
+namespace MilaBex.Studio.HairEditor.DesignEditor.Material.Model
+{
+    public interface IMaterialThumbnailCollectionUpdatedListener
+    {
+        void OnUpdated();
+    }
+}

@@ -1,0 +1,10 @@
+namespace MilaBex.Studio.HairEditor.DesignEditor
+{
+    public enum Tool
+    {
+        Hand,
+        Brush,
+        Retouch,
+        ControlPoint,
+    }
+}

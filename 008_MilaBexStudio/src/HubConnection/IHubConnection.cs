@@ -1,0 +1,13 @@
+using System;
+using VRoidSDK.Extension.VRoidApp;
+
+namespace MilaBex.Studio.HubConnection
+{
+    public interface IHubConnection
+    {
+        event Action<VroidAccount> AccountChanged;
+        void Login(Action onSuccess = null);
+        void LoginSilently();
+        void Logout();
+    }
+}

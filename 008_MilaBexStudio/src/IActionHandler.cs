@@ -1,0 +1,7 @@
+namespace MilaBex.Studio
+{
+    /// <summary>Marks an editor's handler of its toolbar and shortcut actions.</summary>
+    public interface IActionHandler
+    {
+    }
+}

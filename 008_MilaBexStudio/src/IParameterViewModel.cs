@@ -1,0 +1,8 @@
+namespace MilaBex.Studio
+{
+    public interface IParameterViewModel
+    {
+        bool IsValid { get; }
+        void UpdateValue();
+    }
+}

@@ -1,0 +1,8 @@
+namespace MilaBex.Studio.StartScreen
+{
+    public enum StartScreenMode
+    {
+        Login,
+        ModelSelection,
+    }
+}

@@ -1,0 +1,7 @@
+namespace MilaBex.Studio.TextureEditor.AddTemplateDialog.ViewModel
+{
+    public interface ICategoryItemSelectStateListener
+    {
+        void OnSelectStateChanged(CategoryItemViewModel categoryItem);
+    }
+}

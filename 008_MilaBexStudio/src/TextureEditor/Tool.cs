@@ -1,0 +1,10 @@
+namespace MilaBex.Studio.TextureEditor
+{
+    public enum Tool
+    {
+        Select,
+        Brush,
+        Eraser,
+        Blur,
+    }
+}
