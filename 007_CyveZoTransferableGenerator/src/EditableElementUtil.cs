@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.TransferableGenerator.Definition;
 using Color = UnityEngine.Color;
@@ -240,9 +240,9 @@ namespace CyveZo.TransferableGenerator
             {
                 // ImageType.None means no image was chosen, so the default is used quietly,
                 // without a warning.
-                case ImageType.None:
+                case ImageType.AssetImage:
                     return defaultValueCreator.Invoke();
-                case ImageType.Embedded:
+                case ImageType.EmbeddedImage:
                 {
                     // The same fixed argument is passed in both GetImage overloads, so the two
                     // must stay in step or embedded images would be looked up under different blob
@@ -256,7 +256,7 @@ namespace CyveZo.TransferableGenerator
                     }
                     return SourceImage.CreatePlainImage(PlainImage.CreateFromPNGBytes(blob, false));
                 }
-                case ImageType.Editable:
+                case ImageType.EditableImage:
                     // Editable images are passed through as they are; only embedded ones are
                     // decoded from PNG bytes here.
                     return SourceImage.CreateEditableImage(imageVO.EditableImage);
@@ -284,9 +284,9 @@ namespace CyveZo.TransferableGenerator
             }
             switch(imageVO.Type)
             {
-                case ImageType.None:
+                case ImageType.AssetImage:
                     return defaultValueCreator.Invoke();
-                case ImageType.Embedded:
+                case ImageType.EmbeddedImage:
                 {
                     string blobId = imageVO.EmbeddedImage.GetBlobId(100);
                     if(!transferable.Collection.Blob.Blobs.TryGetValue(blobId, out var blob))
@@ -295,7 +295,7 @@ namespace CyveZo.TransferableGenerator
                     }
                     return SourceImage.CreatePlainImage(PlainImage.CreateFromPNGBytes(blob, false));
                 }
-                case ImageType.Editable:
+                case ImageType.EditableImage:
                     return SourceImage.CreateEditableImage(imageVO.EditableImage);
                 default:
                     Debug.LogWarning($"Unknown image type: {imageVO.Type}");

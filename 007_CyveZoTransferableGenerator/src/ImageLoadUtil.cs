@@ -16,6 +16,7 @@ using CyveZo.UVConversion;
 using Debug = UnityEngine.Debug;
 using File = System.IO.File;
 using Path = System.IO.Path;
+using EditableImage = CyveZo.Common.SpecificTypes.EditableImage;
 
 namespace CyveZo.TransferableGenerator
 {
@@ -242,7 +243,7 @@ namespace CyveZo.TransferableGenerator
                             // Normal, so unexpected values in the file still load.
                             var compositionMode = Enum.IsDefined(typeof(CompositionMode), betaRasterLayer.CompositionMode)
                                 ? (CompositionMode)betaRasterLayer.CompositionMode
-                                : CompositionMode.Normal;
+                                : CompositionMode.CompositionNormal;
                             var layerTreeParameterSet = new LayerTreeParameterSet
                             {
                                 Name = betaRasterLayer.Name,

@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.Common.Json;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 
 namespace CyveZo.TransferableGenerator
 {
@@ -117,8 +117,8 @@ namespace CyveZo.TransferableGenerator
         {
             var (colorA, colorB) = GetMaterialOverrideColors(material, colors);
             return new MaterialOverrideInitialValue(
-                colorA: colorA,
-                colorB: colorB,
+                color: colorA,
+                shadeColor: colorB,
                 initialValue.emissionColor,
                 initialValue.outlineColor,
                 initialValue.normalMapWeight,

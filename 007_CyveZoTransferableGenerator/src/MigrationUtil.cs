@@ -69,7 +69,7 @@ namespace CyveZo.TransferableGenerator
             
             // Modelを作成
             var restorationInfo = new RestorationInfo(migratedStorage,
-                new AsyncResourceRequestOption());
+                new AsyncResourceRequestOption(null));
             var baseModelName = "N00";
             var sharedRecipeName = "Recipes/" + baseModelName + "_000.sharedrecipe";
             // The new model always starts from the N00 shared recipe. If that asset name is
@@ -272,7 +272,7 @@ namespace CyveZo.TransferableGenerator
 
             baseAssetStorage.GetTransferableGroupAsync<TransferableGroup, Protobuf.Transferables.TransferableGroup>(
                 transferableGroupId,
-                new AsyncResourceRequestOption(),
+                new AsyncResourceRequestOption(null),
                 getTransferableGroupTaskCompletionSource.SetResult,
                 getTransferableGroupTaskCompletionSource.SetException);
 
@@ -299,7 +299,7 @@ namespace CyveZo.TransferableGenerator
                         baseAssetStorage
                             .GetTransferableAsync<Transferable, CyveZo.Protobuf.Transferables.Transferable>(
                                 entry.TransferableId,
-                                new AsyncResourceRequestOption(),
+                                new AsyncResourceRequestOption(null),
                                 getTransferableTaskCompletionSource.SetResult,
                                 getTransferableTaskCompletionSource.SetException);
                         

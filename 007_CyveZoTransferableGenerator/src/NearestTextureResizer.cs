@@ -1,5 +1,4 @@
 using UnityEngine;
-using CyveZo.AssetStorage.AssetBundle;
 using CyveZo.Common;
 using CyveZo.Common.Algorithm;
 using CyveZo.Draw.TiledBitmap;

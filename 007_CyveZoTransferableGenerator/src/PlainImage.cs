@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CyveZo.AssetStorage.AssetBundle;
 using CyveZo.Common;
 using CyveZo.Draw.TiledBitmap;
 

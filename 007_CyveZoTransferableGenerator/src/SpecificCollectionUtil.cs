@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CyveZo.AssetStorage;
-using CyveZo.AssetStorage.EditableAssetCatalog;
+using static CyveZo.AssetStorage.EditableAssetCatalog;
 using CyveZo.Common;
-using CyveZo.Common.Extensions;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Protobuf;
@@ -14,6 +13,15 @@ using Image = CyveZo.Common.SpecificTypes.Image;
 using Color = UnityEngine.Color;
 using Material = CyveZo.Common.SpecificTypes.Material;
 using Texture = CyveZo.Common.SpecificTypes.Texture;
+using Bool = CyveZo.Common.SpecificTypes.Bool;
+using ColorOverlayModifier = CyveZo.Common.SpecificTypes.ColorOverlayModifier;
+using EmbeddedImage = CyveZo.Common.SpecificTypes.EmbeddedImage;
+using Float = CyveZo.Common.SpecificTypes.Float;
+using SpecificCollection = CyveZo.Common.SpecificTypes.SpecificCollection;
+using TextureModifier = CyveZo.Common.SpecificTypes.TextureModifier;
+using TextureOverlayModifier = CyveZo.Common.SpecificTypes.TextureOverlayModifier;
+using Rect = UnityEngine.Rect;
+using BitmapSize = CyveZo.Draw.TiledBitmap.BitmapSize;
 
 namespace CyveZo.TransferableGenerator {
     /// <summary>
@@ -255,7 +263,7 @@ namespace CyveZo.TransferableGenerator {
                         disableFlagId,
                         new ColorOverlayModifier {
                             OverlayColorId = overlayColorId,
-                            CompositionMode = CompositionMode.Overlay,
+                            CompositionMode = CompositionMode.CompositionOverlay,
                             Clipping = true,
                             Area = new Rect(0.0f, 0.0f, 1.0f, 1.0f)
                         }
@@ -305,9 +313,9 @@ namespace CyveZo.TransferableGenerator {
                             OverlayColorId = overlayColorId,
                             OverlayColorDisableFlagId = overlayColorDisableFlagId,
                             OverlayImageId = overlayImageId,
-                            CompositionMode1 = CompositionMode.Overlay,
+                            CompositionMode1 = CompositionMode.CompositionOverlay,
                             Clipping1 = true,
-                            CompositionMode2 = CompositionMode.Add,
+                            CompositionMode2 = CompositionMode.CompositionLinearDodge,
                             Clipping2 = false,
                             Area = new Rect(0.0f, 0.0f, 1.0f, 1.0f)
                         }
@@ -365,9 +373,9 @@ namespace CyveZo.TransferableGenerator {
                             OverlayColorId = overlayColorId,
                             OverlayColorDisableFlagId = overlayColorDisableFlagId,
                             OverlayImageId = overlayImageId,
-                            CompositionMode1 = CompositionMode.Overlay,
+                            CompositionMode1 = CompositionMode.CompositionOverlay,
                             Clipping1 = true,
-                            CompositionMode2 = CompositionMode.Add,
+                            CompositionMode2 = CompositionMode.CompositionLinearDodge,
                             Clipping2 = false,
                             Area = new Rect(0.0f, 0.0f, 1.0f, 1.0f)
                         }

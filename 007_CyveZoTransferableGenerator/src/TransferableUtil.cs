@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using CyveZo.Common;
-using CyveZo.Common.Extensions;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Protobuf;

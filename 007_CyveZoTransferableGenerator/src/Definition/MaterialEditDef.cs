@@ -1,4 +1,4 @@
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.TransferableGenerator.EditableElement;
 
 namespace CyveZo.TransferableGenerator.Definition

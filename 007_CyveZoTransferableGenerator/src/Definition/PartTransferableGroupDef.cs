@@ -166,19 +166,19 @@ namespace CyveZo.TransferableGenerator.Definition
             return TransferableUtil.SaveTransferableGroup(
                 dataWriter: bundleContext.dataWriter,
                 baseName: bundleContext.baseName,
-                transferableGroupType: _transferableGroupType,
-                transferableGroupEditType: _transferableGroupEditType,
+                type: _transferableGroupType,
+                editType: _transferableGroupEditType,
                 transferableTypes: _transferableDefs.Select(transferableDef => transferableDef.TransferableType),
-                fallbackTransferableGroupResourceNames: new string[0],
+                transferableGroupResourceNames: new string[0],
                 clearingTransferableTypes: _clearingTransferableTypes.Concat(additionalClearingTransferableTypes),
-                clearingTransferableGroupResourceNames: _clearingTransferableGroupResourceNames,
+                clearingTransferableResourceNames: _clearingTransferableGroupResourceNames,
                 pointerCollector: transferableGroupContext.pointerCollector,
                 recommendedTransferableGroupResourceNames: _recommendedTransferableGroupResourceNames.Concat(additionalRecommendedTransferableGroupResourceNames),
-                templateData: templateData,
-                givenTransferableGroupResourceName: inputData.GivenTransferableGroupResourceName,
-                givenTransferableGroupId: inputData.GivenTransferableGroupId,
-                displayNameTranslationKey: _displayNameTranslationKey,
-                displayNameFallbackString: _displayNameFallbackString
+                transferableGenerationKeyToId: templateData,
+                givenResourceName: inputData.GivenTransferableGroupResourceName,
+                givenId: inputData.GivenTransferableGroupId,
+                localizationKey: _displayNameTranslationKey,
+                fallbackString: _displayNameFallbackString, userDefinedString: null
             );
         }
 

@@ -66,19 +66,19 @@ namespace CyveZo.TransferableGenerator.Definition
                 return TransferableUtil.SaveTransferableGroup(
                     dataWriter: bundleContext.dataWriter,
                     baseName: bundleContext.baseName,
-                    transferableGroupType: TransferableGroupType,
-                    transferableGroupEditType: "TransferableGroupEditType.None",
+                    type: TransferableGroupType,
+                    editType: "TransferableGroupEditType.None",
                     transferableTypes: new string[0],
-                    fallbackTransferableGroupResourceNames: transferableGroupInfo.transferableGroupResourceNames,
+                    transferableGroupResourceNames: transferableGroupInfo.transferableGroupResourceNames,
                     clearingTransferableTypes: transferableGroupInfo.clearingTransferableTypes,
-                    clearingTransferableGroupResourceNames: transferableGroupInfo.clearingTransferableResourceNames,
+                    clearingTransferableResourceNames: transferableGroupInfo.clearingTransferableResourceNames,
                     pointerCollector: new PointerCollector(),
                     recommendedTransferableGroupResourceNames: transferableGroupInfo.recommendedTransferableGroupResourceNames,
-                    templateData: new Dictionary<string, string>(),
-                    givenTransferableGroupResourceName: inputData.GivenTransferableGroupResourceName,
-                    givenTransferableGroupId: inputData.GivenTransferableGroupId,
-                    displayNameTranslationKey: _displayNameTranslationKey,
-                    displayNameFallbackString: _displayNameFallbackString
+                    transferableGenerationKeyToId: new Dictionary<string, string>(),
+                    givenResourceName: inputData.GivenTransferableGroupResourceName,
+                    givenId: inputData.GivenTransferableGroupId,
+                    localizationKey: _displayNameTranslationKey,
+                    fallbackString: _displayNameFallbackString, userDefinedString: null
                 );
             }
         }

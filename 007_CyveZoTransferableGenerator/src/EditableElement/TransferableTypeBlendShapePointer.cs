@@ -1,9 +1,6 @@
 using CyveZo.AssetStorage;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.Extensions;
-using CyveZo.Common.SpecificTypes.StructureTypeParameters;
-using CyveZo.Common.TransferableTypes.Template;
 
 namespace CyveZo.TransferableGenerator.EditableElement
 {

@@ -1,7 +1,5 @@
 using CyveZo.AssetStorage;
 using CyveZo.Common;
-using CyveZo.Common.SpecificTypes.StructureTypeParameters;
-using CyveZo.Common.TransferableTypes.Template;
 
 namespace CyveZo.TransferableGenerator.EditableElement
 {

@@ -1,8 +1,5 @@
 using CyveZo.AssetStorage;
 using CyveZo.Common;
-using CyveZo.Common.SpecificTypes.StructureTypeParameters;
-using CyveZo.Common.Extensions;
-using CyveZo.Common.TransferableTypes.Template;
 
 namespace CyveZo.TransferableGenerator.EditableElement
 {

@@ -6,7 +6,7 @@ using CyveZo.Common.Json;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.BaseBody;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.BaseBody;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {

@@ -4,18 +4,18 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using CyveZo.Common.Json;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.Protobuf;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDataConvertArgs;
 using CyveZo.TransferableGenerator.InputDatas;
 using CyveZo.TransferableGenerator.SpecificCollectionGenerators;
-using CyveZo.TransferableGenerator.ValueSources;
 using AlphaMask = CyveZo.TransferableGenerator.SpecificCollectionGenerators.AlphaMask;
 using Clothing = CyveZo.TransferableGenerator.SpecificCollectionGenerators.Clothing;
 using TemplateOverlay = CyveZo.TransferableGenerator.SpecificCollectionGenerators.TemplateOverlay;
 using Colors = CyveZo.BaseModel.N00.Colors;
+using Color = UnityEngine.Color;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {
@@ -590,14 +590,14 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
                 return blendShapeValues;
             }
             
-            JsonObject keyArray = null;
+            JsonObject keyArray = default;
             if (blendShapeValueSet.DictionaryTryGetValue("keys", out keyArray))
             {
                 foreach (var blendShapeValueSetting in keyArray.ListEnumerable)
                 {
                     var rowId = blendShapeValueSetting["id"].StringValue;
                     var val = 0f;
-                    CyveZo.Common.Json.JsonObject jsonObject = null;
+                    CyveZo.Common.Json.JsonObject jsonObject = default;
                     if (blendShapeValueSetting.DictionaryTryGetValue("value", out jsonObject))
                     {
                         val = jsonObject.FloatValue;

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using CyveZo.Common.Json;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.ColorableTextureAndMaterial;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.ColorableTextureAndMaterial;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {
@@ -44,13 +44,13 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
                 materialOverrideInitialValue,
                 new ColorableTextureValues(
                     overlayColor: materialIdInputDataConvertArgs.definition.colorableTextureInitialValues.overlayColor,
-                    sourceImage: sourceImage,
+                    mainImage: sourceImage,
                     disabled: !makeGray
                 )
             );
 
             return new InputDataConverter.Result<ISourceData>(
-                sourceData: sourceData
+                sourceData: sourceData, givenTransferableResourceName: null
             );
         }
     }

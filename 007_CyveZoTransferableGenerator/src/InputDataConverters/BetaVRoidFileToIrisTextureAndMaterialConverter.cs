@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using CyveZo.Common.Json;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.IrisTextureAndMaterial;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.IrisTextureAndMaterial;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {
@@ -41,15 +41,15 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
             var sourceData = new SourceData(
                 materialOverrideInitialValue,
                 new IrisTextureValues(
-                    overlayColor: materialIdInputDataConvertArgs.definition.colorableTextureInitialValues.overlayColor,
-                    overlayColor2: materialIdInputDataConvertArgs.definition.colorableTextureInitialValues.overlayColor,
-                    sourceImage: sourceImage,
+                    leftOverlayColor: materialIdInputDataConvertArgs.definition.colorableTextureInitialValues.overlayColor,
+                    rightOverlayColor: materialIdInputDataConvertArgs.definition.colorableTextureInitialValues.overlayColor,
+                    mainImage: sourceImage,
                     disabled: isArbitrary
                 )
             );
 
             return new InputDataConverter.Result<ISourceData>(
-                sourceData: sourceData
+                sourceData: sourceData, givenTransferableResourceName: null
             );
         }
     }

@@ -2,11 +2,11 @@ using UnityEngine;
 using System;
 using System.Linq;
 using CyveZo.Common.Json;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.Skin;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.Skin;
 using CyveZo.TransferableGenerator.N00;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
@@ -44,7 +44,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 
             // The current clothing set is searched first so the material actually worn is
             // preferred over any other with the same preset id.
-            JsonObject presetMaterial = JsonObject.Null;
+            JsonObject presetMaterial = default;
             if (betaVRoidFile.clothingJsonObject.DictionaryTryGetValue("currentClothingSetId",
                 out var currentClothingSetIdJsonObject)
                 && betaVRoidFile.clothingJsonObject.DictionaryTryGetValue("clothingSets",
@@ -129,23 +129,23 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
             var isArbitrary = bundleContext.context.baseCollection != null;
 
             // Skin images are never grayed, in both modes.
-            var sourceImage = ImageLoadUtil.GetSourceImage(bundleContext, betaVRoidFile, isArbitrary, presetMaterial, makeGray: false);
+            var sourceImage = ImageLoadUtil.GetSourceImage(bundleContext, betaVRoidFile, isArbitrary, presetMaterial, grayscale: false);
 
             // The normal map bytes come from shared preset assets, not from the file, and become
             // the blend image.
-            var blendSourceImage = ImageLoadUtil.ImageBytesToSourceImage(bundleContext, normalMapTextureBytes, makeGray: false,
+            var blendSourceImage = ImageLoadUtil.ImageBytesToSourceImage(bundleContext, normalMapTextureBytes, grayscale: false,
                 presetMaterialId
             );
 
             var sourceData = new SourceData(
-                materialOverrideInitialValue: materialOverrideInitialValue,
-                sourceImage: sourceImage,
-                skinColorModifierInitialValues: args.definition.skinColorModifierInitialValues,
-                sourceImageForBlend: blendSourceImage
+                materialOverrideValues: materialOverrideInitialValue,
+                texture: sourceImage,
+                skinColorModifierValues: args.definition.skinColorModifierInitialValues,
+                normalMapTexture: blendSourceImage
             );
 
             return new InputDataConverter.Result<ISourceData>(
-                sourceData: sourceData
+                sourceData: sourceData, givenTransferableResourceName: null
             );
         }
 

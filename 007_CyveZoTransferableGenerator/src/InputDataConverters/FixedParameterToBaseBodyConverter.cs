@@ -1,10 +1,10 @@
 using System;
 using CyveZo.Common.Json;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.BaseBody;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.BaseBody;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {
@@ -20,11 +20,11 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 
             var sourceData = new SourceData(
                 parameters: inputData_.parameters,
-                parameterFactors: new System.Collections.Generic.Dictionary<string, float>()
+                blendShapeParameters: new System.Collections.Generic.Dictionary<string, float>()
             );
 
             return new InputDataConverter.Result<ISourceData>(
-                sourceData: sourceData
+                sourceData: sourceData, givenTransferableResourceName: null
             );
         }
     }

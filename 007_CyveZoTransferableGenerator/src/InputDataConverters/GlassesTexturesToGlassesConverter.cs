@@ -2,7 +2,7 @@ using System;
 using CyveZo.Common.VRoidFileModelData.Beta;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.Glasses;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.Glasses;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {
@@ -35,7 +35,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 
                 partGroupPresetId: args.partGroupPresetId,
 
-                bodyShape: new System.Collections.Generic.Dictionary<string, float>(),
+                blendShapeValues: new System.Collections.Generic.Dictionary<string, float>(),
                 frameMaterialOverrideInitialValue: args.definition.frameMaterialOverrideInitialValue,
                 lensMaterialOverrideInitialValue: args.definition.lensMaterialOverrideInitialValue,
                 frameColorableTextureValues: new ColorableTextureValues(
@@ -51,7 +51,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
             );
 
             return new InputDataConverter.Result<ISourceData>(
-                sourceData: sourceData
+                sourceData: sourceData, givenTransferableResourceName: null
             );
         }
     }

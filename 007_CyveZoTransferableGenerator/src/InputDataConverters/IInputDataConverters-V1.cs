@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Restorable;
@@ -70,7 +70,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 				// Template types other than these three are silently dropped.
 				switch (transferableGroupEditableTemplateElement.Type)
 				{
-					case TransferableGroupEditableTemplateType.Clothing:
+					case TransferableGroupEditableTemplateType.Mesh:
 						clothingList.Add(ProcessClothing(bundleContext, clothingTransferableGroupDef, transferableGroupEditableTemplateElement, transferable));
 						break;
 					case TransferableGroupEditableTemplateType.Overlay:
@@ -93,7 +93,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 				new LayeredClothingSourceData(
 					clothingList,
 					overlayList,
-					alphaMaskList)
+					alphaMaskList), null
 			);
 		}
 
@@ -108,17 +108,17 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			Transferable transferable)
 		{
 			var materialOverrideValues = EditableElementUtil.GetMaterialOverrideValues(
-				editableElement: templateElement,
+				templateElement: templateElement,
 				transferable: transferable,
 				materialEditDef: convertArgs.clothingDefinition.materialEditDef,
-				materialOverrideInitialValue: convertArgs.clothingDefinition.materialOverrideInitialValue
+				initialValue: convertArgs.clothingDefinition.materialOverrideInitialValue
 			);
 
 			var colorableTextureValues = EditableElementUtil.GetColorableTextureValues(
-				editableElement: templateElement,
+				templateElement: templateElement,
 				transferable: transferable,
 				colorableTextureEditDef: convertArgs.clothingDefinition.colorableTextureEditDef,
-				colorableTextureInitialValues: convertArgs.clothingDefinition.colorableTextureInitialValues
+				initialValue: convertArgs.clothingDefinition.colorableTextureInitialValues
 			);
 
 			// Only the first part group supplies the mesh; any further groups are ignored after
@@ -135,7 +135,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			var blendShapeWeights = new Dictionary<string, float>();
 			foreach (var item in templateElement.Contents.Values)
 			{
-				if (item.Type != TransferableGroupEditableElementType.BlendShape)
+				if (item.Type != TransferableGroupEditableElementType.BlendShapeTransform)
 				{
 					continue;
 				}
@@ -148,7 +148,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 					continue;
 				}
 
-				var weight = EditableElementUtil.GetBlendShapeTransform(templateElement, transferable, item.Key);
+				var weight = EditableElementUtil.GetBlendShapeTransform(templateElement, transferable, item.Key, 0f);
 				// Keyed by compat key, so two edit keys mapping to the same compat key keep the
 				// last weight read.
 				blendShapeWeights[compatKey] = weight;
@@ -156,13 +156,13 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 
 			return new LayeredClothingSourceData.TransferableInfo<Clothing.SourceData>(
 				new Clothing.SourceData(
-					colorableTextureValues: colorableTextureValues,
-					meshPath: meshPath,
+					texture: colorableTextureValues,
+					partGroupPresetId: meshPath,
 					blendShapeValues: blendShapeWeights,
-					materialOverrideValues: materialOverrideValues,
-					assetFileName: transferable.Header.DisplayName
+					materialOverrideInitialValue: materialOverrideValues,
+					displayName: transferable.Header.DisplayName
 				),
-				preservedResourceName: bundleContext.context.preserveResourceNames ? transferable.Header.ResourceName : null
+				givenTransferableResourceName: bundleContext.context.preserveResourceNames ? transferable.Header.ResourceName : null
 			);
 		}
 
@@ -177,18 +177,18 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			Transferable transferable)
 		{
 			var colorableTextureValues = EditableElementUtil.GetColorableTextureValues(
-				editableElement: templateElement,
+				templateElement: templateElement,
 				transferable: transferable,
 				colorableTextureEditDef: convertArgs.templateOverlayDefinition.colorableTextureEditDef,
-				colorableTextureInitialValues: convertArgs.templateOverlayDefinition.colorableTextureInitialValues
+				initialValue: convertArgs.templateOverlayDefinition.colorableTextureInitialValues
 			);
 
 			var result = new LayeredClothingSourceData.TransferableInfo<TemplateOverlay.SourceData>(
 				new TemplateOverlay.SourceData(
-					colorableTextureValues: colorableTextureValues,
-					assetFileName: transferable.Header.DisplayName
+					texture: colorableTextureValues,
+					displayName: transferable.Header.DisplayName
 				),
-				preservedResourceName: bundleContext.context.preserveResourceNames ? transferable.Header.ResourceName : null
+				givenTransferableResourceName: bundleContext.context.preserveResourceNames ? transferable.Header.ResourceName : null
 			);
 
 			return result;
@@ -205,24 +205,24 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			Transferable transferable)
 		{
 			var image = EditableElementUtil.GetImage(
-				editableElement: templateElement,
+				templateElement: templateElement,
 				transferable: transferable,
 				convertArgs.alphaMaskDefinition.alphaMaskImageEditKey,
 				convertArgs.alphaMaskDefinition.defaultTextureCreator
 			);
 
 			var disableFlag = EditableElementUtil.GetBool(
-				editableElement: templateElement,
+				templateElement: templateElement,
 				transferable: transferable,
-				convertArgs.alphaMaskDefinition.disableFlagEditKey
+				convertArgs.alphaMaskDefinition.disableFlagEditKey, false
 			);
 			var result = new LayeredClothingSourceData.TransferableInfo<AlphaMask.SourceData>(
 				new AlphaMask.SourceData(
-					alphaMaskImage: image,
-					disableFlag: disableFlag,
-					assetFileName: transferable.Header.DisplayName
+					texture: image,
+					disabled: disableFlag,
+					displayName: transferable.Header.DisplayName
 				),
-				preservedResourceName: bundleContext.context.preserveResourceNames ? transferable.Header.ResourceName : null
+				givenTransferableResourceName: bundleContext.context.preserveResourceNames ? transferable.Header.ResourceName : null
 			);
 
 			return result;
@@ -240,11 +240,11 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 		{
 			var result = new LayeredClothingSourceData.TransferableInfo<AlphaMask.SourceData>(
 				new AlphaMask.SourceData(
-					alphaMaskImage: ImageLoadUtil.ImageBytesToSourceImage(bundleContext, textureData, false),
-					disableFlag: false,
-					assetFileName: BetaVRoidFileToClothingConverter.SkinAlphaMaskDisplayName
+					texture: ImageLoadUtil.ImageBytesToSourceImage(bundleContext, textureData, false),
+					disabled: false,
+					displayName: BetaVRoidFileToClothingConverter.SkinAlphaMaskDisplayName
 				),
-				preservedResourceName: null
+				givenTransferableResourceName: null
 			);
 
 			return result;
@@ -269,15 +269,15 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			var overlay = partTransferableGroupDef.GetChildSpecificCollectionGenerator<Overlay>();
 			var definition = overlay.definition;
 			var colorableTextureValues = EditableElementUtil.GetColorableTextureValues(
-				editableElement: transferableGroup,
-				transferable: transferables,
+				transferableGroup: transferableGroup,
+				transferables: transferables,
 				colorableTextureEditDef: definition.colorableTextureEditDef,
-				colorableTextureInitialValues: definition.colorableTextureInitialValues
+				initialValue: definition.colorableTextureInitialValues
 			);
 			return new InputDataConverter.Result<ISourceData>(
 				new Overlay.SourceData(
 					colorableTextureValues
-				)
+				), null
 			);
 		}
 	}
@@ -300,28 +300,28 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			var skin = partTransferableGroupDef.GetChildSpecificCollectionGenerator<Skin>();
 			var definition = skin.definition;
 			var materialOverrideValues = EditableElementUtil.GetMaterialOverrideValues(
-				editableElement: transferableGroup,
-				transferable: transferables,
+				transferableGroup: transferableGroup,
+				transferables: transferables,
 				materialEditDef: definition.materialEditDef,
-				materialOverrideInitialValue: definition.materialOverrideInitialValue
+				initialValue: definition.materialOverrideInitialValue
 			);
 			var mainImage = EditableElementUtil.GetImage(
-				editableElement: transferableGroup,
-				transferable: transferables,
-				editKey: definition.mainImageEditKey,
-				sourceImageCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.white)
+				transferableGroup: transferableGroup,
+				transferables: transferables,
+				key: definition.mainImageEditKey,
+				defaultValueCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.white)
 			);
 			var skinColorModifierValues = EditableElementUtil.GetSkinColorModifierValues(
-				editableElement: transferableGroup,
-				transferable: transferables,
+				transferableGroup: transferableGroup,
+				transferables: transferables,
 				skinColorModifierEditDef: definition.skinColorModifierEditDef,
-				skinColorModifierInitialValues: definition.skinColorModifierInitialValues
+				initialValue: definition.skinColorModifierInitialValues
 			);
 			var normalMapImage = EditableElementUtil.GetImage(
-				editableElement: transferableGroup,
-				transferable: transferables,
-				editKey: definition.normalMapImageEditKey,
-				sourceImageCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.white)
+				transferableGroup: transferableGroup,
+				transferables: transferables,
+				key: definition.normalMapImageEditKey,
+				defaultValueCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.white)
 			);
 			return new InputDataConverter.Result<ISourceData>(
 				new Skin.SourceData(
@@ -329,7 +329,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 					mainImage,
 					skinColorModifierValues,
 					normalMapImage
-				)
+				), null
 			);
 		}
 	}
@@ -352,21 +352,21 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			var skinOverlay = partTransferableGroupDef.GetChildSpecificCollectionGenerator<SkinOverlay>();
 			var definition = skinOverlay.definition;
 			var mainImage = EditableElementUtil.GetImage(
-				editableElement: transferableGroup,
-				transferable: transferables,
-				editKey: definition.mainImageEditKey,
-				sourceImageCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.clear)
+				transferableGroup: transferableGroup,
+				transferables: transferables,
+				key: definition.mainImageEditKey,
+				defaultValueCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.clear)
 			);
 			var skinColorModifierValues = EditableElementUtil.GetSkinColorModifierValues(
-				editableElement: transferableGroup,
-				transferable: transferables,
+				transferableGroup: transferableGroup,
+				transferables: transferables,
 				skinColorModifierEditDef: definition.skinColorModifierEditDef,
-				skinColorModifierInitialValues: definition.skinColorModifierInitialValues
+				initialValue: definition.skinColorModifierInitialValues
 			);
 			var skinColorDisableFlag = EditableElementUtil.GetBool(
-				editableElement: transferableGroup,
-				transferable: transferables,
-				flagEditKey: definition.skinColorDisableFlagEditKey,
+				transferableGroup: transferableGroup,
+				transferables: transferables,
+				key: definition.skinColorDisableFlagEditKey,
 				defaultValue: false
 			);
 			return new InputDataConverter.Result<ISourceData>(
@@ -374,7 +374,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 					mainImage,
 					skinColorModifierValues,
 					skinColorDisableFlag
-				)
+				), null
 			);
 		}
 	}

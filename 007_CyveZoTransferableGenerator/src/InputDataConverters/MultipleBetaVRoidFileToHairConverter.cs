@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using CyveZo.AssetStorage;
-using CyveZo.AssetStorage.EditableAssetCatalog;
+using static CyveZo.AssetStorage.EditableAssetCatalog;
 using CyveZo.BaseModel.N00;
 using CyveZo.Common;
 using CyveZo.Common.Algorithm;
@@ -18,12 +18,18 @@ using CyveZo.Restorable;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDataConvertArgs;
 using CyveZo.TransferableGenerator.InputDatas;
-using CyveZo.TransferableGenerator.SpecificCollectionGenerators.Hair;
+using static CyveZo.TransferableGenerator.SpecificCollectionGenerators.Hair;
 using Color = UnityEngine.Color;
 using Curve = CyveZo.Common.SpecificTypes.Curve;
 using Material = CyveZo.Common.SpecificTypes.Material;
 using Transform = CyveZo.Common.Types.Transform;
 using VRoidFile = CyveZo.Common.VRoidFileModelData;
+using Matrix4x4 = UnityEngine.Matrix4x4;
+using Quaternion = UnityEngine.Quaternion;
+using Vector2 = UnityEngine.Vector2;
+using Vector3 = UnityEngine.Vector3;
+using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
+using PartOrigin = CyveZo.Common.Types.PartOrigin;
 
 namespace CyveZo.TransferableGenerator.InputDataConverters
 {
@@ -177,7 +183,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 
                 // Material の生成
                 var targetMaterial = Material.CreateForOverriding(
-                    new RestorationInfo(bundleContext.context.assetStorage, new AsyncResourceRequestOption()),
+                    new RestorationInfo(bundleContext.context.assetStorage, new AsyncResourceRequestOption(null)),
                     bundleContext.reproductiveRandomIdGenerator,
                     collection.Common,
                     hairMaterialPrototypeId,
@@ -612,7 +618,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
             var rrnd = bundleContext.reproductiveRandomIdGenerator;
             var assetStorage = bundleContext.context.assetStorage;
             var common = collection.Common;
-            var info = new RestorationInfo(assetStorage, new AsyncResourceRequestOption());
+            var info = new RestorationInfo(assetStorage, new AsyncResourceRequestOption(null));
             var partGroupAssetId = assetStorage.AssetCatalog.GetAssetByName("N00/N00_BaseHair.partgroup").id;
             var partGroup = PartGroup.CreateWithAssetId(info, common, rrnd, partGroupAssetId);
 
@@ -639,19 +645,19 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
                 var colorOverrides = collection.Common.Materials[hairMaterialReference.TransferableMaterialId].ColorOverrideParameters;
                 // Only channels that are actually overridden replace the defaults. Every other
                 // channel keeps the default hair colour.
-                if (colorOverrides["Color"].Status == NonRemovableOverrideStatus.Overriding)
+                if (colorOverrides["Color"].Status == NonRemovableOverrideStatus.Override)
                 {
                     colorForTransferableColor = collection.Common.Colors[colorOverrides["Color"].OverrideWithDisableFlag.OverrideValueId].Value;
                 }
-                if (colorOverrides["ShadeColor"].Status == NonRemovableOverrideStatus.Overriding)
+                if (colorOverrides["ShadeColor"].Status == NonRemovableOverrideStatus.Override)
                 {
                     shadeColorForTransferableColor = collection.Common.Colors[colorOverrides["ShadeColor"].OverrideWithDisableFlag.OverrideValueId].Value;
                 }
-                if (colorOverrides["EmissionColor"].Status == NonRemovableOverrideStatus.Overriding)
+                if (colorOverrides["EmissionColor"].Status == NonRemovableOverrideStatus.Override)
                 {
                     emissionColorForTransferableColor = collection.Common.Colors[colorOverrides["EmissionColor"].OverrideWithDisableFlag.OverrideValueId].Value;
                 }
-                if (colorOverrides["OutlineColor"].Status == NonRemovableOverrideStatus.Overriding)
+                if (colorOverrides["OutlineColor"].Status == NonRemovableOverrideStatus.Override)
                 {
                     outlineColorForTransferableColor = collection.Common.Colors[colorOverrides["OutlineColor"].OverrideWithDisableFlag.OverrideValueId].Value;
                 }
@@ -1323,31 +1329,31 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
                     // than translation keys.
                     case "ひし形":
                     case "Diamond":
-                        return CrossSection.DiamondCrossSection;
+                        return CrossSection.Diamond;
                     case "GUI.AvatarEditor.HairEditor.HairEditorViewModel.Triangle":
                     case "三角形 (旧)":
                     case "Triangle (Old)":
-                        return CrossSection.TriangleCrossSection;
+                        return CrossSection.Triangle;
                     case "GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangle":
                     case "底なし三角形 (旧)":
                     case "Bottomless Triangle (Old)":
-                        return CrossSection.UnfilledTriangleCrossSection;
+                        return CrossSection.UnfilledTriangle;
                     case "GUI.AvatarEditor.HairEditor.HairEditorViewModel.Flat":
                     case "直線（板ポリゴン）":
                     case "Flat":
-                        return CrossSection.RawFlatCrossSection;
+                        return CrossSection.Flat;
                     case "GUI.AvatarEditor.HairEditor.HairEditorViewModel.Triangle2":
                     case "三角形":
                     case "Triangle":
-                        return CrossSection.Triangle2CrossSection;
+                        return CrossSection.Triangle2;
                     case "GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangle2":
                     case "底なし三角形":
                     case "Bottomless Triangle":
-                        return CrossSection.UnfilledTriangle2CrossSection;
+                        return CrossSection.UnfilledTriangle2;
                     case "GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangleCompatibleWithTriangle":
                     case "底なし三角形 (三角形 (旧) 互換)":
                     case "Bottomless Triangle (c/w Triangle (Old))":
-                        return CrossSection.UnfilledTriangleCompatibleWithTriangleCrossSection;
+                        return CrossSection.UnfilledTriangleCompatibleWithTriangle;
                 }
             }
 

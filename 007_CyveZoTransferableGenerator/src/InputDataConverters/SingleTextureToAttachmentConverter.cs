@@ -31,7 +31,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           bundleContext,
           singleTextureInputData.textureBytes,
           grayscale: false,
-          onImageLoaded: null);
+          uvConversionMaterialId: null);
 
       return new InputDataConverter.Result<ISourceData>(
           sourceData: new SourceData(
@@ -47,11 +47,11 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
                   convertArgs.definition.materialOverrideInitialValue.emissionColor,
                   convertArgs.definition.materialOverrideInitialValue.outlineColor,
                   1.0f,
-                  disabled: false,
-                  disableShadeColor: false,
-                  disableEmissionColor: false,
-                  disableOutlineColor: false)),
-          maybeTextureEditCustomData: null);
+                  colorDisabled: false,
+                  shadeColorDisabled: false,
+                  emissionColorDisabled: false,
+                  normalMapWeightDisabled: false)),
+          givenTransferableResourceName: null);
     }
   }
 }

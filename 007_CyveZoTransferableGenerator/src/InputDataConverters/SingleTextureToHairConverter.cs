@@ -41,7 +41,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
       var common = collection.Common;
       var restorationInfo = new Restorable.RestorationInfo(
           bundleContext.context.assetStorage,
-          new AsyncResourceRequestOption());
+          new AsyncResourceRequestOption(null));
       // The asset is looked up by name, so renaming or removing it in the catalog breaks this
       // converter at run time.
       const string baseHairPartGroupPresetName = "N00/N00_BaseHair.partgroup";
@@ -89,11 +89,11 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
                 UnityEngine.Color.white,
                 Colors.defaultHairMaterialHighlightColor,
                 Colors.defaultHairMaterialOutlineColor,
-                normalWeight: 1.0f,
-                disabled: false,
-                disableShadeColor: false,
-                disableEmissionColor: false,
-                disableOutlineColor: false
+                normalMapWeight: 1.0f,
+                colorDisabled: false,
+                shadeColorDisabled: false,
+                emissionColorDisabled: false,
+                normalMapWeightDisabled: false
             ),
             out var baseHairMaterialValueId);
 
@@ -110,15 +110,15 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
         var imageId = SpecificCollectionUtil.PickColorableTexture(
             bundleContext: bundleContext,
             collection: collection,
-            colors: null,
-            image: ImageLoadUtil.ImageBytesToSourceImage(
+            mergeKey: null,
+            sourceImage: ImageLoadUtil.ImageBytesToSourceImage(
                 bundleContext,
                 singleTextureInputData.textureBytes,
                 grayscale: false,
-                onImageLoaded: null),
+                uvConversionMaterialId: null),
             overlayColorId: overlayColorId,
-            overlayColorDisableFlagId: overlayColorDisableFlagId,
-            scale: 1000,
+            disableFlagId: overlayColorDisableFlagId,
+            priority: 1000,
             out var scaledWithOriginalScaleTable);
         // Main and shade textures share one image id, so recoloring the image changes both.
         baseHairMaterial.TextureOverrideParameters["MainTexture"].SetSpecificOverrideId(imageId);
@@ -134,7 +134,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
         collection.Base.PartGroups.Add(partGroup.Id, partGroup);
         return new InputDataConverter.Result<ISourceData>(
             sourceData: new SourceData(collection, editInfo),
-            maybeTextureEditCustomData: null);
+            givenTransferableResourceName: null);
       }
     }
   }

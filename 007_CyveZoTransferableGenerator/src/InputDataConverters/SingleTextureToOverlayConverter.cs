@@ -32,9 +32,9 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
                       bundleContext,
                       singleTextureInputData.textureBytes,
                       grayscale: convertArgs.grayscale,
-                      onImageLoaded: null),
+                      uvConversionMaterialId: null),
                   colorableTextureInitialValues.disabled)),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

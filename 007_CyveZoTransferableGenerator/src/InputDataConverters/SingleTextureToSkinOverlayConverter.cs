@@ -31,10 +31,10 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
                   bundleContext,
                   singleTextureInputData.textureBytes,
                   grayscale: true,
-                  onImageLoaded: null),
+                  uvConversionMaterialId: null),
               colorModifierInitialValues,
-              normalMapDriven: false),
-          maybeTextureEditCustomData: null);
+              skinColorDisabled: false),
+          givenTransferableResourceName: null);
     }
   }
 }

@@ -18,7 +18,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
       return new InputDataConverter.Result<ISourceData>(
           sourceData: new TableSetTransferableGroupDef.SourceData(
               baseBodyTableRowInputData.row),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

@@ -28,14 +28,14 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           bundleContext,
           textureWithNormalMapInputData.textureBytes,
           grayscale: false,
-          onImageLoaded: null);
+          uvConversionMaterialId: null);
       // The normal map is loaded with grayscale off, the same way as the color texture, so its
       // color channels are kept.
       var normalMapSourceImage = ImageLoadUtil.ImageBytesToSourceImage(
           bundleContext,
           textureWithNormalMapInputData.normalMapTextureBytes,
           grayscale: false,
-          onImageLoaded: null);
+          uvConversionMaterialId: null);
 
       return new InputDataConverter.Result<ISourceData>(
           sourceData: new SourceData(
@@ -43,7 +43,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
               sourceImage,
               convertArgs.definition.skinColorModifierInitialValues,
               normalMapSourceImage),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

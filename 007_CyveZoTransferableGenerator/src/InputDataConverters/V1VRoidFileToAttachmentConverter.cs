@@ -21,7 +21,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           bundleContext,
           inputData,
           transferableGroupDef.TransferableGroupType,
-          modelTargetOnly: true);
+          restoreAssets: true);
 
       var attachmentSourceData = ((PartTransferableGroupDef)transferableGroupDef)
           .GetChildSpecificCollectionGenerator<SpecificCollectionGenerators.Attachment>();
@@ -42,13 +42,13 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
       // Only the first model entry is used, and extra entries get a warning. With no model entry,
       // First throws InvalidOperationException.
       if (transferableGroup.Entries.Count(entry =>
-          entry.Type == TransferableGroupEntryType.Model) >= 2) {
+          entry.Type == TransferableGroupEntryType.Transferable) >= 2) {
         Debug.LogWarning("Transferable count is more than two, using first one");
       }
 
       var transferableId = transferableGroup
           .Entries
-          .First(entry => entry.Type == TransferableGroupEntryType.Model)
+          .First(entry => entry.Type == TransferableGroupEntryType.Transferable)
           .TransferableId;
       var transferable = modelMap[transferableId];
 
@@ -93,7 +93,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
               partGroupPresetId,
               blendShapeTransforms,
               materialOverrideInitialValue),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

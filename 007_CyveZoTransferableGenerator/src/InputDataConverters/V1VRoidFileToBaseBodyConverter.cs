@@ -18,7 +18,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           bundleContext,
           inputData,
           transferableGroupDef.TransferableGroupType,
-          modelTargetOnly: false);
+          restoreAssets: true);
 
       var parameters = new System.Collections.Generic.Dictionary<string, float>();
       // Parameters from all models go into one map. When a key repeats, the model enumerated later
@@ -46,7 +46,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           sourceData: new SourceData(
               parameters,
               blendShapeTransforms),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
 
     private static void GetParameters(

@@ -19,7 +19,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           bundleContext,
           inputData,
           transferableGroupDef.TransferableGroupType,
-          modelTargetOnly: false);
+          restoreAssets: true);
 
       // The cast assumes a PartTransferableGroupDef. Any other def type throws
       // InvalidCastException.
@@ -44,7 +44,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           sourceData: new SourceData(
               materialOverrideInitialValue,
               colorableTextureValues),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

@@ -26,13 +26,13 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
               bundleContext,
               inputData,
               transferableGroupDef.TransferableGroupType,
-              modelTargetOnly: false);
+              restoreAssets: true);
 
       var hairSourceData = ((PartTransferableGroupDef)transferableGroupDef)
           .GetChildSpecificCollectionGenerator<SpecificCollectionGenerators.Hair>();
 
       var transferableCount = transferableGroup.Entries.Count(entry =>
-          entry.Type == TransferableGroupEntryType.Model);
+          entry.Type == TransferableGroupEntryType.Transferable);
       // A group with no model entry has nothing to build from, so it fails with the group id in
       // the message.
       if (transferableCount == 0) {
@@ -46,7 +46,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
 
       var transferableId = transferableGroup
           .Entries
-          .First(entry => entry.Type == TransferableGroupEntryType.Model)
+          .First(entry => entry.Type == TransferableGroupEntryType.Transferable)
           .TransferableId;
       var transferable = modelMap[transferableId];
 
@@ -161,7 +161,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           sourceData: new SourceData(
               transferable.Collection,
               maybeEditInfo),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

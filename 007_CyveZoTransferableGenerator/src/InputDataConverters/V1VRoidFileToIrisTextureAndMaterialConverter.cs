@@ -19,7 +19,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           bundleContext,
           inputData,
           transferableGroupDef.TransferableGroupType,
-          modelTargetOnly: false);
+          restoreAssets: true);
 
       var irisTextureAndMaterialSourceData = ((PartTransferableGroupDef)transferableGroupDef)
           .GetChildSpecificCollectionGenerator<SpecificCollectionGenerators.IrisTextureAndMaterial>();
@@ -44,7 +44,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           sourceData: new SourceData(
               materialOverrideInitialValue,
               irisTextureValues),
-          maybeTextureEditCustomData: null);
+          givenTransferableResourceName: null);
     }
   }
 }

@@ -61,7 +61,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 			// Callers that read only values can pass false to skip loading asset resources.
 			if (restoreAssets)
 			{
-				var restorationInfo = new RestorationInfo(bundleContext.context.assetStorage, new AsyncResourceRequestOption());
+				var restorationInfo = new RestorationInfo(bundleContext.context.assetStorage, new AsyncResourceRequestOption(null));
 				foreach (var transferable in transferables.Values)
 				{
 					transferable.RestoreAssets(restorationInfo);

@@ -6,7 +6,7 @@ using Linq = System.Linq;
 using UnityEngine.Scripting;
 using CyveZo.BaseModel.N00;
 using CyveZo.Common;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.SpecificCollectionGenerators;

@@ -5,13 +5,13 @@ using CyveZo.Common;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.Types;
-using CyveZo.DataGenerator.AssetSnapshot;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Restorable;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
 using Texture = CyveZo.Common.SpecificTypes.Texture;
 using CyveZo.Protobuf;
+using Rect = UnityEngine.Rect;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {
@@ -42,7 +42,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             var imageKey = SpecificCollectionUtil.PickImage(context,
                 specificCollection,
                 sourceData.Texture,
-                embed: true);
+                forceOriginal: true);
 
             // The stored bool is sourceData.disabled as given. The same key is the modifier's
             // overlay flag and the target of the disable-flag pointer, so editor toggles act on
@@ -63,8 +63,8 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                     new TextureModifier(
                         id: generator.GetNext(),
                         priority: 10000,
-                        overlayEnableFlagKey: enableFlagKey,
-                        type: new AlphaMaskModifier
+                        disableFlagId: enableFlagKey,
+                        modifier: new AlphaMaskModifier
                         {
                              AlphaMaskImageId = imageKey,
                              Area = new Rect(0.0f, 0.0f, 1.0f, 1.0f)

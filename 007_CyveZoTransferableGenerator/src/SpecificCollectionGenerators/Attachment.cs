@@ -2,17 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CyveZo.AssetStorage;
-using CyveZo.AssetStorage.EditableAssetCatalog;
+using static CyveZo.AssetStorage.EditableAssetCatalog;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.Types;
-using CyveZo.DataGenerator.AssetSnapshot;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Restorable;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
+using Material = CyveZo.Common.SpecificTypes.Material;
+using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {
@@ -159,7 +160,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             // The skeleton origin comes from the first Origin-status override that has a non-null
             // original origin. First() throws if there is none.
             specificCollection.Addition.Skeleton.PartOrigin = partGroup.PartOverrides.Values.Where(
-                (partOverride) => partOverride.Status == PartOverrideStatus.Origin
+                (partOverride) => partOverride.Status == PartOverrideStatus.Override
             ).Select(
                 (partOverride) => partOverride.OverridePart.Asset.OriginalPartOrigin
             ).Where(

@@ -10,6 +10,7 @@ using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
 using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
 using BlendShapeValueSet = CyveZo.Common.AssetTypes.BlendShapeValueSet;
+using BlendShapeKey = CyveZo.Common.AssetTypes.BlendShapeKey;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {
@@ -105,7 +106,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             if (_faceBlendShapeKeys.Length > 0) {
                 var assetStorage = transferableContext.transferableGroupContext.bundleContext.context.assetStorage;
                 var r = transferableContext.transferableGroupContext.bundleContext.reproductiveRandomIdGenerator;
-                var n = new RestorationInfo(assetStorage);
+                var n = new RestorationInfo(assetStorage, new CyveZo.AssetStorage.AsyncResourceRequestOption(null));
                 // The face and ear sections both instantiate the face part group independently, so
                 // using both would add two part groups built from the same asset; no factory here
                 // combines them.
@@ -114,7 +115,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                 // First throws InvalidOperationException when no created override carries this
                 // merge key, so a changed part group asset fails the whole Generate call.
                 var partOverride = partGroup.PartOverrides.First((KeyValuePair<string, PartOverride> partOverride) => {
-                    return partOverride.Value.Status == PartOverrideStatus.OverrideCreated && (partOverride.Value.OverridePart.MergeKey == "MergeKey.Part.N00.Face");
+                    return partOverride.Value.Status == PartOverrideStatus.Override && (partOverride.Value.OverridePart.MergeKey == "MergeKey.Part.N00.Face");
                 }).Value;
                 var part = partOverride.OverridePart;
                 var blendShapeValueSet = assetStorage.GetAsset<BlendShapeValueSet, Protobuf.BlendShapeValueSet>(part.Asset.BlendShapeValueSetId);
@@ -153,11 +154,11 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             if(_earBlendShapeKeys.Length > 0) {
                 var assetStorage = transferableContext.transferableGroupContext.bundleContext.context.assetStorage;
                 var r = transferableContext.transferableGroupContext.bundleContext.reproductiveRandomIdGenerator;
-                var n = new RestorationInfo(assetStorage);
+                var n = new RestorationInfo(assetStorage, new CyveZo.AssetStorage.AsyncResourceRequestOption(null));
                 var id = assetStorage.AssetCatalog.GetAssetByName("N00/N00_Face.partgroup").id;
                 var partGroup = PartGroup.CreateWithAssetIdWithoutMaterials(n, collection.Common, r, id);
                 var partOverride = partGroup.PartOverrides.First((KeyValuePair<string, PartOverride> partOverride) => {
-                    return partOverride.Value.Status == PartOverrideStatus.OverrideCreated && (partOverride.Value.OverridePart.MergeKey == "MergeKey.Part.N00.Ear");
+                    return partOverride.Value.Status == PartOverrideStatus.Override && (partOverride.Value.OverridePart.MergeKey == "MergeKey.Part.N00.Ear");
                 }).Value;
                 var part = partOverride.OverridePart;
                 var blendShapeValueSet = assetStorage.GetAsset<BlendShapeValueSet, Protobuf.BlendShapeValueSet>(part.Asset.BlendShapeValueSetId);
@@ -196,11 +197,11 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             if (_addBodyParameterReferences || _bodyBlendShapeKeys.Length > 0) {
                 var assetStorage = transferableContext.transferableGroupContext.bundleContext.context.assetStorage;
                 var r = transferableContext.transferableGroupContext.bundleContext.reproductiveRandomIdGenerator;
-                var n = new RestorationInfo(assetStorage);
+                var n = new RestorationInfo(assetStorage, new CyveZo.AssetStorage.AsyncResourceRequestOption(null));
                 var id = assetStorage.AssetCatalog.GetAssetByName("N00/N00_000_00_Body.partgroup").id;
                 var partGroup = PartGroup.CreateWithAssetIdWithoutMaterials(n, collection.Common, r, id);
                 var partOverride = partGroup.PartOverrides.First((KeyValuePair<string, PartOverride> partOverride) => {
-                    return partOverride.Value.Status == PartOverrideStatus.OverrideCreated && (partOverride.Value.OverridePart.MergeKey == "MergeKey.Part.N00.Body");
+                    return partOverride.Value.Status == PartOverrideStatus.Override && (partOverride.Value.OverridePart.MergeKey == "MergeKey.Part.N00.Body");
                 }).Value;
                 var part = partOverride.OverridePart;
                 var blendShapeValueSet = assetStorage.GetAsset<BlendShapeValueSet, Protobuf.BlendShapeValueSet>(part.Asset.BlendShapeValueSetId);

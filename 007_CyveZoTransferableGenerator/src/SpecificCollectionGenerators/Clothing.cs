@@ -8,16 +8,15 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.TransferableGenerator.EditableElement;
-using CyveZo.TransferableGenerator.LocalizationTextPackage;
 using CyveZo.Protobuf;
 using CyveZo.TransferableGenerator.Definition;
-using CyveZo.TransferableGenerator.EditTargetTemplatePreset;
-using CyveZo.MaterialDataUtil.Binding;
 using CyveZo.Common.Types;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.DataGenerator.AssetStorage;
-using CyveZo.DataGenerator.SearchableLocalizationTextPackage;
 using BlendShapeValueSet = CyveZo.Common.AssetTypes.BlendShapeValueSet;
+using Material = CyveZo.Common.SpecificTypes.Material;
+using Part = CyveZo.Common.SpecificTypes.Part;
+using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {
@@ -230,7 +229,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             // Picker用
             specificCollection.Addition.Skeleton.PartOrigin
                 = partGroup.PartOverrides.Values
-                    .Where(partOverride => partOverride.Status == PartOverrideStatus.OriginalReferencing)
+                    .Where(partOverride => partOverride.Status == PartOverrideStatus.Override)
                     .Select(partOverride => partOverride.OverridePart.Asset.OriginalPartOrigin)
                         .Where(originalPartOrigin => originalPartOrigin != null).FirstOrDefault();
 
@@ -240,7 +239,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                 "Template_" + generator.GetNext(),
                 new GenerationKeyTemplatePointer(
                     transferableContext.transferableGenerationKey,
-                    TransferableGroupEditableTemplateType.EditableVRM,
+                    TransferableGroupEditableTemplateType.Mesh,
                     tempPreset
                 )
             );

@@ -1,15 +1,10 @@
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common;
 using CyveZo.TransferableGenerator.EditableElement;
-using CyveZo.TransferableGenerator.LocalizationTextPackage;
-using CyveZo.MaterialDataUtil;
 using CyveZo.Protobuf;
 using CyveZo.TransferableGenerator.Definition;
-using CyveZo.TransferableGenerator.EditTargetTemplatePreset;
-using CyveZo.MaterialDataUtil.Binding;
-using CyveZo.DataGenerator.SearchableLocalizationTextPackage;
-using CyveZo.TransferableGenerator.GenerationKey;
 using CyveZo.Common.TransferableTypes;
+using Material = CyveZo.Common.SpecificTypes.Material;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {

@@ -12,6 +12,7 @@ using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Restorable;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
+using PartGroup = CyveZo.Common.SpecificTypes.PartGroup;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {
@@ -359,7 +360,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             // Takes the origin from the first user-status part that has one; First throws if none
             // does.
             specificCollection.Addition.Skeleton.PartOrigin = partGroup.PartOverrides.Values
-                .Where(partOverride => partOverride.Status == PartOverrideStatus.User)
+                .Where(partOverride => partOverride.Status == PartOverrideStatus.Override)
                 .Select(partOverride => partOverride.OverridePart.Asset.OriginalPartOrigin)
                 .First(originalPartOrigin => originalPartOrigin != null);
 
@@ -368,7 +369,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             transferableContext.transferableGroupContext.pointerCollector.Add(
                 $"Template_{reproductiveRandomIdGenerator.GetNext()}",
                 new TransferableTypeTemplatePointer(transferableContext.transferableType,
-                    TransferableGroupEditableTemplateType.Clothing, templatePointerCollector));
+                    TransferableGroupEditableTemplateType.Glasses, templatePointerCollector));
             return specificCollection;
         }
 

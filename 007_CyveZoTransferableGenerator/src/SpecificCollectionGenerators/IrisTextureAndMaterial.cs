@@ -1,12 +1,15 @@
 using CyveZo.Common;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
-using TransferableType = CyveZo.TransferableGenerator.EditableElement.TransferableType;
 using ReproductiveRandomIdGenerator = CyveZo.Common.ReproductiveRandomIdGenerator;
+using ColorOverlayModifier = CyveZo.Common.SpecificTypes.ColorOverlayModifier;
+using SpecificCollection = CyveZo.Common.SpecificTypes.SpecificCollection;
+using Texture = CyveZo.Common.SpecificTypes.Texture;
+using TextureModifier = CyveZo.Common.SpecificTypes.TextureModifier;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {
@@ -216,7 +219,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                         new ColorOverlayModifier
                         {
                             OverlayColorId = leftOverlayColorId,
-                            CompositionMode = CompositionMode.WithAlpha,
+                            CompositionMode = CompositionMode.CompositionNormal,
                             Clipping = true,
                             Area = new UnityEngine.Rect(0, 0, .5f, 1),
                         }),
@@ -227,7 +230,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                         new ColorOverlayModifier
                         {
                             OverlayColorId = rightOverlayColorId,
-                            CompositionMode = CompositionMode.WithAlpha,
+                            CompositionMode = CompositionMode.CompositionNormal,
                             Clipping = true,
                             Area = new UnityEngine.Rect(.5f, 0, .5f, 1),
                         })

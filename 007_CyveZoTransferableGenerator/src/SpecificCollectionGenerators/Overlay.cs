@@ -1,7 +1,6 @@
 using CyveZo.Common.SpecificTypes;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
-using TransferableType = CyveZo.TransferableGenerator.EditableElement.TransferableType;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {

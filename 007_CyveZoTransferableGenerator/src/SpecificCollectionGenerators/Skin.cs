@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Common.SpecificTypes.Material;
+using static CyveZo.Common.SpecificTypes.Material;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.Protobuf;
 using CyveZo.TransferableGenerator.EditableElement;
-using TransferableType = CyveZo.TransferableGenerator.EditableElement.TransferableType;
+using Texture = CyveZo.Common.SpecificTypes.Texture;
 
 namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 {

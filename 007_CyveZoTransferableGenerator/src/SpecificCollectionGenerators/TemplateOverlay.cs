@@ -1,6 +1,5 @@
 using CyveZo.Common;
 using CyveZo.Common.TransferableTypes;
-using CyveZo.LowLevel;
 using CyveZo.Protobuf;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.EditableElement;
@@ -151,7 +150,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
         "Template_" + reproductiveRandomIdGenerator.GetNext (),
         new GenerationKeyTemplatePointer (
           transferableContext.transferableGenerationKey,
-          TransferableGroupEditableTemplateType.Accessory,
+          TransferableGroupEditableTemplateType.Overlay,
           templatePointerCollector));
 
       return collection;

@@ -6,6 +6,7 @@ using CyveZo.AssetStorage;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Protobuf;
+using AssetHeader = CyveZo.Common.AssetTypes.AssetHeader;
 
 
 namespace CyveZo.DataGenerator.AssetStorage

@@ -26,7 +26,7 @@ namespace UnityEngine
         public static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json)) return null;
-            var obj = Activator.CreateInstance(type, true);
+            var obj = Create(type);
             Fill(obj, new Parser(json).ParseValue() as Dictionary<string, object> ?? throw new ArgumentException("JSON parse error: a JSON object was expected."), 0);
             return obj;
         }
@@ -89,7 +89,7 @@ namespace UnityEngine
                 if (i > 0) Indent(sb, pretty, depth);
                 sb.Append(']');
             }
-            else WriteObject(sb, v ?? Activator.CreateInstance(type, true), pretty, depth);
+            else WriteObject(sb, v ?? Create(type), pretty, depth);
         }
         static void WriteString(StringBuilder sb, string s)
         {
@@ -134,10 +134,16 @@ namespace UnityEngine
                 return l;
             }
             if (!(v is Dictionary<string, object> dict) || depth > MaxDepth) return current;
-            var obj = current ?? Activator.CreateInstance(type, true);
+            var obj = current ?? Create(type);
             Fill(obj, dict, depth);
             return obj;
         }
+
+        // Like the engine, a class without a parameterless constructor is made without running one.
+        static object Create(Type type) =>
+            type.IsValueType || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 
         sealed class Num
         {
