@@ -290,7 +290,7 @@ namespace CyveZo.Plugin
             }
 
             // Morph targets are applied before skinning so that they act in bind space.
-            BlendShapeUtil.BakeInplace(body_uncached, blendShapeValues.Body, this.buffer.blendShapedVertices);
+            BlendShapeUtil.BakeInplace<ResolvedMesh, ResolvedBoneId>(body_uncached, blendShapeValues.Body, this.buffer.blendShapedVertices, null, null);
             var body_blendShaped = body_uncached.ShallowClone();
             body_blendShaped.Vertices = this.buffer.blendShapedVertices;
             BlendShapeUtil.BakeFringeInplace(weldFringe.MeshFringe, blendShapeValues.Body, this.buffer.blendShapedFringeVertices);

@@ -10,31 +10,31 @@ namespace CyveZo.Common.AssetTypes
     static class PartSubCategoryExtension
     {
         /// <summary>
-        /// Brow, eyelash, lower hair and clothing share the Body material, while facial skin gets
+        /// Body parts, clothing and shoes share the Body material, while the face gets
         /// its own Face material.
         /// </summary>
         public static PartMaterialCategory GetMaterialCategory(this PartSubCategory subCategory)
         {
             switch (subCategory)
             {
-                case PartSubCategory.FrontHair:
-                case PartSubCategory.SideHair:
+                case PartSubCategory.Hair:
+                case PartSubCategory.BaseHair:
                     return PartMaterialCategory.Hair;
-                case PartSubCategory.FacialSkin:
+                case PartSubCategory.Face:
                     return PartMaterialCategory.Face;
-                case PartSubCategory.TopMedium:
-                case PartSubCategory.TopLong:
-                case PartSubCategory.OnePiece:
-                case PartSubCategory.TopSkin:
-                case PartSubCategory.BottomMedium:
-                case PartSubCategory.BottomLong:
-                case PartSubCategory.Skirt:
-                case PartSubCategory.Socks:
-                case PartSubCategory.Brow:
-                case PartSubCategory.Eyelash:
-                case PartSubCategory.LowerHair:
+                case PartSubCategory.Body:
+                case PartSubCategory.Foot:
+                case PartSubCategory.Hand:
+                case PartSubCategory.Head:
+                case PartSubCategory.ClothingTops:
+                case PartSubCategory.ClothingBottoms:
+                case PartSubCategory.Shoes:
                     return PartMaterialCategory.Body;
-                case PartSubCategory.Accessory:
+                case PartSubCategory.AccessoryHead:
+                case PartSubCategory.AccessoryFace:
+                case PartSubCategory.AccessoryNeck:
+                case PartSubCategory.AccessoryHand:
+                case PartSubCategory.AccessoryLeg:
                     return PartMaterialCategory.Accessory;
                 default:
                     // Any sub-category not listed here throws, so a new enum value must be added
@@ -44,30 +44,30 @@ namespace CyveZo.Common.AssetTypes
         }
 
         /// <summary>
-        /// The physics grouping differs from the material grouping: tops, bottoms, skirts and
-        /// accessories move as Clothing, while skin, socks, brows and eyelashes move as Body.
+        /// The physics grouping differs from the material grouping: tops, bottoms, shoes and
+        /// accessories move as Clothing, while the face and body parts move as Body.
         /// </summary>
         public static PartSpringBoneCategory GetSpringBoneCategory(this PartSubCategory subCategory)
         {
             switch (subCategory)
             {
-                case PartSubCategory.FrontHair:
-                case PartSubCategory.SideHair:
+                case PartSubCategory.Hair:
+                case PartSubCategory.BaseHair:
                     return PartSpringBoneCategory.Hair;
-                case PartSubCategory.FacialSkin:
-                case PartSubCategory.TopSkin:
-                case PartSubCategory.Brow:
-                case PartSubCategory.Eyelash:
-                case PartSubCategory.LowerHair:
-                case PartSubCategory.Socks:
+                case PartSubCategory.Face:
+                case PartSubCategory.Body:
+                case PartSubCategory.Foot:
+                case PartSubCategory.Hand:
+                case PartSubCategory.Head:
                     return PartSpringBoneCategory.Body;
-                case PartSubCategory.TopMedium:
-                case PartSubCategory.TopLong:
-                case PartSubCategory.OnePiece:
-                case PartSubCategory.BottomMedium:
-                case PartSubCategory.BottomLong:
-                case PartSubCategory.Skirt:
-                case PartSubCategory.Accessory:
+                case PartSubCategory.ClothingTops:
+                case PartSubCategory.ClothingBottoms:
+                case PartSubCategory.Shoes:
+                case PartSubCategory.AccessoryHead:
+                case PartSubCategory.AccessoryFace:
+                case PartSubCategory.AccessoryNeck:
+                case PartSubCategory.AccessoryHand:
+                case PartSubCategory.AccessoryLeg:
                     return PartSpringBoneCategory.Clothing;
                 default:
                     throw new InvalidOperationException($"Unknown ClothingSubCategory {subCategory}");

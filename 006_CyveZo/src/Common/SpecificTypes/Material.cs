@@ -152,7 +152,7 @@ namespace CyveZo.Common.SpecificTypes
 
                     textureParameterOverride.SetGlobalResourceOverrideId(globalResourceId);
                 }
-                else if (pair.Value.Type == VRoid.MaterialTextureParameterReferenceType.General)
+                else if (pair.Value.Type == VRoid.MaterialTextureParameterReferenceType.None)
                 {
                     textureParameterOverride.SetDefault();
                 }

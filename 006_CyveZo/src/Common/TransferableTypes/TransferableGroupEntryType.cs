@@ -10,5 +10,12 @@ namespace CyveZo.Common.TransferableTypes
         Clear,
         ClearByResourceName,
         RecommendedTransferableGroup,
+        // Tested for by callers; the saved entry (its oneof) holds none of these, so no entry has them.
+        Texture,
+        Configuration,
+        Reference2D,
+        Reference3D,
+        EmbeddedStructuredMesh,
+        PolyBrushCage,
     }
 }

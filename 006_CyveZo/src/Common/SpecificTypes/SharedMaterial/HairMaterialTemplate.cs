@@ -164,7 +164,7 @@ namespace CyveZo.Common.SpecificTypes.SharedMaterial
 						new ColorOverlayModifier()
 						{
 							OverlayColorId = overlayColorId,
-							CompositionMode = CompositionMode.Multiply,
+							CompositionMode = CompositionMode.CompositionMultiply,
 							Clipping = true,
 							Area = new Rect(0.0f, 0.0f, 1.0f, 1.0f),
 						}

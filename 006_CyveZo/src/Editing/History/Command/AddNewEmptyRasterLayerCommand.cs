@@ -47,7 +47,7 @@ namespace CyveZo.Editing.History.Command
             var parameterSet = new LayerTreeParameterSet
             {
                 Name = newName,
-                CompositionMode = CompositionMode.Normal,
+                CompositionMode = CompositionMode.CompositionNormal,
                 Opacity = 1.0f,
                 Visibility = true
             };

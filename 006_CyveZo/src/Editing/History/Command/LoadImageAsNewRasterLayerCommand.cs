@@ -66,7 +66,7 @@ namespace CyveZo.Editing.History.Command
             var layerTree = InactiveLayerTree.CreateRasterLayer(nodeId, new LayerTreeParameterSet
             {
                 Name = "Layer",
-                CompositionMode = CompositionMode.Normal,
+                CompositionMode = CompositionMode.CompositionNormal,
                 Opacity = 1,
                 Visibility = true
             }, rasterLayer);

@@ -9,6 +9,7 @@ using CyveZo.Common.Types.Serializable;
 using CyveZo.Protobuf;
 using CyveZo.Common;
 using Vector3 = UnityEngine.Vector3;
+using VRMSpringBoneColliderGroup = VRM.VRMSpringBoneColliderGroup;
 
 namespace CyveZo.ModelIR.Attachment.Unity
 {

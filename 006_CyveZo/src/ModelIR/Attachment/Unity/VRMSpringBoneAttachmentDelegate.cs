@@ -143,7 +143,7 @@ namespace CyveZo.ModelIR.Attachment.Unity
             colliderGroups = new List<ColliderGroupEntry>();
             foreach (var colliderGroup in settings.ColliderGroups)
             {
-                var boneTransform = rootBone.FindRecursive(colliderGroup.AttachedBoneName.ToResolvedAdditional(transferableId).Value);
+                var boneTransform = TransformUtil.FindRecursive(rootBone, colliderGroup.AttachedBoneName.ToResolvedAdditional(transferableId).Value);
 
                 if (boneTransform == null)
                 {
@@ -194,8 +194,8 @@ namespace CyveZo.ModelIR.Attachment.Unity
 
             // With ErrorReduction the center is always the "Root" transform and CenterId is
             // ignored; both paths share one cache slot.
-            vrmSpringBone.m_center = this.ErrorReduction ? rootBone.FindRecursiveWithCache("Root", ref this.centerCache) :
-                rootBone.FindRecursiveWithCache(springBoneSettings.CenterId, ref this.centerCache);
+            vrmSpringBone.m_center = this.ErrorReduction ? TransformUtil.FindRecursiveWithCache(rootBone, "Root", ref this.centerCache) :
+                TransformUtil.FindRecursiveWithCache(rootBone, springBoneSettings.CenterId, ref this.centerCache);
 
             // The cache is reallocated only when the count changes, so per-index cached transforms
             // survive rebuilds with the same bone list.
@@ -205,7 +205,7 @@ namespace CyveZo.ModelIR.Attachment.Unity
             }
 
             vrmSpringBone.RootBones = springBoneSettings.RootBonesId.Select((name, i) =>
-                rootBone.FindRecursiveWithCache(name.ToResolvedAdditional(this.transferableId).Value, ref this.rootBonesCache[i])).ToList();
+                TransformUtil.FindRecursiveWithCache(rootBone, name.ToResolvedAdditional(this.transferableId).Value, ref this.rootBonesCache[i])).ToList();
 
             // スケールが1のときは, hitRadiusに設定した値が半径として使用されるが, スケールが小さくなるほど, 半径が0に近づく.
             // つまり, hitRadiusの値に応じてスケールを上げるほど, hitRadiusの変化を小さくできる.

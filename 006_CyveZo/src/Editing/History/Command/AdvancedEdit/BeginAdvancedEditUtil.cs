@@ -101,7 +101,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 				var converted = bitmapConverter(size, rawBytes);
 				var baseImage = new InactiveRasterLayer(size, converted, Common.Revision.Revision.FirstModified);
 				var layerGroup = new InactiveLayerGroup();
-				var layerParameterSet = new LayerTreeParameterSet { Name = defaultLayerName, CompositionMode = Protobuf.Specifics.CompositionMode.Normal, Opacity = 1, Visibility = true };
+				var layerParameterSet = new LayerTreeParameterSet { Name = defaultLayerName, CompositionMode = Protobuf.Specifics.CompositionMode.CompositionNormal, Opacity = 1, Visibility = true };
 				layerGroup.Children.Add(InactiveLayerTree.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerParameterSet, baseImage));
 				var editableImage = new EditableImage(size, layerGroup, false);
 				image.SetEditableImage(editableImage);
@@ -151,7 +151,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 				var converted = bitmapConverter(size, rawBytes);
 				var baseImage = new InactiveRasterLayer(size, converted, Common.Revision.Revision.FirstModified);
 				var layerGroup = new InactiveLayerGroup();
-				var layerParameterSet = new LayerTreeParameterSet { Name = defaultLayerName, CompositionMode = Protobuf.Specifics.CompositionMode.Normal, Opacity = 1, Visibility = true };
+				var layerParameterSet = new LayerTreeParameterSet { Name = defaultLayerName, CompositionMode = Protobuf.Specifics.CompositionMode.CompositionNormal, Opacity = 1, Visibility = true };
 				layerGroup.Children.Add(InactiveLayerTree.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerParameterSet, baseImage));
 				var newEditableImage = new EditableImage(size, layerGroup, false);
 				image.SetEditableImage(newEditableImage);
