@@ -1,4 +1,3 @@
-using Mux.Markup.Extra;
 using UnityEngine;
 
 namespace MilaBex.UI

@@ -255,11 +255,11 @@ namespace MilaBex.UI
         /// The language is read on every access, so a binding gets the right image only after
         /// PropertyChanged fires. Any language other than Japanese falls back to the English image.
         /// </summary>
-        public Sprite TutorialThumbnailA => EditorOptionManager.Instance.EditorOption.Preference.languageMode != Option.LanguageMode.Japanese ? _tutorialThumbnailEnA : _tutorialThumbnailJaA;
+        public Sprite TutorialThumbnailA => EditorOptionManager.Instance.EditorOption.Preference.languageMode != LanguageMode.Ja ? _tutorialThumbnailEnA : _tutorialThumbnailJaA;
         /// <summary>
         /// Follows the same language rule as TutorialThumbnailA.
         /// </summary>
-        public Sprite TutorialThumbnailB => EditorOptionManager.Instance.EditorOption.Preference.languageMode != Option.LanguageMode.Japanese ? _tutorialThumbnailEnB : _tutorialThumbnailJaB;
+        public Sprite TutorialThumbnailB => EditorOptionManager.Instance.EditorOption.Preference.languageMode != LanguageMode.Ja ? _tutorialThumbnailEnB : _tutorialThumbnailJaB;
 
         //Texture2D
         [SerializeField]

@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
-using Mux.Markup;
 using MilaBex.UI.Messages;
 using UnityEngine;
-using Mux.Markup.Extra;
 
 namespace MilaBex.UI
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mux.Markup.Animation;
 using UnityEngine;
 
 namespace MilaBex.UI

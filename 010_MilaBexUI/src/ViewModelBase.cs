@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using Mux.Markup.Extra;
 using MilaBex.UI;
 
 namespace MilaBex.UI

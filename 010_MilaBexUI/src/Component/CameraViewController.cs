@@ -18,7 +18,7 @@ namespace MilaBex.UI.Component
         
         public UnityEvent onRetargeted = new UnityEvent();
 
-        private MultipleRenderTextureCamera? _sourceCamera;
+        private GenericCamera.MultipleRenderTextureCamera? _sourceCamera;
         private CameraGroup? _instantiatedCamera;
         private Camera? _sourceUnityCamera;
         [SerializeField]
@@ -35,7 +35,7 @@ namespace MilaBex.UI.Component
             }
         }
 
-        public MultipleRenderTextureCamera? sourceCamera
+        public GenericCamera.MultipleRenderTextureCamera? sourceCamera
         {
             get
             {

@@ -311,7 +311,7 @@ namespace MilaBex.UI.Component
                 GetOrAddComponent<GraphicRaycaster>(blocker);
             }
 
-            Image blockerImage = blocker.AddComponent<Image>();
+            UnityEngine.UI.Image blockerImage = blocker.AddComponent<UnityEngine.UI.Image>();
             // A clear Image is still a raycast target, so it takes clicks without showing
             // anything.
             blockerImage.color = Color.clear;
@@ -325,7 +325,7 @@ namespace MilaBex.UI.Component
             GameObject.Destroy(blocker);
         }
 
-        static T GetOrAddComponent<T>(GameObject go) where T : Component
+        static T GetOrAddComponent<T>(GameObject go) where T : UnityEngine.Component
         {
             T comp = go.GetComponent<T>();
             if (!comp)

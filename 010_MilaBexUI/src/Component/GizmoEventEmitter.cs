@@ -1,4 +1,4 @@
-using EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using UnityEngine;
 using UnityEngine.Events;
 using MilaBex.UI.View;
@@ -36,7 +36,7 @@ namespace MilaBex.UI.Component
         {
             // Capturing with propagation on lets drag events keep reaching this object after the
             // pointer goes down on it.
-            captureInfo = new CaptureInfo(propagateWhenDragged: true);
+            captureInfo = new CaptureInfo(true);
             OnPointerDown3DEvent?.Invoke(Constraint, pointerInfo);
         }
 

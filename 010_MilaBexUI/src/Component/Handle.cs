@@ -1,4 +1,4 @@
-using EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -20,7 +20,7 @@ namespace MilaBex.UI.Component
         {
             // Pointer down raises no event; it only claims the capture so that later drag events
             // arrive here.
-            captureInfo = new CaptureInfo(propagateWhenDragged: true);
+            captureInfo = new CaptureInfo(true);
         }
 
         public void OnPointerEnter3D(PointerInfo pointerInfo)

@@ -1,4 +1,4 @@
-using EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using UnityEngine;
 using UnityEngine.Events;
 

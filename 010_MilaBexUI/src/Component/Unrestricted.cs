@@ -10,7 +10,7 @@ namespace MilaBex.UI.Component
     {
         protected sealed override void InitializeBodyInMainThread()
         {
-            Body.movementType = ScrollRect.MovementType.Unrestricted;
+            Body.movementType = UnityEngine.UI.ScrollRect.MovementType.Unrestricted;
         }
     }
 }

@@ -1,4 +1,3 @@
-using static VRoid.Common.UI.ColorSchemes;
 
 namespace MilaBex.UI.EditorOption
 {

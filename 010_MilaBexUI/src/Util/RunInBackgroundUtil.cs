@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 
 using UnityEngine;
-using UnityEngine.PlayerLoop;
 
 using CyveZo.Common;
 

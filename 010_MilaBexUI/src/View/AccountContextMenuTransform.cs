@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Mux.Markup;
 using UnityEngine.UI;
 using Xamarin.Forms;
-using Mux.Markup.Animation;
 
 namespace MilaBex.UI.View
 {

@@ -1,5 +1,4 @@
 using Mux.Markup;
-using Mux.Markup.Animation;
 using Xamarin.Forms;
 
 namespace MilaBex.UI.View {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xamarin.Forms;
 using MilaBex.UI.Component;
 using MilaBex.UI.GenericCamera;
-using MilaBex.UI.GenericCamera.View;
+using MultipleRenderTextureCamera = MilaBex.UI.GenericCamera.MultipleRenderTextureCamera;
 
 namespace MilaBex.UI.View
 {
@@ -45,12 +45,12 @@ namespace MilaBex.UI.View
         public RenderTexture Texture => (RenderTexture)GetValue(TextureProperty);
 
         public static readonly BindableProperty EventSystem3DProperty =
-            CreateBindableBodyProperty<EventSystem3D>(nameof(EventSystem3D), typeof(CameraViewController<T>),
+            CreateBindableBodyProperty<Component.EventSystem3D>(nameof(EventSystem3D), typeof(CameraViewController<T>),
                 (body, value) => body.EventSystem3D = value, null, BindingMode.OneWay);
 
-        public EventSystem3D EventSystem3D
+        public Component.EventSystem3D EventSystem3D
         {
-            get => (EventSystem3D) GetValue(EventSystem3DProperty);
+            get => (Component.EventSystem3D) GetValue(EventSystem3DProperty);
             set => SetValue(EventSystem3DProperty, value);
         }
 

@@ -60,7 +60,6 @@ namespace MilaBex.UI.View
 			BindingMode.OneWay,
 			defaultValueCreator: bindable => new Sized());
 
-		private RectTransform _eyedropperButtonRectTransform;
 		private bool _isColorUpdateCallbackRunning;
 
 		public Color Color

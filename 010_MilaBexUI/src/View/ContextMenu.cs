@@ -10,6 +10,7 @@ using MilaBex.UI.Component;
 using Mux.Markup;
 using Xamarin.Forms;
 using Object = UnityEngine.Object;
+using RectTransform = UnityEngine.RectTransform;
 
 namespace MilaBex.UI.View
 {

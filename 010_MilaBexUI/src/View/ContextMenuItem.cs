@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using MilaBex.UI.Component;
 using UnityEngine.UI;
 using UnityEngine;
+using Button = UnityEngine.UI.Button;
 
 namespace MilaBex.UI.View
 {
@@ -12,11 +13,11 @@ namespace MilaBex.UI.View
     /// </summary>
     public class ContextMenuItem : Mux.Markup.Component<MilaBex.UI.Component.ContextMenuItem>
     {
-        public static readonly BindableProperty TextProperty = CreateBindableBodyProperty<Text>(nameof(Text), typeof(ContextMenuItem), (body, value) => body.text = value, defaultBindingMode: BindingMode.OneWay);
-        public Text Text { get => (Text)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+        public static readonly BindableProperty TextProperty = CreateBindableBodyProperty<UnityEngine.UI.Text>(nameof(Text), typeof(ContextMenuItem), (body, value) => body.text = value, defaultBindingMode: BindingMode.OneWay);
+        public UnityEngine.UI.Text Text { get => (UnityEngine.UI.Text)GetValue(TextProperty); set => SetValue(TextProperty, value); }
 
-        public static readonly BindableProperty ShortcutTextProperty = CreateBindableBodyProperty<Text>(nameof(ShortcutText), typeof(ContextMenuItem), (body, value) => body.shortcutText = value, defaultBindingMode: BindingMode.OneWay);
-        public Text ShortcutText { get => (Text)GetValue(ShortcutTextProperty); set => SetValue(ShortcutTextProperty, value); }
+        public static readonly BindableProperty ShortcutTextProperty = CreateBindableBodyProperty<UnityEngine.UI.Text>(nameof(ShortcutText), typeof(ContextMenuItem), (body, value) => body.shortcutText = value, defaultBindingMode: BindingMode.OneWay);
+        public UnityEngine.UI.Text ShortcutText { get => (UnityEngine.UI.Text)GetValue(ShortcutTextProperty); set => SetValue(ShortcutTextProperty, value); }
 
         public static readonly BindableProperty IsRedProperty = CreateBindableBodyProperty<bool>(nameof(IsRed), typeof(ContextMenuItem), (body, value) => body.isRed = value, defaultValue: false, defaultBindingMode: BindingMode.OneWay);
         public bool IsRed { get => (bool)GetValue(IsRedProperty); set => SetValue(IsRedProperty, value); }

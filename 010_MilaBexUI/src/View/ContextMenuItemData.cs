@@ -4,7 +4,7 @@ using Mux.Markup.UI;
 using UnityEngine;
 using Xamarin.Forms;
 using System.Collections.Immutable;
-using Mux.Markup.Animation;
+using RectTransform = UnityEngine.RectTransform;
 
 namespace MilaBex.UI.View
 {

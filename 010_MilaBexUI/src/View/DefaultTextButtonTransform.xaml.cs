@@ -1,5 +1,4 @@
 using Mux.Markup;
-using Mux.Markup.Data;
 using MilaBex.UI.Component;
 using UnityEngine;
 using UnityEngine.UI;

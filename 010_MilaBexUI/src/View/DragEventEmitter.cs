@@ -1,7 +1,7 @@
 using Mux.Markup;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using MilaBex.UI.Component;
+using static MilaBex.UI.Component.PointerEventEmitter;
 
 namespace MilaBex.UI.View
 {

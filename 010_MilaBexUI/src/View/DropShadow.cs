@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace MilaBex.UI.View
 {
-    public class DropShadow : Behaviour<Shadow>
+    public class DropShadow : Behaviour<UnityEngine.UI.Shadow>
     {
         /// <summary>
         /// Defaults to black at 10% alpha, a faint shadow.

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using Xamarin.Forms;
-using Mux.Markup.Data;
 using MilaBex.UI.Component;
 using Mux.Markup;
 

@@ -2,7 +2,7 @@ using System;
 using Mux.Markup;
 using UnityEngine;
 using UnityEngine.Events;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using Xamarin.Forms;
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Mux.Markup;
 using UnityEngine;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.GenericCamera;
 using Xamarin.Forms;
 

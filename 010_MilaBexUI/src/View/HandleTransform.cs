@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using MilaBex.UI.Component;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.GenericCamera;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,7 +5,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using Font = UnityEngine.Font;
 using RectTransform = Mux.Markup.RectTransform;
-using Mux.Util;
 using UnityEngine;
 using MilaBex.UI.Component;
 using System.Collections.Concurrent;

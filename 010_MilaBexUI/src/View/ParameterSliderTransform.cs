@@ -1,5 +1,4 @@
 using Mux.Markup;
-using Mux.Util;
 using System;
 using UnityEngine;
 using Xamarin.Forms;

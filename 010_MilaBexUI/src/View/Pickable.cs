@@ -2,7 +2,7 @@ using UnityEngine.Events;
 using MilaBex.UI.Component;
 using Mux.Markup;
 using Xamarin.Forms;
-using MilaBex.UI.Component.EventSystem3D;
+using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.UI.View
 {

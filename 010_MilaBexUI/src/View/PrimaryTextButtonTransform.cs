@@ -1,6 +1,3 @@
-using MilaBex.UI.BindableResourcesFields;
-using MilaBex.UI.ColorSetFields;
-using MilaBex.UI.ViewModel;
 using Xamarin.Forms.Xaml;
 
 namespace MilaBex.UI.View

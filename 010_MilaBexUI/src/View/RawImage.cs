@@ -1,4 +1,3 @@
-using MilaBex.UI.ResourceGetter;
 
 namespace MilaBex.UI.View
 {
@@ -9,7 +8,7 @@ namespace MilaBex.UI.View
     {
         public RawImage()
         {
-            Material = StaticResources.MilaBexUIDefaultMaterial;
+            Material = StaticResources.VRoidUIDefaultMaterial;
         }
     }
 }

@@ -1,7 +1,5 @@
 using Mux.Markup;
 using UnityEngine;
-using MilaBex.UI.ColorSetFields;
-using MilaBex.UI.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Color = UnityEngine.Color;
@@ -9,7 +7,7 @@ using Extensions = Xamarin.Forms.Xaml.Extensions;
 
 namespace MilaBex.UI.View
 {
-    public sealed partial class SelectColorWellTransform : RectTransform
+    public sealed partial class SelectColorWellTransform : Mux.Markup.RectTransform
     {
         public static readonly BindableProperty SingleColorPaletteProperty = BindableProperty.Create("SingleColorPalette", typeof(SingleColorPaletteTransform), typeof(SelectColorWellTransform), null, BindingMode.TwoWay);
 

@@ -6,8 +6,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using MilaBex.UI.Component;
 using MilaBex.UI.Util;
-using MilaBex.UI.Widget;
-using MilaBex.UI.Window;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -9,7 +9,7 @@ using RectTransform = Mux.Markup.RectTransform;
 
 namespace MilaBex.UI.View
 {
-internal sealed partial class SingleColorBarTransform : RectTransform
+public sealed partial class SingleColorBarTransform : RectTransform
 {
 	/// <summary>
 	/// カラープレビュー（16進数コードの数字と色が表示されたボタン）を表示するか。

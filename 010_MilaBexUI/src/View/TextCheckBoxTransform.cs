@@ -1,6 +1,3 @@
-using VRoid.FoundationUnity;
-using MilaBex.UI.Binding;
-using MilaBex.UI.ViewModel;
 using Mux;
 using Mux.Markup;
 using System.Collections.Immutable;

@@ -1,6 +1,3 @@
-using VRoid.FoundationUnity;
-using MilaBex.UI.Binding;
-using MilaBex.UI.ViewModel;
 using Mux;
 using Mux.Markup;
 using System;
@@ -221,7 +218,7 @@ namespace MilaBex.UI.View
         /// </summary>
         void OnSelect(BaseEventData e)
         {
-            SetBinding(FocusRingColorProperty, ViewModelBase.CreateColorBinding(nameof(global::MilaBex.UI.ViewModel.ColorSet.CaldatraBlueFade40)));
+            SetBinding(FocusRingColorProperty, ViewModelBase.CreateColorBinding(nameof(global::MilaBex.UI.ColorSet.CaldatraBlueFade40)));
         }
         void OnDeselect(BaseEventData e)
         {

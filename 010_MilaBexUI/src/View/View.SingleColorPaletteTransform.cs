@@ -17,7 +17,7 @@ namespace MilaBex.UI.View
                 typeof(Color),
                 typeof(SingleColorPaletteTransform),
                 Color.magenta,
-                mode: BindingMode.TwoWay,
+                defaultBindingMode: BindingMode.TwoWay,
                 propertyChanging: null
             );
 

@@ -32,7 +32,7 @@ namespace MilaBex.UI.View
             typeof(Color),
             typeof(SnackbarTransform),
             Colors.White,
-            mode: BindingMode.OneWay
+            defaultBindingMode: BindingMode.OneWay
         );
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace MilaBex.UI.View
             typeof(float),
             typeof(SnackbarTransform),
             8f,
-            mode: BindingMode.OneWay
+            defaultBindingMode: BindingMode.OneWay
         );
 
         public static readonly BindableProperty PaddingHorizontalProperty =
@@ -53,7 +53,7 @@ namespace MilaBex.UI.View
                 typeof(float),
                 typeof(SnackbarTransform),
                 16f,
-                mode: BindingMode.OneWay
+                defaultBindingMode: BindingMode.OneWay
             );
 
         public SnackbarTransform() => InitializeComponent();

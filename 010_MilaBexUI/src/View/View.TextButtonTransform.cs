@@ -32,7 +32,7 @@ namespace MilaBex.UI.View
             typeof(ColorBlock),
             typeof(TextButtonTransform),
             ColorBlock.defaultColorBlock,
-            mode: BindingMode.OneWay
+            defaultBindingMode: BindingMode.OneWay
         );
 
         public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(
@@ -40,7 +40,7 @@ namespace MilaBex.UI.View
             typeof(int),
             typeof(TextButtonTransform),
             12,
-            mode: BindingMode.OneWay
+            defaultBindingMode: BindingMode.OneWay
         );
 
         /// <summary>

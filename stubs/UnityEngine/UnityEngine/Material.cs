@@ -109,6 +109,8 @@ namespace UnityEngine
         Vector4 ST(string name) => _textureST.TryGetValue(Shader.PropertyToID(name), out var v) ? v : new Vector4(1f, 1f, 0f, 0f);
         public void SetTextureScale(string name, Vector2 value) { var st = ST(name); _textureST[Shader.PropertyToID(name)] = new Vector4(value.x, value.y, st.z, st.w); }
         public void SetTextureOffset(string name, Vector2 value) { var st = ST(name); _textureST[Shader.PropertyToID(name)] = new Vector4(st.x, st.y, value.x, value.y); }
+        public void SetTextureScale(int nameID, Vector2 value) { var st = _textureST.TryGetValue(nameID, out var v) ? v : new Vector4(1, 1, 0, 0); _textureST[nameID] = new Vector4(value.x, value.y, st.z, st.w); }
+        public void SetTextureOffset(int nameID, Vector2 value) { var st = _textureST.TryGetValue(nameID, out var v) ? v : new Vector4(1, 1, 0, 0); _textureST[nameID] = new Vector4(st.x, st.y, value.x, value.y); }
         public Vector2 GetTextureScale(string name) { var st = ST(name); return new Vector2(st.x, st.y); }
         public Vector2 GetTextureOffset(string name) { var st = ST(name); return new Vector2(st.z, st.w); }
 

@@ -67,5 +67,6 @@ namespace UnityEngine.Networking
     {
         public static UnityWebRequest GetTexture(string uri) => GetTexture(uri, false);
         public static UnityWebRequest GetTexture(string uri, bool nonReadable) => new UnityWebRequest(uri) { downloadHandler = new DownloadHandlerTexture(!nonReadable) };
+        public static UnityWebRequest GetTexture(System.Uri uri, bool nonReadable) => GetTexture(uri.AbsoluteUri, nonReadable);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using Xamarin.Forms;
 
 namespace MilaBex.UI.Messages.BugReportDialog
 {

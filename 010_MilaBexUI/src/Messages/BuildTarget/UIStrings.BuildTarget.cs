@@ -1,5 +1,4 @@
 using System.Resources;
-using Xamarin.Forms;
 
 namespace MilaBex.UI.Messages.BuildTarget
 {

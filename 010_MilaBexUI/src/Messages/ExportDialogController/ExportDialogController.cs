@@ -3,8 +3,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using UnityEngine;
 using UnityEngine.Scripting;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using MilaBex.UI.Messages.ExportDialogController;
 using MilaBex.UI.Messages.ExportDialogController.Options;
 using MilaBex.UI.Messages.ExportDialogController.LicenseTypeDropDown;

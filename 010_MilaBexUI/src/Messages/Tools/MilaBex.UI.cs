@@ -2,8 +2,8 @@ namespace MilaBex.UI.Messages.Tools
 {
   public sealed class Tools
   {
-    public Messages.Tools.Transferable.Transferable Transferable { get; }
-    public Tools(Messages.Tools.Transferable.Transferable Transferable)
+    public global::MilaBex.UI.Messages.Tools.Transferable.Transferable Transferable { get; }
+    public Tools(global::MilaBex.UI.Messages.Tools.Transferable.Transferable Transferable)
     {
       this.Transferable = Transferable;
     }
@@ -14,13 +14,13 @@ namespace MilaBex.UI.Messages.Tools.Transferable
 {
   /// <summary>
   /// Groups the Transferable tool texts into a script-side branch and a view-side branch, following
-  /// the same split as Messages.UI.
+  /// the same split as global::MilaBex.UI.Messages.UI.
   /// </summary>
   public sealed class Transferable
   {
-    public Messages.Tools.Transferable.Scripts.Scripts Scripts { get; }
-    public Messages.Tools.Transferable.View.View View { get; }
-    public Transferable(Messages.Tools.Transferable.Scripts.Scripts Scripts, Messages.Tools.Transferable.View.View View)
+    public global::MilaBex.UI.Messages.Tools.Transferable.Scripts.Scripts Scripts { get; }
+    public global::MilaBex.UI.Messages.Tools.Transferable.View.View View { get; }
+    public Transferable(global::MilaBex.UI.Messages.Tools.Transferable.Scripts.Scripts Scripts, global::MilaBex.UI.Messages.Tools.Transferable.View.View View)
     {
       this.Scripts = Scripts;
       this.View = View;
@@ -36,11 +36,11 @@ namespace MilaBex.UI.Messages.Tools.Transferable.View
   /// </summary>
   public sealed class View
   {
-    public Messages.Tools.Transferable.View.FittingPanel.FittingPanel FittingPanel { get; }
-    public Messages.Tools.Transferable.View.GenerationPanel.GenerationPanel GenerationPanel { get; }
-    public Messages.Tools.Transferable.View.MigrationPanel.MigrationPanel MigrationPanel { get; }
-    public Messages.Tools.Transferable.View.SettingsPanel.SettingsPanel SettingsPanel { get; }
-    public View(Messages.Tools.Transferable.View.FittingPanel.FittingPanel FittingPanel, Messages.Tools.Transferable.View.GenerationPanel.GenerationPanel GenerationPanel, Messages.Tools.Transferable.View.MigrationPanel.MigrationPanel MigrationPanel, Messages.Tools.Transferable.View.SettingsPanel.SettingsPanel SettingsPanel)
+    public global::MilaBex.UI.Messages.Tools.Transferable.View.FittingPanel.FittingPanel FittingPanel { get; }
+    public global::MilaBex.UI.Messages.Tools.Transferable.View.GenerationPanel.GenerationPanel GenerationPanel { get; }
+    public global::MilaBex.UI.Messages.Tools.Transferable.View.MigrationPanel.MigrationPanel MigrationPanel { get; }
+    public global::MilaBex.UI.Messages.Tools.Transferable.View.SettingsPanel.SettingsPanel SettingsPanel { get; }
+    public View(global::MilaBex.UI.Messages.Tools.Transferable.View.FittingPanel.FittingPanel FittingPanel, global::MilaBex.UI.Messages.Tools.Transferable.View.GenerationPanel.GenerationPanel GenerationPanel, global::MilaBex.UI.Messages.Tools.Transferable.View.MigrationPanel.MigrationPanel MigrationPanel, global::MilaBex.UI.Messages.Tools.Transferable.View.SettingsPanel.SettingsPanel SettingsPanel)
     {
       this.FittingPanel = FittingPanel;
       this.GenerationPanel = GenerationPanel;
@@ -138,8 +138,8 @@ namespace MilaBex.UI.Messages.Tools.Transferable.Scripts
   /// </summary>
   public sealed class Scripts
   {
-    public Messages.Tools.Transferable.Scripts.View.View View { get; }
-    public Scripts(Messages.Tools.Transferable.Scripts.View.View View)
+    public global::MilaBex.UI.Messages.Tools.Transferable.Scripts.View.View View { get; }
+    public Scripts(global::MilaBex.UI.Messages.Tools.Transferable.Scripts.View.View View)
     {
       this.View = View;
     }

@@ -6,9 +6,9 @@ namespace MilaBex.UI.Messages.UI
   /// </summary>
   public sealed class UI
   {
-    public Messages.UI.Scripts.Scripts Scripts { get; }
-    public Messages.UI.View.View View { get; }
-    public UI(Messages.UI.Scripts.Scripts Scripts, Messages.UI.View.View View)
+    public global::MilaBex.UI.Messages.UI.Scripts.Scripts Scripts { get; }
+    public global::MilaBex.UI.Messages.UI.View.View View { get; }
+    public UI(global::MilaBex.UI.Messages.UI.Scripts.Scripts Scripts, global::MilaBex.UI.Messages.UI.View.View View)
     {
       this.Scripts = Scripts;
       this.View = View;
@@ -20,9 +20,9 @@ namespace MilaBex.UI.Messages.UI.View
 {
   public sealed class View
   {
-    public Messages.UI.View.AccountField.AccountField AccountField { get; }
-    public Messages.UI.View.ColorPicker.ColorPicker ColorPicker { get; }
-    public View(Messages.UI.View.AccountField.AccountField AccountField, Messages.UI.View.ColorPicker.ColorPicker ColorPicker)
+    public global::MilaBex.UI.Messages.UI.View.AccountField.AccountField AccountField { get; }
+    public global::MilaBex.UI.Messages.UI.View.ColorPicker.ColorPicker ColorPicker { get; }
+    public View(global::MilaBex.UI.Messages.UI.View.AccountField.AccountField AccountField, global::MilaBex.UI.Messages.UI.View.ColorPicker.ColorPicker ColorPicker)
     {
       this.AccountField = AccountField;
       this.ColorPicker = ColorPicker;
@@ -62,12 +62,12 @@ namespace MilaBex.UI.Messages.UI.Scripts
 {
   /// <summary>
   /// The Scripts branch mirrors the View branch, but its View type is a separate class from
-  /// Messages.UI.View.View.
+  /// global::MilaBex.UI.Messages.UI.View.View.
   /// </summary>
   public sealed class Scripts
   {
-    public Messages.UI.Scripts.View.View View { get; }
-    public Scripts(Messages.UI.Scripts.View.View View)
+    public global::MilaBex.UI.Messages.UI.Scripts.View.View View { get; }
+    public Scripts(global::MilaBex.UI.Messages.UI.Scripts.View.View View)
     {
       this.View = View;
     }
@@ -78,9 +78,9 @@ namespace MilaBex.UI.Messages.UI.Scripts.View
 {
   public sealed class View
   {
-    public Messages.UI.Scripts.View.AccountField.AccountField AccountField { get; }
-    public Messages.UI.Scripts.View.AccountFieldTransform.AccountFieldTransform AccountFieldTransform { get; }
-    public View(Messages.UI.Scripts.View.AccountField.AccountField AccountField, Messages.UI.Scripts.View.AccountFieldTransform.AccountFieldTransform AccountFieldTransform)
+    public global::MilaBex.UI.Messages.UI.Scripts.View.AccountField.AccountField AccountField { get; }
+    public global::MilaBex.UI.Messages.UI.Scripts.View.AccountFieldTransform.AccountFieldTransform AccountFieldTransform { get; }
+    public View(global::MilaBex.UI.Messages.UI.Scripts.View.AccountField.AccountField AccountField, global::MilaBex.UI.Messages.UI.Scripts.View.AccountFieldTransform.AccountFieldTransform AccountFieldTransform)
     {
       this.AccountField = AccountField;
       this.AccountFieldTransform = AccountFieldTransform;

@@ -1,5 +1,3 @@
-using Mux;
-using Mux.Markup;
 namespace MilaBex.UI.Messages.GUI.AvatarEditor {
     /// <summary>
     /// Root of the avatar editor's label tree. Every member is get-only and set once in the

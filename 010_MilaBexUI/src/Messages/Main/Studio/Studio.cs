@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mux;
 using MilaBex.UI.Messages.Main.Studio.Model;
 using MilaBex.UI.Messages.Main.Studio.Stage;
 using MilaBex.UI.Messages.Main.Studio.StageType;

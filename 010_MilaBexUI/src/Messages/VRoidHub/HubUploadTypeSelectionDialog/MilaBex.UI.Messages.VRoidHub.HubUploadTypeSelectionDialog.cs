@@ -1,4 +1,3 @@
-using Mux;
 using System.Runtime.CompilerServices;
 
 namespace MilaBex.UI.Messages.VRoidHub.HubUploadTypeSelectionDialog {

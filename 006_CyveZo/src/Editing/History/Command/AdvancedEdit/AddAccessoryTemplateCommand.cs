@@ -8,7 +8,6 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using static CyveZo.Editing.Context;
 using CyveZo.Restorable;
-using Algorithm = CyveZo.Common.Algorithm;
 using TransferableGroup = CyveZo.Common.TransferableTypes.TransferableGroup;
 using UncheckedTransferableGroup = CyveZo.Protobuf.Transferables.TransferableGroup;
 using UncheckedTransferable = CyveZo.Protobuf.Transferables.Transferable;

@@ -2,8 +2,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using UnityEngine;
 using UnityEngine.Scripting;
-using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using MilaBex.UI.Messages.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorViewModel;
 using MilaBex.UI.Messages.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorViewModel.PartCategory;
 using MilaBex.UI.Messages.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorViewModel.PartSubCategory;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Mux;
 using MilaBex.UI.Messages.Main.Studio.Stage.PhotoViewModel;
 using MilaBex.UI.Messages.Main.Studio.Stage.PostProcessParameter;
 using MilaBex.UI.Messages.Main.Studio.Stage.Progress;

@@ -1,5 +1,4 @@
 using System;
-using Mux;
 using UnityEngine;
 
 namespace MilaBex.UI.Messages.Main.View.AboutTransform

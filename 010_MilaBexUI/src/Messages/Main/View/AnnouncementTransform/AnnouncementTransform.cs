@@ -1,4 +1,3 @@
-using Mux;
 using UnityEngine;
 
 namespace MilaBex.UI.Messages.Main.View.AnnouncementTransform

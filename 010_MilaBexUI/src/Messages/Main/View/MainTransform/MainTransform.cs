@@ -1,4 +1,3 @@
-using Mux;
 using UnityEngine;
 using MilaBex.UI.Messages.Main.View.MainTransform.BundleDownloadConfirmation;
 using MilaBex.UI.Messages.Main.View.MainTransform.BundleDownloadRetry;

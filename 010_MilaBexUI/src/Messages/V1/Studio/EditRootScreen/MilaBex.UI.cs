@@ -7,25 +7,25 @@ namespace MilaBex.UI.Messages.V1.Studio.EditRootScreen
   /// </summary>
   public sealed class EditRootScreen
   {
-    public Messages.V1.Studio.EditRootScreen.AddClothingCustomItemDialog.AddClothingCustomItemDialog AddClothingCustomItemDialog { get; }
-    public Messages.V1.Studio.EditRootScreen.ApplyColorDialog.ApplyColorDialog ApplyColorDialog { get; }
-    public Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.ConfirmCustomItemSavingDialog ConfirmCustomItemSavingDialog { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.AddClothingCustomItemDialog.AddClothingCustomItemDialog AddClothingCustomItemDialog { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ApplyColorDialog.ApplyColorDialog ApplyColorDialog { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.ConfirmCustomItemSavingDialog ConfirmCustomItemSavingDialog { get; }
     /// <summary>
     /// A plain string that sits among nested dialog sections, so it is passed directly rather than
     /// wrapped in its own type.
     /// </summary>
     public string FailedToLoadCustomItemsMessage { get; }
-    public Messages.V1.Studio.EditRootScreen.ModelPresets.ModelPresets ModelPresets { get; }
-    public Messages.V1.Studio.EditRootScreen.NewlySavedCustomItemDialog.NewlySavedCustomItemDialog NewlySavedCustomItemDialog { get; }
-    public Messages.V1.Studio.EditRootScreen.PresetsSelector.PresetsSelector PresetsSelector { get; }
-    public Messages.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.SaveAsCustomItemDialog SaveAsCustomItemDialog { get; }
-    public Messages.V1.Studio.EditRootScreen.ViewModel.ViewModel ViewModel { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ModelPresets.ModelPresets ModelPresets { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.NewlySavedCustomItemDialog.NewlySavedCustomItemDialog NewlySavedCustomItemDialog { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.PresetsSelector.PresetsSelector PresetsSelector { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.SaveAsCustomItemDialog SaveAsCustomItemDialog { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ViewModel.ViewModel ViewModel { get; }
     /// <summary>
     /// Parameters are taken in alphabetical order, not in any order the screen uses. Because most
     /// of them share a type, swapping two arguments still compiles and silently puts the wrong text
     /// on the wrong dialog.
     /// </summary>
-    public EditRootScreen(Messages.V1.Studio.EditRootScreen.AddClothingCustomItemDialog.AddClothingCustomItemDialog AddClothingCustomItemDialog, Messages.V1.Studio.EditRootScreen.ApplyColorDialog.ApplyColorDialog ApplyColorDialog, Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.ConfirmCustomItemSavingDialog ConfirmCustomItemSavingDialog, string FailedToLoadCustomItemsMessage, Messages.V1.Studio.EditRootScreen.ModelPresets.ModelPresets ModelPresets, Messages.V1.Studio.EditRootScreen.NewlySavedCustomItemDialog.NewlySavedCustomItemDialog NewlySavedCustomItemDialog, Messages.V1.Studio.EditRootScreen.PresetsSelector.PresetsSelector PresetsSelector, Messages.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.SaveAsCustomItemDialog SaveAsCustomItemDialog, Messages.V1.Studio.EditRootScreen.ViewModel.ViewModel ViewModel)
+    public EditRootScreen(global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.AddClothingCustomItemDialog.AddClothingCustomItemDialog AddClothingCustomItemDialog, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ApplyColorDialog.ApplyColorDialog ApplyColorDialog, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.ConfirmCustomItemSavingDialog ConfirmCustomItemSavingDialog, string FailedToLoadCustomItemsMessage, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ModelPresets.ModelPresets ModelPresets, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.NewlySavedCustomItemDialog.NewlySavedCustomItemDialog NewlySavedCustomItemDialog, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.PresetsSelector.PresetsSelector PresetsSelector, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.SaveAsCustomItemDialog SaveAsCustomItemDialog, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ViewModel.ViewModel ViewModel)
     {
       this.AddClothingCustomItemDialog = AddClothingCustomItemDialog;
       this.ApplyColorDialog = ApplyColorDialog;
@@ -171,8 +171,8 @@ namespace MilaBex.UI.Messages.V1.Studio.EditRootScreen.ModelPresets
   /// </summary>
   public sealed class ModelPresets
   {
-    public Messages.V1.Studio.EditRootScreen.ModelPresets.TemporaryCustomItem.TemporaryCustomItem TemporaryCustomItem { get; }
-    public ModelPresets(Messages.V1.Studio.EditRootScreen.ModelPresets.TemporaryCustomItem.TemporaryCustomItem TemporaryCustomItem)
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ModelPresets.TemporaryCustomItem.TemporaryCustomItem TemporaryCustomItem { get; }
+    public ModelPresets(global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ModelPresets.TemporaryCustomItem.TemporaryCustomItem TemporaryCustomItem)
     {
       this.TemporaryCustomItem = TemporaryCustomItem;
     }
@@ -209,14 +209,14 @@ namespace MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDi
   {
     public string ContinueWithoutSave { get; }
     public string Description { get; }
-    public Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Export.Export Export { get; }
-    public Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Rename.Rename Rename { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Export.Export Export { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Rename.Rename Rename { get; }
     public string Title { get; }
     /// <summary>
     /// Export and Rename are nested objects, not strings. The caller must build them first, and
     /// passing null is not caught here.
     /// </summary>
-    public ConfirmCustomItemSavingDialog(string ContinueWithoutSave, string Description, Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Export.Export Export, Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Rename.Rename Rename, string Title)
+    public ConfirmCustomItemSavingDialog(string ContinueWithoutSave, string Description, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Export.Export Export, global::MilaBex.UI.Messages.V1.Studio.EditRootScreen.ConfirmCustomItemSavingDialog.Rename.Rename Rename, string Title)
     {
       this.ContinueWithoutSave = ContinueWithoutSave;
       this.Description = Description;
@@ -306,8 +306,8 @@ namespace MilaBex.UI.Messages.V1.Studio.Dialog
 {
   public sealed class Dialog
   {
-    public Messages.V1.Studio.Dialog.ViewModel.ViewModel ViewModel { get; }
-    public Dialog(Messages.V1.Studio.Dialog.ViewModel.ViewModel ViewModel)
+    public global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.ViewModel ViewModel { get; }
+    public Dialog(global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.ViewModel ViewModel)
     {
       this.ViewModel = ViewModel;
     }
@@ -322,11 +322,11 @@ namespace MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel
   /// </summary>
   public sealed class ViewModel
   {
-    public Messages.V1.Studio.Dialog.ViewModel.LanguageSettingViewModel.LanguageSettingViewModel LanguageSettingViewModel { get; }
-    public Messages.V1.Studio.Dialog.ViewModel.PreviewQualitySettingViewModel.PreviewQualitySettingViewModel PreviewQualitySettingViewModel { get; }
-    public Messages.V1.Studio.Dialog.ViewModel.SettingDialog.SettingDialog SettingDialog { get; }
-    public Messages.V1.Studio.Dialog.ViewModel.ThemeSettingViewModel.ThemeSettingViewModel ThemeSettingViewModel { get; }
-    public ViewModel(Messages.V1.Studio.Dialog.ViewModel.LanguageSettingViewModel.LanguageSettingViewModel LanguageSettingViewModel, Messages.V1.Studio.Dialog.ViewModel.PreviewQualitySettingViewModel.PreviewQualitySettingViewModel PreviewQualitySettingViewModel, Messages.V1.Studio.Dialog.ViewModel.SettingDialog.SettingDialog SettingDialog, Messages.V1.Studio.Dialog.ViewModel.ThemeSettingViewModel.ThemeSettingViewModel ThemeSettingViewModel)
+    public global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.LanguageSettingViewModel.LanguageSettingViewModel LanguageSettingViewModel { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.PreviewQualitySettingViewModel.PreviewQualitySettingViewModel PreviewQualitySettingViewModel { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.SettingDialog.SettingDialog SettingDialog { get; }
+    public global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.ThemeSettingViewModel.ThemeSettingViewModel ThemeSettingViewModel { get; }
+    public ViewModel(global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.LanguageSettingViewModel.LanguageSettingViewModel LanguageSettingViewModel, global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.PreviewQualitySettingViewModel.PreviewQualitySettingViewModel PreviewQualitySettingViewModel, global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.SettingDialog.SettingDialog SettingDialog, global::MilaBex.UI.Messages.V1.Studio.Dialog.ViewModel.ThemeSettingViewModel.ThemeSettingViewModel ThemeSettingViewModel)
     {
       this.LanguageSettingViewModel = LanguageSettingViewModel;
       this.PreviewQualitySettingViewModel = PreviewQualitySettingViewModel;
@@ -436,8 +436,8 @@ namespace MilaBex.UI.Messages.V1.Studio.AccountIcon
 {
   public sealed class AccountIcon
   {
-    public Messages.V1.Studio.AccountIcon.ViewModel.ViewModel ViewModel { get; }
-    public AccountIcon(Messages.V1.Studio.AccountIcon.ViewModel.ViewModel ViewModel)
+    public global::MilaBex.UI.Messages.V1.Studio.AccountIcon.ViewModel.ViewModel ViewModel { get; }
+    public AccountIcon(global::MilaBex.UI.Messages.V1.Studio.AccountIcon.ViewModel.ViewModel ViewModel)
     {
       this.ViewModel = ViewModel;
     }
@@ -448,8 +448,8 @@ namespace MilaBex.UI.Messages.V1.Studio.AccountIcon.ViewModel
 {
   public sealed class ViewModel
   {
-    public Messages.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.AccountMenuItemDataSources AccountMenuItemDataSources { get; }
-    public ViewModel(Messages.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.AccountMenuItemDataSources AccountMenuItemDataSources)
+    public global::MilaBex.UI.Messages.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.AccountMenuItemDataSources AccountMenuItemDataSources { get; }
+    public ViewModel(global::MilaBex.UI.Messages.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.AccountMenuItemDataSources AccountMenuItemDataSources)
     {
       this.AccountMenuItemDataSources = AccountMenuItemDataSources;
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mux;
 using MilaBex.UI.Messages.Main.Studio.Stage.PostProcessParameter.PostProcessParameterViewModel;
 
 namespace MilaBex.UI.Messages.Main.Studio.Stage.PostProcessParameter

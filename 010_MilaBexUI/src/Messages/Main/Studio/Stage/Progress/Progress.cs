@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Mux;
 using MilaBex.UI.Messages.Main.Studio.Stage.Progress.TipModel;
 
 namespace MilaBex.UI.Messages.Main.Studio.Stage.Progress

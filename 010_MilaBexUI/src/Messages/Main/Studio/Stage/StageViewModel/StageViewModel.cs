@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mux;
 
 namespace MilaBex.UI.Messages.Main.Studio.Stage.StageViewModel
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Mux;
 using MilaBex.UI.Messages.Main.Studio.Stage.Progress.TipModel.Body;
 using MilaBex.UI.Messages.Main.Studio.Stage.Progress.TipModel.Title;
 

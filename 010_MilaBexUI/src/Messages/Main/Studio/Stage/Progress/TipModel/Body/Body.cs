@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Mux;
 
 namespace MilaBex.UI.Messages.Main.Studio.Stage.Progress.TipModel.Body
 {

@@ -1,0 +1,8 @@
+namespace MilaBex.UI
+{
+    public enum ColorScheme
+    {
+        Light,
+        Dark
+    }
+}

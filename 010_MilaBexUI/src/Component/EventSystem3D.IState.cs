@@ -1,0 +1,9 @@
+namespace MilaBex.UI.Component
+{
+    public sealed partial class EventSystem3D
+    {
+        private interface IState
+        {
+        }
+    }
+}

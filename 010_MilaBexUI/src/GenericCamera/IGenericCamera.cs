@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace MilaBex.UI.GenericCamera
+{
+    public interface IGenericCamera
+    {
+        bool IsValid { get; }
+        Transform Transform { get; }
+    }
+}

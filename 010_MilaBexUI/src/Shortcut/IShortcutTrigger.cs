@@ -1,0 +1,7 @@
+namespace MilaBex.UI.Shortcut
+{
+    public interface IShortcutTrigger
+    {
+        bool Check(CachedKeyInput cachedKeyInput, ModifierState currentModifierState);
+    }
+}

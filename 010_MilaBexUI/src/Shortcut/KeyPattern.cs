@@ -1,0 +1,9 @@
+namespace MilaBex.UI.Shortcut
+{
+    public enum KeyPattern
+    {
+        DontCare,
+        False,
+        True
+    }
+}
