@@ -136,7 +136,7 @@ namespace MilaBex.Tools.Transferable
             
             // Starts the key table with an empty bundle list. Any existing file is overwritten.
             File.WriteAllText(
-                PortablePath.Combine(destinationPath, "milabex_reproduction_key_table.json"),
+                PortablePath.Combine(destinationPath, "vroid_reproduction_key_table.json"),
                 "{\"bundles\":[]}");
 
             Debug.Log($"N00 migration done");

@@ -8,6 +8,7 @@ using MilaBex.UI.Component;
 using MilaBex.UI.GenericCamera;
 using CyveZo.Editing;
 using MultipleRenderTextureCamera = MilaBex.UI.GenericCamera.MultipleRenderTextureCamera;
+using CyveZoModelUpdater = MilaBex.Tools.Transferable.Component.CyveZoModelUpdater;
 
 namespace MilaBex.Tools.Transferable
 {
@@ -54,7 +55,7 @@ namespace MilaBex.Tools.Transferable
         private readonly CompositionRenderer _compositionRenderer;
 
         public CameraTargetTextureProvider CameraTargetTextureProvider { get; } =
-            new CameraTargetTextureProvider(maximumWidthHeight: 2048 * 2048);
+            new CameraTargetTextureProvider(maxNumPixels: 2048 * 2048);
         
         public RenderTextureManager MainCameraRenderTextureManager
         {

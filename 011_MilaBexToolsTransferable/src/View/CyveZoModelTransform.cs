@@ -17,7 +17,7 @@ using CoreModelUpdater = MilaBex.Tools.Transferable.Component.CyveZoModelUpdater
 namespace MilaBex.Tools.Transferable.View
 {
     [XamlCompilation(XamlCompilationOptions.Skip)]
-    internal sealed partial class CyveZoModelTransform : Mux.Markup.Transform
+    public sealed partial class CyveZoModelTransform : Mux.Markup.Transform
     {
         #region Bindable Properties
 
@@ -238,8 +238,6 @@ namespace MilaBex.Tools.Transferable.View
         #endregion Bindable Properties
 
         #region Updater Events
-
-        private CyveZoModelUpdater _updater;
 
         public event Action<CoreModelUpdater.SkeletonUpdateEventArgs> OnUpdateSkeleton;
 

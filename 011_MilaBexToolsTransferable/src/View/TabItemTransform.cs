@@ -39,6 +39,11 @@ namespace MilaBex.Tools.Transferable.View
             this.UpdateTextColor();
         }
 
+        private void OnClick()
+        {
+            this.ActiveItem = (PanelViewModelBase)this.BindingContext;
+        }
+
         private static void OnActiveCategoryChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
             ((TabItemTransform)bindable).UpdateTextColor();

@@ -5,14 +5,14 @@ using MilaBex.UI;
 using MilaBex.UI.Util;
 using MilaBex.UI.View;
 using CyveZo.AssetStorage;
-using CyveZo.AssetStorage.EditableAssetCatalog;
+using static CyveZo.AssetStorage.EditableAssetCatalog;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
-using CyveZo.Common.SpecificTypes.Model;
+using static CyveZo.Common.SpecificTypes.Model;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Editing;
 using CyveZo.Restorable;
-using CyveZo.TransferableGenerator.MigrationUtil;
+using static CyveZo.TransferableGenerator.MigrationUtil;
 
 namespace MilaBex.Tools.Transferable.ViewModel
 {

@@ -42,6 +42,7 @@ namespace MilaBex.Tools.Transferable.ViewModel
             set
             {
                 _isGenerating = value;
+                Main.Settings.IsGenerating = value;
                 OnPropertyChanged(nameof(IsGenerating));
             }
         }

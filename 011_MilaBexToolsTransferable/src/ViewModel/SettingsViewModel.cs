@@ -20,6 +20,7 @@ namespace MilaBex.Tools.Transferable.ViewModel
             {
                 _sharedDataDirectoryPath = value;
                 OnPropertyChanged(nameof(SharedDataDirectoryPath));
+                Save();
             }
         }
 
@@ -33,6 +34,7 @@ namespace MilaBex.Tools.Transferable.ViewModel
             {
                 _transferableSourceDirectoryPath = value;
                 OnPropertyChanged(nameof(TransferableSourceDirectoryPath));
+                Save();
             }
         }
 
@@ -46,6 +48,7 @@ namespace MilaBex.Tools.Transferable.ViewModel
             {
                 _destinationDirectoryPath = value;
                 OnPropertyChanged(nameof(DestinationDirectoryPath));
+                Save();
             }
         }
 
@@ -82,6 +85,35 @@ namespace MilaBex.Tools.Transferable.ViewModel
             _sharedDataDirectoryPath = Path.Combine(rootPath, "SharedData");
             _transferableSourceDirectoryPath = Path.Combine(rootPath, "TransferableSource");
             _destinationDirectoryPath = Path.Combine(rootPath, "GeneratedData");
+            Load();
+        }
+
+        private static string SettingsFilePath => Path.Combine(Application.persistentDataPath, "transferable_tool_settings.txt");
+
+        /// <summary>
+        /// One path a line, in the order Save writes them; a file of another shape is ignored.
+        /// </summary>
+        private void Load()
+        {
+            if (!File.Exists(SettingsFilePath))
+            {
+                return;
+            }
+
+            var lines = File.ReadAllLines(SettingsFilePath);
+            if (lines.Length != 3)
+            {
+                return;
+            }
+
+            _sharedDataDirectoryPath = lines[0];
+            _transferableSourceDirectoryPath = lines[1];
+            _destinationDirectoryPath = lines[2];
+        }
+
+        private void Save()
+        {
+            File.WriteAllLines(SettingsFilePath, new[] { _sharedDataDirectoryPath, _transferableSourceDirectoryPath, _destinationDirectoryPath });
         }
     }
 }

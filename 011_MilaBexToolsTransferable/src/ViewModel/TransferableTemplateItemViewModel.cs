@@ -1,7 +1,7 @@
 using Mux;
 using MilaBex.UI;
 using CyveZo.AssetStorage;
-using CyveZo.AssetStorage.EditableAssetCatalog;
+using static CyveZo.AssetStorage.EditableAssetCatalog;
 using CyveZo.Editing;
 
 namespace MilaBex.Tools.Transferable.ViewModel
