@@ -30,7 +30,7 @@ namespace VRoidStudio.Application
             // Captured here because this hook runs on Unity's main thread, before Forms.Init.
             Forms.mainThread = SynchronizationContext.Current;
             Forms.Init();
-            System.Diagnostics.Debug.Listeners.Add(new TraceListener());
+            System.Diagnostics.Trace.Listeners.Add(new TraceListener());
 
             ModelFileAccessHistory.StartAccessingSecurityScopedResources();
             SavingManager.Instance.CleanupTempDirectories();

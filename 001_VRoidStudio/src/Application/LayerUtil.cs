@@ -44,7 +44,7 @@ namespace VRoidStudio.Application
         /// GetComponentsInChildren includes the root itself. It skips inactive children, because
         /// includeInactive defaults to false.
         /// </summary>
-        public static void SetLayerRecursive(Transform rootTransform, int layer)
+        public static void SetLayerRecursive(this Transform rootTransform, int layer)
         {
             var childrenTransforms = rootTransform.GetComponentsInChildren<Transform>();
             foreach (var childTransform in childrenTransforms)
@@ -53,7 +53,7 @@ namespace VRoidStudio.Application
             }
         }
 
-        public static void SetLayerRecursive(GameObject gameObject, int layer)
+        public static void SetLayerRecursive(this GameObject gameObject, int layer)
         {
             SetLayerRecursive(gameObject.transform, layer);
         }

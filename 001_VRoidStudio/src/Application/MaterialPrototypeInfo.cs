@@ -13,19 +13,19 @@ namespace VRoidStudio.Application
     public string[] Tags { get; }
     public string SphereAddTextureIdBase { get; }
 
-    public MaterialPrototypeInfo(string materialId, string coreId, string prototypeId, string textureId, string guideId,
-      string sphereAddTextureIdBase, string[] tags)
+    public MaterialPrototypeInfo(string description, string materialPath, string shaderName, string textureAssetPath, string textureGuideAssetPath,
+      string matcapAssetPath, string[] supportedEditors)
     {
-      MaterialId = materialId;
-      CoreId = coreId;
-      TextureId = textureId;
-      GuideId = guideId;
-      SphereAddTextureIdBase = sphereAddTextureIdBase;
-      PrototypeId = prototypeId;
+      MaterialId = description;
+      CoreId = materialPath;
+      TextureId = textureAssetPath;
+      GuideId = textureGuideAssetPath;
+      SphereAddTextureIdBase = matcapAssetPath;
+      PrototypeId = shaderName;
       // Tags is copied, so later changes to the caller's array do not reach it. Null tags throw
       // here.
-      Tags = new string[tags.Length];
-      tags.CopyTo(Tags, 0);
+      Tags = new string[supportedEditors.Length];
+      supportedEditors.CopyTo(Tags, 0);
     }
   }
 }

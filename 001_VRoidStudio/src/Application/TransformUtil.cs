@@ -8,7 +8,7 @@ namespace VRoidStudio.Application
         /// <summary>
         /// Depth-first search that checks t itself first. Returns the first match, or null.
         /// </summary>
-        public static Transform FindRecursive(Transform t, string name)
+        public static Transform FindRecursive(this Transform t, string name)
         {
             if (t.name == name) return t;
             foreach (Transform child in t)

@@ -3,6 +3,7 @@ namespace VRoidStudio.Exporter
     using UnityEngine;
     using CyveZo.Common.Algorithm;
     using CyveZo.Common.Unity;
+    using TransformUtil = CyveZo.Common.Unity.TransformUtil;
 
     internal static class FaceThumbnailCaptureUtil
     {
@@ -24,9 +25,9 @@ namespace VRoidStudio.Exporter
             var headPos2 = default(Vector3);
             var rotation = default(Quaternion);
             var scale = default(Vector3);
-            MatrixUtil.DecomposeTRS(headLocal2World, ref headPos, ref rotation, ref scale);
+            MatrixUtil.DecomposeTRS(headLocal2World, out headPos, out rotation, out scale);
             // Both calls overwrite rotation and scale; only the two positions are used.
-            MatrixUtil.DecomposeTRS(headLocal2World2, ref headPos2, ref rotation, ref scale);
+            MatrixUtil.DecomposeTRS(headLocal2World2, out headPos2, out rotation, out scale);
             // Leans toward the head center: head bone y 1.40 and center y 1.50 give y 1.465.
             var targetPos = headPos * 0.35f + headPos2 * 0.65f;
 

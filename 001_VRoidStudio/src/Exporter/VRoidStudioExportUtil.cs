@@ -13,6 +13,8 @@ using VRoidStudio.Packer;
 using VRoidStudio.PhotoBooth;
 using static VRoidStudio.Application.ModelReconstruction.SkinnedMeshRendererReconstructionUtil;
 using Object = UnityEngine.Object;
+using Material = UnityEngine.Material;
+using Texture = UnityEngine.Texture;
 
 namespace VRoidStudio.Exporter
 {

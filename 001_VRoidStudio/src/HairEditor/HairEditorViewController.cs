@@ -1,5 +1,4 @@
 using Mux;
-using Mux.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using MilaBex.UI;

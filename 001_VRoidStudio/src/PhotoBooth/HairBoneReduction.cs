@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using MilaBex.Studio.PhotoBooth;
 using CyveZo.Common.Algorithm;
-using CyveZo.Common.SerializableTypes.Implementation;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Common.Types;

@@ -8,8 +8,9 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.ModelGraph;
 using VRoidStudio.Application;
 using VRoidStudio.GUI.AvatarEditor.PhotoBooth;
-using VRoidStudio.GUI.Mux;
 using static PolyFewRuntime.PolyfewRuntime;
+using Material = UnityEngine.Material;
+using Color = UnityEngine.Color;
 
 namespace VRoidStudio.PhotoBooth
 {
@@ -207,7 +208,7 @@ namespace VRoidStudio.PhotoBooth
                 {
                     switch (hairGroup.GroupType)
                     {
-                        case HairGroupType.Brush:
+                        case HairGroupType.BrushHairGroup:
                         {
                             var brushHairGroup = hairGroup.BrushHairGroup;
                             foreach (var brushHairGrouplet in brushHairGroup.Children)
@@ -222,7 +223,7 @@ namespace VRoidStudio.PhotoBooth
                             }
                             break;
                         }
-                        case HairGroupType.Procedural:
+                        case HairGroupType.ProceduralHairGroup:
                         {
                             var proceduralHairGroup = hairGroup.ProceduralHairGroup;
                             foreach (var proceduralHairStrand in proceduralHairGroup.Children)
@@ -613,7 +614,7 @@ namespace VRoidStudio.PhotoBooth
                 {
                     switch (hairGroup.GroupType)
                     {
-                        case HairGroupType.Brush:
+                        case HairGroupType.BrushHairGroup:
                         {
                             var brushHairGroup = hairGroup.BrushHairGroup;
                             foreach (var brushHairGrouplet in brushHairGroup.Children)
@@ -636,7 +637,7 @@ namespace VRoidStudio.PhotoBooth
                             }
                             break;
                         }
-                        case HairGroupType.Procedural:
+                        case HairGroupType.ProceduralHairGroup:
                         {
                             var proceduralHairGroup = hairGroup.ProceduralHairGroup;
                             foreach (var proceduralHairStrand in proceduralHairGroup.Children)
@@ -839,7 +840,7 @@ namespace VRoidStudio.PhotoBooth
                 {
                     switch (hairGroup.GroupType)
                     {
-                        case HairGroupType.Brush:
+                        case HairGroupType.BrushHairGroup:
                         {
                             var brushHairGroup = hairGroup.BrushHairGroup;
                             foreach (var brushHairGrouplet in brushHairGroup.Children)
@@ -854,7 +855,7 @@ namespace VRoidStudio.PhotoBooth
                             }
                             break;
                         }
-                        case HairGroupType.Procedural:
+                        case HairGroupType.ProceduralHairGroup:
                         {
                             var proceduralHairGroup = hairGroup.ProceduralHairGroup;
                             foreach (var proceduralHairStrand in proceduralHairGroup.Children)

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;
-using CyveZo.UI.PhotoBooth;
 
 namespace VRoidStudio.PhotoBooth
 {

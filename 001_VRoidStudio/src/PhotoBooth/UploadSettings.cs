@@ -1,9 +1,6 @@
 using System;
 using VRoidStudio.Application;
 using UnityEngine;
-using CyveZo.Asset;
-using CyveZo.UI.PhotoBooth;
-using CyveZo.UI.State;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
 

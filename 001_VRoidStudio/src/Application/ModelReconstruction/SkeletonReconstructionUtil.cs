@@ -73,7 +73,7 @@ namespace VRoidStudio.Application.ModelReconstruction {
 		/// <summary>
 		/// 再帰的に子要素をリストアップする
 		/// </summary>
-		public static Transform[] GetAllChildren(Transform root) {
+		public static Transform[] GetAllChildren(this Transform root) {
 			var results = new List<Transform>();
 			GetAllChildrenAux(results, root);
 			return results.ToArray();

@@ -18,7 +18,7 @@ namespace VRoidStudio.GUI.AvatarEditor
     using VRoidSDK.OAuth;
     using VRoidStudio.Application.AssetStorage;
     using VRoidStudio.GUI.AvatarEditor.PhotoBooth;
-    using VRoidStudio.GUI.UserControls.Style;
+    using static VRoidStudio.GUI.UserControls.Style;
     using Mux.Markup;
     using UnityTablet;
     using VRoidSDK;

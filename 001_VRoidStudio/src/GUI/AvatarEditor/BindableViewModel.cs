@@ -1,6 +1,6 @@
 using MilaBex.Studio;
 using MilaBex.UI;
-using VRoidStudio.GUI.UserControls.Style;
+using static VRoidStudio.GUI.UserControls.Style;
 
 namespace VRoidStudio.GUI.AvatarEditor
 {

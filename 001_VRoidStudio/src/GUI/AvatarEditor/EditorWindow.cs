@@ -1,5 +1,4 @@
 using Mux.Markup;
-using Mux.Markup.Animation;
 using Mux.Markup.UI;
 using System.Collections.ObjectModel;
 using UnityEngine;
@@ -345,12 +344,12 @@ namespace VRoidStudio.GUI.AvatarEditor
         protected override void AwakeInMainThread()
         {
             base.AwakeInMainThread();
-            ((ViewModel) BindingContext).RegisterEnterToVRoidHubUploadAction(EnterToVRoidHubUpload);
+            ((ViewModel) BindingContext).RegisterEnterToMilaBexHubUploadAction(EnterToVRoidHubUpload);
         }
 
         protected override void DestroyMuxInMainThread()
         {
-            ((ViewModel) BindingContext).UnRegisterEnterToVRoidHubUploadAction(EnterToVRoidHubUpload);
+            ((ViewModel) BindingContext).UnRegisterEnterToMilaBexHubUploadAction(EnterToVRoidHubUpload);
             base.DestroyMuxInMainThread();
         }
 

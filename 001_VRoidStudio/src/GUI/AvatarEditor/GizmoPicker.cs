@@ -15,6 +15,7 @@ namespace VRoidStudio.GUI.AvatarEditor {
     using RectTransform = Mux.Markup.RectTransform;
     using Text = MilaBex.UI.View.Text;
     using ToolTip = MilaBex.UI.View.ToolTip;
+    using Stretch = Mux.Markup.Stretch;
 
     /// <summary>
     /// Round icon button bound to a picker: it shows Value as chosen when it equals ActiveValue,

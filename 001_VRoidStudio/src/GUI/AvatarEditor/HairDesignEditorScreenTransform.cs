@@ -1,22 +1,17 @@
 // This is an auto-generated content from a Markup.
 // DO NOT EDIT!
 using Mux;
-using Mux.Binary;
 using Mux.Markup;
-using Mux.Markup.Animation;
 using UnityEngine;
 using UI = UnityEngine.UI;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MilaBex.UI;
 using MilaBex.UI.Component;
-using MilaBex.UI.Component.IdleDetector;
-using HelpfulStuff;
-using PolyFew;
+using static MilaBex.UI.Component.IdleDetector;
 using SDK = VRoidSDK;
 using vrm = VRM;
 using Colorful;
-using CameraFilterPack;
 using MilaBex.Studio;
 using Mux.Markup.UI;
 using MilaBex.UI.Messages;

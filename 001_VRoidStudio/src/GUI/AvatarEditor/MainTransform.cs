@@ -2,22 +2,17 @@
 // DO NOT EDIT!
 using System.ComponentModel;
 using Mux;
-using Mux.Binary;
 using Mux.Markup;
-using Mux.Markup.Animation;
 using UnityEngine;
 using UI = UnityEngine.UI;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MilaBex.UI;
 using MilaBex.UI.Component;
-using MilaBex.UI.Component.IdleDetector;
-using HelpfulStuff;
-using PolyFew;
+using static MilaBex.UI.Component.IdleDetector;
 using SDK = VRoidSDK;
 using vrm = VRM;
 using Colorful;
-using CameraFilterPack;
 using MilaBex.Studio.View;
 namespace VRoidStudio.GUI.AvatarEditor
 {

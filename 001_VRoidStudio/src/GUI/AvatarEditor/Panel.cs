@@ -11,6 +11,7 @@ using VRoidStudio.GUI.UserControls;
 using Border = MilaBex.UI.View.Image;
 using RectTransform = Mux.Markup.RectTransform;
 using Style = VRoidStudio.GUI.UserControls.Style;
+using Stretch = Mux.Markup.Stretch;
 
 
 namespace VRoidStudio.GUI.AvatarEditor

@@ -2,23 +2,10 @@ using System;
 using System.Collections.Immutable;
 using System.Linq;
 using Xamarin.Forms;
-using VRoidStudio.GUI.AccessoryBoneEditorScreen.View;
-using MilaBex.Studio.AccessoryBoneEditorScreen.View;
-using VRoidStudio.GUI.AccessoryDesignEditorScreen.View;
-using MilaBex.Studio.AccessoryDesignEditorScreen.View;
-using VRoidStudio.GUI.EditRootScreen.View;
-using VRoidStudio.GUI.TextureEditorScreen.View;
-using VRoidStudio.GUI.PhotoBoothScreen.View;
-using VRoidStudio.GUI.StartScreen.View;
 using ViewModel = MilaBex.Studio.StartScreen.ViewModel;
 using StartScreenTransform = MilaBex.Studio.StartScreen.View.StartScreenTransform;
-using VRoidStudio.GUI.HairBoneEditorScreen.View;
 using MilaBex.Studio.HairBoneEditorScreen.View;
-using VRoidStudio.GUI.HairDesignEditorScreen.View;
 using MilaBex.Studio.HairDesignEditorScreen.View;
-using VRoidStudio.GUI.HubUploadScreen.View;
-using VRoidStudio.GUI.Print3DScreen.View;
-using VRoidStudio.GUI.VRMExportScreen.View;
 using MilaBex.UI;
 
 namespace VRoidStudio.GUI.AvatarEditor

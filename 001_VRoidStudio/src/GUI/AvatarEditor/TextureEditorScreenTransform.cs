@@ -3,15 +3,12 @@ using Xamarin.Forms.Xaml;
 using Mux;
 using Mux.Markup;
 using Mux.Markup.UI;
-using Mux.Markup.Animation;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
 using MilaBex.UI.View;
-using MilaBex.UI.Animation;
 using UnityEngine.UI;
 using VRoidStudio.GUI.UserControls;
 using MilaBex.Studio;
-using VRoidStudio.GUI.TextureEditorScreen.View;
 using MilaBex.Studio.TextureEditorScreen;
 
 namespace VRoidStudio.GUI.AvatarEditor

@@ -11,6 +11,7 @@ using Mux.Markup;
 using MilaBex.UI.View;
 using MilaBex.UI;
 using MilaBex.Studio.View;
+using Stretch = Mux.Markup.Stretch;
 
 namespace VRoidStudio.GUI.AvatarEditor
 {

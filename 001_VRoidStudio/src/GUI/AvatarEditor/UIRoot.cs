@@ -1,9 +1,9 @@
 using Mux.Markup;
-using Mux.Markup.Animation;
 using UnityEngine;
 using MilaBex.Studio;
 using MilaBex.UI.Component;
 using MilaBex.UI.Shortcut;
+using RectTransform = Mux.Markup.RectTransform;
 
 namespace VRoidStudio.GUI.AvatarEditor
 {

@@ -1,17 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Mux.Markup;
-using Mux.Markup.Animation;
-using Mux.Markup.Transform;
 using Mux.Markup.UI;
-using Mux.Markup.UI.ImageEffects;
 using MilaBex.Studio;
 using MilaBex.UI;
-using MilaBex.UI.Animation;
 using MilaBex.UI.Component;
 using MilaBex.UI.Messages;
 using MilaBex.UI.Shortcut;
-using MilaBex.Studio.VRMExplorerScreen;
 using MilaBex.Studio.VRMExportScreen;
 
 namespace VRoidStudio.GUI.AvatarEditor

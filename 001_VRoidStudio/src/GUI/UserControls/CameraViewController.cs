@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using Xamarin.Forms;
+using Camera = UnityEngine.Camera;
 
 namespace VRoidStudio.GUI.UserControls
 {

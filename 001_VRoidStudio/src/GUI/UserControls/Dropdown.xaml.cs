@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Mux.Markup;
-using Mux.Markup.Animation;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

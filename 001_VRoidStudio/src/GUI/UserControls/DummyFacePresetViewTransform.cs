@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Mux;
 using Mux.Markup;
 using Mux.Markup.UI;
-using Mux.Markup.Animation;
 
 using VRoidStudio.GUI.UserControls;
 

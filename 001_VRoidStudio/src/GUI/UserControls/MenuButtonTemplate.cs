@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace VRoidStudio.GUI.UserControls
 {
-  internal sealed partial class MenuButtonTemplate : RectTransform
+  public sealed partial class MenuButtonTemplate : RectTransform
   {
     public static readonly BindableProperty MenuItemBindingContextProperty =
       BindableProperty.Create(

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace VRoidStudio.GUI.UserControls
 {
-  internal sealed partial class MenuToggleTemplate : RectTransform
+  public sealed partial class MenuToggleTemplate : RectTransform
   {
     public static readonly BindableProperty MenuItemBindingContextProperty =
       BindableProperty.Create(

@@ -2,6 +2,7 @@ using UnityEngine;
 using MilaBex.UI;
 using Mux.Markup.Extras;
 using MilaBex.UI.View;
+using UIMesh = Mux.Markup.Extras.UIMesh;
 
 namespace VRoidStudio.GUI.UserControls
 {

@@ -2,7 +2,7 @@ using System.Globalization;
 using Mux.Markup;
 using UnityEngine.UI;
 using Xamarin.Forms;
-using static Style;
+using static VRoidStudio.GUI.UserControls.Style;
 
 namespace VRoidStudio.GUI.UserControls
 {

@@ -2,6 +2,7 @@ using Colorful;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using MilaBex.UI.Component;
+using Operation = VRoidStudio.GUI.AvatarEditor.Operation;
 
 namespace VRoidStudio.GUI.UserControls
 {

@@ -2,11 +2,8 @@ using PlayFab;
 using UnityEngine;
 using Xamarin.Forms;
 using Mux.Markup;
-using Mux.Markup.ThemeResources.Default;
-using Mux.Markup.Animation;
 using UnityEngine.UI;
 using MilaBex.UI.Component;
-using MilaBex.Studio.Main;
 using MilaBex.Studio;
 
 namespace VRoidStudio.GUI.UserControls {

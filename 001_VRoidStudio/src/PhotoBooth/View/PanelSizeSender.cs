@@ -1,6 +1,7 @@
 using Mux.Markup;
 using UnityEngine;
 using Xamarin.Forms;
+using RectTransform = UnityEngine.RectTransform;
 
 namespace VRoidStudio.PhotoBooth.View
 {

@@ -2,7 +2,7 @@ using MilaBex.UI.Component;
 
 namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
 {
-internal sealed partial class AccessoryDesignEditorPanel : Panel
+public sealed partial class AccessoryDesignEditorPanel : Panel
 {
     public AccessoryDesignEditorPanel()
     {

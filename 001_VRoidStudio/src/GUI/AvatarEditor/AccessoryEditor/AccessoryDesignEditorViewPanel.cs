@@ -2,7 +2,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
 {
-internal sealed partial class AccessoryDesignEditorViewPanel : RectTransform
+public sealed partial class AccessoryDesignEditorViewPanel : RectTransform
 {
     public AccessoryDesignEditorViewPanel()
     {

@@ -2,7 +2,7 @@ using MilaBex.UI.Component;
 
 namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
 {
-internal sealed partial class AccessoryEditorPanel : Panel
+public sealed partial class AccessoryEditorPanel : Panel
 {
     public AccessoryEditorPanel()
     {

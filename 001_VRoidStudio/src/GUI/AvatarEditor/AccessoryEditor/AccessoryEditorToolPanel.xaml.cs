@@ -19,6 +19,7 @@ using MilaBex.UI.View;
 using Color = UnityEngine.Color;
 using ViewModel = MilaBex.Studio.AccessoryEditor.ViewModel;
 using RootViewModel = MilaBex.Studio.EditRootScreen.ViewModel;
+using Transform = UnityEngine.Transform;
 
 namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
 {

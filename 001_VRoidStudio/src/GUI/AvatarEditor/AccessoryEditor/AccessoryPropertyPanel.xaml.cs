@@ -4,9 +4,8 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
     using Xamarin.Forms.Xaml;
     using MilaBex.UI;
     using MilaBex.UI.Messages;
-    using CyveZo.I18n;
 
-    internal sealed partial class AccessoryPropertyPanel : TranslatableRectTransform
+    public sealed partial class AccessoryPropertyPanel : TranslatableRectTransform
     {
         protected override void TextPropertyChange()
         {

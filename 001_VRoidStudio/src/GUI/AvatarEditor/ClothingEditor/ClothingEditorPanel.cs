@@ -4,7 +4,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.ClothingEditor
 {
-    internal sealed partial class ClothingEditorPanel : Panel
+    public sealed partial class ClothingEditorPanel : Panel
     {
         public ClothingEditorPanel()
         {

@@ -6,7 +6,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.ClothingEditor
 {
-    internal sealed partial class ClothingEditorToolPanel : Mux.Markup.RectTransform
+    public sealed partial class ClothingEditorToolPanel : Mux.Markup.RectTransform
     {
         public ClothingEditorToolPanel()
             : base()

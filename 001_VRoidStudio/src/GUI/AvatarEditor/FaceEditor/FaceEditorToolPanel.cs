@@ -14,7 +14,7 @@ using MilaBex.UI.Messages;
 
 namespace VRoidStudio.GUI.AvatarEditor.FaceEditor
 {
-    internal sealed partial class FaceEditorToolPanel : Mux.Markup.RectTransform
+    public sealed partial class FaceEditorToolPanel : Mux.Markup.RectTransform
     {
         public FaceEditorToolPanel()
         {

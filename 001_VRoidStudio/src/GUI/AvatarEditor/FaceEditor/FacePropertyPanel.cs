@@ -9,7 +9,7 @@ using MilaBex.UI.Messages;
 
 namespace VRoidStudio.GUI.AvatarEditor.FaceEditor
 {
-    internal sealed partial class FacePropertyPanel : TranslatableRectTransform
+    public sealed partial class FacePropertyPanel : TranslatableRectTransform
     {
         protected override void TextPropertyChange()
         {

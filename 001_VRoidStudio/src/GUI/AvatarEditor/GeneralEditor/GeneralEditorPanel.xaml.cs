@@ -1,6 +1,6 @@
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class GeneralEditorPanel : Panel
+	public sealed partial class GeneralEditorPanel : Panel
 	{
 		public GeneralEditorPanel()
 		{

@@ -2,7 +2,7 @@ using VRoidStudio.GUI.UserControls;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class GeneralEditorPropertyPanel : ScrollRect
+	public sealed partial class GeneralEditorPropertyPanel : ScrollRect
 	{
 		public GeneralEditorPropertyPanel()
 		{

@@ -2,7 +2,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class GeneralEditorToolPanel : RectTransform
+	public sealed partial class GeneralEditorToolPanel : RectTransform
 	{
 		public GeneralEditorToolPanel()
 		{

@@ -2,7 +2,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class OutlineParameterSetPanel : ExpanderTransform
+	public sealed partial class OutlineParameterSetPanel : ExpanderTransform
 	{
 		public OutlineParameterSetPanel()
 		{

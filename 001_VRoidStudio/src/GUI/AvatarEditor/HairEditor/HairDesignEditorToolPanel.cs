@@ -2,7 +2,6 @@ using UnityEngine;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MilaBex.UI;
-using MilaBex.UI.Mixin;
 using MilaBex.UI.Messages;
 using VRoidStudio.GUI.Mixin;
 using VRoidStudio.GUI.Common.RoundButton;

@@ -3,7 +3,7 @@ using Xamarin.Forms.Xaml;
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    internal sealed partial class BackgroundPropertyPanel : Mux.Markup.RectTransform
+    public sealed partial class BackgroundPropertyPanel : Mux.Markup.RectTransform
     {
         public BackgroundPropertyPanel()
         {

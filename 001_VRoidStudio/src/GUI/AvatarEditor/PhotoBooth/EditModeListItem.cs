@@ -1,4 +1,3 @@
-using VRoidStudio.MainStates;
 using MilaBex.UI;
 using VRoidSDK;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using MilaBex.UI;
 using VRoidStudio.PhotoBooth;
 using Xamarin.Forms.Xaml;
-using VRoidStudio.GUI.UserControls.Style;
+using static VRoidStudio.GUI.UserControls.Style;
 using VRoidStudio.GUI.UserControls.Controls;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth

@@ -1,11 +1,8 @@
 using System;
 using VRoidStudio;
-using VRoidStudio.Common;
 using VRoidSDK;
-using VRoidSDK.V2;
 using VRM;
 using MilaBex.UI;
-using MilaBex.UI.Avatars;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {

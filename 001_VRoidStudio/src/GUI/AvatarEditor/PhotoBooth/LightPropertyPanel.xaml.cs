@@ -4,7 +4,7 @@ using MilaBex.UI;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
-	internal sealed partial class LightPropertyPanel
+	public sealed partial class LightPropertyPanel
 	{
 		public LightPropertyPanel()
 		{

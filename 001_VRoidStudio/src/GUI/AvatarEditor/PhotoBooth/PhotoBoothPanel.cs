@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Mux.Markup;
 using Xamarin.Forms;
+using Stretch = Mux.Markup.Stretch;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {

@@ -3,7 +3,7 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
     /// <summary>
     /// フォトブースのツールパネル
     /// </summary>
-    internal sealed partial class PhotoBoothToolPanel : Mux.Markup.RectTransform
+    public sealed partial class PhotoBoothToolPanel : Mux.Markup.RectTransform
     {
         public PhotoBoothToolPanel()
         {

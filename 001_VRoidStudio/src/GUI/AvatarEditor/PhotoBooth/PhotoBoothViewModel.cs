@@ -39,6 +39,7 @@ using VRoidStudio.Exporter;
 using VRoidStudio.Packer;
 using VRoidStudio.PhotoBooth.Export.VRMExportSettingsDialog.ViewModel;
 using MilaBex.UI.Messages;
+using Tool = VRoidStudio.GUI.AvatarEditor.PhotoBooth.PhotoBoothTools;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {

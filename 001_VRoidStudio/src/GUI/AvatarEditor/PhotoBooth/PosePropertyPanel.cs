@@ -1,14 +1,13 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Mux.Markup;
-using Mux.Markup.Animation;
 using VRoidStudio.PhotoBooth;
 using MilaBex.UI;
 using MilaBex.Studio.UICulture;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
-    internal sealed partial class PosePropertyPanel : RectTransform
+    public sealed partial class PosePropertyPanel : RectTransform
     {
         public static readonly BindableProperty ContentProperty =
             BindableProperty.Create("Content", typeof(RectTransform), typeof(PosePropertyPanel), defaultValue: null, defaultBindingMode: BindingMode.TwoWay, defaultValueCreator: CreateDefaultContent, propertyChanged: OnContentChanged);

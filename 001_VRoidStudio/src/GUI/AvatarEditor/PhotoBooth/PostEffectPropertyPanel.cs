@@ -1,13 +1,12 @@
 using Xamarin.Forms;
 using Mux.Markup;
-using Mux.Markup.Animation;
 using VRoidStudio.PhotoBooth;
 using MilaBex.UI;
 using MilaBex.Studio.UICulture;
 using UnityEngine.EventSystems;
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
-    internal sealed partial class PostEffectPropertyPanel : RectTransform
+    public sealed partial class PostEffectPropertyPanel : RectTransform
     {
         public PostEffectPropertyPanel()
         {

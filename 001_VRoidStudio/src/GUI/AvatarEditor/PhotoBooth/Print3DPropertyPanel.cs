@@ -2,7 +2,7 @@ using UnityEngine.EventSystems;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
-	internal sealed partial class Print3DPropertyPanel : Mux.Markup.RectTransform
+	public sealed partial class Print3DPropertyPanel : Mux.Markup.RectTransform
 	{
 		public Print3DPropertyPanel()
 		{

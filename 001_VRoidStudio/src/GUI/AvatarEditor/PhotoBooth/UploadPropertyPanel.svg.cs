@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using UnityEngine;
 using UnityEngine.UI;
 
-using VRoid.UnityTablet.UI;
 using MilaBex.Studio.UICulture;
 
 using MilaBex.UI;
@@ -14,7 +13,7 @@ using VRoidStudio.PhotoBooth;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
-    internal sealed partial class UploadPropertyPanel : Mux.Markup.RectTransform
+    public sealed partial class UploadPropertyPanel : Mux.Markup.RectTransform
     {
         public UploadPropertyPanel ()
         {

@@ -3,7 +3,7 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
     /// <summary>
     /// 風の設定パネル
     /// </summary>
-    internal sealed partial class WindPropertyPanel : Mux.Markup.RectTransform
+    public sealed partial class WindPropertyPanel : Mux.Markup.RectTransform
     {
         public WindPropertyPanel()
         {

@@ -5,7 +5,7 @@ using Color = UnityEngine.Color;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-	internal sealed partial class BrushConfigPanel : RectTransform
+	public sealed partial class BrushConfigPanel : RectTransform
 	{
 		#region 公開インスタンスフィールド
 

@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class FloatParameterItem
+    public sealed partial class FloatParameterItem
         : RectTransform
     {
         public FloatParameterItem()

@@ -6,16 +6,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using MilaBex.UI;
 using Mux.Markup.UI;
-using RSG;
-using Mux.Markup.Animation;
 using MilaBex.UI.Component;
 using MilaBex.Studio.TextureEditor;
 using MilaBex.Studio.TextureEditor.ClothingTemplate.ViewModel;
 using MilaBex.Studio.ModelConfiguration;
 using MilaBex.Studio.TextureEditor.Color.ViewModel;
-using PolyFew;
 using VRoidStudio.GUI.AvatarEditor.TextureEditor;
 using MilaBex.Studio.TextureEditorScreen;
+using RectTransform = Mux.Markup.RectTransform;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
@@ -23,7 +21,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 #endregion "Main"
 #region "Markup"
 
-internal sealed partial class ParameterConfigPanel : RectTransform
+public sealed partial class ParameterConfigPanel : RectTransform
 {
     /// <summary>
     /// Lists the selected clothing template's parameters, picking one row template per item through

@@ -4,12 +4,13 @@ using UnityEngine.UI;
 using MilaBex.UI;
 using MilaBex.Studio.TextureEditor.Color.ViewModel;
 using Mux.Markup;
+using RectTransform = Mux.Markup.RectTransform;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
 #region "Main"
 
-internal sealed partial class SubGroupParameterItem
+public sealed partial class SubGroupParameterItem
 {
 }
 

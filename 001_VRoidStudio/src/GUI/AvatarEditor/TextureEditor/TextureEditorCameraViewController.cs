@@ -1,11 +1,9 @@
 using VRoidStudio.GUI.UserControls;
-using RSG;
 using UnityEngine;
 using CyveZo.Draw.TiledBitmap;
 using MilaBex.UI.Component;
 using System;
 using Xamarin.Forms;
-using CyveZo.Entities.Avatar.Item;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {

@@ -3,7 +3,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class TextureEditorLayerPanel : TranslatableRectTransform
+    public sealed partial class TextureEditorLayerPanel : TranslatableRectTransform
     {
         protected override void TextPropertyChange() =>
             OnPropertyChanged(nameof(AddPattern));

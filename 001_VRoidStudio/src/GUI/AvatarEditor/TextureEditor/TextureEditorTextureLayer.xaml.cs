@@ -15,7 +15,7 @@ using Picker = MilaBex.UI.View.Picker;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class TextureEditorTextureLayer : TranslatableRectTransform, IContextMenuOpenable, RasterLayerViewModel.IView
+    public sealed partial class TextureEditorTextureLayer : TranslatableRectTransform, IContextMenuOpenable, RasterLayerViewModel.IView
     {
         public static readonly BindableProperty ActiveValueProperty = BindableProperty.Create("ActiveValue", typeof(RasterLayerViewModel), typeof(TextureEditorTextureLayer), null, BindingMode.OneWay, null, OnActiveValuePropertyuChanged);
         public static readonly BindableProperty FixedDirectionProperty = BindableProperty.Create("FixedDirection", typeof(IContextMenuOpenable.OpenDirection), typeof(TextureEditorTextureLayer), IContextMenuOpenable.OpenDirection.RIGHT, BindingMode.TwoWay, null, null);

@@ -2,7 +2,6 @@ using MilaBex.UI;
 using VRoidStudio.GUI.UserControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Mux.Xamarin.Forms.Internal;
 
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor {

@@ -2,7 +2,6 @@ using VRoidStudio.GUI.Animation;
 using VRoidStudio.GUI.UserControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Mux.Xamarin.Forms.Internal;
 
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor {

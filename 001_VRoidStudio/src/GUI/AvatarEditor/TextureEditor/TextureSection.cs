@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class TextureSection : TranslatableRectTransform
+    public sealed partial class TextureSection : TranslatableRectTransform
     {
         /// <summary>
         /// Declared to match the x:Name in the markup so the generated component code can assign

@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class TopCategorySection : Mux.Markup.RectTransform
+    public sealed partial class TopCategorySection : Mux.Markup.RectTransform
     {
         /// <summary>
         /// The collapsible toggle and its expanded state come entirely from the markup bound to

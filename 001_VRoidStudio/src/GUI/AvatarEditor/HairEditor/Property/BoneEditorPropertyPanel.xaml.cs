@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
 {
-	internal sealed partial class BoneEditorPropertyPanel : HairPropertyPanelBase
+	public sealed partial class BoneEditorPropertyPanel : HairPropertyPanelBase
 	{
 		public BoneEditorPropertyPanel()
 		{

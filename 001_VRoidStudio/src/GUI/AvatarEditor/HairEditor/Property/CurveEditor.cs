@@ -32,7 +32,7 @@ internal sealed class CurveEditor : RectTransform {
     }  
     public static readonly BindableProperty CurveProperty = BindableProperty.Create(  
         nameof (Curve),  
-        propertyType: typeof(Curve2),  
+        returnType: typeof(Curve2),  
         declaringType: typeof(CurveEditor),  
         defaultBindingMode: BindingMode.TwoWay,  
         propertyChanged: OnCurveChanged);  
@@ -43,7 +43,7 @@ internal sealed class CurveEditor : RectTransform {
     }  
     public static readonly BindableProperty ParameterNameProperty = BindableProperty.Create(  
         nameof (ParameterName),  
-        propertyType: typeof(string),  
+        returnType: typeof(string),  
         declaringType: typeof(CurveEditor),  
         defaultBindingMode: BindingMode.OneWay);  
     public event System.Action<string, object> EndValueChange;  

@@ -5,7 +5,7 @@ using Mux.Markup;
 using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
 {
-	internal sealed partial class OverridingCrossSectionPropertyItem : RectTransform
+	public sealed partial class OverridingCrossSectionPropertyItem : RectTransform
 	{
 		public OverridingCrossSectionPropertyItem() => InitializeComponent();
 	}

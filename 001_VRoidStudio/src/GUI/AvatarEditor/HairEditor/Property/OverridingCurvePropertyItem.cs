@@ -6,7 +6,7 @@ using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
 using CyveZo.Common.SpecificTypes;
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
 {
-	internal sealed partial class OverridingCurvePropertyItem : RectTransform
+	public sealed partial class OverridingCurvePropertyItem : RectTransform
 	{
 		public OverridingCurvePropertyItem() => InitializeComponent();
 	}

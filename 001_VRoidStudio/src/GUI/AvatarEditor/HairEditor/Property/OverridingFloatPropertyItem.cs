@@ -6,7 +6,7 @@ using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
 using MilaBex.UI;
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
 {
-	internal sealed partial class OverridingFloatPropertyItem : RectTransform
+	public sealed partial class OverridingFloatPropertyItem : RectTransform
 	{
 		public OverridingFloatPropertyItem() => InitializeComponent();
 	}

@@ -10,7 +10,7 @@ using Messages = MilaBex.UI.Messages.Messages;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
 {
-    internal sealed partial class ColorSelector : TranslatableRectTransform
+    public sealed partial class ColorSelector : TranslatableRectTransform
     {
         /// <summary>
         /// Assigned from the x:Name in the markup; pointer positions on this rectangle pick

@@ -7,7 +7,7 @@ using Xamarin.Forms.Xaml;
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    internal sealed partial class Eyedropper : Mux.Markup.RectTransform
+    public sealed partial class Eyedropper : Mux.Markup.RectTransform
     {
         public static readonly BindableProperty PopupProviderProperty = BindableProperty.Create(nameof(PopupProvider), typeof(IPopupProvider), typeof(Eyedropper), default(IPopupProvider), BindingMode.OneWay);
         public IPopupProvider PopupProvider

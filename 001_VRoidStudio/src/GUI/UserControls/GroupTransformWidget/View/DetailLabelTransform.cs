@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
     [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
-    internal sealed partial class DetailLabelTransform : RectTransform {
+    public sealed partial class DetailLabelTransform : RectTransform {
         /// <summary>
         /// Two-way so the XAML binding to ParentGroupTransform.InternalIsSelected keeps this
         /// property in step with the parent row's selection.

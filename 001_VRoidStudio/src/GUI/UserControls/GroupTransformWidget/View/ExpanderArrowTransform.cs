@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    internal sealed partial class ExpanderArrowTransform : RectTransform {
+    public sealed partial class ExpanderArrowTransform : RectTransform {
         /// <summary>
         /// The toggle is interactable only when the node has children, by its bound child count.
         /// </summary>

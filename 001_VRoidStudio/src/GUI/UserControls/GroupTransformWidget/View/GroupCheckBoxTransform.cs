@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
     [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
-    internal sealed partial class GroupCheckBoxTransform : RectTransform {
+    public sealed partial class GroupCheckBoxTransform : RectTransform {
         /// <summary>
         /// Mirrors the node's IsChecked state through the toggle in its XAML.
         /// </summary>

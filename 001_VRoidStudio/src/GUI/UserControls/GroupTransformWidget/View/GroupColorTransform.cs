@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    internal sealed partial class GroupColorTransform : RectTransform {
+    public sealed partial class GroupColorTransform : RectTransform {
         /// <summary>
         /// Draws the node's group colour over a gray backing swatch.
         /// </summary>

@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    internal sealed partial class MaterialColorTransform : RectTransform {
+    public sealed partial class MaterialColorTransform : RectTransform {
         /// <summary>
         /// Shows the node's material colour beside a palette bound as its own context.
         /// </summary>

@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
     [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
-    internal sealed partial class TextureThumbnailTransform : RectTransform {
+    public sealed partial class TextureThumbnailTransform : RectTransform {
         /// <summary>
         /// Draws the node's thumbnail texture over a gray backing swatch.
         /// </summary>

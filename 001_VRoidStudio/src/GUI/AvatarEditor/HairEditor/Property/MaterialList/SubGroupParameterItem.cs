@@ -1,5 +1,4 @@
 using Mux;
-using Mux.Markup.Animation;
 using MilaBex.Studio.HairEditor.Tree;
 using MilaBex.UI.View;
 using Xamarin.Forms;
