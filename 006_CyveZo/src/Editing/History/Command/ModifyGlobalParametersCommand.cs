@@ -35,6 +35,7 @@ namespace CyveZo.Editing.History.Command
             // データ準備
             if (memento == null)
                 throw new InvalidOperationException();
+            model.BaseCollection.Global = memento.global.CloneSpecificDeep();
 
             // 更新を通知
             eventNotifier.NotifyNeedsUpdate(false, false);

@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Threading;
+using CyveZo.Common;
+using CyveZo.Common.AssetTypes;
+using CyveZo.Common.Container;
+using CyveZo.Common.Revision;
+using CyveZo.Common.SpecificTypes;
+using CyveZo.Common.Types;
+using CyveZo.DataGenerator.AssetStorage;
+using CyveZo.Draw.Brush;
+using CyveZo.Draw.Brush.Brush2d.ShapePoint;
+using CyveZo.Draw.TiledBitmap;
+using CyveZo.Editing;
+using CyveZo.Editing.History.Command;
+using CyveZo.Editing.Query;
+using CyveZo.Restorable;
+using UnityEngine;
+using Xunit;
+using Avatar = CyveZo.Common.AssetTypes.Avatar;
+using Color = UnityEngine.Color;
+using PixelType = CyveZo.Draw.BitmapFormat.RGBA8.PixelType;
+
+public class ModelCoreTests : IDisposable
+{
+    private readonly string directory = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
+    private readonly GeneratorAssetStorage storage;
+    private readonly Context context;
+
+    // A minimal base model written with 006's own asset types: a one-bone skeleton, an empty avatar,
+    // pose set and global resources, and a shared recipe with no part groups.
+    public ModelCoreTests()
+    {
+        Directory.CreateDirectory(directory);
+        File.WriteAllBytes(Path.Combine(directory, "vroid_asset_catalog.json"), new CyveZo.AssetStorage.EditableAssetCatalog().ToJsonUTF8Bytes(true));
+        File.WriteAllBytes(Path.Combine(directory, "vroid_bundle_catalog.json"), new CyveZo.AssetStorage.EditableBundleCatalog().ToJsonUTF8Bytes(true));
+        storage = GeneratorAssetStorageUtil.Open(directory);
+        var writer = storage.CreateDataWriter("test-base", false);
+        var root = new UnresolvedBone { Id = new UnresolvedBoneId("Root"), Transform = CyveZo.Common.Types.Transform.identity, Children = new() };
+        var skeletonId = writer.AddAsset<SkeletonAsset, CyveZo.Protobuf.SkeletonAsset>("Test/skeleton", "skeleton",
+            new SkeletonAsset { ResourceName = "Test/skeleton", Skeleton = new UnresolvedSkeleton { ParentBoneName = new UnresolvedBoneId("Root"), RootBone = root } });
+        var avatarId = writer.AddAsset<Avatar, CyveZo.Protobuf.Avatar>("Test/avatar", "avatar", new Avatar { ResourceName = "Test/avatar" });
+        var poseId = writer.AddAsset<BoneTransformPoseSet, CyveZo.Protobuf.BoneTransformPoseSet>("Test/pose", "pose",
+            new BoneTransformPoseSet { ResourceName = "Test/pose", InitialPose = new BoneTransformPose() });
+        var definitionId = writer.AddAsset<BaseModelDefinition, CyveZo.Protobuf.BaseModelDefinition>("Test/base", "base",
+            new BaseModelDefinition { ResourceName = "Test/base", SkeletonId = skeletonId, AvatarId = avatarId, BoneTransformPoseSetId = poseId });
+        var globalId = writer.AddAsset<GlobalResourceDefinition, CyveZo.Protobuf.GlobalResourceDefinition>("Test/global", "global",
+            new GlobalResourceDefinition { ResourceName = "Test/global", Textures = new GlobalResourceTexture[0] });
+        var recipeId = writer.AddAsset<SharedRecipe, CyveZo.Protobuf.SharedRecipe>("Recipes/N00_000.sharedrecipe", "sharedrecipe",
+            new SharedRecipe
+            {
+                ResourceName = "Recipes/N00_000.sharedrecipe", Name = new CyveZo.Protobuf.LocalizedString(), BaseModelDefinitionId = definitionId,
+                PartGroupIds = new string[0], AttachmentIds = new string[0], GlobalResourceDefinitionId = globalId,
+            });
+        writer.Commit();
+
+        context = Context.CreateWithSharedRecipeId(
+            new RestorationInfo(storage, new CyveZo.AssetStorage.AsyncResourceRequestOption(null)),
+            new AssetUpdateInfo(storage.AssetCatalog), recipeId, "N00", null);
+        context.BeginEditing();
+    }
+
+    public void Dispose()
+    {
+        storage.Dispose();
+        Directory.Delete(directory, true);
+    }
+
+    private float HorizontalInner => context.ExecuteSyncQuery(new GetGlobalParametersQuery()).EyeExcursionParameters.HorizontalInner;
+
+    private void SetHorizontalInner(float value) => context.ExecuteSyncCommand(
+        new ModifyGlobalParametersCommand("EyeExcursion.HorizontalInner", global => global.EyeExcursionParameters.HorizontalInner = value));
+
+    private void Run(Action<Action, Action<Exception>> call)
+    {
+        Exception error = null;
+        var done = false;
+        call(() => done = true, e => error = e);
+        if (error != null) throw error;
+        Assert.True(done);
+    }
+
+    [Fact]
+    public void EditThroughContextCommandIsUndoneThroughHistory()
+    {
+        var before = HorizontalInner;
+        SetHorizontalInner(before + 3f);
+        Assert.Equal(before + 3f, HorizontalInner);
+        Assert.True(context.CanUndo);
+
+        Run(context.UndoAsync);
+
+        Assert.Equal(before, HorizontalInner);
+        Assert.False(context.CanUndo);
+        Assert.True(context.CanRedo);
+    }
+
+    [Fact]
+    public void RedoReappliesUndoneEditAndNewEditDropsRedo()
+    {
+        var before = HorizontalInner;
+        SetHorizontalInner(before + 3f);
+        Run(context.UndoAsync);
+
+        Run(context.RedoAsync);
+        Assert.Equal(before + 3f, HorizontalInner);
+        Assert.False(context.CanRedo);
+
+        Run(context.UndoAsync);
+        SetHorizontalInner(before + 5f);
+        Assert.False(context.CanRedo);
+        Assert.Equal(before + 5f, HorizontalInner);
+    }
+
+    [Fact]
+    public void ModelSavedToContainerLoadsBackEqual()
+    {
+        SetHorizontalInner(7f);
+        var bytes = context.SerializeActive();
+        var metaData = ContainerMetaData.GetFallbackContainerMetaDataCreator()();
+        metaData.baseModelId = "Test";
+
+        using var stream = new MemoryStream();
+        using (var zip = new ZipArchive(stream, ZipArchiveMode.Update, true))
+            ContainerUtil.Store(zip, new V1VRoidFileContents<ContainerMetaData>(metaData, bytes, null), Settings.GetDefault());
+        stream.Position = 0;
+        var loaded = ContainerUtil.Load(stream, Settings.GetDefault(), ContainerMetaData.GetFallbackContainerMetaDataCreator());
+
+        Assert.Equal("Test", loaded.metaData.baseModelId);
+        var model = loaded.genericVRoidFile.V1;
+        Assert.Equal(
+            BinarySerializationUtil.ConvertBytesToProtobufObject<CyveZo.Protobuf.Specifics.Model>(bytes),
+            BinarySerializationUtil.ConvertBytesToProtobufObject<CyveZo.Protobuf.Specifics.Model>(
+                BinarySerializationUtil.ConvertSpecificToBytes<Model, CyveZo.Protobuf.Specifics.Model>(model)));
+    }
+
+    [Fact]
+    public void RawModelBytesWithoutContainerLoadWithFallbackMetaData()
+    {
+        SetHorizontalInner(7f);
+        var bytes = context.SerializeActive();
+        using var stream = new MemoryStream();
+        stream.Write(new byte[] { 1, 2, 3 });
+        stream.Write(bytes);
+        stream.Position = 3;
+
+        var loaded = ContainerUtil.Load(stream, Settings.GetDefault(), ContainerMetaData.GetFallbackContainerMetaDataCreator());
+
+        Assert.Equal("N00", loaded.metaData.baseModelId);
+        Assert.Null(loaded.encodedThumbnail);
+        Assert.Equal(7f, loaded.genericVRoidFile.V1.BaseCollection.Global.EyeExcursionParameters.HorizontalInner);
+    }
+
+    [Fact]
+    public void BrushStrokeOnTiledBitmapChangesThePixelsItCovers()
+    {
+        SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+        var size = new BitmapSize(64, 64);
+        // A quad over the whole UV square gives the target its 3D info, which the 2D renderers need.
+        var mesh = new UnresolvedMesh
+        {
+            Vertices = new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 1, 0), new Vector3(0, 1, 0) },
+            Normals = Enumerable.Repeat(Vector3.back, 4).ToArray(),
+            UV = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) },
+            Submeshes = new[] { new Submesh { SubmeshKey = "quad", MeshTopology = MeshTopology.Triangles, Indices = new[] { 0, 1, 2, 0, 2, 3 } } },
+        };
+        using var target = new DrawContext.TargetData(new EditableImagePath("t", "i"), size, new ActiveLayerGroup(), mesh);
+        using var bitmap = new TiledBitmap<PixelType>(new TiledBitmapProperty(size, new TileSize(32, 32)), Revision.FirstModified);
+        using var brush = new Brush<DrawContext.TargetData, PixelType, ShapePoint2dPenRendererParam, ShapePoint2dRendererStrokeParam, ShapePoint2dRendererPoint>(
+            new ShapePoint2dEventConverter(SizeSpace.UV), new ShapePoint2dPenRenderer(new BitmapSize(1, 1), new[] { 1f }));
+        var param = new ShapePoint2dPenRendererParam(Color.red, 4f, 1f, 0.25f, false, false, false, false);
+
+        foreach (var x in new[] { 8, 14, 20 })
+            brush.AddPointerEvent(target, new PointerEvent(new Vector2(x, 8), x / 100f));
+        brush.Finish();
+        brush.Render(target, bitmap, param, Revision.FirstModified.Next()).Complete();
+
+        var tile = bitmap.GetTileReadOnly(new TileCoord(0, 0)).Data;
+        PixelType At(int x, int y) => tile[y * 32 + x];
+        Assert.Equal((byte)255, At(8, 8).r);
+        Assert.Equal((byte)255, At(14, 8).a);
+        Assert.Equal((byte)255, At(20, 8).r);
+        Assert.Equal((byte)0, At(8, 20).a);
+        Assert.Null(bitmap.GetTileReadOnly(new TileCoord(1, 1)));
+    }
+}
