@@ -2,7 +2,8 @@ namespace MilaBex.Studio
 {
     public interface IParameterViewModel
     {
-        bool IsValid { get; }
+        /// <summary>A slider found again by type on every read stays valid.</summary>
+        bool IsValid => true;
         void UpdateValue();
     }
 }

@@ -17,7 +17,7 @@ using CyveZo.Common.Unity;
 using CyveZo.ModelGraph;
 using CyveZo.ModelGraph.Utils;
 using CyveZo.ModelIR.Builder.Unity;
-using static CyveZo.ModelIR.Context;
+using CyveZo.ModelIR.Context;
 using CyveZo.ModelIR.Context.State;
 
 namespace MilaBex.Studio.Component
@@ -173,7 +173,7 @@ namespace MilaBex.Studio.Component
 
             // Flags the context so the next LateUpdate builds the model from scratch into the new
             // graph.
-            this._context.MarkNeedsUpdate(svOnly: false, fullUpdate: false);
+            this._context.MarkNeedsUpdate(updateAvatar: false, prioritized: false);
         }
 
         private void Deinitialize()
@@ -893,7 +893,7 @@ namespace MilaBex.Studio.Component
                 _gazeTarget = value;
                 if (_context != null) 
                 {
-                    _context.MarkNeedsUpdate(svOnly: false, fullUpdate: false);
+                    _context.MarkNeedsUpdate(updateAvatar: false, prioritized: false);
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Mux.Threading;
 using UnityEngine;
 using VRoid.Scene;
 using MilaBex.Studio.GeneralEditor.EyeExcursionEditor;

@@ -1,6 +1,5 @@
 using System;
 using Mux;
-using Mux.DataBinding.ViewModel;
 using UnityEngine;
 using VRoid.Scene;
 using MilaBex.Studio.EditRootScreen;

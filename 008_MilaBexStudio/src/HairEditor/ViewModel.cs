@@ -335,13 +335,13 @@ namespace MilaBex.Studio.HairEditor
         {
             var transferableIds = GetTransferableIds();
 
-            _engine.Context.ExecuteSyncCommand(new SetTemplateMaterialForHairCategoryCommand(transferableIds, hairMaterialTemplateBody, color, emissionColor, "Material", isAlsoHairColor: false));
+            _engine.Context.ExecuteSyncCommand(new SetTemplateMaterialForHairCategoryCommand(transferableIds, hairMaterialTemplateBody, color, emissionColor, "Material", includeBaseHair: false));
         }
         private void ApplyMaterialTemplateToSelectedCategoryAndSetBaseHairColor(HairMaterialTemplateBody hairMaterialTemplateBody, Color color, Color emissionColor)
         {
             var transferableIds = GetTransferableIds();
 
-            _engine.Context.ExecuteSyncCommand(new SetTemplateMaterialForHairCategoryCommand(transferableIds, hairMaterialTemplateBody, color, emissionColor, "Material", isAlsoHairColor: true));
+            _engine.Context.ExecuteSyncCommand(new SetTemplateMaterialForHairCategoryCommand(transferableIds, hairMaterialTemplateBody, color, emissionColor, "Material", includeBaseHair: true));
         }
 
         internal override void OnEnterFeature()

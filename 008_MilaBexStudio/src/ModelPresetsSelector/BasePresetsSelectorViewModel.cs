@@ -289,7 +289,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
                     self.UpdateSelectedPresets();
                 },
-                updateIntervalSec: 0.2f
+                delaySecond: 0.2f
             );
         }
 

@@ -143,10 +143,10 @@ namespace MilaBex.Studio.ModelPresetsSelector
 				{
 					V1CustomItemContents<VRoidCustomItemFileMetaData> contents = ContainerUtil.LoadCustomItem<VRoidCustomItemFileMetaData>
 					(
-						customItemFilePath: customItemFilePath,
+						path: customItemFilePath,
 						settings: Settings.GetDefault(),
-						loadTransferablesAndCleanup: false,
-						convertCategoryNameFunc: groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)
+						loadContent: false,
+						getDefaultDisplayName: groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)
 					);
 
 					DateTime? creationTime = null;
@@ -168,9 +168,9 @@ namespace MilaBex.Studio.ModelPresetsSelector
 						(
 							customItemPath: customItemFilePath,
 							customItemMetaData: contents.customItemMetaData,
-							creationDate: creationTime,
+							creationTime: creationTime,
 							lastWriteTime: lastWriteTime,
-							lastAccessDate: lastAccessTime
+							lastAccessTime: lastAccessTime
 						);
 					observedCustomItems.Add(observedCustomItem);
 				}

@@ -51,10 +51,10 @@ namespace MilaBex.Studio.ModelPresetsSelector
 			(
 				customItemMetaData: new CustomItemMetaData
 				(
-					transferableGroupResourceName: transferableGroup.Header.ResourceName,
-					transferableGroupId: transferableGroup.Header.Id,
-					transferableGroupRevision: transferableGroup.Header.Custom.Revision,
-					transferableGroupTypeId: transferableGroup.TypeId,
+					rootTransferableGroupResourceName: transferableGroup.Header.ResourceName,
+					rootTransferableGroupId: transferableGroup.Header.Id,
+					rootTransferableGroupRevision: transferableGroup.Header.Custom.Revision,
+					rootTransferableGroupTypeId: transferableGroup.TypeId,
 					displayName: transferableGroup.Header.DisplayName.UserDefinedString
 				),
 				transferables: transferables,
@@ -71,8 +71,8 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
 			return customItemRegistry.SaveCustomItem
 			(
-				customItemContents: v1CustomItemContents,
-				customItemId: customItemId,
+				v1CustomItemContents: v1CustomItemContents,
+				customItemIdToOverwrite: customItemId,
 				tryOverwrite: tryOverwrite
 			);
 		}
@@ -126,10 +126,10 @@ namespace MilaBex.Studio.ModelPresetsSelector
 					(
 						customItemMetaData: new CustomItemMetaData
 						(
-							transferableGroupResourceName: transferableGroup.Header.ResourceName,
-							transferableGroupId: transferableGroup.Header.Id,
-							transferableGroupRevision: transferableGroup.Header.Custom.Revision,
-							transferableGroupTypeId: transferableGroup.TypeId,
+							rootTransferableGroupResourceName: transferableGroup.Header.ResourceName,
+							rootTransferableGroupId: transferableGroup.Header.Id,
+							rootTransferableGroupRevision: transferableGroup.Header.Custom.Revision,
+							rootTransferableGroupTypeId: transferableGroup.TypeId,
 							displayName: transferableGroup.Header.DisplayName.UserDefinedString
 						),
 						transferables: transferables,
@@ -161,8 +161,8 @@ namespace MilaBex.Studio.ModelPresetsSelector
 			CustomItemId customItemId = new CustomItemId(contents.customItemMetaData.rootTransferableGroupResourceName, contents.customItemMetaData.rootTransferableGroupRevision);
 			return customItemRegistry.SaveCustomItem
 			(
-				customItemContents: contents,
-				customItemId: customItemId,
+				v1CustomItemContents: contents,
+				customItemIdToOverwrite: customItemId,
 				tryOverwrite: tryOverwrite
 			);
 		}

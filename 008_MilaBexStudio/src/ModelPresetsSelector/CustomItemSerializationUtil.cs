@@ -75,7 +75,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
 				return new V1CustomItemContents<VRoidCustomItemFileMetaData>
 				(
-					vroidCustomItemFileMetaData: vroidCustomItemMetaData,
+					metaData: vroidCustomItemMetaData,
 					customItemMetaData: customItemTransferableObject.customItemMetaData,
 					plainTransferableDataBytes,
 					plainTransferableGroupDataBytes,

@@ -35,10 +35,10 @@ namespace MilaBex.Studio.ModelPresetsSelector
 			// Loads everything on a worker thread, unlike the observer's metadata-only load.
 			return Task.Run(() => ContainerUtil.LoadCustomItem<VRoidCustomItemFileMetaData>
 				(
-					customItemFilePath: _observedCustomItem.CustomItemPath,
+					path: _observedCustomItem.CustomItemPath,
 					settings: Settings.GetDefault(),
-					loadTransferablesAndCleanup: true,
-					convertCategoryNameFunc: groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)
+					loadContent: true,
+					getDefaultDisplayName: groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)
 				)
 			);
 		}

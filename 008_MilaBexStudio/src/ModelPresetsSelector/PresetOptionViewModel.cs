@@ -86,7 +86,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
                     Saving.VRoidCustomItemFileMetaData.CreateWithVRoidFileMetaData(_presetsSelectorViewModel
                         .Engine.VRoidFileMetaData),
                     parentTransferableGroupId,
-                    isSaveToDisk: false, _globalBus.CreateThumbnailProvider(), thumbnail);
+                    tryOverwrite: false, _globalBus.CreateThumbnailProvider(), thumbnail);
             });
         }
     }

@@ -224,10 +224,10 @@ namespace MilaBex.Studio.ModelPresetsSelector
                             _categoryModel?.conflictingTransferableTypes ?? Array.Empty<string>(),
                             _categoryModel?.GetFallbacksForCustomModel() ??
                             Array.Empty<KeyValuePair<string, string>>(),
-                            isContextMenu: false,
-                            isAddToCustomItems: false,
-                            successHandler: () => { },
-                            errorHandler: Debug.LogException
+                            preserveBoneTransformParameter: false,
+                            preserveColor: false,
+                            onSuccess: () => { },
+                            onError: Debug.LogException
                         );
                     }
 

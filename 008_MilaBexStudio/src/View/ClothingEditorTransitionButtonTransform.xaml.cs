@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using Mux;
-using Mux.Markup.Extension.Data;
 using Mux.Markup.UI;
 using UnityEngine.UI;
 using Xamarin.Forms;

@@ -130,7 +130,7 @@ namespace MilaBex.Studio.View
         /// <summary>
         /// Reads Body directly with no null check, unlike the other forwarding members.
         /// </summary>
-        public Transform ModelOrigin => Body.ModelOrigin;
+        public UnityEngine.Transform ModelOrigin => Body.ModelOrigin;
 
         private MilaBex.Studio.Component.CyveZoModelUpdater.SkeletonUpdateEvent _onUpdateSkeleton = new MilaBex.Studio.Component.CyveZoModelUpdater.SkeletonUpdateEvent();
         private MilaBex.Studio.Component.CyveZoModelUpdater.ModelCreateEvent _onCreateModel = new MilaBex.Studio.Component.CyveZoModelUpdater.ModelCreateEvent();

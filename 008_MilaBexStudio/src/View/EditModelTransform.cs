@@ -1,6 +1,4 @@
 using Mux.Markup;
-using Mux.Markup.Extension.Data;
-using Mux.MonoBehaviours;
 using UnityEngine;
 using MilaBex.Studio.Component;
 using MilaBex.Studio.Util;

@@ -1,5 +1,4 @@
 using Mux.Markup;
-using Mux.Markup.Extra;
 using UnityEngine;
 using MilaBex.UI;
 using MilaBex.UI.Messages;

@@ -169,9 +169,6 @@ namespace MilaBex.UI.View {
         int _huePropertyId;
         RGBHSV _currentRGBHSV;
 
-        Mux.Markup.RectTransform? _hueRectTransform;
-        Mux.Markup.RectTransform? _saturationValueRectTransform;
-        Mux.Markup.Image? _saturationValueImage;
 
         Vector2 _normalizedHueCirclePosition = default;
 

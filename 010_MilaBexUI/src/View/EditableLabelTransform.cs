@@ -20,7 +20,6 @@ namespace MilaBex.UI.View
             set { SetValue(ContentProperty, value); }
         }
 
-        private Mux.Markup.InputField _inputField;
 
         /// <summary>
         /// Kept in fields so the exact same delegate instances can be unsubscribed in

@@ -37,9 +37,6 @@ namespace MilaBex.UI.View
         public static readonly BindableProperty ActiveAnimatorControllerProperty = s_ActiveAnimatorControllerPropertyKey.BindableProperty;
 
         private bool _awoken;
-        private Mux.Markup.RectTransform _headerContent;
-        private Mux.Markup.RectTransform _content;
-        private Mux.Markup.Animator _animator;
 
         public UnityEngine.Color BackgroundColor
         {

@@ -245,6 +245,5 @@ namespace MilaBex.UI.View
             return Value.ToString("F", numberFormatInfo);
         }
 
-        private InputField _field;
     }
 }

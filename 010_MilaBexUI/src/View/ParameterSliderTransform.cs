@@ -260,11 +260,7 @@ namespace MilaBex.UI.View
             UpdateFillScale();
         }
 
-        private RectTransform _root;
-        private Slider _slider;
 
-        private RectTransform _fillRect;
-        private RectTransform _grayRect;
 
         private float _fillLength;
     }

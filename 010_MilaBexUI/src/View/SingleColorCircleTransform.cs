@@ -197,9 +197,6 @@ namespace MilaBex.UI.View
         }
 
         private RGBHSV _currentRGBHSV;
-        private RectTransform? _hueRectTransform;
-        private RectTransform? _saturationValueRectTransform;
-        private Image? _saturationValueImage;
         private Vector2 _normalizedHueCirclePosition;
         /// <summary>
         /// Re-entrancy guard: setting Color inside an update raises OnColorChanged again, and this

@@ -6,6 +6,7 @@ using Xamarin.Forms;
 
 namespace MilaBex.UI.View
 {
+    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class TextButtonTransform : Mux.Markup.RectTransform
     {
         public static readonly BindableProperty InteractableProperty = BindableProperty.Create(
@@ -60,7 +61,6 @@ namespace MilaBex.UI.View
             }
         );
 
-        private Mux.Markup.Button _button;
 
         public TextButtonTransform() => InitializeComponent();
 

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using RectTransform = Mux.Markup.RectTransform;
 
 namespace MilaBex.Studio.Popup.View
 {

@@ -8,6 +8,7 @@ using Image = MilaBex.UI.View.Image;
 using LayoutElement = Mux.Markup.LayoutElement;
 using RectMask2D = Mux.Markup.RectMask2D;
 using RectTransform = Mux.Markup.RectTransform;
+using Stretch = Mux.Markup.Stretch;
 using Text = Mux.Markup.Text;
 using VerticalLayoutGroup = Mux.Markup.VerticalLayoutGroup;
 

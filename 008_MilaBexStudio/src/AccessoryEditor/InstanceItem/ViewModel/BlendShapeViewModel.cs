@@ -85,7 +85,7 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
                                 _blendShapePath,
                                 value)
                         },
-                        permitRegeneration: false));
+                        needsMarkUpdatedSinceLastRevision: false));
             }
         }
 

@@ -1,8 +1,6 @@
  using UnityEngine;
- using Mux.Markup.Extra;
  using Xamarin.Forms;
  using Xamarin.Forms.Xaml;
- using static Mux.Markup.Extensions;
  using Xamarin.Forms.Xaml.Internals;
  using MilaBex.UI;
  using MilaBex.UI.Messages;

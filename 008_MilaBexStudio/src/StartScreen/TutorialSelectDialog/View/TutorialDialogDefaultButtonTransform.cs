@@ -1,7 +1,6 @@
 using System;
 using Mux;
 using Mux.Markup;
-using Mux.Markup.Xaml;
 using Xamarin.Forms;
 
 namespace MilaBex.Studio.StartScreen.TutorialSelectDialog.View

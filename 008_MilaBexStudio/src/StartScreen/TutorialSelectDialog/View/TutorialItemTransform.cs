@@ -2,10 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Mux;
 using Mux.Markup;
-using Mux.Markup.Xaml;
 using System.Linq;
 using MilaBex.Studio.StartScreen.TutorialSelectDialog.ViewModel;
 using Xamarin.Forms;
+using RectTransform = Mux.Markup.RectTransform;
 
 namespace MilaBex.Studio.StartScreen.TutorialSelectDialog.View
 {

@@ -2,9 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Mux;
 using Mux.Markup;
-using Mux.Markup.Xaml;
 using MilaBex.Studio.StartScreen.TutorialSelectDialog.ViewModel;
 using Xamarin.Forms;
+using RectTransform = Mux.Markup.RectTransform;
 
 namespace MilaBex.Studio.StartScreen.TutorialSelectDialog.View
 {

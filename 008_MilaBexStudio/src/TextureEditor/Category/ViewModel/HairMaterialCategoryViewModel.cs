@@ -17,7 +17,7 @@ namespace MilaBex.Studio.TextureEditor.Category.ViewModel
         /// property.
         /// </summary>
         private const string colorKey = "Color";
-        private readonly Model _engine;
+        private readonly Engine.Model _engine;
         public readonly SharedHairMaterialPath materialPath;
         public UnityEngine.Color Color
         {
@@ -27,7 +27,7 @@ namespace MilaBex.Studio.TextureEditor.Category.ViewModel
                 ));
         }
 
-        public HairMaterialCategoryViewModel(BindableResources resources, Model engine, SharedHairMaterialPath materialPath)
+        public HairMaterialCategoryViewModel(BindableResources resources, Engine.Model engine, SharedHairMaterialPath materialPath)
             : base(resources)
         {
             _engine = engine;

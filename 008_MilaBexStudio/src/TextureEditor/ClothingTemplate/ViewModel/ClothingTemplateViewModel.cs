@@ -21,7 +21,7 @@ namespace MilaBex.Studio.TextureEditor.ClothingTemplate.ViewModel
     /// </summary>
     public sealed class ClothingTemplateViewModel : SectionViewModelBase, IHistoryStatusUpdatedEventListener
     {
-        private readonly Model _engine;
+        private readonly Engine.Model _engine;
         private readonly bool _isPrimary;
         /// <summary>
         /// In the primary template, the name is read from and written to the group; other templates
@@ -142,7 +142,7 @@ namespace MilaBex.Studio.TextureEditor.ClothingTemplate.ViewModel
         public bool IsRemovable => _engine.Context.ExecuteSyncQuery(new GetIsClothingTemplateRemovableQuery(transferableId));
 
         public ClothingTemplateViewModel(
-            BindableResources resources, MilaBex.Studio.TextureEditor.ViewModel textureEditor, Model engine, string transferableGroupId, string transferableId,
+            BindableResources resources, MilaBex.Studio.TextureEditor.ViewModel textureEditor, Engine.Model engine, string transferableGroupId, string transferableId,
             IEnumerable<SectionViewModelBase> childSections, SectionArguments sectionArguments)
         : base(resources)
         {
@@ -195,7 +195,7 @@ namespace MilaBex.Studio.TextureEditor.ClothingTemplate.ViewModel
         /// combined and 3 plain sliders.
         /// </summary>
         private static IParameterViewModel[] GetBlendShapeParameters(
-           BindableResources resources, Model engine, string transferableGroupId, string transferableId,
+           BindableResources resources, Engine.Model engine, string transferableGroupId, string transferableId,
            IReadOnlyDictionary<string, CombinedBlendShapeParameterModel[]> clothingCombinedBlendshapeParameterModels)
         {
             var groupType = engine.Context.GetTypeOfTransferableGroup(transferableGroupId);

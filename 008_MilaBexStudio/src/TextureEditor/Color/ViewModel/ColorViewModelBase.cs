@@ -10,7 +10,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
     /// </summary>
     public abstract class ColorViewModelBase : ViewModelBase, IParameterViewModel
     {
-        protected readonly Model engine;
+        protected readonly Engine.Model engine;
         public abstract string TranslatedDisplayName { get; }
         public UnityEngine.Color Color
         {
@@ -50,13 +50,14 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
 
         protected abstract bool FilteredIsChecked { get; set; }
         public abstract bool IsValid { get; }
+        public void UpdateValue() { OnPropertyChanged(nameof(Color)); OnPropertyChanged(nameof(IsChecked)); }
         public ColorPaletteViewModel ColorPalette { get; set; }
 
         /// <summary>
         /// The palette is shared state passed in by the owner; it can be replaced later through the
         /// setter.
         /// </summary>
-        public ColorViewModelBase(BindableResources resources, Model engine, ColorPaletteViewModel colorPalette)
+        public ColorViewModelBase(BindableResources resources, Engine.Model engine, ColorPaletteViewModel colorPalette)
             : base(resources)
         {
             this.engine = engine;

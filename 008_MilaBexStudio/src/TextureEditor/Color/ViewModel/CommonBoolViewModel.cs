@@ -44,7 +44,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
         /// </summary>
         public override bool IsValid => engine.Context.ExecuteSyncQuery(new GetIsParameterValidQuery(_transferableGroupId, _elementKey));
 
-        public CommonBoolViewModel(BindableResources resources, Model engine, string transferableGroupId, IBoolPath elementKey, string translationKey)
+        public CommonBoolViewModel(BindableResources resources, Engine.Model engine, string transferableGroupId, IBoolPath elementKey, string translationKey)
             : base(resources, engine)
         {
             _transferableGroupId = transferableGroupId;

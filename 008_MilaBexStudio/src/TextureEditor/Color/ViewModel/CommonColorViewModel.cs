@@ -70,7 +70,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
         /// </summary>
         public override bool IsValid => engine.Context.ExecuteSyncQuery(new GetIsParameterValidQuery(_transferableGroupId, _elementKey));
 
-        public CommonColorViewModel(BindableResources resources, Model engine, string transferableGroupId, IColorPath elementKey, IBoolPath disableFlagElementKey, string translationKey, ColorPaletteViewModel colorPaletteViewModel)
+        public CommonColorViewModel(BindableResources resources, Engine.Model engine, string transferableGroupId, IColorPath elementKey, IBoolPath disableFlagElementKey, string translationKey, ColorPaletteViewModel colorPaletteViewModel)
             : base(resources, engine, colorPaletteViewModel)
         {
             _transferableGroupId = transferableGroupId;

@@ -10,7 +10,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
     /// </summary>
     public abstract class FloatViewModelBase : ViewModelBase, IParameterViewModel
     {
-        protected readonly Model engine;
+        protected readonly Engine.Model engine;
 
         public abstract string TranslatedDisplayName { get; }
         public float Value
@@ -49,8 +49,9 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
 
         protected abstract bool FilteredIsChecked { get; set; }
         public abstract bool IsValid { get; }
+        public void UpdateValue() { OnPropertyChanged(nameof(Value)); OnPropertyChanged(nameof(IsChecked)); }
 
-        public FloatViewModelBase(BindableResources resources, Model engine)
+        public FloatViewModelBase(BindableResources resources, Engine.Model engine)
             : base(resources)
         {
 

@@ -56,7 +56,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
         /// </summary>
         public override bool IsValid => true;
 
-        public MaterialColorViewModel(BindableResources resources, Model engine, SharedHairMaterialPath path, string parameterKey, string disableValueId, string translationKey, ColorPaletteViewModel colorPaletteViewModel)
+        public MaterialColorViewModel(BindableResources resources, Engine.Model engine, SharedHairMaterialPath path, string parameterKey, string disableValueId, string translationKey, ColorPaletteViewModel colorPaletteViewModel)
             : base(resources, engine, colorPaletteViewModel)
         {
             _path = path;

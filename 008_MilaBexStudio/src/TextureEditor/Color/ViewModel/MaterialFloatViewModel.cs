@@ -11,7 +11,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
     /// </summary>
     public sealed class MaterialFloatViewModel : FloatViewModelBase, IParameterViewModel, IBaseContentUpdatedEventListener
     {
-        private readonly Model _engine;
+        private readonly Engine.Model _engine;
         private readonly SharedHairMaterialPath _path;
         private readonly string _parameterKey;
         private readonly string _translationKey;
@@ -42,7 +42,7 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
         public float MinValue { get; }
         public float MaxValue { get; }
 
-        public MaterialFloatViewModel(BindableResources resources, Model engine, SharedHairMaterialPath path, string parameterKey, float minValue, float maxValue, string translationKey)
+        public MaterialFloatViewModel(BindableResources resources, Engine.Model engine, SharedHairMaterialPath path, string parameterKey, float minValue, float maxValue, string translationKey)
             : base(resources, engine)
         {
             // Keeps its own reference in addition to the inherited engine field; both point to the

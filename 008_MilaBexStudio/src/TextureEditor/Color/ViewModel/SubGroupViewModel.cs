@@ -27,6 +27,8 @@ namespace MilaBex.Studio.TextureEditor.Color.ViewModel
         /// </summary>
         public bool IsValid => _children.All(child => child.IsValid);
 
+        public void UpdateValue() { foreach (var child in _children) child.UpdateValue(); }
+
         public SubGroupViewModel(BindableResources resources, string translationKey, IEnumerable<IParameterViewModel> children)
             : base(resources)
         {

@@ -10,6 +10,11 @@ using DrawCanvasBody = MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCan
 
 namespace MilaBex.Studio.TextureEditor.DrawCanvas.View
 {
+    using Camera = UnityEngine.Camera;
+    using Color = UnityEngine.Color;
+    using RawImage = UnityEngine.UI.RawImage;
+    using Texture = UnityEngine.Texture;
+
     /// <summary>
     /// Markup wrapper that forwards bound values to the DrawCanvas body component and mirrors the
     /// body's pointer-inside state back out.

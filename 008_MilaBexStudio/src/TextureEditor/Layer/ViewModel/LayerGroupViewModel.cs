@@ -12,14 +12,14 @@ namespace MilaBex.Studio.TextureEditor.Layer.ViewModel
 	/// </summary>
 	public sealed class LayerGroupViewModel : ViewModelBase
 	{
-		private readonly Model _engine;
+		private readonly Engine.Model _engine;
 
 		public EditableImageLayerGroupPath Path
 		{
 			get;
 		}
 
-		public LayerGroupViewModel(BindableResources resources, Model engine, EditableImageLayerGroupPath path) : base(resources)
+		public LayerGroupViewModel(BindableResources resources, Engine.Model engine, EditableImageLayerGroupPath path) : base(resources)
 		{
 			_engine = engine;
 			Path = path;

@@ -40,13 +40,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
 
 			var materialParameters = new ParameterViewModelBase[] {
 				new MaterialParameterViewModel (resources, globalBus, currentFileViewModel, designEditor, hairEditor, "Material", engine, accessor.Validate,
-					accessor: () => accessor.Get().HairMaterialReference.ToSharedHairMaterialPath (),
-					modifier: v => accessor.Set ("Material", s => {
+					getter: () => accessor.Get().HairMaterialReference.ToSharedHairMaterialPath (),
+					setter: v => accessor.Set ("Material", s => {
 						s.HairMaterialReference = v.GetHairMaterialReference ();
 					}, true),
-					getAllMaterials: () => accessor.GetAllMaterials(),
-					createNewSharedHairMaterial: () => accessor.CreateNewSharedHairMaterial(),
-					duplicateSharedHairMaterial: (v) => accessor.DuplicateSharedHairMaterial(v)
+					allGetter: () => accessor.GetAllMaterials(),
+					creator: () => accessor.CreateNewSharedHairMaterial(),
+					duplicator: (v) => accessor.DuplicateSharedHairMaterial(v)
 				)
 			};
 
@@ -115,11 +115,11 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
 			// The groups are built once, and this order is the order Groups returns them in. Only
 			// the material group is expandable.
 			return new GroupViewModel[] {
-				new GroupViewModel (resources, "Material", materialParameters, isExpandable: true),
-				new GroupViewModel (resources, "TextureParameters", textureParameters, isExpandable: false),
-				new GroupViewModel (resources, "HairParameters", hairParameters, isExpandable: false),
-				new GroupViewModel (resources, "GuideParameters", guideParameters, isExpandable: false),
-				new GroupViewModel (resources, "HairGroupParameters", groupParameters, isExpandable: false),
+				new GroupViewModel (resources, "Material", materialParameters, isMaterialGroup: true),
+				new GroupViewModel (resources, "TextureParameters", textureParameters, isMaterialGroup: false),
+				new GroupViewModel (resources, "HairParameters", hairParameters, isMaterialGroup: false),
+				new GroupViewModel (resources, "GuideParameters", guideParameters, isMaterialGroup: false),
+				new GroupViewModel (resources, "HairGroupParameters", groupParameters, isMaterialGroup: false),
 			};
 		}
 

@@ -49,7 +49,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                     () => { featureViewModel.actionHandler.FlipBrushHairStrand(brushHairStrandPath); }),
                 new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Delete",
                     () => { featureViewModel.actionHandler.DeleteBrushHairStrand(brushHairStrandPath); },
-                    isDangerous: true),
+                    isCareful: true),
             };
 
         public override UnityEngine.Color GroupColor

@@ -126,8 +126,8 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 1.0f,
                                 5.0f,
-                                digits: 3,
-                                isSlider: true
+                                numberDecimalDigits: 3,
+                                toggleable: true
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,
@@ -141,8 +141,8 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 -1.0f,
                                 1.0f,
-                                digits: 3,
-                                isSlider: true
+                                numberDecimalDigits: 3,
+                                toggleable: true
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,
@@ -156,8 +156,8 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 0.0f,
                                 1.0f,
-                                digits: 3,
-                                isSlider: true
+                                numberDecimalDigits: 3,
+                                toggleable: true
                             )
                         }
                         ),
@@ -178,7 +178,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 0.01f,
                                 0.1f,
-                                digits: 3
+                                numberDecimalDigits: 3
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,
@@ -192,7 +192,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 0.01f,
                                 0.1f,
-                                digits: 3
+                                numberDecimalDigits: 3
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,
@@ -206,8 +206,8 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 -5.0f,
                                 5.0f,
-                                digits: 3,
-                                isSlider: true
+                                numberDecimalDigits: 3,
+                                toggleable: true
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,
@@ -221,8 +221,8 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 -0.2f,
                                 0.2f,
-                                digits: 3,
-                                isSlider: true
+                                numberDecimalDigits: 3,
+                                toggleable: true
                             ),
                             new OverridingIntParameterViewModel(
                                 resources,
@@ -236,7 +236,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 1,
                                 100,
-                                isSlider: true
+                                toggleable: true
                             ),
                             new OverridingCrossSectionParameterViewModel(
                                 resources,

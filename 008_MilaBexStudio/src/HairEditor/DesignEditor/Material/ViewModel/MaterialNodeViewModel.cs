@@ -96,7 +96,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Material.ViewModel
                             }
                         },
                         isEnabled: _engine.Context.ExecuteSyncQuery(new GetIsMaterialDeletableQuery(_materialPath)),
-                        isDangerous: true)
+                        isCareful: true)
                 };
             }
         }

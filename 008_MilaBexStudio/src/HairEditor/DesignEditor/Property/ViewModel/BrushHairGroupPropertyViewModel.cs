@@ -71,148 +71,148 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel
 
             GroupViewModel materialGroup = new GroupViewModel(
                 resources    : resources,
-                localizeKey  : "Material",            
-                children     : new ParameterViewModelBase[] {
+                headerTranslationKey  : "Material",            
+                parameterItems     : new ParameterViewModelBase[] {
                     new MaterialParameterViewModel(
                         resources                : resources, 
                         globalBus                : globalBus,
                         currentFileViewModel     : currentFileViewModel,
                         designEditor             : designEditor,
                         hairEditor               : hairEditor,
-                        localizeKey              : "Material",
+                        translationKey              : "Material",
                         engine                   : engine,
-                        validateFunc             : () => accessor.Validate(),
+                        validator             : () => accessor.Validate(),
                         getter                   : () => accessor.Get().HairMaterialReference.ToSharedHairMaterialPath(),
                         setter                   : v => accessor.Set("Material", (s) => s.HairMaterialReference = v.GetHairMaterialReference()),
-                        getAllMaterials          : () => accessor.GetAllMaterials(),
-                        createNewSharedHairMaterial : () => accessor.CreateNewSharedHairMaterial(),
-                        duplicateSharedHairMaterial : (materialPath) => accessor.DuplicateSharedHairMaterial(materialPath)
+                        allGetter          : () => accessor.GetAllMaterials(),
+                        creator : () => accessor.CreateNewSharedHairMaterial(),
+                        duplicator : (materialPath) => accessor.DuplicateSharedHairMaterial(materialPath)
                     )
                 },
-                expanded     : true
+                isMaterialGroup     : true
             );
 
             GroupViewModel textureParameterShapeGroup = new GroupViewModel(
                 resources    : resources,
-                localizeKey  : "TextureParameters",            
-                children     : new ParameterViewModelBase[] {
+                headerTranslationKey  : "TextureParameters",            
+                parameterItems     : new ParameterViewModelBase[] {
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "TextureWidthScale",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "TextureWidthScale",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().TextureParameterSet.TextureWidthScale,
                         setter       : v => accessor.Set("TextureWidthScale", (s) => s.TextureParameterSet.TextureWidthScale = v),
-                        min          : 1.0f,
-                        max          : 5.0f,
-                        digits       : 3
+                        minValue          : 1.0f,
+                        maxValue          : 5.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "TextureHeightDistortion",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "TextureHeightDistortion",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().TextureParameterSet.TextureHeightDistortion,
                         setter       : v => accessor.Set("TextureHeightDistortion", (s) => s.TextureParameterSet.TextureHeightDistortion = v),
-                        min          : -1.0f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : -1.0f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "Offset",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "Offset",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().TextureParameterSet.TextureOffsetX,
                         setter       : v => accessor.Set("TextureOffsetX", (s) => s.TextureParameterSet.TextureOffsetX = v),
-                        min          : 0.0f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : 0.0f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     )
                 }
             );
 
             GroupViewModel hairParameterSetGroup = new GroupViewModel(
                 resources    : resources,
-                localizeKey  : "HairParameters", 
-                children     : new ParameterViewModelBase[] {
+                headerTranslationKey  : "HairParameters", 
+                parameterItems     : new ParameterViewModelBase[] {
                     new FloatParameterViewModel(
                         resources    : resources, 
-                        localizeKey  : "PositionOffsetX",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "PositionOffsetX",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.PositionOffsetX,
                         setter       : v => accessor.SetPositionOffset("PositionOffsetX", (s) => s.PositionOffsetX = v),
-                        min          : -1.0f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : -1.0f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(
                         resources    : resources, 
-                        localizeKey  : "PositionOffsetY",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "PositionOffsetY",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.PositionOffsetY,
                         setter       : v => accessor.SetPositionOffset("PositionOffsetY", (s) => s.PositionOffsetY = v),
-                        min          : -1.0f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : -1.0f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "WidthScale",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "WidthScale",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.WidthScale,
                         setter       : v => accessor.Set("WidthScale", (s) => s.HairParameterSet.WidthScale = v),
-                        min          : 0.01f,
-                        max          : 3.0f,
-                        digits       : 3
+                        minValue          : 0.01f,
+                        maxValue          : 3.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "ThicknessScale",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "ThicknessScale",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.ThicknessScale,
                         setter       : v => accessor.Set("ThicknessScale", (s) => s.HairParameterSet.ThicknessScale = v),
-                        min          : 0.01f,
-                        max          : 3.0f,
-                        digits       : 3
+                        minValue          : 0.01f,
+                        maxValue          : 3.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "TwistAmplitude",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "TwistAmplitude",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.TwistAmplitude,
                         setter       : v => accessor.Set("TwistAmplitude", (s) => s.HairParameterSet.TwistAmplitude = v),
-                        min          : -5.0f,
-                        max          : 5.0f,
-                        digits       : 3
+                        minValue          : -5.0f,
+                        maxValue          : 5.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "TwistDistortion",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "TwistDistortion",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.TwistDistortion,
                         setter       : v => accessor.Set("TwistDistortion", (s) => s.HairParameterSet.TwistDistortion = v),
-                        min          : -0.2f,
-                        max          : 0.2f,
-                        digits       : 3
+                        minValue          : -0.2f,
+                        maxValue          : 0.2f,
+                        numberDecimalDigits       : 3
                     ),
                     new IntParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "DivisionCount",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "DivisionCount",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.DivisionCount,
                         setter       : v => accessor.Set("DivisionCount", (s) => s.HairParameterSet.DivisionCount = v),
-                        min          : 1,
-                        max          : 100
+                        minValue          : 1,
+                        maxValue          : 100
                     ),
                     new CrossSectionParameterViewModel(    
                         resources    : resources, 
-                        localizeKey  : "CrossSection",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "CrossSection",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().HairParameterSet.CrossSection,
                         setter       : v => accessor.Set("CrossSection", (s) => s.HairParameterSet.CrossSection = v)
                     ),
                     new CurveParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "Curve",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "Curve",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.GetCurve(),
                         setter       : v => accessor.SetCurve(v)
                     )
@@ -221,61 +221,61 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel
 
             GroupViewModel guideParameterSetGroup = new GroupViewModel(
                 resources    : resources,
-                localizeKey  : "GuideParameters", 
-                children     : new ParameterViewModelBase[] {
+                headerTranslationKey  : "GuideParameters", 
+                parameterItems     : new ParameterViewModelBase[] {
                     new GizmoResetButtonParameterViewModel(
                         resources        : resources,
-                        localizeKeyPos    : "ResetPosition",
-                        localizeKeyRotate : "ResetRotate",
-                        localizeKeyScale  : "ResetScale", 
-                        validateFunc      : () => accessor.Validate(), 
-                        posAction         : () =>accessor.SetGuide("AlignHead", s => s.ResetPosition = true),
-                        rotAction         : () =>accessor.SetGuide("AlignHead", s => s.ResetRotate = true),
-                        scaleAction       : () =>accessor.SetGuide("AlignHead", s => s.ResetScale = true),
+                        resetPositionTranslationKey    : "ResetPosition",
+                        resetRotateTranslationKey : "ResetRotate",
+                        resetScaleTranslationKey  : "ResetScale", 
+                        validator      : () => accessor.Validate(), 
+                        onResetPositionClick         : () =>accessor.SetGuide("AlignHead", s => s.ResetPosition = true),
+                        onResetRotateClick         : () =>accessor.SetGuide("AlignHead", s => s.ResetRotate = true),
+                        onResetScaleClick       : () =>accessor.SetGuide("AlignHead", s => s.ResetScale = true),
                         designEditor      : designEditor
                      ),
                     new FloatParameterViewModel(
                         resources    : resources, 
-                        localizeKey  : "Height",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "Height",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().GuideParameterSet.Height,
                         setter       : v => accessor.SetGuide("GuideHeight", s => s.Height = v),
-                        min          : 0.1f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : 0.1f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "Offset",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "Offset",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().GuideParameterSet.Offset,
                         setter       : v => accessor.SetGuide("GuideOffset", (s) => s.Offset = v),
-                        min          : 0.0f,
-                        max          : 0.05f,
-                        digits       : 3
+                        minValue          : 0.0f,
+                        maxValue          : 0.05f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "FrontFitness",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "FrontFitness",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().GuideParameterSet.FrontFitness,
                         setter       : v => accessor.SetGuide("FrontFitness", (s) => s.FrontFitness = v),
-                        min          : 0.0f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : 0.0f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     ),
                     new FloatParameterViewModel(           
                         resources    : resources, 
-                        localizeKey  : "SideFitness",
-                        validateFunc : () => accessor.Validate(),
+                        translationKey  : "SideFitness",
+                        validator : () => accessor.Validate(),
                         getter       : () => accessor.Get().GuideParameterSet.SideFitness,
                         setter       : v => accessor.SetGuide("SideFitness", (s) => s.SideFitness = v),
-                        min          : 0.0f,
-                        max          : 1.0f,
-                        digits       : 3
+                        minValue          : 0.0f,
+                        maxValue          : 1.0f,
+                        numberDecimalDigits       : 3
                     )
                 },
-                expanded         : false
+                isMaterialGroup         : false
             );
 
             return new GroupViewModel[] { 
@@ -365,7 +365,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel
             {
                 // The curve is rebuilt field by field from the editor's value before being sent,
                 // so the command receives a new Curve object.
-                var val = new Curve 
+                var val = new CyveZo.Common.Types.Curve 
                 { 
                     RawControlPoints = curve2.RawControlPoints,
                     MaxDivision = curve2.MaxDivision,

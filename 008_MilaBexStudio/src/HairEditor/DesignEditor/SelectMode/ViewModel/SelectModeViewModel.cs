@@ -79,7 +79,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
                     return new ProceduralHairStrandPropertyViewModel(Resources, _globalBus, _currentFileViewModel, _designEditor, _hairEditor, _engine, _engineViewModel, node.proceduralHairStrandPath);
 
                 case BrushHairGroupNodeViewModel node:
-                    return new BrushHairGroupPropertyViewModel(Resources, _globalBus, _currentFileViewModel, _designEditor, _hairEditor, _engine, _engineViewModel, node.brushHairGroupPath);
+                    return new Property.ViewModel.BrushHairGroupPropertyViewModel(Resources, _globalBus, _currentFileViewModel, _designEditor, _hairEditor, _engine, _engineViewModel, node.brushHairGroupPath);
 
                 case BrushHairStrandNodeViewModel node:
                     return new BrushHairStrandPropertyViewModel(Resources, _globalBus, _currentFileViewModel, _designEditor, _hairEditor, _engine, _engineViewModel, node.brushHairStrandPath);
