@@ -22,7 +22,6 @@ namespace VRoidStudio.GUI.AvatarEditor
 	/// </summary>
 	public sealed partial class MainTransform : Mux.Markup.Transform
 	{
-		private MilaBex.Studio.View.EditModelTransform _editModelTransform;
 
 		/// <summary>
 		/// モデルビュー
@@ -30,7 +29,6 @@ namespace VRoidStudio.GUI.AvatarEditor
 		public MilaBex.Studio.View.EditModelTransform EditModelTransform => (MilaBex.Studio.View.EditModelTransform)GetValue (EditModelTransformProperty);
 		public static readonly BindablePropertyKey s_editModelTransformPropertyKey = BindableProperty.CreateReadOnly("EditModelTransform", typeof(MilaBex.Studio.View.EditModelTransform), typeof(MainTransform), default(MilaBex.Studio.View.EditModelTransform));
 		public static readonly BindableProperty EditModelTransformProperty = s_editModelTransformPropertyKey.BindableProperty;
-		private MilaBex.Studio.View.PreviewModelTransform _previewModelTransform;
 
 		/// <summary>
 		/// モデルビュー

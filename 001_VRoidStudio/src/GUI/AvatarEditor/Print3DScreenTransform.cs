@@ -24,7 +24,6 @@ namespace VRoidStudio.GUI.AvatarEditor
         /// Not assigned in the code shown here, so the show/hide methods rely on it being set
         /// elsewhere before they run.
         /// </summary>
-        private PhotoBoothPanel _photoBoothPanel;
 
         public Print3DScreenTransform()
         {

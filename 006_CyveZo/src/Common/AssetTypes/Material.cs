@@ -41,7 +41,7 @@ namespace CyveZo.Common.AssetTypes
 
 			// A material that is its own preset must not list itself as a dependency; only a
 			// different preset id is recorded.
-			if (PresetMaterialId != id)
+			if (PresetMaterialId != null && PresetMaterialId != id)
 			{
 				props.AssetHeader.Dependency.Add(PresetMaterialId);
 			}
@@ -64,7 +64,7 @@ namespace CyveZo.Common.AssetTypes
 				props.AssetHeader.Dependency.Add(GuideTextureId);
 			}
 
-			props.PresetMaterialId = PresetMaterialId;
+			props.PresetMaterialId = PresetMaterialId ?? id;
 			props.Name = Name;
 			props.ObjectName = ObjectName;
 			props.ShaderId = ShaderId;
