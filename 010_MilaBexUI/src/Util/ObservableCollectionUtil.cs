@@ -25,7 +25,7 @@ namespace MilaBex.UI.Util
         /// yield the same items in the same order each time. comparer takes the destination item
         /// first. Removed items that are IDisposable are disposed.
         /// </summary>
-        public static void Apply<T, S>(ObservableCollection<T> destination, IEnumerable<S> source, Func<T, S, bool> comparer, Func<S, T> creator, bool needsSort = true)
+        public static void Apply<T, S>(this ObservableCollection<T> destination, IEnumerable<S> source, Func<T, S, bool> comparer, Func<S, T> creator, bool needsSort = true)
         {
             // ソースにないアイテムを削除する
             int destinationIndex = 0;

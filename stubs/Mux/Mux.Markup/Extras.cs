@@ -85,7 +85,7 @@ namespace Mux.Markup.Extras
         private void Redraw()
         {
             var body = Body;
-            if (body != null) Forms.mainThread.Send(state => body.SetVerticesDirty(), null);
+            if (body != null) Forms.Context.Send(state => body.SetVerticesDirty(), null);
         }
 
         protected override void AddToInMainThread(GameObject gameObject)

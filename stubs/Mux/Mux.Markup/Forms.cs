@@ -12,14 +12,17 @@ namespace Mux
 {
     public static class Forms
     {
-        /// <summary>The engine's main thread; null or a plain context runs the work in place.</summary>
-        public static SynchronizationContext mainThread = new InlineContext();
+        /// <summary>The engine's main thread, set by the host before Init; until then work runs in place.</summary>
+        public static SynchronizationContext mainThread;
+
+        private static readonly SynchronizationContext s_inline = new InlineContext();
+
+        internal static SynchronizationContext Context => mainThread ?? s_inline;
 
         private static bool s_initialized;
 
         public static void Init()
         {
-            if (mainThread == null) mainThread = new InlineContext();
             if (s_initialized) return;
             s_initialized = true;
             Device.PlatformServices = new PlatformServices();
@@ -40,10 +43,10 @@ namespace Mux
 
         private sealed class PlatformServices : IPlatformServices
         {
-            public bool IsInvokeRequired => !(mainThread is InlineContext) && SynchronizationContext.Current != mainThread;
+            public bool IsInvokeRequired => mainThread != null && SynchronizationContext.Current != mainThread;
             public string RuntimePlatform => "Unity";
 
-            public void BeginInvokeOnMainThread(Action action) => mainThread.Post(_ => action(), null);
+            public void BeginInvokeOnMainThread(Action action) => Context.Post(_ => action(), null);
             public Ticker CreateTicker() => new MainThreadTicker();
             public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
             public string GetHash(string input) => GetMD5Hash(input);
@@ -67,7 +70,7 @@ namespace Mux
             public void StartTimer(TimeSpan interval, Func<bool> callback)
             {
                 Timer timer = null;
-                timer = new Timer(_ => mainThread.Post(__ =>
+                timer = new Timer(_ => Context.Post(__ =>
                 {
                     if (!callback()) timer.Dispose();
                 }, null), null, interval, interval);
@@ -78,7 +81,7 @@ namespace Mux
         {
             private Timer _timer;
             protected override void EnableTimer() =>
-                _timer = new Timer(_ => mainThread.Post(__ => SendSignals(), null), null, 16, 16);
+                _timer = new Timer(_ => Context.Post(__ => SendSignals(), null), null, 16, 16);
             protected override void DisableTimer() => _timer?.Dispose();
         }
     }

@@ -15,19 +15,21 @@ namespace Mux.Markup
         /// <summary>Builds this node's engine objects on the given GameObject, then awakes them.</summary>
         public void AddTo(GameObject gameObject)
         {
-            Forms.mainThread.Send(state =>
+            Forms.Context.Send(state =>
             {
                 AddToInMainThread(gameObject);
                 AwakeInMainThread();
+                // The engine object keeps the markup tree, and its bindings, alive as long as it lives.
+                (gameObject.GetComponent<NodeHolder>() ?? gameObject.AddComponent<NodeHolder>()).Nodes.Add(this);
             }, null);
         }
 
         /// <summary>Destroys the engine objects that this node made, after the given seconds.</summary>
         public void Destroy(float t = 0f)
         {
-            if (t <= 0f) Forms.mainThread.Send(state => DestroyMuxInMainThread(), null);
+            if (t <= 0f) Forms.Context.Send(state => DestroyMuxInMainThread(), null);
             else System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(t))
-                .ContinueWith(task => Forms.mainThread.Post(state => DestroyMuxInMainThread(), null));
+                .ContinueWith(task => Forms.Context.Post(state => DestroyMuxInMainThread(), null));
         }
 
         protected abstract void AddToInMainThread(GameObject gameObject);
@@ -39,6 +41,11 @@ namespace Mux.Markup
         internal void AddToInMainThreadInternal(GameObject gameObject) => AddToInMainThread(gameObject);
         internal void AwakeInMainThreadInternal() => AwakeInMainThread();
         internal void DestroyMuxInMainThreadInternal() => DestroyMuxInMainThread();
+    }
+
+    internal sealed class NodeHolder : MonoBehaviour
+    {
+        internal readonly List<Node> Nodes = new List<Node>();
     }
 
     public abstract class Component<T> : Node where T : UnityEngine.Component
@@ -73,7 +80,7 @@ namespace Mux.Markup
                 {
                     var body = ((Component<T>)sender).Body;
                     if (body != null)
-                        Forms.mainThread.Send(state => bodyChangedDelegate(body, (TValue)newValue), null);
+                        Forms.Context.Send(state => bodyChangedDelegate(body, (TValue)newValue), null);
                 });
             lock (s_bodyProperties)
                 s_bodyProperties.Add(new KeyValuePair<BindableProperty, Action<T, object>>(

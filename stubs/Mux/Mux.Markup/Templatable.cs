@@ -162,7 +162,7 @@ namespace Mux.Markup
             _list.InsertRange(index, items);
             var gameObject = _gameObject();
             if (gameObject == null) return;
-            Forms.mainThread.Send(state =>
+            Forms.Context.Send(state =>
             {
                 foreach (var item in items) item.Content.AddToInMainThreadInternal(gameObject);
                 foreach (var item in items) item.Content.AwakeInMainThreadInternal();
@@ -174,7 +174,7 @@ namespace Mux.Markup
             var removed = _list.GetRange(index, count);
             _list.RemoveRange(index, count);
             if (_gameObject() != null)
-                Forms.mainThread.Send(state => removed.ForEach(item => item.Content.DestroyMuxInMainThreadInternal()), null);
+                Forms.Context.Send(state => removed.ForEach(item => item.Content.DestroyMuxInMainThreadInternal()), null);
         }
 
         public void AddAll(GameObject gameObject)

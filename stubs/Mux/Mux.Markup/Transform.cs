@@ -115,7 +115,7 @@ namespace Mux.Markup
             SetInheritedBindingContext(item, BindingContext);
             var body = Body;
             if (body != null)
-                Forms.mainThread.Send(state =>
+                Forms.Context.Send(state =>
                 {
                     item.AddToInMainThreadInternal(body.gameObject);
                     item.AwakeInMainThreadInternal();
@@ -211,7 +211,7 @@ namespace Mux.Markup
         {
             var body = Body;
             if (body == null) return;
-            Forms.mainThread.Send(state =>
+            Forms.Context.Send(state =>
             {
                 X?.Apply(body, 0);
                 Y?.Apply(body, 1);

@@ -360,7 +360,7 @@ namespace Mux.Markup
             {
                 var body = ((Dropdown)container).Body;
                 if (body == null) return;
-                Forms.mainThread.Send(state =>
+                Forms.Context.Send(state =>
                 {
                     body.options = Items.ConvertAll(item =>
                         new UnityEngine.UI.Dropdown.OptionData(item.Content.Text, item.Content.Image));
