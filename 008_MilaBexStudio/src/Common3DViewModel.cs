@@ -2,6 +2,7 @@ using MilaBex.UI;
 using MilaBex.UI.Component;
 using UnityEngine;
 using MilaBex.UI.GenericCamera;
+using MultipleRenderTextureCamera = MilaBex.UI.GenericCamera.MultipleRenderTextureCamera;
 
 namespace MilaBex.Studio
 {

@@ -134,7 +134,7 @@ namespace MilaBex.Studio
             BindableResources resources,
             MainModel mainModel,
             CompositionRenderer compositionRenderer,
-            MultipleRenderTextureCamera avatarCamera,
+            MilaBex.UI.GenericCamera.MultipleRenderTextureCamera avatarCamera,
             AvatarCameraPosition editAvatarCameraPosition,
             AvatarCameraPosition photoBoothAvatarCameraPosition,
             IObsoleteLegacyPhotoBoothViewModel obsoleteLegacyPhotoBoothViewModel,

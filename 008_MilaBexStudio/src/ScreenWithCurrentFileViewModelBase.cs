@@ -36,16 +36,16 @@ namespace MilaBex.Studio
         {
             var shortcutHandler = CreateBaseShortcutHandlerCameraRotate(GlobalBus.EditAvatarCameraPosition);
             return shortcutHandler
-                .Bind(
+                .Bind(new IShortcutTrigger[] {
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.Semicolon),  //+
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.Equals),     //+
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.UpArrow),    //+
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.KeypadPlus), //+
-                ZoomInEditMode)
-                .Bind(
+                }, ZoomInEditMode)
+                .Bind(new IShortcutTrigger[] {
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.Minus),      //Óiá
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.KeypadMinus),//Óiá
-                ZoomOutEditMode);
+                }, ZoomOutEditMode);
         }
 
         /// <summary>
@@ -56,16 +56,16 @@ namespace MilaBex.Studio
         {
             var shortcutHandler = CreateBaseShortcutHandlerCameraRotate(GlobalBus.PhotoBoothAvatarCameraPosition);
             return shortcutHandler
-                .Bind(
+                .Bind(new IShortcutTrigger[] {
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.Semicolon),  //+
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.Equals),     //+
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.UpArrow),    //+
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.KeypadPlus), //+
-                ZoomInPhotoBooth)
-                .Bind(
+                }, ZoomInPhotoBooth)
+                .Bind(new IShortcutTrigger[] {
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.Minus),       //Óiá
                 new HotKey(ModifierPattern.CtrlLoose, UnityEngine.KeyCode.KeypadMinus), //Óiá
-                ZoomOutPhotoBooth);
+                }, ZoomOutPhotoBooth);
         }
 
         protected void ZoomInEditMode()

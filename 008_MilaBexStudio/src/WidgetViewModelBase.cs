@@ -1,5 +1,4 @@
 using MilaBex.UI;
-using CyveZo.Avatars;
 
 namespace MilaBex.Studio
 {

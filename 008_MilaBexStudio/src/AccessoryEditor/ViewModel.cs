@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using MilaBex.Studio.AccessoryEditor.Dialogs.ErrorDialog;
 using MilaBex.Studio.AccessoryEditor.Dialogs.OkOnlyDialog;
 using MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel;
 using MilaBex.Studio.AccessoryEditor.TemplateItem.ViewModel;
@@ -24,7 +23,6 @@ using CyveZo.Editing.History.Command;
 using CyveZo.Editing.History.Command.AdvancedEdit;
 using CyveZo.Editing.Query;
 using CyveZo.Protobuf;
-using CyveZo.Tokens.Common;
 using UnityEngine;
 using CyveZo.AssetStorage;
 

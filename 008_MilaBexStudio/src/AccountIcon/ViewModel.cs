@@ -4,15 +4,11 @@ using UnityEngine.UI;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
 using MilaBex.UI.View;
-using MilaBex.UI.Views;
 using VRoidSDK;
 using VRoidSDK.Extension.VRoidApp;
 using MilaBex.Studio.HubConnection;
-using VRoid.Tablet.Shared.Services.Profiles;
 using System.Collections.ObjectModel;
 using MilaBex.Studio.AccountIcon.SettingDialog.ViewModel;
-using MilaBex.UI.Views.Dialog;
-using MilaBex.UI.Messages.Extra;
 
 namespace MilaBex.Studio.AccountIcon
 {

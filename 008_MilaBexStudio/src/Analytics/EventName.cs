@@ -10,5 +10,9 @@ namespace MilaBex.Studio.Analytics.Events
         studio_model_converted,
         studio_startup_modal_for_beginner,
         studio_startup_modal_difference_beta,
+        OpenApplication,
+        PhotoCapture,
+        VRMExport,
+        SendModel,
     }
 }

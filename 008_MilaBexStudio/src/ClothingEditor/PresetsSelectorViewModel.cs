@@ -1,3 +1,4 @@
+using System.Linq;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.ModelPresetsSelector;
 

@@ -19,6 +19,7 @@ using CyveZo.ModelGraph.Utils;
 using CyveZo.ModelIR.Builder.Unity;
 using CyveZo.ModelIR.Context;
 using CyveZo.ModelIR.Context.State;
+using Transform = UnityEngine.Transform;
 
 namespace MilaBex.Studio.Component
 {

@@ -856,12 +856,12 @@ namespace MilaBex.Studio.EditRootScreen
         /// The handler list is static, so registrations are shared across all instances of this
         /// screen and persist until they are removed explicitly.
         /// </summary>
-        internal void RegisterEnterToMilaBexHubUploadAction(Action<ViewModel> action)
+        public void RegisterEnterToMilaBexHubUploadAction(Action<ViewModel> action)
         {
             s_enterToMilaBexHubUpload += action;
         }
 
-        internal void UnRegisterEnterToMilaBexHubUploadAction(Action<ViewModel> action)
+        public void UnRegisterEnterToMilaBexHubUploadAction(Action<ViewModel> action)
         {
             s_enterToMilaBexHubUpload -= action;
         }

@@ -6,6 +6,8 @@ using UnityEngine;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.ModelIR.Builder.Unity;
 using MilaBex.UI;
+using Material = UnityEngine.Material;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.Engine
 {

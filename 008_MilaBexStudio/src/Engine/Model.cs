@@ -25,6 +25,8 @@ using static CyveZo.TransferableGenerator.MigrationUtil;
 using ISyncCommand = CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>;
 using Color = UnityEngine.Color;
 using MilaBex.Studio.Saving;
+using Settings = CyveZo.Common.Container.Settings;
+using TextureFormat = UnityEngine.TextureFormat;
 
 namespace MilaBex.Studio.Engine
 {
@@ -613,15 +615,15 @@ namespace MilaBex.Studio.Engine
         {
             const int width = 1024;
             const int height = 1024;
-            TransformMatrix headTransformMatrix = HairBaseTransformUtil.GetHeadBone(Skeleton);
-            TransformMatrix headCenterTransformMatrix = HairBaseTransformUtil.GetHeadCenterLocalToWorldLegacy(Skeleton);
+            Matrix4x4 headTransformMatrix = HairBaseTransformUtil.GetHeadBone(Skeleton);
+            Matrix4x4 headCenterTransformMatrix = HairBaseTransformUtil.GetHeadCenterLocalToWorldLegacy(Skeleton);
 
             Vector3 skeletonJ_bip_c_head_position = default(Vector3);
             Vector3 skeletonJ_adj_c_faceTop_position = default(Vector3);
             Quaternion skeletonRotationNotUsed = default(Quaternion);
             Vector3 skeletonScaleNotUsed = default(Vector3);
-            MatrixUtil.DecomposeTRS(headTransformMatrix, ref skeletonJ_bip_c_head_position, ref skeletonRotationNotUsed, ref skeletonScaleNotUsed);
-            MatrixUtil.DecomposeTRS(headCenterTransformMatrix, ref skeletonJ_adj_c_faceTop_position, ref skeletonRotationNotUsed, ref skeletonScaleNotUsed);
+            MatrixUtil.DecomposeTRS(headTransformMatrix, out skeletonJ_bip_c_head_position, out skeletonRotationNotUsed, out skeletonScaleNotUsed);
+            MatrixUtil.DecomposeTRS(headCenterTransformMatrix, out skeletonJ_adj_c_faceTop_position, out skeletonRotationNotUsed, out skeletonScaleNotUsed);
 
             Texture2D texture2D = null;
             GameObject temporaryModelThumbnailCamera = null;

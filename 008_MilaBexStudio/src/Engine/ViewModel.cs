@@ -8,6 +8,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.Editing;
 using CyveZo.ModelIR.Builder.Unity;
+using Texture = CyveZo.Common.AssetTypes.Texture;
 
 namespace MilaBex.Studio.Engine
 {
@@ -48,12 +49,12 @@ namespace MilaBex.Studio.Engine
         }
 
 
-        internal void OnModelUpdateComplete(CyveZoModelUpdater.ModelUpdateCompleteEventArgs args)
+        internal void OnModelUpdateComplete(MilaBex.Studio.Component.CyveZoModelUpdater.ModelUpdateCompleteEventArgs args)
         {
             _model.OnModelUpdateComplete(args);
         }
 
-        internal void OnUpdateSkeleton(CyveZoModelUpdater.SkeletonUpdateEventArgs args)
+        internal void OnUpdateSkeleton(MilaBex.Studio.Component.CyveZoModelUpdater.SkeletonUpdateEventArgs args)
         {
             _model.OnUpdateSkeleton(args);
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using VRoid.Scene;
 using MilaBex.Studio.GeneralEditor.EyeExcursionEditor;
 using MilaBex.Studio.GeneralEditor.OutlineParameterEditor;
 using MilaBex.Studio.GeneralEditor.RimLightEditor;

@@ -1,7 +1,6 @@
 using System;
 using Mux;
 using UnityEngine;
-using VRoid.Scene;
 using MilaBex.Studio.EditRootScreen;
 using MilaBex.Studio.HairEditor;
 using MilaBex.Studio.ModelPresetsSelector;

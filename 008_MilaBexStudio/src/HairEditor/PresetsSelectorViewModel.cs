@@ -6,6 +6,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing.History.Command;
 using CyveZo.Common.TransferableTypes.Path;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 
 namespace MilaBex.Studio.HairEditor

@@ -10,7 +10,6 @@ using MilaBex.Studio.HairEditor;
 using MilaBex.Studio.HairEditor.DesignEditor;
 using MilaBex.Studio.HairEditor.HairMaterialTemplate;
 using MilaBex.Studio.ModelPresetsSelector;
-using MilaBex.Studio.Tablet.UI.Layout;
 using MilaBex.UI;
 using MilaBex.UI.Util;
 using CyveZo;
@@ -18,9 +17,10 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
-using CyveZo.Editing.Parameter;
 using CyveZo.Editing.Query;
 using CyveZo.TransferableGenerator;
+using Color = UnityEngine.Color;
+using Context = CyveZo.Editing.Context;
 
 namespace MilaBex.Studio.HairEditor
 {

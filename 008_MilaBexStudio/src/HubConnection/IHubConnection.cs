@@ -9,5 +9,7 @@ namespace MilaBex.Studio.HubConnection
         void Login(Action onSuccess = null);
         void LoginSilently();
         void Logout();
+        void HandleApiError(VRoidSDK.ApiErrorFormat apiErrorFormat, bool modelEditing, Action onRetry);
+        void ShowLoginDialogIfNoLogin(bool modelEditing, Action onContinue);
     }
 }

@@ -1,7 +1,6 @@
 using MilaBex.UI;
 using CyveZo.Common;
 using CyveZo.Editing;
-using MilaBex.Studio.Bus;
 
 namespace MilaBex.Studio.HubUploadScreen
 {

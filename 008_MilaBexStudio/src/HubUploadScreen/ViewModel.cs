@@ -1,6 +1,5 @@
 using MilaBex.UI.Shortcut;
 using MilaBex.UI;
-using MilaBex.Studio.Bus;
 using MilaBex.Studio.PhotoBoothScreen;
 
 namespace MilaBex.Studio.HubUploadScreen

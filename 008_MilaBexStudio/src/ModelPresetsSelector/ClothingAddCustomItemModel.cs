@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using UI.Dialog;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Editing;
 

@@ -158,7 +158,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 			// Overwrites first so the exported file holds the current edits of this item.
 			OverwriteCustomItem();
 			var exportFilePath = await FileDialogUtil.SaveFilePanel(
-				Messages.Current.Studio.ModelPresetsSelector.CustomItemRegistry.ExportCustomItem.Dialogtitle, null, _model.DisplayName, new FileDialogUtil.ExtensionFilter("vroidcustomitem"));
+				Messages.Current.Studio.ModelPresetsSelector.CustomItemRegistry.ExportCustomItem.Dialogtitle, null, _model.DisplayName, new[] { new FileDialogUtil.ExtensionFilter("vroidcustomitem") });
 			// A null path means the save dialog was cancelled.
 			if (exportFilePath == null)
 			{

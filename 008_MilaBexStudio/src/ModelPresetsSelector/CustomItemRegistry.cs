@@ -5,7 +5,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using MilaBex.Studio.Editing;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.Saving;
 using CyveZo.AssetStorage;
@@ -17,6 +16,7 @@ using CyveZo.Common.Types;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 using CyveZo.Protobuf;
+using Settings = CyveZo.Common.Container.Settings;
 
 namespace MilaBex.Studio.ModelPresetsSelector
 {
@@ -134,7 +134,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
         // Reflect ResourceName and Revision to item group and item metadata to wipe existing name and revision
         var transferableGroupResourceName =
-          CyveZo.Common.Algorithm.ResourceNameUtil.GenerateTransferableGroupResourceName("CustomItem", Guid.NewGuid());
+          CyveZo.Common.Format.ResourceNameUtil.GenerateTransferableGroupResourceName("CustomItem", Guid.NewGuid());
         customItemTransferableGroup.Header.ResourceName = transferableGroupResourceName;
         customItemTransferableGroup.Header.Custom.RegenerateRevisionAndClearUpdatedSinceLastRevision();
         customItem.customItemMetaData.rootTransferableGroupResourceName = transferableGroupResourceName;
@@ -205,7 +205,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
         // Reflect ResourceName and Revision to item group and item metadata to wipe existing name and revision
         var transferableGroupResourceName =
-          CyveZo.Common.Algorithm.ResourceNameUtil.GenerateTransferableGroupResourceName("CustomItem", Guid.NewGuid());
+          CyveZo.Common.Format.ResourceNameUtil.GenerateTransferableGroupResourceName("CustomItem", Guid.NewGuid());
         customItemTransferableGroup.Header.ResourceName = transferableGroupResourceName;
         customItemTransferableGroup.Header.Custom.RegenerateRevisionAndClearUpdatedSinceLastRevision();
         customItem.customItemMetaData.rootTransferableGroupResourceName = transferableGroupResourceName;
@@ -315,7 +315,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
         // Reflect ResourceName and Revision to item group and item metadata to wipe existing name and revision
         var transferableGroupResourceName =
-          CyveZo.Common.Algorithm.ResourceNameUtil.GenerateTransferableGroupResourceName("CustomItem", Guid.NewGuid());
+          CyveZo.Common.Format.ResourceNameUtil.GenerateTransferableGroupResourceName("CustomItem", Guid.NewGuid());
         customItemTransferableGroup.Header.ResourceName = transferableGroupResourceName;
         customItemTransferableGroup.Header.Custom.RegenerateRevisionAndClearUpdatedSinceLastRevision();
         customItem.customItemMetaData.rootTransferableGroupResourceName = transferableGroupResourceName;
@@ -727,7 +727,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
     {
       // Loading runs on a worker thread; callers awaiting it resume on their own context.
       return Task.Run(() =>
-        ContainerUtil.LoadCustomItem<VRoidCustomItemFileMetaData>(customItemPath, Settings.GetDefault(), loadThumbnail:true , groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)));
+        ContainerUtil.LoadCustomItem<VRoidCustomItemFileMetaData>(customItemPath, Settings.GetDefault(), loadContent:true , groupType => TransferableGroupToAnyMap.GetTranslatedCategoryName(groupType, true)));
     }
   }
 }

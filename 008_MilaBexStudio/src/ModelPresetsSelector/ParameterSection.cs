@@ -25,5 +25,11 @@ namespace MilaBex.Studio.ModelPresetsSelector
             var parameterSection = new ParameterSection(transferableGroupType, parameterModels);
             return parameterSection;
         }
+
+        public static ParameterSection Create(string transferableGroupType,
+            params ParameterModel[] parameterModels)
+        {
+            return new ParameterSection(transferableGroupType, parameterModels);
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VRoid.Generators;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.EditRootScreen.NewlySavedCustomItemDialog;
 using MilaBex.UI;

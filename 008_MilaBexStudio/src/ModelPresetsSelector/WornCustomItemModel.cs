@@ -1,5 +1,4 @@
 using UnityEngine;
-using VRoid.Generators;
 using MilaBex.Studio.Engine;
 using CyveZo.Common.Container;
 using CyveZo.Editing;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using UnityEngine;
-using VRoid.Generators;
 using MilaBex.Studio.Engine;
 using MilaBex.UI;
 using MilaBex.UI.TextureSource;

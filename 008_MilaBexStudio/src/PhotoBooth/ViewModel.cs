@@ -11,6 +11,8 @@ using CyveZo.Common.TransferableTypes;
 using MilaBex.UI;
 using MilaBex.Studio.View;
 using Object = UnityEngine.Object;
+using Transform = UnityEngine.Transform;
+using Context = CyveZo.Editing.Context;
 
 namespace MilaBex.Studio.PhotoBooth
 {
@@ -91,7 +93,7 @@ namespace MilaBex.Studio.PhotoBooth
         {
             // Builds the collider from the base hair mesh and reads both head transforms from the
             // initial skeleton's bind pose.
-            var collider = new OctreeMeshCollider<ResolvedBoneId>(PreviewModelTransform.DangerouslyGetBaseHairMesh().ToMesh());
+            var collider = new OctreeMeshCollider<ResolvedBoneId>(PreviewModelTransform.DangerouslyGetBaseHairMesh());
             var bindPoseRoot = PreviewModelTransform.DangerouslyGetInitialSkeleton().RootBone;
             // A TryGet result that fails is ignored, leaving the out value at its default.
             bindPoseRoot.TryGetLocalToWorld(new ResolvedBoneId("J_Bip_C_Head"), out var headLocalToWorld);

@@ -52,8 +52,8 @@ namespace MilaBex.Studio.ShapeParameter
         /// </summary>
         public void OnTransferableContentUpdated(string transferableId, TransferableContentType type, ITransferableContentUpdatedEventArgs eventArgs)
         {
-            if (!type.Match(TransferableContentType.Faceline) &&
-                !type.Match(TransferableContentType.Body))
+            if (!type.Match(TransferableContentType.BlendShape) &&
+                !type.Match(TransferableContentType.BoneTransformParameter))
             {
                 return;
             }

@@ -147,9 +147,9 @@ namespace MilaBex.Studio.TextureEditor
             }
         }
 
-        private Color _brushColor = Colors.Gray80;
+        private UnityEngine.Color _brushColor = Colors.Gray80;
 
-        public Color BrushColor
+        public UnityEngine.Color BrushColor
         {
             get => this._brushColor;
             set
@@ -1751,9 +1751,9 @@ namespace MilaBex.Studio.TextureEditor
             // Alpha-type clothing templates go to the alpha-mask tab and everything else to the
             // main tab, so each section lands in exactly one of the two.
             var viewModelSections = result.sections.Where(section => !(section is CyveZo.Editing.Query.AdvancedEdit.ClothingTemplate clothingTemplate)
-                            || clothingTemplate.transferableGroupEditableTemplateType != TransferableGroupEditableTemplateType.Alpha);
+                            || clothingTemplate.transferableGroupEditableTemplateType != TransferableGroupEditableTemplateType.AlphaMask);
             var alphaMasks = result.sections.Where(section => section is CyveZo.Editing.Query.AdvancedEdit.ClothingTemplate clothingTemplate
-                            && clothingTemplate.transferableGroupEditableTemplateType == TransferableGroupEditableTemplateType.Alpha);
+                            && clothingTemplate.transferableGroupEditableTemplateType == TransferableGroupEditableTemplateType.AlphaMask);
 
 
             this._mainSubCategory.Apply(viewModelSections, this._sectionArguments);
@@ -2007,7 +2007,7 @@ namespace MilaBex.Studio.TextureEditor
                 this.BrushRadiusForCyveZo);
         }
 
-        public void GetPointerParameter3D(PointerEvent pointerEvent, out float pointerRadius, out Color pointerColor, out ITextureSource pointerTextureSource)
+        public void GetPointerParameter3D(PointerEvent pointerEvent, out float pointerRadius, out UnityEngine.Color pointerColor, out ITextureSource pointerTextureSource)
         {
             if (!this._engine.Context.DrawContext.IsTargetSet)
             {
@@ -2491,7 +2491,7 @@ namespace MilaBex.Studio.TextureEditor
                 
         public static SizeSpaceItem[] SizeSpaceItems { get; } =
         {
-            new SizeSpaceItem("UV", SizeSpace.Uv),
+            new SizeSpaceItem("UV", SizeSpace.UV),
             new SizeSpaceItem("World", SizeSpace.World),
         };
     }

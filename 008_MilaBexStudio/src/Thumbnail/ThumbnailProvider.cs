@@ -16,6 +16,15 @@ using CyveZo.ModelGraph;
 using CyveZo.Protobuf;
 using CyveZo.Protobuf.Specifics;
 using VRoidSDK;
+using Color = UnityEngine.Color;
+using Texture = UnityEngine.Texture;
+using TextureFormat = UnityEngine.TextureFormat;
+using Vector3 = UnityEngine.Vector3;
+using Quaternion = UnityEngine.Quaternion;
+using Rect = UnityEngine.Rect;
+using Blob = CyveZo.Common.SpecificTypes.Blob;
+using EmbeddedImage = CyveZo.Common.SpecificTypes.EmbeddedImage;
+using EditableImage = CyveZo.Common.SpecificTypes.EditableImage;
 
 
 namespace MilaBex.Studio.Thumbnail
@@ -60,7 +69,7 @@ namespace MilaBex.Studio.Thumbnail
                 // See whether there is editable image, or not - that's also good.
                 foreach (var image in transferable.Collection.Common.Images.Values)
                 {
-                    if (image.Type != ImageType.Editable)
+                    if (image.Type != ImageType.EditableImage)
                     {
                         continue;
                     }
@@ -71,7 +80,7 @@ namespace MilaBex.Studio.Thumbnail
                 // Then, find from embedded ones.
                 foreach (var image in transferable.Collection.Common.Images.Values)
                 {
-                    if (image.Type != ImageType.Embedded || image.EmbeddedImage.BlobIds.Count <= 0)
+                    if (image.Type != ImageType.EmbeddedImage || image.EmbeddedImage.BlobIds.Count <= 0)
                     {
                         continue;
                     }
@@ -129,7 +138,7 @@ namespace MilaBex.Studio.Thumbnail
                 // past that point and destroyed separately in finally.
                 using (var resourcePool = new LayerCompositionUtil.ResourcePool(editableImage.TiledBitmapProperty.bitmapSize))
                 {
-                    composedBitmap = LayerCompositionUtil.Compose(resourcePool, editableImage.RootLayerGroup);
+                    composedBitmap = LayerCompositionUtil.Compose(resourcePool, editableImage.RootLayerGroup, new Unity.Jobs.JobHandle());
                 }
 
                 grayBackedTexture = CreateGrayBackedTexture(composedBitmap);
@@ -226,12 +235,12 @@ namespace MilaBex.Studio.Thumbnail
                 // padding added in CreateShrinkedTexture.
                 LayerCompositionUtil.ComposeTwo(
                     grayBackedRenderTexture,
-                    background: backTexture,
-                    source: originalTexture,
+                    baseTexture: backTexture,
+                    blendTexture: originalTexture,
                     1,
-                    sourceAlpha: true,
-                    backgroundAlpha: false,
-                    blendMode: CompositionMode.Normal
+                    visibility: true,
+                    clipping: false,
+                    compositionMode: CompositionMode.CompositionNormal
                 );
 
                 var grayBackedTexture = new Texture2D(originalTexture.width, originalTexture.height, TextureFormat.RGBA32, false, false);

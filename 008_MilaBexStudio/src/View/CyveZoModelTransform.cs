@@ -67,7 +67,7 @@ namespace MilaBex.Studio.View
         /// owns it and the source only receives it.
         /// </summary>
         public static readonly BindableProperty ModelUpdaterProperty =
-            BindableProperty.Create(nameof(ModelUpdater), typeof(CyveZoModelUpdater), typeof(CyveZoModelTransform), null, BindingMode.OneWayToSource);
+            BindableProperty.Create(nameof(ModelUpdater), typeof(Component.CyveZoModelUpdater), typeof(CyveZoModelTransform), null, BindingMode.OneWayToSource);
 
         /// <summary>
         /// Read-only and OneWayToSource, so the update state flows only outward, set from the
@@ -145,9 +145,9 @@ namespace MilaBex.Studio.View
 
         public bool IsUpdatingModel => (bool)GetValue(IsUpdatingModelProperty);
 
-        public CyveZoModelUpdater ModelUpdater
+        public Component.CyveZoModelUpdater ModelUpdater
         {
-            get { return (CyveZoModelUpdater)GetValue(ModelUpdaterProperty); }
+            get { return (Component.CyveZoModelUpdater)GetValue(ModelUpdaterProperty); }
             set { SetValue(ModelUpdaterProperty, value); }
         }
 
@@ -163,24 +163,23 @@ namespace MilaBex.Studio.View
             set { SetValue(IsEditModeProperty, value); }
         }
 
-        public event Action<CyveZoModelUpdater.SkeletonUpdateEventArgs> OnUpdateSkeleton;
+        public event Action<MilaBex.Studio.Component.CyveZoModelUpdater.SkeletonUpdateEventArgs> OnUpdateSkeleton;
         public event Action OnCreateModel;
         public event Action OnModelUpdateStatusUpdate;
-        public event Action<CyveZoModelUpdater.ModelUpdateCompleteEventArgs> OnModelUpdateComplete;
+        public event Action<MilaBex.Studio.Component.CyveZoModelUpdater.ModelUpdateCompleteEventArgs> OnModelUpdateComplete;
         public event Action<Exception> OnModelUpdateFail;
 
         /// <summary>
         /// Every forwarding method below dereferences this field without a null check, so calling
         /// them before it is assigned throws a NullReferenceException.
         /// </summary>
-        private CyveZoModelUpdater _updater;
 
         public CyveZoModelTransform() 
         {
             InitializeComponent();
         }
 
-        private void OnUpdateSkeletonHandler(CyveZoModelUpdater.SkeletonUpdateEventArgs skeleton)
+        private void OnUpdateSkeletonHandler(MilaBex.Studio.Component.CyveZoModelUpdater.SkeletonUpdateEventArgs skeleton)
         {
             OnUpdateSkeleton?.Invoke(skeleton);
         }
@@ -205,7 +204,7 @@ namespace MilaBex.Studio.View
             OnModelUpdateStatusUpdate?.Invoke();
         }
 
-        private void OnModelUpdateCompleteHandler(CyveZoModelUpdater.ModelUpdateCompleteEventArgs modelUpdateCompleteEventArgs)
+        private void OnModelUpdateCompleteHandler(MilaBex.Studio.Component.CyveZoModelUpdater.ModelUpdateCompleteEventArgs modelUpdateCompleteEventArgs)
         {
             OnModelUpdateComplete?.Invoke(modelUpdateCompleteEventArgs);
         }

@@ -14,7 +14,6 @@ namespace MilaBex.Studio.View
 {
     public sealed partial class EditModelTransform : Mux.Markup.Transform
     {
-        private CyveZoModelTransform _modelTransform;
 
         /// <summary>
         /// Always the identity rotation; the model is shown unrotated.
@@ -31,7 +30,7 @@ namespace MilaBex.Studio.View
             InitializeComponent();
         }
 
-        private void OnUpdateSkeleton(CyveZoModelUpdater.SkeletonUpdateEventArgs args)
+        private void OnUpdateSkeleton(MilaBex.Studio.Component.CyveZoModelUpdater.SkeletonUpdateEventArgs args)
         {
             // Each relay assumes BindingContext is a MainViewModel with a current file; another
             // context throws on the cast.
@@ -58,7 +57,7 @@ namespace MilaBex.Studio.View
             vm.CurrentFile.Engine.UpdateIsLoading();
         }
 
-        private void OnModelUpdateComplete(CyveZoModelUpdater.ModelUpdateCompleteEventArgs args)
+        private void OnModelUpdateComplete(MilaBex.Studio.Component.CyveZoModelUpdater.ModelUpdateCompleteEventArgs args)
         {
             var vm = (MainViewModel) BindingContext;
             vm.CurrentFile.Engine.OnModelUpdateComplete(args);

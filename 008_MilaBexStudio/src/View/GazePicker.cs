@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using MilaBex.UI;
 using MilaBex.UI.Component;
 using MilaBex.UI.View;
-using MilaBex.UI.ViewModel;
 
 namespace MilaBex.Studio.View
 {

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using MilaBex.UI;
 using MilaBex.UI.Component;
 using MilaBex.UI.View;
-using MilaBex.UI.ViewModel;
 using Xamarin.Forms;
 using MilaBex.UI.Messages;
 

@@ -6,7 +6,7 @@ using Xamarin.Forms;
 
 namespace MilaBex.Studio.View
 {
-    internal sealed partial class PopupAccessorySelectorScreen : RectTransform
+    public sealed partial class PopupAccessorySelectorScreen : RectTransform
     {
         /// <summary>
         /// Declared int with a null default, so reading it before any value is set may fail.

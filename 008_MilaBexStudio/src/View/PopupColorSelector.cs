@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.View
 {
-	internal sealed partial class PopupColorSelector : RectTransform
+	public sealed partial class PopupColorSelector : RectTransform
 	{
 		private PopupColorSelectorScreen _screen;
 

@@ -13,7 +13,7 @@ using Xamarin.Forms;
 
 namespace MilaBex.Studio.View
 {
-	internal sealed partial class PopupColorSelectorWithColorCode : RectTransform
+	public sealed partial class PopupColorSelectorWithColorCode : RectTransform
 	{
 		/// <summary>
 		/// Accepts exactly six hex digits with an optional leading '#'; "#1A2B3C" and "1a2b3c"
@@ -70,9 +70,7 @@ namespace MilaBex.Studio.View
 				nameof(ColorPalette), typeof(ColorPaletteViewModel), typeof(PopupColorSelectorWithColorCode), null,
 				BindingMode.OneWay);
 
-		RectTransform _eyedropperButtonRectTransform;
 
-		RectTransform _screenContainerTransform;
 
 		PopupColorSelectorScreen _screen;
 		

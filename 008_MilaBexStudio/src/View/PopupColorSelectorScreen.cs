@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.View
 {
-	internal sealed partial class PopupColorSelectorScreen : RectTransform
+	public sealed partial class PopupColorSelectorScreen : RectTransform
 	{
 		public static readonly BindableProperty ColorProperty = BindableProperty.Create(nameof(Color),
 			typeof(ScreenColor), typeof(PopupColorSelectorScreen), ScreenColor.FromHsv(0.0f, 0.5f, 0.5f),

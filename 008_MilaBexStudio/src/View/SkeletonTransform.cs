@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace MilaBex.Studio.View
 {
-    internal sealed partial class SkeletonTransform : Mux.Markup.Transform
+    public sealed partial class SkeletonTransform : Mux.Markup.Transform
     {
         #region BindableProperty
 
@@ -80,7 +80,7 @@ namespace MilaBex.Studio.View
 
         #endregion Properties
 
-        internal sealed class Knob
+        public sealed class Knob
         {
             #region Propeties
 
@@ -100,7 +100,7 @@ namespace MilaBex.Studio.View
             #endregion Constructor
         }
 
-        internal sealed class Link
+        public sealed class Link
         {
             #region Propeties
 
@@ -168,7 +168,7 @@ namespace MilaBex.Studio.View
             Vector3 position = default(Vector3);
             Quaternion rotation = default(Quaternion);
             Vector3 scale = default(Vector3);
-            MatrixUtil.DecomposeTRS(Matrix, ref position, ref rotation, ref scale);
+            MatrixUtil.DecomposeTRS(Matrix, out position, out rotation, out scale);
 
             // This knob sits at the origin of Matrix, not at a bone, and the RemoveAt below drops
             // it again after the walk.
@@ -197,7 +197,7 @@ namespace MilaBex.Studio.View
             Vector3 position = default(Vector3);
             Quaternion rotation = default(Quaternion);
             Vector3 scale = default(Vector3);
-            MatrixUtil.DecomposeTRS(worldMatrix, ref position, ref rotation, ref scale);
+            MatrixUtil.DecomposeTRS(worldMatrix, out position, out rotation, out scale);
 
             knobs.Add(new Knob(position, Vector3.one * radius));
 
@@ -235,10 +235,10 @@ namespace MilaBex.Studio.View
             Vector3 bonePosition = default(Vector3);
             Quaternion rotation = default(Quaternion);
             Vector3 scale = default(Vector3);
-            MatrixUtil.DecomposeTRS(matrix, ref parentPosition, ref rotation, ref scale);
+            MatrixUtil.DecomposeTRS(matrix, out parentPosition, out rotation, out scale);
             // Only the two positions are used; the rotation and scale outputs are overwritten and
             // ignored.
-            MatrixUtil.DecomposeTRS(worldMatrix, ref bonePosition, ref rotation, ref scale);
+            MatrixUtil.DecomposeTRS(worldMatrix, out bonePosition, out rotation, out scale);
 
             var v = bonePosition - parentPosition;
             // The link is centred at the midpoint and turns the Y axis onto the bone direction.

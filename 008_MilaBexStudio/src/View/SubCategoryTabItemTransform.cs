@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace MilaBex.Studio.View
 {
-    internal sealed partial class SubCategoryTabItemTransform : Mux.Markup.RectTransform
+    public sealed partial class SubCategoryTabItemTransform : Mux.Markup.RectTransform
     {
         #region BindableProperty
 

@@ -10,8 +10,8 @@ namespace VRoidStudio.Application.AssetStorage
     {
         public const string AssetCatalogFileName = "vroid_asset_catalog.json";
         public const string BundleCatalogFileName = "vroid_bundle_catalog.json";
-        public const string ResourcesMethod = "resources";
-        public const string LocalAssetBundleMethod = "local";
+        public const string EagerBundleMethod = "CyveZoEagerBundleLoader";
+        public const string LazyBundleMethod = "CyveZoLazyBundleLoader";
 
         /// <summary>
         /// Throws when a catalog file is missing; bundles are opened through the loader method
@@ -24,8 +24,8 @@ namespace VRoidStudio.Application.AssetStorage
             var bundleCatalog = EditableBundleCatalog.FromJson(File.ReadAllText(Path.Combine(root, BundleCatalogFileName)));
 
             var loader = new GenericBundleLoader();
-            loader.AddMethod(ResourcesMethod, new ResourcesBundleLoader());
-            loader.AddMethod(LocalAssetBundleMethod, new LocalAssetBundleBundleLoader(root, Settings.GetDefault().assetBundleBytesModifier));
+            loader.AddMethod(EagerBundleMethod, new LocalAssetBundleBundleLoader(root, Settings.GetDefault().assetBundleBytesModifier));
+            loader.AddMethod(LazyBundleMethod, new LocalAssetBundleBundleLoader(root, Settings.GetDefault().assetBundleBytesModifier));
 
             return new BundleAssetStorage(assetCatalog, new ReadOnlyBundleManager(bundleCatalog, loader));
         }

@@ -12,7 +12,7 @@ using RectTransform = Mux.Markup.RectTransform;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    internal partial class GroupBox : RectTransform
+    public partial class GroupBox : RectTransform
     {
         public static readonly BindableProperty ContentProperty =
             BindableProperty.Create("Content", typeof(RectTransform), typeof(GroupBox), default(RectTransform), BindingMode.OneWay, null, OnContentChanged, null, null, CreateDefaultContent);
@@ -20,7 +20,6 @@ namespace VRoidStudio.GUI.UserControls
         public static readonly BindableProperty HeaderProperty =
             BindableProperty.Create("Header", typeof(string), typeof(GroupBox), default(string), BindingMode.OneWay);
 
-        private RectTransform container;
 
         /// <summary>
         /// Runs only when Content is assigned, not when the default from CreateDefaultContent is

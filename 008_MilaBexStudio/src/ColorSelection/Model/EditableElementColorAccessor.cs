@@ -8,6 +8,7 @@ using CyveZo.Common.TransferableTypes.Path;
 using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.ColorSelection.Model
 {

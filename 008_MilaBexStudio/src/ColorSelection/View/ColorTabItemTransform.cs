@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.ColorSelection.View
 {
-    internal sealed partial class ColorTabItemTransform : RectTransform
+    public sealed partial class ColorTabItemTransform : RectTransform
     {
         /// <summary>
         /// Two-way so a tab can write the active item back to the shared selection; every change

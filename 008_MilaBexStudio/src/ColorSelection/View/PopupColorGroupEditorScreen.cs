@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.ColorSelection.View
 {
-    internal sealed partial class PopupColorGroupEditorScreen : RectTransform
+    public sealed partial class PopupColorGroupEditorScreen : RectTransform
     {
         /// <summary>
         /// Filled from the popup layer stack when the editor opens, so the editor draws above the

@@ -34,7 +34,6 @@ namespace MilaBex.Studio.ColorSelection.View
         }
 
         private PopupColorGroupEditorScreen _screen;
-        private Mux.Markup.RectTransform _screenContainerTransform;
 
         public PresetColorSelectorItemTransform()
         {

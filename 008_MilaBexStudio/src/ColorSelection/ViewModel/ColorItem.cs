@@ -49,7 +49,7 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
         {
             // Only Props updates affect colours; other content types are ignored to avoid needless
             // refreshes.
-            if (!type.Match(TransferableContentType.Props))
+            if (!type.Match(TransferableContentType.ColorParameter))
             {
                 return;
             }

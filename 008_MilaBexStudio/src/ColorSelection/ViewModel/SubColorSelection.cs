@@ -57,7 +57,7 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
         public void OnTransferableContentUpdated(string transferableId, TransferableContentType type, ITransferableContentUpdatedEventArgs eventArgs)
         {
             // Only Props updates can change this colour, so other content types are skipped.
-            if (!type.Match(TransferableContentType.Props))
+            if (!type.Match(TransferableContentType.ColorParameter))
             {
                 return;
             }

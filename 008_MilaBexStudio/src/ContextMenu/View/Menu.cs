@@ -10,7 +10,7 @@ using MilaBex.UI.View;
 
 namespace MilaBex.Studio.ContextMenu.View
 {
-    internal sealed partial class Menu
+    public sealed partial class Menu
     {
         public Menu()
         {

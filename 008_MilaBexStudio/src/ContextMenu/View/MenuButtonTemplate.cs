@@ -5,7 +5,7 @@ using Xamarin.Forms;
 
 namespace MilaBex.Studio.ContextMenu.View
 {
-    internal sealed partial class MenuButtonTemplate
+    public sealed partial class MenuButtonTemplate
     {
         public MenuButtonTemplate()
         {

@@ -15,7 +15,7 @@ namespace MilaBex.Studio.Dialog.ViewModel
         public string Title
         {
             get => _title;
-            protected set
+            set
             {
                 _title = value;
                 OnPropertyChanged(nameof(Title));

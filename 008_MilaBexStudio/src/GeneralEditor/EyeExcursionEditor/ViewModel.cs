@@ -7,6 +7,7 @@ using MilaBex.Studio.GeneralEditor.SubEditor.ViewModel;
 using MilaBex.Studio.UICulture;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
+using CyveZo.Common.SpecificTypes;
 
 namespace MilaBex.Studio.GeneralEditor.EyeExcursionEditor
 {

@@ -13,6 +13,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.TransferableTypes;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.HairEditor.BoneEditor
 {
@@ -299,7 +300,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor
 				return;
 			}
 
-			ObservablePickableHairs.Apply(_engine.Context.ExecuteSyncQuery(new GetAllHairStrandsQuery(_model.TransferableId)), s => new MilaBex.Studio.HairEditor.PickableHair.ViewModel.BoneEditorPickableHairViewModel(Resources, _engine, s, this));
+			ObservableDictionaryUtil.Apply(ObservablePickableHairs, _engine.Context.ExecuteSyncQuery(new GetAllHairStrandsQuery(_model.TransferableId)), s => new MilaBex.Studio.HairEditor.PickableHair.ViewModel.BoneEditorPickableHairViewModel(Resources, _engine, s, this));
 		}
 
 		/// <summary>

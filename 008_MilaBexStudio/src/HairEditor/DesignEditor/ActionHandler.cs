@@ -43,10 +43,10 @@ namespace MilaBex.Studio.HairEditor.DesignEditor
             var grouplet = _engine.Context.ActiveModel.GetBrushHairGrouplet(brushHairStrandPath.HairGroupletPath);
             switch (grouplet.GroupletType)
             {
-                case BrushHairGroupletType.Center:
+                case BrushHairGroupletType.UnpairedGrouplet:
                     SmoothBrushHairStrand(brushHairStrandPath);
                     break;
-                case BrushHairGroupletType.Pair:
+                case BrushHairGroupletType.PairedGrouplet:
                     // The path is rebuilt from this grouplet's id even though the strand comes
                     // from the paired grouplet.
                     var groupletPath = new BrushHairGroupletPath(brushHairStrandPath.HairGroupPath, grouplet.Id);

@@ -8,28 +8,20 @@ using System.Collections.Immutable;
 using UnityEngine;
 using Mux;
 using MilaBex.UI.Component;
-using MilaBex.UI.Component.ColorSelector;
 using static MilaBex.UI.Component.EventSystem3D;
-using MilaBex.UI.Dialog;
-using MilaBex.UI.Dialog.ColorPicker;
-using MilaBex.UI.ToolTip;
 using MilaBex.UI.Util;
 using MilaBex.Studio;
 using MilaBex.Studio.AccessoryEditor;
 using MilaBex.Studio.Analytics;
 using MilaBex.Studio.Engine;
-using MilaBex.Studio.Engine.Thumbnail;
 using MilaBex.Studio.HairEditor.DesignEditor.Mode.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.Material.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.Material.Model;
 using MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.ControlPointMode.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel;
-using MilaBex.Studio.HairEditor.DesignEditor.BrushMode.View;
-using MilaBex.Studio.HairEditor.DesignEditor.Common.View;
 using MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.RetouchMode.ViewModel;
-using MilaBex.Studio.HairEditor.DesignEditor.SelectMode.View;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel;
 using MilaBex.Studio.HairEditor.Tree;
 using CyveZo;
@@ -41,18 +33,12 @@ using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 using CyveZo.Editing;
-using CyveZo.Exporting;
-using CyveZo.Generating;
-using CyveZo.SpecificTypes;
-using MilaBex.Studio.Logging;
 using Task = System.Threading.Tasks.Task;
 using MilaBex.Studio.HairEditor.SubEditor.ViewModel;
 using MilaBex.UI;
 using MilaBex.Studio.UICulture;
 using MilaBex.Studio.HairEditor.Skeleton.ViewModel;
 using MilaBex.Studio.ModelPresetsSelector;
-using MilaBex.Studio.ModelPresetsSelector.ViewModel;
-using MilaBex.Studio.HairEditor.DesignEditor.Common.ViewModel;
 using MilaBex.Studio.HairEditor.PickableHair.ViewModel;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor {
@@ -279,7 +265,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor {
 		}
 
 		public void OnTransferableContentUpdated(string transferableId, TransferableContentType type, ITransferableContentUpdatedEventArgs eventArgs) {
-			if (type.Match(TransferableContentType.HAIR)) {
+			if (type.Match(TransferableContentType.HairGroupChildren)) {
 				this.UpdateHairGroupList(transferableId);
 			}
 		}

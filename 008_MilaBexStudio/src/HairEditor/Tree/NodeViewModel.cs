@@ -12,8 +12,8 @@ using CyveZo;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
-using CyveZo.Editing.Parameter;
 using CyveZo.Editing.Query;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.HairEditor.Tree
 {

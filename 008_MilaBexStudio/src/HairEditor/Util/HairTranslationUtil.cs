@@ -11,7 +11,7 @@ namespace MilaBex.Studio.HairEditor.Util
     /// </summary>
     internal static class HairTranslationUtil
     {
-        public static string Translate(LocalizedString localizedString)
+        public static string Translate(this LocalizedString localizedString)
         {
             if (localizedString == null)
             {

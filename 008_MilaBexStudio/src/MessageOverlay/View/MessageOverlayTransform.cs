@@ -2,7 +2,7 @@ using Mux.Markup;
 
 namespace MilaBex.Studio.MessageOverlay.View
 {
-	internal sealed partial class MessageOverlayTransform : RectTransform
+	public sealed partial class MessageOverlayTransform : RectTransform
 	{
 		/// <summary>
 		/// The layout and bindings to IsShow and Message come from the paired XAML.

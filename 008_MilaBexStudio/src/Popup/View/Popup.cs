@@ -7,7 +7,7 @@ using RectTransform = Mux.Markup.RectTransform;
 
 namespace MilaBex.Studio.Popup.View
 {
-    internal sealed partial class Popup : RectTransform
+    public sealed partial class Popup : RectTransform
     {
         public Popup()
         {

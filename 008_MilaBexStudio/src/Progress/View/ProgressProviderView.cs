@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace MilaBex.Studio.Progress.View
 {
-    internal sealed partial class Progress : RectTransform
+    public sealed partial class Progress : RectTransform
     {
         public Progress()
         {

@@ -106,12 +106,6 @@ namespace MilaBex.Studio.StartScreen.View
         /// </summary>
         public SuffixDictionary Dictionary { get; } = new SuffixDictionary("GUI.StartScreen");
 
-        /// <summary>
-        /// Starts as a plain instance and is replaced by the named element from the XAML during
-        /// InitializeComponent.
-        /// </summary>
-        private MilaBex.UI.View.ContextMenuTransform
-                _contextMenuTransform = new MilaBex.UI.View.ContextMenuTransform();
         public MilaBex.UI.View.ContextMenuOpenEvent OnOpenContextMenu { get; } = new MilaBex.UI.View.ContextMenuOpenEvent();
 
         public System.Collections.ObjectModel.ObservableCollection<MilaBex.UI.View.ContextMenuItemDataObject>

@@ -15,11 +15,6 @@ namespace MilaBex.Studio.View.ModelPresets
 {
     public partial class PresetItemCollectionTransform : Mux.Markup.RectTransform, IContextMenuOpenable
     {
-        /// <summary>
-        /// Assigned by InitializeComponent from the x:Name in the markup; the null checks below
-        /// guard against that lookup failing.
-        /// </summary>
-        readonly ContextMenuTransform _contextMenuTransform;
 
         public static readonly BindableProperty PopupProperty = BindableProperty.Create(
             nameof(Popup),

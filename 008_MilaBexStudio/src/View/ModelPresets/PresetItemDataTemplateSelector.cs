@@ -1,5 +1,4 @@
 using System;
-using Tablet;
 using MilaBex.Studio.ModelPresetsSelector;
 using MilaBex.Studio.View.ModelPresets;
 using Xamarin.Forms;

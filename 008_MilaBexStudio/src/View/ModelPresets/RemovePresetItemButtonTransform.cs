@@ -4,7 +4,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.View.ModelPresets
 {
-    [XamlProcessing(XamlInflator.Runtime, true)]
+    [XamlCompilation(XamlCompilationOptions.Skip)]
     public partial class RemovePresetItemButtonTransform : Mux.Markup.RectTransform
     {
         /// <summary>

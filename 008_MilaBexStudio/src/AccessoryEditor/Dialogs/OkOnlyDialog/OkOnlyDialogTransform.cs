@@ -1,7 +1,7 @@
-using UnityEngine.Diagnostics;
 using MilaBex.Studio.Dialog.View;
 using MilaBex.UI.Messages;
 using Xamarin.Forms;
+using MilaBex.UI;
 
 namespace MilaBex.Studio.AccessoryEditor.Dialogs.OkOnlyDialog
 {

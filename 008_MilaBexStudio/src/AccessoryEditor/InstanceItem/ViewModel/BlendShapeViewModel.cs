@@ -142,7 +142,7 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
                 return;
             }
 
-            if (!type.Match(TransferableContentType.Blendshape))
+            if (!type.Match(TransferableContentType.BlendShape))
             {
                 return;
             }

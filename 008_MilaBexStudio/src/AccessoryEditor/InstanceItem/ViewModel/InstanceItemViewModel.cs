@@ -6,7 +6,6 @@ using UnityEngine;
 using MilaBex.Studio.ColorSelection.Model;
 using MilaBex.Studio.ColorSelection.ViewModel;
 using MilaBex.Studio.Engine;
-using MilaBex.Studio.Settings;
 using MilaBex.Studio.ShapeParameter.BaseAvatars;
 using MilaBex.UI;
 using MilaBex.UI.View;
@@ -14,7 +13,6 @@ using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
-using CyveZo.Common.Types.Template;
 using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.Common.Unity;
 using CyveZo.Editing;
@@ -25,6 +23,8 @@ using CyveZo.Editing.Query.AdvancedEdit;
 using Xamarin.Forms.Internals;
 using Avatar = CyveZo.Common.AssetTypes.Avatar;
 using Transform = CyveZo.Common.Types.Transform;
+using ColorGroup = CyveZo.Editing.Query.AdvancedEdit.ColorGroup;
+using SubColorSelection = MilaBex.Studio.ColorSelection.Model.SubColorSelection;
 
 namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
 {

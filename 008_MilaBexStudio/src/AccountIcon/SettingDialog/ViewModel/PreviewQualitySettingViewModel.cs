@@ -1,6 +1,5 @@
 using UnityEngine;
 using MilaBex.UI;
-using MilaBex.UI.Definition;
 using MilaBex.UI.EditorOption;
 
 namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel

@@ -94,7 +94,7 @@ namespace MilaBex.Studio.ClothingEditor.InstanceItem.ViewModel
             }
 
             // Only parameter changes can move the weight, so other content updates are ignored.
-            if (!type.Match(TransferableContentType.Parameter))
+            if (!type.Match(TransferableContentType.BlendShape))
             {
                 return;
             }

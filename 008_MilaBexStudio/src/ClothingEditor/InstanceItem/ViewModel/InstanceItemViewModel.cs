@@ -130,8 +130,8 @@ namespace MilaBex.Studio.ClothingEditor.InstanceItem.ViewModel
                 {
                     foreach (var parameterModel in parameterModels)
                     {
-                        var positiveBlendShape = blendShapes.FirstOrDefault(b => b.path.GetBlendShapeEditKey() == parameterModel.positiveKey);
-                        var negativeBlendShape = blendShapes.FirstOrDefault(b => b.path.GetBlendShapeEditKey() == parameterModel.negativeKey);
+                        var positiveBlendShape = blendShapes.FirstOrDefault(b => BlendShapeTransformPathUtil.GetBlendShapeEditKey(b.path) == parameterModel.positiveKey);
+                        var negativeBlendShape = blendShapes.FirstOrDefault(b => BlendShapeTransformPathUtil.GetBlendShapeEditKey(b.path) == parameterModel.negativeKey);
                         if (positiveBlendShape == null || negativeBlendShape == null)
                             continue;
 

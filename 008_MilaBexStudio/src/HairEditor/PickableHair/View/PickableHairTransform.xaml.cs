@@ -7,7 +7,7 @@ using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.HairEditor.PickableHair.View
 {
-    internal sealed partial class PickableHairTransform : VRoidMeshTransformBase
+    public sealed partial class PickableHairTransform : VRoidMeshTransformBase
     {
         public PickableHairTransform()
         {

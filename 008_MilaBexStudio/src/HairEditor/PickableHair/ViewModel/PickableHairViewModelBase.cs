@@ -4,7 +4,6 @@ using MilaBex.UI;
 using static MilaBex.UI.Component.EventSystem3D;
 using CyveZo.Common;
 using CyveZo.Common.Algorithm;
-using CyveZo.Common.Recipe;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.Editing;
@@ -67,7 +66,7 @@ namespace MilaBex.Studio.HairEditor.PickableHair.ViewModel
                 return;
             }
 
-            if (!type.Match(TransferableContentType.Contents))
+            if (!type.Match(TransferableContentType.HairStrand))
             {
                 return;
             }

@@ -4,8 +4,6 @@
  using Xamarin.Forms.Xaml.Internals;
  using MilaBex.UI;
  using MilaBex.UI.Messages;
- using MilaBex.UI.Resources;
- using MilaBex.UI.Components;
  using MilaBex.Studio.HubConnection.LoginDialog.ViewModel;
  using MilaBex.Studio.Dialog.View;
 

@@ -4,8 +4,6 @@
  using Xamarin.Forms.Xaml.Internals;
  using MilaBex.UI;
  using MilaBex.UI.Messages;
- using MilaBex.UI.Resources;
- using MilaBex.UI.Components;
  using System.ComponentModel;
  using MilaBex.Studio.HubConnection.LoginFailedDialog.ViewModel;
  using MilaBex.Studio.Dialog.View;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Diagnostics;
-using Assert = UnityEngine.Assertions.Assert;
 
 namespace MilaBex.Studio.Saving
 {

@@ -6,20 +6,11 @@ using System.Linq;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Collections.Immutable;
-using VRoidStudio.GUI;
-using VRoidStudio.Status;
 using UnityEngine.SceneManagement;
 using VRoidStudio;
-using VRoidStudio.UI;
-using VRoidStudio.Platform;
 using CyveZo.Common;
 using System.IO.Compression;
 using System.Security.Cryptography;
-using VRoidStudio.Utilities;
-using Assert = UnityEngine.Assertions.Assert;
-using VRoidStudio.GUI.Common;
-using VRoidStudio.GUI.LauncherMenu;
-using VRoidStudio.GUI.AvatarEditor.Inspector.Material;
 
 namespace MilaBex.Studio.Saving
 {

@@ -12,6 +12,7 @@ namespace MilaBex.Studio.PhotoBooth.Dialogs.ExportFailedDialog
         {
             IO,
             Unknown,
+            Exception,
         }
 
         public string Description

@@ -3,6 +3,7 @@ using MilaBex.Studio.Dialog.ViewModel;
 using MilaBex.Studio.StartScreen.BetaModelImportErrorDialog.View;
 using MilaBex.UI;
 using Xamarin.Forms;
+using Application = UnityEngine.Application;
 
 namespace MilaBex.Studio.StartScreen.BetaModelImportErrorDialog.ViewModel
 {

@@ -8,6 +8,7 @@ using MilaBex.UI;
 using MilaBex.UI.Messages;
 using MilaBex.UI.Messages.V1.Studio.StartScreen.TutorialSelectDialog;
 using Xamarin.Forms;
+using Application = UnityEngine.Application;
 
 namespace MilaBex.Studio.StartScreen.TutorialSelectDialog.ViewModel
 {

@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using CyveZo.AssetStorage;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.DataGenerator.Reflection.Data.Extension;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command.AdvancedEdit;
 using MilaBex.Studio.Dialog.ViewModel;
-using MilaBex.Studio.Environment;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
-using CyveZo.Model.Ability;
 using Xamarin.Forms;
 
 namespace MilaBex.Studio.TextureEditor.AddTemplateDialog.ViewModel

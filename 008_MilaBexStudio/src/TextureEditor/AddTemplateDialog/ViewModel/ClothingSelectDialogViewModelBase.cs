@@ -4,15 +4,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using CyveZo.AssetStorage;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.DataGenerator.Reflection.Data.Extension;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command.AdvancedEdit;
 using MilaBex.Studio.Dialog.ViewModel;
-using MilaBex.Studio.Environment;
 using MilaBex.Studio.TextureEditor.AddTemplateDialog.View;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
-using CyveZo.Model.Ability;
 using Xamarin.Forms;
 
 namespace MilaBex.Studio.TextureEditor.AddTemplateDialog.ViewModel

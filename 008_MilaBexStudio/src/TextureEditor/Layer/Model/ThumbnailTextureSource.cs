@@ -33,7 +33,7 @@ namespace MilaBex.Studio.TextureEditor.Layer.Model
         /// makeNoLongerReadable true frees the CPU copy, so the returned texture can't be read back
         /// or edited.
         /// </summary>
-        public async Task<Texture> Create()
+        public async Task<UnityEngine.Texture> Create()
         {
             var data = _engine.Context.ExecuteSyncQuery(new GetRasterLayerThumbnailQuery(_path, _size));
             var texture2d = new Texture2D(_size.x, _size.y, TextureFormat.RGBA32, false, false);

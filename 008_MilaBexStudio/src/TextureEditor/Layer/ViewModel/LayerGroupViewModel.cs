@@ -3,7 +3,6 @@ using MilaBex.UI;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.Editing.History.Command;
-using CyveZo.Protobuf.Editing.History;
 
 namespace MilaBex.Studio.TextureEditor.Layer.ViewModel
 {

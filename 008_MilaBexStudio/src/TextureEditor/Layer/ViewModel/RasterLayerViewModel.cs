@@ -106,7 +106,7 @@ namespace MilaBex.Studio.TextureEditor.Layer.ViewModel
         /// </summary>
         public static CompositionModeItem[] CompositionModeItems { get; } = new CompositionModeItem[]
         {
-            new CompositionModeItem(CompositionMode.Normal),
+            new CompositionModeItem(CompositionMode.CompositionNormal),
             new CompositionModeItem((CompositionMode)2),
             new CompositionModeItem((CompositionMode)3),
             new CompositionModeItem((CompositionMode)4),
@@ -264,7 +264,7 @@ namespace MilaBex.Studio.TextureEditor.Layer.ViewModel
                 _engine.RemoveTransferableContentUpdatedEventListener(this);
                 return;
             }
-            if(type.Match(TransferableContentType.EditableImage))
+            if(type.Match(TransferableContentType.Image))
             {
                 // Null event args mean a whole-image update, which refreshes every layer. With
                 // args present, only updates of EditableImageUpdatedEventArgs type count. A null

@@ -14,7 +14,7 @@ using static MilaBex.UI.Component.EventSystem3D;
 
 namespace MilaBex.Studio.TextureEditor.MeshOverlay.View
 {
-    internal sealed partial class MeshOverlayTransform : VRoidMeshTransformBase
+    public sealed partial class MeshOverlayTransform : VRoidMeshTransformBase
     {
         /// <summary>
         /// Colliders start enabled so the mesh can receive 3D pointer events, while the overlay

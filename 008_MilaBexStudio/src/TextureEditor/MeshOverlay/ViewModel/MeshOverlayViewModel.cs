@@ -57,7 +57,7 @@ namespace MilaBex.Studio.TextureEditor.MeshOverlay.ViewModel
             _textureEditor.ActiveMeshOverlay = this;
         }
 
-        public CyveZo.Editing.History.Command.ISyncCommand<HistoryManagerContext, Model> GetBeginStrokeCommand3D(
+        public CyveZo.Editing.History.Command.ISyncCommand<HistoryManagerContext, CyveZo.Common.SpecificTypes.Model> GetBeginStrokeCommand3D(
             PointerEvent pointerEvent)
         {
             return _textureEditor.GetStrokeBeginCommand3D(pointerEvent);

@@ -50,11 +50,11 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.Model
 			// leave the list as is.
 			switch (type)
 			{
-				case TransferableContentType.HairStrands:
-				case TransferableContentType.HairBoneGroups:
-				case TransferableContentType.HairGroups:
-				case TransferableContentType.HairBoneGroupMembership:
-				case TransferableContentType.HairGroupMembership:
+				case TransferableContentType.HairStrand:
+				case TransferableContentType.BoneGroupAttributes:
+				case TransferableContentType.HairGroupChildren:
+				case TransferableContentType.Anything:
+				case TransferableContentType.HairGroupAttributes:
 					UpdateList();
 					break;
 			}

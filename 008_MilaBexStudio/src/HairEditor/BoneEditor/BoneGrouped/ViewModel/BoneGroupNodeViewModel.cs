@@ -11,6 +11,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel
 {
@@ -115,7 +116,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel
             }
             // Only a full model change or a bone group rename refreshes the bindings; the children
             // list is refreshed through OnListUpdated instead.
-            if (type == TransferableContentType.Model || type == TransferableContentType.HairBoneGroupName)
+            if (type == TransferableContentType.Anything || type == TransferableContentType.BoneGroupAttributes)
             {
                 OnPropertyChanged(nameof(IsVisible));
                 OnPropertyChanged(nameof(TranslatedDisplayName));

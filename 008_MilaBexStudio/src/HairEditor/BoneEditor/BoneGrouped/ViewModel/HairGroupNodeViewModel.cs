@@ -115,7 +115,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel
             }
             // Refreshes on hair group changes rather than bone group renames, unlike the bone
             // group node.
-            if (type == TransferableContentType.Model || type == TransferableContentType.HairGroup)
+            if (type == TransferableContentType.Anything || type == TransferableContentType.HairGroupAttributes)
             {
                 OnPropertyChanged(nameof(IsVisible));
                 OnPropertyChanged(nameof(TranslatedDisplayName));

@@ -124,8 +124,8 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel
 				return;
 			}
 
-			if (type == TransferableContentType.HairStrands ||
-				type == TransferableContentType.HairStrandProperties)
+			if (type == TransferableContentType.HairStrand ||
+				type == TransferableContentType.HairStrandAttributes)
 			{
 				// Only visibility and name depend on strand data, so only these two are re-raised.
 				OnPropertyChanged(nameof(IsVisible));

@@ -55,11 +55,11 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.Model
             }
             switch (type)
             {
-                case TransferableContentType.Model:
+                case TransferableContentType.Anything:
                 case TransferableContentType.HairStrand:
-                case TransferableContentType.HairBoneGroup:
-                case TransferableContentType.HairBoneGroupHairGroup:
-                case TransferableContentType.HairBoneGroupHairStrand:
+                case TransferableContentType.BoneGroupAttributes:
+                case TransferableContentType.HairGroupChildren:
+                case TransferableContentType.HairStrandAttributes:
                     UpdateList();
                     break;
             }

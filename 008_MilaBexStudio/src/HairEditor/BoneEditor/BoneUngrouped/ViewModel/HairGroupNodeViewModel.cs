@@ -134,7 +134,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel
             // Only updates to this group's transferable matter, and among those only parameter or
             // hair-group content changes.
             if (transferableId != hairGroupPath.TransferableId) return;
-            if (type == TransferableContentType.Parameters || type == TransferableContentType.HairGroup)
+            if (type == TransferableContentType.Anything || type == TransferableContentType.HairGroupAttributes)
             {
                 OnPropertyChanged(nameof(IsVisible));
                 OnPropertyChanged(nameof(TranslatedDisplayName));

@@ -109,7 +109,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel
         public void OnTransferableContentUpdated(string transferableId, TransferableContentType type, ITransferableContentUpdatedEventArgs eventArgs)
         {
             if (transferableId != hairStrandPath.TransferableId) return;
-            if (type == TransferableContentType.Parameters || type == TransferableContentType.HairStrand)
+            if (type == TransferableContentType.Anything || type == TransferableContentType.HairStrand)
             {
                 OnPropertyChanged(nameof(IsVisible));
                 OnPropertyChanged(nameof(TranslatedDisplayName));

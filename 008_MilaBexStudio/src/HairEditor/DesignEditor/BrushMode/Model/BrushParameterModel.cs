@@ -3,6 +3,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Common.Types;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Curve = CyveZo.Common.Types.Curve;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.Model
 {

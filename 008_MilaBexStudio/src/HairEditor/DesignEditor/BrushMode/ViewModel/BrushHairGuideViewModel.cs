@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Linq;
-using MilaBex.Studio.HairEditor.Def;
 using MilaBex.Studio.HairEditor.DesignEditor.BrushMode.Model;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
 using MilaBex.UI;
@@ -13,7 +12,6 @@ using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
 using CyveZo.Protobuf;
-using Vector3 = CyveZo.Common.SpecificTypes.Vector3;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
 {

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.HairEditor.DesignEditor.BrushMode.Model;
-using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.Model;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel;

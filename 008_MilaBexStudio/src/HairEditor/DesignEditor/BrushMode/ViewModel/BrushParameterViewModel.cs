@@ -10,6 +10,7 @@ using CyveZo.Common.Types;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Curve = CyveZo.Common.Types.Curve;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
 {
@@ -83,7 +84,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
                             {
                                 s.TextureWidthScale = v;
                             });
-                        }, 1, 5),
+                        }, 1, 5, 3, false),
                     new OverridingFloatParameterViewModel(resources, "TextureHeightDistortion",
                         accessor.Validate, () => accessor.Get().TextureHeightDistortion,
                         () => accessor.GetParent().TextureParameterSet.TextureHeightDistortion, v =>
@@ -92,7 +93,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
                             {
                                 s.TextureHeightDistortion = v;
                             });
-                        }, -1, 1),
+                        }, -1, 1, 3, false),
                     new OverridingFloatParameterViewModel(resources, "Offset",
                         accessor.Validate, () => accessor.Get().TextureOffsetX,
                         () => accessor.GetParent().TextureParameterSet.TextureOffsetX, v =>
@@ -101,7 +102,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
                             {
                                 s.TextureOffsetX = v;
                             });
-                        }, 0.0f, 1.0f)
+                        }, 0.0f, 1.0f, 3, false)
                 }, false),
                 new GroupViewModel(resources, "HairParameters", new ParameterViewModelBase[]
                 {
@@ -131,7 +132,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
                             {
                                 s.TwistAmplitude = v;
                             });
-                        }, -5, 5),
+                        }, -5, 5, 3, false),
                     new OverridingFloatParameterViewModel(resources, "TwistDistortion",
                         accessor.Validate, () => accessor.Get().TwistDistortion,
                         () => accessor.GetParent().HairParameterSet.TwistDistortion, v =>
@@ -140,7 +141,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
                             {
                                 s.TwistDistortion = v;
                             });
-                        }, -0.2f, 0.2f),
+                        }, -0.2f, 0.2f, 3, false),
                     new OverridingIntParameterViewModel(resources, "DivisionCount",
                         accessor.Validate, () => accessor.Get().DivisionCount,
                         () => accessor.GetParent().HairParameterSet.DivisionCount, v =>
@@ -149,7 +150,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.BrushMode.ViewModel
                             {
                                 s.DivisionCount = v;
                             });
-                        }, 1, 100),
+                        }, 1, 100, false),
                     new OverridingCrossSectionParameterViewModel(resources, "CrossSection", accessor.Validate,
                         () => accessor.Get().CrossSection,
                         () => accessor.GetParent().HairParameterSet.CrossSection, v =>

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using MilaBex.Studio.Engine;
-using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.Model;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel;
@@ -15,6 +14,8 @@ using CyveZo.Editing;
 using static CyveZo.Editing.Context;
 using CyveZo.Editing.Query;
 using CyveZo.Protobuf;
+using MilaBex.UI;
+using MilaBex.UI.Util;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.ControlPointMode.ViewModel
 {
@@ -113,10 +114,10 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.ControlPointMode.ViewModel
             {
                 // Only structural changes (groups or strands created or deleted) alter the set of
                 // pickable strands. Other content updates leave it as is.
-                case TransferableContentType.HairGroupCreated:
-                case TransferableContentType.HairGroupDeleted:
-                case TransferableContentType.HairCreated:
-                case TransferableContentType.HairDeleted:
+                case TransferableContentType.Anything:
+                case TransferableContentType.HairGroupChildren:
+                case TransferableContentType.HairStrand:
+                case TransferableContentType.NoContent:
                 {
                     UpdatePickableHairStrands();
                     break;
@@ -154,7 +155,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.ControlPointMode.ViewModel
                     break;
                 }
                 case HairStrandNodeViewModel s:
-                    _engine.SetSelectedHairs(s.HairStrandPath);
+                    _engine.SetSelectedHairs(new[] { s.HairStrandPath });
                     _selectedItemPath = s.HairStrandPath;
                     break;
                 default:
@@ -217,9 +218,9 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.ControlPointMode.ViewModel
             }
 
             var hairs = _engine.Context.ExecuteSyncQuery(new GetAllHairStrandsQuery(_hairEditor.TransferableId));
-            PickableHairs.Apply
+            ObservableDictionaryUtil.Apply
             (
-                hairs,
+                PickableHairs, hairs,
                 s => new PickableHairViewModel(Resources, _engine, s, _designEditor)
             );
         }

@@ -11,6 +11,7 @@ using CyveZo.Editing;
 using CyveZo.Editing.Query;
 using CyveZo.Editing.History.Command;
 using UnityEngine;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
 {
@@ -113,7 +114,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
                                            DesignEditor.ViewModel designEditor,
                                            Engine.Model engine,
                                            BrushHairGroupPath hairGroupPath) :
-            base(resources, designEditor, engine)
+            base(resources, designEditor, engine, null)
         {
             brushHairGroupPath = hairGroupPath;
 
@@ -143,13 +144,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
 
             // Property changes and child changes are separate flags, and both may be set in one
             // event, so these checks are independent ifs rather than else-if.
-            if (type.Match(TransferableContentType.PROPERTY_UPDATED))
+            if (type.Match(TransferableContentType.HairGroupAttributes))
             {
                 OnPropertyChanged("IsVisible");
                 OnPropertyChanged("TranslatedDisplayName");
                 OnPropertyChanged("GroupColor");
             }
-            if (type.Match(TransferableContentType.CHILDREN_UPDATED))
+            if (type.Match(TransferableContentType.HairGroupChildren))
             {
                 UpdateChildren();
             }
@@ -165,10 +166,10 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
             var childrenPaths = engine.Context.ExecuteSyncQuery(new GetBrushHairGroupChildrenQuery(brushHairGroupPath));
 
             Children.Apply(
-                enumerable: childrenPaths,
-                condition:  (t, s) => t is BrushHairStrandNodeViewModel && Equals(((BrushHairStrandNodeViewModel)t).brushHairStrandPath, s),
+                source: childrenPaths,
+                comparer:   (t, s) => t is BrushHairStrandNodeViewModel && Equals(((BrushHairStrandNodeViewModel)t).brushHairStrandPath, s),
                 creator:    s => new BrushHairStrandNodeViewModel(Resources, featureViewModel, engine, s, this),
-                disposeUnmatchedFor: true
+                needsSort: true
             );
         }
 

@@ -11,6 +11,7 @@ using MilaBex.UI.Util;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
 using CyveZo.Editing.Query;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
 {
@@ -105,13 +106,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
                 // A HairGroups change can alter visibility, name or colour, so all three bindings
                 // are refreshed. The type is also checked for HairStrands on its own, so one event
                 // can do both.
-                if (type.Match(TransferableContentType.HairGroups))
+                if (type.Match(TransferableContentType.HairGroupAttributes))
                 {
                     this.OnPropertyChanged("IsVisible");
                     this.OnPropertyChanged("TranslatedDisplayName");
                     this.OnPropertyChanged("GroupColor");
                 }
-                if (!type.Match(TransferableContentType.HairStrands))
+                if (!type.Match(TransferableContentType.HairGroupChildren))
                     return;
                 this.UpdateChildren();
             }
@@ -121,7 +122,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
         {
             // Syncs Children with the engine's strand paths. A row is matched to a path by type
             // and by equal path, and unmatched paths get new strand rows parented to this group.
-            ObservableCollectionUtil.Apply<INodeViewModel, ProceduralHairStrandPath>((ICollection<INodeViewModel>) this.Children, (IEnumerable<ProceduralHairStrandPath>) this.engine.Context.ExecuteSyncQuery<ProceduralHairStrandPath[]>((ISyncQuery<ProceduralHairStrandPath[]>) new GetProceduralHairGroupChildrenQuery(this.proceduralHairGroupPath)), (Func<INodeViewModel, ProceduralHairStrandPath, bool>) ((t, s) => t is ProceduralHairStrandNodeViewModel && object.Equals((object) ((ProceduralHairStrandNodeViewModel) t).proceduralHairStrandPath, (object) s)), (Func<ProceduralHairStrandPath, INodeViewModel>) (s => (INodeViewModel) new ProceduralHairStrandNodeViewModel(this.Resources, this.featureViewModel, this.engine, s, this)), true);
+            ObservableCollectionUtil.Apply<INodeViewModel, ProceduralHairStrandPath>((System.Collections.ObjectModel.ObservableCollection<INodeViewModel>) this.Children, (IEnumerable<ProceduralHairStrandPath>) this.engine.Context.ExecuteSyncQuery<ProceduralHairStrandPath[]>((ISyncQuery<ProceduralHairStrandPath[]>) new GetProceduralHairGroupChildrenQuery(this.proceduralHairGroupPath)), (Func<INodeViewModel, ProceduralHairStrandPath, bool>) ((t, s) => t is ProceduralHairStrandNodeViewModel && object.Equals((object) ((ProceduralHairStrandNodeViewModel) t).proceduralHairStrandPath, (object) s)), (Func<ProceduralHairStrandPath, INodeViewModel>) (s => (INodeViewModel) new ProceduralHairStrandNodeViewModel(this.Resources, this.featureViewModel, this.engine, s, this)), true);
         }
 
         void IMaterialThumbnailCollectionUpdatedListener.OnUpdated()

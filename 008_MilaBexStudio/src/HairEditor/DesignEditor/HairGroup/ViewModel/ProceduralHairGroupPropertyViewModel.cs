@@ -8,6 +8,7 @@ using CyveZo.Common.Types;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Curve = CyveZo.Common.Types.Curve;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
 {

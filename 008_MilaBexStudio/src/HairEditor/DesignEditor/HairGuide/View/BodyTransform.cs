@@ -7,7 +7,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.View
 {
-    internal sealed partial class BodyTransform : VRoidMeshTransformBase
+    public sealed partial class BodyTransform : VRoidMeshTransformBase
     {
         /// <summary>
         /// Defaults to true; bound one way from the view model.

@@ -6,7 +6,7 @@ using MilaBex.UI.View;
 using Xamarin.Forms;
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.View
 {
-	internal sealed partial class HairGuideTransform : Transform
+	public sealed partial class HairGuideTransform : Transform
 	{
 		/// <summary>
 		/// View for one hair guide; it holds no state and passes body pointer events and gizmo

@@ -6,7 +6,7 @@ using MilaBex.UI.GenericCamera;
 using Xamarin.Forms;
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.View
 {
-	internal sealed partial class HandleTransform : Transform
+	public sealed partial class HandleTransform : Transform
 	{
 		/// <summary>
 		/// Two-way, so a camera set on either side of the binding reaches the other; it defaults to

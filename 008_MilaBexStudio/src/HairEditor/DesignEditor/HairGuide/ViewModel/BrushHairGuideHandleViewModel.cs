@@ -17,7 +17,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel
 	{
 		private readonly BrushHairGroupPath _brushHairGroupPath;
 
-		public BrushHairGuideHandleViewModel(MilaBex.Studio.HairEditor.DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Model engine, BrushHairGroupPath brushHairGroupPath, int cylinderIndex, int hullIndex) : base(designEditor, common3d, engine, brushHairGroupPath, cylinderIndex, hullIndex)
+		public BrushHairGuideHandleViewModel(MilaBex.Studio.HairEditor.DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Engine.Model engine, BrushHairGroupPath brushHairGroupPath, int cylinderIndex, int hullIndex) : base(designEditor, common3d, engine, brushHairGroupPath, cylinderIndex, hullIndex)
 		{
 			this._brushHairGroupPath = brushHairGroupPath;
 		}

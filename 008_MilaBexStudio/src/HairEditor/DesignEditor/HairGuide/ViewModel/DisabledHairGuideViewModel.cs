@@ -19,7 +19,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel
 		private readonly ObservableCollection<HandleViewModelBase> _handles = new ObservableCollection<HandleViewModelBase>();
 		private readonly ReadOnlyObservableCollection<HandleViewModelBase> _readOnlyHandles;
 
-		internal DisabledHairGuideViewModel(MilaBex.Studio.HairEditor.DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Model engine, IHairGroupPath hairGroupPath) : base(designEditor, common3d, engine, hairGroupPath)
+		internal DisabledHairGuideViewModel(MilaBex.Studio.HairEditor.DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Engine.Model engine, IHairGroupPath hairGroupPath) : base(designEditor, common3d, engine, hairGroupPath)
 		{
 			// Wraps the same backing list, so the exposed collection is always empty because
 			// nothing is ever added to _handles.

@@ -32,12 +32,12 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel
 
 		public Vector3 PartOriginGlobalPosition => GetPartOriginPosition();
 
-		protected readonly Model engine;
+		protected readonly Engine.Model engine;
 
 		public abstract bool IsBodyInteractable { get; }
 		public abstract ReadOnlyObservableCollection<HandleViewModelBase> Handles { get; }
 
-		internal HairGuideViewModel(MilaBex.Studio.HairEditor.DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Model engine, IHairGroupPath hairGroupPath) : base(designEditor.Resources, common3d)
+		internal HairGuideViewModel(MilaBex.Studio.HairEditor.DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Engine.Model engine, IHairGroupPath hairGroupPath) : base(designEditor.Resources, common3d)
 		{
 			this.engine = engine;
 			this.DesignEditor = designEditor;
@@ -88,7 +88,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel
 			}
 
 			if (transferableId != HairGroupPath.TransferableId) return;
-			if (!type.Match(TransferableContentType.HairGroup)) return;
+			if (!type.Match(TransferableContentType.HairGuide)) return;
 			// Go on when the args are not guide-specific, or when they name this same group; skip
 			// guide updates meant for other groups.
 			if (!(

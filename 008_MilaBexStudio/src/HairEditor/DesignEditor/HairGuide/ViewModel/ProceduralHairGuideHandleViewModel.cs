@@ -5,12 +5,10 @@ using UnityEngine;
 using UnityEngine.Events;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.Component;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.View;
-using MilaBex.Studio.Tracking;
 using MilaBex.Studio.Util;
 using MilaBex.Studio.View;
 using MilaBex.UI;
 using static MilaBex.UI.Component.EventSystem3D;
-using MilaBex.UI.Extension;
 using CyveZo.Common.Algorithm;
 using CyveZo.Common.SpecificTypes;
 using static CyveZo.Common.SpecificTypes.Guide;
@@ -19,7 +17,6 @@ using CyveZo.Editing;
 using static CyveZo.Editing.Context;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
-using CyveZo.Editing.Texture.Brush;
 
 using TransformMatrix = CyveZo.Common.Types.TransformMatrix;
 

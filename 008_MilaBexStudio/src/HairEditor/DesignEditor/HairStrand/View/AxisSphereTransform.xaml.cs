@@ -7,7 +7,7 @@ using Xamarin.Forms.Xaml;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.View
 {
-	internal sealed partial class AxisSphereTransform : Transform
+	public sealed partial class AxisSphereTransform : Transform
 	{
 		public AxisSphereTransform()
 		{

@@ -4,7 +4,7 @@ using MilaBex.UI;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.View
 {
-	internal sealed partial class EditableHairStrandTransform : Transform
+	public sealed partial class EditableHairStrandTransform : Transform
 	{
 		/// <summary>
 		/// Builds one AxisSphereTransform per item in Handles and one HairStrandLinkTransform per

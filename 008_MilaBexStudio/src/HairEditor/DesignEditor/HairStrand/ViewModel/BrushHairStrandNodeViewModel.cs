@@ -5,9 +5,7 @@ using MilaBex.Studio.Engine;
 using MilaBex.Studio.HairEditor.Tree;
 using MilaBex.UI;
 using CyveZo.Common.SpecificTypes;
-using CyveZo.Data;
 using CyveZo.Editing.Query;
-using Event = MilaBex.Studio.Analytics.Event;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
 {

@@ -54,7 +54,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
         {
             // Reacts only to curve changes of this strand's own transferable. Other updates leave
             // the handles and links unchanged.
-            if (transferableId != hairStrandPath.TransferableId || !TransferableContentTypeExtension.Match(type, TransferableContentType.BrushHairStrandCurve))
+            if (transferableId != hairStrandPath.TransferableId || !TransferableContentTypeExtension.Match(type, TransferableContentType.HairStrand))
             {
                 return;
             }

@@ -21,7 +21,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
     public sealed class HairStrandHandleViewModel : ViewModel3DBase, ISkeletonUpdatedEventListener, ITransferableContentUpdatedEventListener
     {
         private readonly DesignEditor.ViewModel _designEditor;
-        private readonly Model _engine;
+        private readonly Engine.Model _engine;
         private readonly ModeViewModelBase _mode;
         public readonly BrushHairStrandPath hairStrandPath;
         public readonly int pointIndex;
@@ -65,7 +65,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             }
         }
 
-        public HairStrandHandleViewModel(DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Model engine, ModeViewModelBase mode, BrushHairStrandPath hairStrandPath, int pointIndex)
+        public HairStrandHandleViewModel(DesignEditor.ViewModel designEditor, Common3DViewModel common3d, Engine.Model engine, ModeViewModelBase mode, BrushHairStrandPath hairStrandPath, int pointIndex)
             : base(designEditor.Resources, common3d)
         {
             _designEditor = designEditor;
@@ -250,7 +250,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
         {
             // Only primitive changes to this strand's transferable can move the point; other
             // content types are ignored.
-            if (transferableId != hairStrandPath.TransferableId || !type.Match(TransferableContentType.Primitive))
+            if (transferableId != hairStrandPath.TransferableId || !type.Match(TransferableContentType.HairStrand))
             {
                 return;
             }

@@ -17,7 +17,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
     /// </summary>
     public sealed class HairStrandLinkViewModel : ViewModel3DBase, ISkeletonUpdatedEventListener, ITransferableContentUpdatedEventListener
     {
-        private readonly Model _engine;
+        private readonly Engine.Model _engine;
         public readonly IHairStrandPath hairStrandPath;
         public readonly int pointIndex;
         private Matrix4x4 _rootBone;
@@ -43,7 +43,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             private set { _scale = value; OnPropertyChanged("Scale"); }
         }
 
-        public HairStrandLinkViewModel(BindableResources resources, Common3DViewModel common3d, Model engine, IHairStrandPath hairStrandPath, int pointIndex)
+        public HairStrandLinkViewModel(BindableResources resources, Common3DViewModel common3d, Engine.Model engine, IHairStrandPath hairStrandPath, int pointIndex)
             : base(resources, common3d)
         {
             _engine = engine;
@@ -70,7 +70,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
 
         public void OnTransferableContentUpdated(string transferableId, TransferableContentType type, ITransferableContentUpdatedEventArgs eventArgs)
         {
-            if (transferableId != hairStrandPath.TransferableId || !type.Match(TransferableContentType.Primitive))
+            if (transferableId != hairStrandPath.TransferableId || !type.Match(TransferableContentType.HairStrand))
             {
                 return;
             }

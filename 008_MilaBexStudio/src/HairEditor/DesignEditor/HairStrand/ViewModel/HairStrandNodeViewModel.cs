@@ -19,7 +19,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
     /// </summary>
     public abstract class HairStrandNodeViewModel : NodeViewModel<DesignEditor.ViewModel>, ITransferableContentUpdatedEventListener, IMaterialThumbnailCollectionUpdatedListener
     {
-        protected readonly Model engine;
+        protected readonly Engine.Model engine;
 
         public abstract IHairStrandPath HairStrandPath { get; }
 
@@ -70,7 +70,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             }
         }
 
-        protected HairStrandNodeViewModel(BindableResources resources, DesignEditor.ViewModel designEditor, Model engine, NodeViewModel<DesignEditor.ViewModel> parent)
+        protected HairStrandNodeViewModel(BindableResources resources, DesignEditor.ViewModel designEditor, Engine.Model engine, NodeViewModel<DesignEditor.ViewModel> parent)
             : base(resources, designEditor, parent, designEditor.GlobalBus.ColorPalette)
         {
             this.engine = engine;
@@ -95,7 +95,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             }
             switch (type)
             {
-                case TransferableContentType.All:
+                case TransferableContentType.Anything:
                 case TransferableContentType.HairStrand:
                     OnPropertyChanged("IsVisible");
                     OnPropertyChanged("TranslatedDisplayName");
@@ -103,13 +103,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                     break;
                 // Primitive and material parameter changes can change the strand's material
                 // reference, so only the group color is refreshed.
-                case TransferableContentType.Primitive:
-                case TransferableContentType.HairMaterialParameter:
+                case TransferableContentType.HairStrandAttributes:
+                case TransferableContentType.ColorParameter:
                     OnPropertyChanged("GroupColor");
                     break;
-                case TransferableContentType.CommonHairMaterial:
-                case TransferableContentType.HairGroup:
-                case TransferableContentType.Hair:
+                case TransferableContentType.HairGroupAttributes:
+                case TransferableContentType.HairGroupChildren:
+                case TransferableContentType.HairGuide:
                     break;
             }
         }

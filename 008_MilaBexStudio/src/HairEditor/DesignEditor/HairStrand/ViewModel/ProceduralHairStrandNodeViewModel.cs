@@ -8,6 +8,7 @@ using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
 using CyveZo.Editing.Query;
 using Model = MilaBex.Studio.Engine.Model;
+using Color = UnityEngine.Color;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
 {
@@ -63,7 +64,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             }
         }
 
-        public ProceduralHairStrandNodeViewModel(BindableResources resources, DesignEditor.ViewModel designEditor, Model engine, ProceduralHairStrandPath hairStrandPath, NodeViewModel<DesignEditor.ViewModel> parent)
+        public ProceduralHairStrandNodeViewModel(BindableResources resources, DesignEditor.ViewModel designEditor, Engine.Model engine, ProceduralHairStrandPath hairStrandPath, NodeViewModel<DesignEditor.ViewModel> parent)
             : base(resources, designEditor, engine, parent)
         {
             proceduralHairStrandPath = hairStrandPath;

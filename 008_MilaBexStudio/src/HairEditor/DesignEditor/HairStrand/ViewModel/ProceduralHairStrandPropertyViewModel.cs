@@ -9,6 +9,7 @@ using CyveZo.Common.Types;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
 using CyveZo.Editing.Query;
+using Curve = CyveZo.Common.Types.Curve;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
 {
@@ -36,7 +37,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             GlobalBus globalBus,
             CurrentFileViewModel currentFileViewModel,
             DesignEditor.ViewModel designEditor,
-            global::Model hairEditor,
+            HairEditor.Model hairEditor,
             Engine.Model engine,
             Engine.ViewModel engineViewModel,
             ProceduralHairStrandPath proceduralHairStrandPath
@@ -71,7 +72,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
             GlobalBus globalBus,
             CurrentFileViewModel currentFileViewModel,
             DesignEditor.ViewModel designEditor,
-            global::Model hairEditor,
+            HairEditor.Model hairEditor,
             Engine.Model engine,
             Engine.ViewModel engineViewModel,
             ProceduralHairStrandPath proceduralHairStrandPath
@@ -178,7 +179,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 0.01f,
                                 0.1f,
-                                numberDecimalDigits: 3
+                                numberDecimalDigits: 3, toggleable: false
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,
@@ -192,7 +193,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel
                                 ),
                                 0.01f,
                                 0.1f,
-                                numberDecimalDigits: 3
+                                numberDecimalDigits: 3, toggleable: false
                             ),
                             new OverridingFloatParameterViewModel(
                                 resources,

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MilaBex.Studio.ContextMenu;
 using MilaBex.Studio.Engine;
 using MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel;
@@ -26,6 +27,34 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Material.ViewModel
         private readonly SharedHairMaterialPath _materialPath;
 
         private string? _colorId;
+
+        public MaterialNodeViewModel(IMaterialParameterViewModel materialParameter, DesignEditor.ViewModel designEditor, Engine.Model engine, SharedHairMaterialPath materialPath)
+            : base(designEditor.Resources, designEditor, null, designEditor.GlobalBus.ColorPalette)
+        {
+            _materialParameter = materialParameter;
+            _engine = engine;
+            _materialPath = materialPath;
+            // The group colour is the material's main colour: the first base colour of its panel.
+            _colorId = FindBaseColorId(engine.Context.ExecuteSyncQuery(new GetHairMaterialQuery(materialPath)).sections);
+            engine.AddBaseContentUpdatedEventListener(this);
+            engine.AddTransferableContentUpdatedEventListener(this);
+        }
+
+        private static string FindBaseColorId(IEnumerable<ISection> sections)
+        {
+            foreach (var section in sections)
+            {
+                var id = section switch
+                {
+                    TopCategory topCategory => FindBaseColorId(topCategory.childSections),
+                    ColorGroup colorGroup => colorGroup.colors.OfType<BaseColor>().FirstOrDefault()?.colorId,
+                    _ => null
+                };
+                if (id != null)
+                    return id;
+            }
+            return null;
+        }
 
         public override bool IsEditable
         {

@@ -1,6 +1,7 @@
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing.Query;
 using CyveZo.Editing.Query.AdvancedEdit;
+using MilaBex.UI;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.Material.ViewModel
 {
@@ -10,5 +11,10 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Material.ViewModel
     public sealed class SubGroupNodeViewModel : ColorNodeViewModelBase
     {
         public override bool IsMaterialColorShown => false;
+
+        public SubGroupNodeViewModel(DesignEditor.ViewModel designEditor, string translationKey, bool isCheckBoxShown, ColorPaletteViewModel colorPalette)
+            : base(designEditor, translationKey, isCheckBoxShown, colorPalette)
+        {
+        }
     }
 }

@@ -26,11 +26,11 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
         private static readonly Item[] s_items = new[]
         {
             new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.Diamond", CrossSection.Diamond),
-            new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.Triangle2", CrossSection.Polygon),
-            new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangle2", CrossSection.PolygonUnfilled),
+            new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.Triangle2", CrossSection.Triangle2),
+            new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangle2", CrossSection.UnfilledTriangle2),
             new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.Flat", CrossSection.Flat),
             new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.Triangle", CrossSection.Triangle),
-            new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangle", CrossSection.TriangleUnfilled),
+            new Item("GUI.AvatarEditor.HairEditor.HairEditorViewModel.UnfilledTriangle", CrossSection.UnfilledTriangle),
         };
 
         #endregion

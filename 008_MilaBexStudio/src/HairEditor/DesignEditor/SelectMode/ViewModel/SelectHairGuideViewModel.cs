@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using MilaBex.Studio.Engine;
-using MilaBex.Studio.Engine.TransferableContent.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
 using static MilaBex.UI.Component.EventSystem3D;
 using MilaBex.UI.Util;
@@ -94,7 +93,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
                     // Only brush and procedural group paths have a handle type; any other path
                     // type throws here.
                     throw new Exception();
-                }, canRemove: true);
+                });
         }
 
         internal override void OnBodyPointerClick3D(PointerInfo pointerInfo)

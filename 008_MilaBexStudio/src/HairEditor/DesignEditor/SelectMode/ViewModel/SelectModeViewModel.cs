@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using MilaBex.Studio;
 using MilaBex.Studio.Engine;
-using MilaBex.Studio.Engine.TransferableContent.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGuide.ViewModel;
 using MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel;
@@ -14,6 +13,7 @@ using MilaBex.Studio.Util;
 using CyveZo.Common.SpecificTypes;
 using CyveZo.Editing;
 using CyveZo.Editing.Query;
+using MilaBex.UI.Util;
 
 namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
 {
@@ -23,7 +23,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
     /// transferable.
     /// </summary>
     internal sealed class SelectModeViewModel : ModeViewModelBase, ITransferableContentUpdatedEventListener,
-        HairEditor.IHairTransferableIdUpdatedEventListener
+        HairEditor.Model.IHairTransferableIdUpdatedEventListener
     {
         public override ReadOnlyObservableCollection<HairGuideViewModel> HairGuides => _readOnlyHairGuides;
         public override ReadOnlyObservableCollection<EditableHairStrandViewModel> EditableHairStrands => _readOnlyEditableHairStrands;
@@ -101,10 +101,10 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
             // pickable strands; other content updates leave it as is.
             switch (type)
             {
-                case TransferableContentType.AddHair:
-                case TransferableContentType.RemoveHair:
-                case TransferableContentType.AddHairStrand:
-                case TransferableContentType.RemoveHairStrand:
+                case TransferableContentType.Anything:
+                case TransferableContentType.HairGroupChildren:
+                case TransferableContentType.HairStrand:
+                case TransferableContentType.NoContent:
                     UpdatePickableHairStrands();
                     break;
             
@@ -128,7 +128,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
         private void UpdateHairGuides(NodeViewModel<DesignEditor.ViewModel> selectedItem)
         {
             _engine.ClearBoneGroupOverrideColor();
-            _hairGuides.Apply(new[] {selectedItem}.Where(x => x != null), HairGuideViewModelComparer, HairGuideViewModelCreator, canRemove: true);
+            _hairGuides.Apply(new[] {selectedItem}.Where(x => x != null), HairGuideViewModelComparer, HairGuideViewModelCreator);
 
             switch (selectedItem)
             {
@@ -194,7 +194,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.SelectMode.ViewModel
                 return;
             }
 
-            PickableHairs.Apply(_engine.Context.ExecuteSyncQuery(
+            ObservableDictionaryUtil.Apply(PickableHairs, _engine.Context.ExecuteSyncQuery(
                 new GetAllHairStrandsQuery(_hairEditor.TransferableId)),
                 s => new PickableHairViewModel(Resources, _engine, s, _designEditor));
         }
