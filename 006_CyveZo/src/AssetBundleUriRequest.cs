@@ -160,7 +160,7 @@ public sealed class AsyncResourceRequestOption
 {
     public int? TimeoutMilliseconds { get; }
 
-    public AsyncResourceRequestOption(int? timeoutMilliseconds)
+    public AsyncResourceRequestOption(int? timeoutMilliseconds = null)
     {
         TimeoutMilliseconds = timeoutMilliseconds;
     }

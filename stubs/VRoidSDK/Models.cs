@@ -80,4 +80,10 @@ namespace VRoidSDK.Extension.VRoidApp
     {
         public UserDetail user_detail = new UserDetail();
     }
+
+    /// <summary>The SDK's environment; its prefix names files kept per environment.</summary>
+    public static class EnvironmentConfig
+    {
+        public static string SymbolPrefix { get; set; } = "local";
+    }
 }

@@ -50,7 +50,7 @@ namespace CyveZo.Common
 			tObj.FromProtobuf(pObj);
 			return tObj;
 		}
-		public static T ConvertBytesToTransferable<T, P>(byte[] bytes) where T : IProtobufConvertibleTransferable<P>, new()
+		public static T ConvertBytesToTransferable<T, P>(this byte[] bytes) where T : IProtobufConvertibleTransferable<P>, new()
 			where P : IMessage, new() {
 			var pObj = ConvertBytesToProtobufObject<P>(bytes);
 			var tObj = new T();

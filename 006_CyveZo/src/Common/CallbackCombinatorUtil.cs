@@ -80,7 +80,7 @@ namespace CyveZo.Common
 
 		/// <summary>Processes actions sequentially, not parallel.</summary>
 		public static void ExecuteSequentiallyAsync<T>(
-			IEnumerable<T> sequence,
+			this IEnumerable<T> sequence,
 			Action<T, Action, Action<Exception>> action,
 			Action onSuccess,
 			Action<Exception> onError,

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace CyveZo.Common.Algorithm {
 	public static class MatrixUtil {
-		public static void DecomposeTRS(Matrix4x4 m, out Vector3 translate, out Quaternion rotation, out Vector3 scale) {
+		public static void DecomposeTRS(this Matrix4x4 m, out Vector3 translate, out Quaternion rotation, out Vector3 scale) {
 			translate = m.GetColumn(3);
 			// Rotation is taken from the Z and Y columns; LookRotation normalises them, so scale
 			// does not affect it, but shear or negative scale is not recovered.

@@ -13,7 +13,7 @@ namespace CyveZo.Common.Unity
 		/// </summary>
 		/// <param name="humanBodyBones"><see cref="HumanBodyBones"/> enum value to convert.</param>
 		/// <returns>Human-readable name corresponding to the given <see cref="HumanBodyBones"/>.</returns>
-		public static string ToHumanName(HumanBodyBones humanBodyBones)
+		public static string ToHumanName(this HumanBodyBones humanBodyBones)
 		{
 			// Finger bones map to spaced words ("Left Thumb Proximal") while body bones keep the
 			// enum spelling, so the returned names come in two formats; callers that match on

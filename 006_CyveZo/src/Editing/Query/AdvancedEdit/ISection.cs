@@ -5,5 +5,6 @@ namespace CyveZo.Editing.Query.AdvancedEdit
     /// </summary>
     public interface ISection
     {
+        object Key { get; }
     }
 }
