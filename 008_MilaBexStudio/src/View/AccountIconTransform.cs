@@ -69,7 +69,6 @@ namespace MilaBex.Studio.View
 
         public ContextMenuOpenEvent OnOpenContextMenu { get; } = new ContextMenuOpenEvent();
 
-        private AccountContextMenuTransform _accountContextMenuTransform = new AccountContextMenuTransform();
 
         public AccountIconTransform()
         {

@@ -87,8 +87,6 @@ namespace MilaBex.Studio.View
 
         public ContextMenuOpenEvent OnOpenContextMenu { get; } = new ContextMenuOpenEvent();
 
-        private ContextMenuTransform _contextMenuTransform = new ContextMenuTransform();
-        private InputField _nameInputField = new InputField();
 
         public CategoryHeaderTransform()
         {

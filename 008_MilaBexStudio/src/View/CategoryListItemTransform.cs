@@ -134,7 +134,7 @@ internal sealed class CategoryListItemTransform<T> : RectTransform
         base.AwakeInMainThread();
 
         var picker = new Picker<T>();
-        var colorBinding = ViewModelBase.CreateColorBinding(nameof(Colors.LayerColorBlock));
+        var colorBinding = ViewModelBase.CreateColorBinding(nameof(ColorSet.LayerColorBlock));
 
         var pickerValueBinding = new Binding(
             nameof(SelectedItemInList),
@@ -271,7 +271,7 @@ internal sealed class CategoryListItemTransform<T> : RectTransform
         // selected item is the same object as its own binding context.
         if ((object) SelectedItemInList == BindingContext)
         {
-            currentNameBG = ViewModelBase.CreateColorBinding(nameof(Colors.SelectionForeground));
+            currentNameBG = ViewModelBase.CreateColorBinding(nameof(ColorSet.SelectionForeground));
             currentCornerBG = ViewModelBase.CreateColorBinding(nameof(Colors.CaldatraBlue));
         }
         else

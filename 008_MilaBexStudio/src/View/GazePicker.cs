@@ -62,8 +62,6 @@ namespace MilaBex.Studio.View
 			set { SetValue(PointYProperty, value); }
 		}
 
-		Mux.Markup.RectTransform _pointGraphic = new Mux.Markup.RectTransform(); 
-		MilaBex.UI.View.Border _border = new MilaBex.UI.View.Border();
 
 		public GazePicker()
 		{
@@ -114,14 +112,14 @@ namespace MilaBex.Studio.View
 			{
 				_border.SetBinding(
 					Graphic<MilaBex.UI.Component.Border>.ColorProperty,
-					ViewModelBase.CreateColorBinding(nameof(GUIColorBook.CaldatraBlue))
+					ViewModelBase.CreateColorBinding(nameof(ColorSet.CaldatraBlue))
 				);
 			}
 			else
 			{
 				_border.SetBinding(
 					Graphic<MilaBex.UI.Component.Border>.ColorProperty,
-					ViewModelBase.CreateColorBinding(nameof(GUIColorBook.BlackFade20))
+					ViewModelBase.CreateColorBinding(nameof(ColorSet.BlackFade20))
 				);
 			}
 		}

@@ -7,7 +7,7 @@ namespace MilaBex.Studio.Saving
 	/// <summary>
 	/// This class manages avatar file save directory paths and meta.json (metadata) path.
 	/// </summary>
-	internal class PathInfo
+	public class PathInfo
 	{
 		public const string vroidDirName = "vroid";
 		public const string avatarDirName = "avatars";

@@ -18,7 +18,7 @@ namespace MilaBex.Studio.Saving
 	/// Process-wide singleton. The constructor creates the working folders, so the first Instance
 	/// access touches the file system.
 	/// </summary>
-	internal class SavingManager
+	public class SavingManager
 	{
 
 		#region Singleton
