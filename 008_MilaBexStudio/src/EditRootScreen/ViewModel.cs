@@ -836,7 +836,7 @@ namespace MilaBex.Studio.EditRootScreen
             onExit?.Invoke();
         }
 
-        internal void EnterToPhotoBooth()
+        public void EnterToPhotoBooth()
         {
             GlobalBus.ScreenNavigation.Push(null, () =>
                 new MilaBex.Studio.PhotoBoothScreen.ViewModel(Resources, CurrentFile, GlobalBus, obsoleteLegacyPhotoBoothViewModel),
@@ -844,7 +844,7 @@ namespace MilaBex.Studio.EditRootScreen
             );
         }
 
-        internal void EnterToVRMExport()
+        public void EnterToVRMExport()
         {
             GlobalBus.ScreenNavigation.Push(null, () =>
                 new MilaBex.Studio.VRMExportScreen.ViewModel(Resources, CurrentFile, GlobalBus, obsoleteLegacyPhotoBoothViewModel),

@@ -24,9 +24,12 @@ namespace Mux.Markup
 
         public static readonly BindableProperty IsActiveProperty = CreateBindableBodyProperty<bool>(
             nameof(IsActive), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
-        public static readonly BindableProperty ActiveSelfProperty = IsActiveProperty;
-        public static readonly BindableProperty activeSelfProperty = IsActiveProperty;
-        public static readonly BindableProperty IsVisibleProperty = IsActiveProperty;
+        public static readonly BindableProperty ActiveSelfProperty = CreateBindableBodyProperty<bool>(
+            nameof(ActiveSelf), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
+        public static readonly BindableProperty activeSelfProperty = CreateBindableBodyProperty<bool>(
+            nameof(activeSelf), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
+        public static readonly BindableProperty IsVisibleProperty = CreateBindableBodyProperty<bool>(
+            nameof(IsVisible), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
 
         public static readonly BindableProperty LayerProperty = CreateBindableBodyProperty<int>(
             nameof(Layer), typeof(Transform<T>), (body, value) => body.gameObject.layer = value);
@@ -50,8 +53,9 @@ namespace Mux.Markup
 
         public string Name { get => (string)GetValue(NameProperty); set => SetValue(NameProperty, value); }
         public bool IsActive { get => (bool)GetValue(IsActiveProperty); set => SetValue(IsActiveProperty, value); }
-        public bool ActiveSelf { get => IsActive; set => IsActive = value; }
-        public bool IsVisible { get => IsActive; set => IsActive = value; }
+        public bool ActiveSelf { get => (bool)GetValue(ActiveSelfProperty); set => SetValue(ActiveSelfProperty, value); }
+        public bool activeSelf { get => (bool)GetValue(activeSelfProperty); set => SetValue(activeSelfProperty, value); }
+        public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
         public int Layer { get => (int)GetValue(LayerProperty); set => SetValue(LayerProperty, value); }
 
         [TypeConverter(typeof(Vector3TypeConverter))]

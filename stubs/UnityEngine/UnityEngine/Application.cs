@@ -39,7 +39,8 @@ namespace UnityEngine
             return path.Replace('\\', '/');
         }
         public static string dataPath => Folder(productName + "_Data");
-        public static string streamingAssetsPath => Folder(productName + "_Data", "StreamingAssets");
+        static string streamingAssets;
+        public static string streamingAssetsPath { get => streamingAssets ?? Folder(productName + "_Data", "StreamingAssets"); set => streamingAssets = value; }
         public static string persistentDataPath => Folder("persistent", companyName, productName);
         public static string temporaryCachePath => Folder("cache", companyName, productName);
         public static string consoleLogPath => Path.Combine(Folder("logs"), "Player.log").Replace('\\', '/');

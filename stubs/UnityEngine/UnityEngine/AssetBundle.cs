@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's AssetBundle: the stand-in's bundle file is a zip archive whose entries are the asset paths; entries load as TextAsset, .png/.jpg ones as Texture2D (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's AssetBundle: the stand-in's bundle file is a zip archive whose entries are the asset paths, or a folder whose files are raw entries (file X is TextAsset X.bytes); entries load as TextAsset, .png/.jpg ones as Texture2D (shared/PLAN.md, stubs/UnityEngine).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,11 @@ namespace UnityEngine
             try
             {
                 var bundle = new AssetBundle { name = Path.GetFileName(path) };
+                if (Directory.Exists(path))
+                {
+                    foreach (var file in Directory.GetFiles(path)) bundle.entries[Path.GetFileName(file) + ".bytes"] = File.ReadAllBytes(file);
+                    return bundle;
+                }
                 using (var zip = ZipFile.OpenRead(path))
                     foreach (var e in zip.Entries.Where(e => e.Name != ""))
                         using (var s = e.Open())

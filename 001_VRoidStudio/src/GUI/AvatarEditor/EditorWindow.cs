@@ -200,7 +200,7 @@ namespace VRoidStudio.GUI.AvatarEditor
             var vroidHubUpload = new ContextMenuItemDataObject
             {
                 Text = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.EditorWindowViewModel
-                    .MoveToVRoidHubUpload,
+                    .MoveToMilaBexHubUpload,
                 ShortcutText = "",
                 IsRed = false,
             };
