@@ -1,3 +1,6 @@
+using System.Linq;
+using MilaBex.UI;
+using MilaBex.UI.View;
 using MuxProbe;
 using UnityEngine;
 using Xunit;
@@ -28,5 +31,21 @@ public class MuxXamlTests
         view.Button.Body.onClick.Invoke();
         Assert.Equal(1, viewModel.Clicks);
         Assert.Equal(1, viewModel.Saves);
+    }
+
+    [Fact]
+    public void PaletteWellViewShowsItsColorAndItsClickAddsToThePalette()
+    {
+        Mux.Forms.Init();
+        var palette = new ColorPaletteViewModel(ScriptableObject.CreateInstance<BindableResources>());
+        var well = palette.ColorCollection.OfType<AddColorWellViewModel>().Single();
+        var view = new AddColorWellTransform { BindingContext = well, Color = Color.red };
+        var root = new GameObject("palette");
+
+        view.AddTo(root);
+
+        Assert.Equal(Color.red, root.GetComponentInChildren<UnityEngine.UI.Image>().color);
+        root.GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.Equal(Color.red, palette.ColorCollection.OfType<SelectColorWellViewModel>().Last().SavedColor);
     }
 }
