@@ -348,6 +348,7 @@ namespace MilaBex.Studio
             _mainModel.customItemRegistry.QueueUpdate();
             _mainModel.customItemRegistry.ClearStashedCustomItem();
 
+            GlobalBus.ScreenNavigation.Pop(null, false);
             GlobalBus.ScreenNavigation.Push(null, () =>
                 new EditRootScreen.ViewModel(
                     Resources,

@@ -1,0 +1,278 @@
+using System;
+using System.IO;
+using System.Linq;
+using CyveZo.Common;
+using CyveZo.DataGenerator.AssetStorage;
+using MilaBex.Studio;
+using MilaBex.Studio.ModelPresetsSelector;
+using MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel;
+using MilaBex.UI;
+using MilaBex.UI.ColorHistory;
+using MilaBex.UI.Component;
+using MilaBex.UI.EditorOption;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+/// <summary>The studio's jobs, run from the start screen through the view models as its start joins them.</summary>
+[Collection("ModelGraph")]
+public class StudioJobTests
+{
+    private static string DataDirectory()
+    {
+        var directory = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(directory, "StreamingAssets"))) directory = Path.GetDirectoryName(directory);
+        return Path.Combine(directory, "StreamingAssets");
+    }
+
+    private static void RunFramesWhile(Func<bool> condition)
+    {
+        var deadline = DateTime.UtcNow.AddMinutes(1);
+        while (condition() && DateTime.UtcNow < deadline)
+        {
+            Engine.RunFrame(0.016f);
+            System.Threading.Thread.Sleep(1);
+        }
+        Assert.False(condition());
+    }
+
+    // What AvatarEditor.Awake builds, and the two model transforms that the main view hands back.
+    private static MainViewModel StartStudio()
+    {
+        Engine.Reset();
+        Application.streamingAssetsPath = DataDirectory();
+        Engine.RunInitializeHooks(RuntimeInitializeLoadType.BeforeSceneLoad, System.Reflection.Assembly.Load("Assembly-CSharp"));
+        Engine.RunFrame(0.016f);
+        MainThread.Initialize();
+        var resources = ScriptableObject.CreateInstance<BindableResources>();
+        // The build's art: the textures that the resources asset names (brushes and their previews among them).
+        foreach (var field in typeof(BindableResources).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Texture2D)))
+            field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+        UnityEngine.Resources.Register("BindableResources", resources);
+        EditorOptionManager.Instance.Initialize(resources);
+        ColorHistoryManager.Instance.Initialize();
+
+        var storage = GeneratorAssetStorageUtil.Open(DataDirectory(), true);
+        var registry = new CustomItemRegistry(storage.AssetCatalog);
+        var mainModel = new MainModel(storage, null, registry);
+        var go = new GameObject("AvatarEditor");
+        var photoBooth = new VRoidStudio.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel(resources);
+        var viewModel = new MainViewModel(resources, mainModel, go.AddComponent<CompositionRenderer>(),
+            new MilaBex.UI.GenericCamera.MultipleRenderTextureCamera(go.AddComponent<MultipleRenderTextureCamera>()),
+            go.AddComponent<AvatarCameraPosition>(), go.AddComponent<AvatarCameraPosition>(), photoBooth,
+            go.AddComponent<UnityTablet.UnityTabletPlugin>(), ScriptableObject.CreateInstance<VRoidSDK.SDKConfiguration>());
+        photoBooth.Progress = viewModel.ProgressProviderViewModel;
+        var edit = new MilaBex.Studio.View.EditModelTransform { BindingContext = viewModel };
+        var preview = new MilaBex.Studio.View.PreviewModelTransform { BindingContext = viewModel };
+        edit.AddTo(new GameObject("Edit"));
+        preview.AddTo(new GameObject("Preview"));
+        viewModel.EditModelTransform = edit;
+        viewModel.PreviewModelTransform = preview;
+        Application.wantsToQuit += viewModel.ConfirmUnSaved;
+        return viewModel;
+    }
+
+    private static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "StudioJobTests", Path.GetRandomFileName())).FullName;
+
+    private static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
+    {
+        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        start.InitializeCurrentFileAndMoveToEditRoot();
+        var dialog = main.DialogProviderViewModel.Dialogs.OfType<BaseSelectDialogViewModel>().Single();
+        dialog.Items.First().Select();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
+        return (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+    }
+
+    // An editor's action enters the undo history and the edit screen's undo takes it back.
+    private static void EntersHistoryAndUndoes<T>(MilaBex.Studio.EditRootScreen.ViewModel edit, Func<T> read, Action action)
+    {
+        var before = read();
+        Assert.False(edit.GetCanUndo());
+        action();
+        RunFramesWhile(() => !edit.GetCanUndo());
+        Assert.NotEqual(before, read());
+        edit.Undo();
+        RunFramesWhile(() => edit.GetCanUndo());
+        Assert.Equal(before, read());
+    }
+
+    // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it.
+    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string name = "")
+    {
+        var category = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First();
+        presets.SelectedCategory = category;
+        var slider = category.ParameterCategoryViewModel.Parameters.OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(name));
+        EntersHistoryAndUndoes(edit, () => slider.Value, () => slider.Value = 0.75f);
+    }
+
+    [Fact]
+    public void NewCharacterReachesTheEditScreen()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        Assert.NotNull(main.CurrentFile);
+        Assert.True(main.ActionHandler.IsUnSaved);
+        Assert.Same(edit.FaceEditor, edit.ActiveFeature);
+    }
+
+    [Fact]
+    public void FaceEditorSliderEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudio());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.FaceEditor;
+        Assert.True(edit.IsFaceEditorActive);
+        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".NoseCurve");
+    }
+
+    [Fact]
+    public void BodyEditorSliderEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudio());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;
+        Assert.True(edit.IsBodyEditorActive);
+        MoveSlider(edit, edit.BodyEditor.PresetsSelector);
+    }
+
+    [Fact]
+    public void LookEditorOutlineWidthEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudio());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.GeneralEditor;
+        Assert.True(edit.IsGeneralEditorActive);
+        var outline = edit.GeneralEditor.OutlineParameterEditor;
+        edit.GeneralEditor.CurrentSubEditor = outline;
+        EntersHistoryAndUndoes(edit, () => outline.HairParameterSet.OutlineWidth, () => outline.HairParameterSet.OutlineWidth += 0.5f);
+    }
+
+    [Fact]
+    public void HairDesignAndBoneEditorScreensOpenFromTheEditScreen()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
+        Assert.True(edit.IsHairEditorActive);
+        edit.MoveToHairDesignEditor(edit.HairEditor.MultiCustomItemSavingModelNonBaseHair);
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairDesignEditorScreen.ViewModel));
+        var design = (MilaBex.Studio.HairDesignEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        Assert.Same(design.DesignEditor, edit.HairEditor.DesignEditor);
+        design.Exit();
+        RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit && main.DialogProviderViewModel.Dialog == null);
+        // Leaving asks whether to keep the hair as a custom item: quit without saving.
+        if (main.DialogProviderViewModel.Dialog is MilaBex.Studio.Dialog.ViewModel.ConfirmationDialogViewModelBase ask) ask.DialogActions.Last().InvokeCallback();
+        RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
+        edit.MoveToHairBoneEditor(edit.HairEditor.MultiCustomItemSavingModelNonBaseHair);
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairBoneEditorScreen.ViewModel));
+    }
+
+    [Fact]
+    public void ClothingAndAccessoryEditorsOpen()
+    {
+        var edit = NewCharacter(StartStudio());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor;
+        Assert.Same(edit.ClothingEditor, edit.ActiveFeature);
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
+        Assert.Same(edit.AccessoryEditor, edit.ActiveFeature);
+        Assert.NotEmpty(edit.AccessoryEditor.ShapeParameterCategories);
+    }
+
+    [Fact]
+    public void SaveOpenAndSaveAgainWriteAndReadTheCharacterFile()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        var presets = edit.FaceEditor.PresetsSelector;
+        var slider = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
+            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
+        slider.Value = 0.75f;
+        RunFramesWhile(() => !edit.GetCanUndo());
+
+        // Save as: the path that the user picks in the system's save dialog (which has no stand-in here) becomes the file's path.
+        var path = Path.Combine(TempDirectory(), "character.vroid");
+        main.CurrentFile.model.path = path;
+        var saved = edit.Save();
+        RunFramesWhile(() => !saved.IsCompleted);
+        Assert.True(saved.Result);
+        Assert.True(File.Exists(path));
+        Assert.False(main.ActionHandler.IsUnSaved);
+
+        // Back to the start screen, whose recent list holds the saved file; clicking it opens it.
+        edit.BackToModelSelect();
+        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        Assert.Null(main.CurrentFile);
+        RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
+        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
+        var opened = (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        Assert.Equal(path, main.CurrentFile.model.path);
+        var reopenedSlider = opened.FaceEditor.PresetsSelector.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
+            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
+        reopenedSlider.UpdateValue();
+        Assert.Equal(0.75f, reopenedSlider.Value, 3);
+
+        // Saving the opened file writes over it at its path, without asking for one.
+        var written = File.ReadAllBytes(path);
+        reopenedSlider.Value = 0.25f;
+        RunFramesWhile(() => !main.ActionHandler.IsUnSaved);
+        saved = opened.Save();
+        RunFramesWhile(() => !saved.IsCompleted);
+        Assert.True(saved.Result);
+        Assert.False(main.ActionHandler.IsUnSaved);
+        Assert.NotEqual(written, File.ReadAllBytes(path));
+    }
+
+    [Fact]
+    public void QuittingWithUnsavedChangesAsksFirst()
+    {
+        var main = StartStudio();
+        NewCharacter(main);
+        Assert.True(main.ActionHandler.IsUnSaved);
+        Application.Quit();
+        Engine.Run(3, 0.016f);
+        Assert.False(Engine.HasQuit);
+        var dialog = Assert.IsType<MilaBex.Studio.UnSavedDialog.UnSavedDialogViewModel>(main.DialogProviderViewModel.Dialog);
+
+        // "Don't save" goes ahead with the quit.
+        dialog.DialogActions.Last().InvokeCallback();
+        Engine.Run(10, 0.016f);
+        Assert.True(Engine.HasQuit);
+    }
+
+    [Fact]
+    public void ConfirmUnSavedLetsTheQuitGoOnlyWithoutAnEditScreen()
+    {
+        var main = StartStudio();
+        Assert.True(main.ConfirmUnSaved());
+        main = StartStudio();
+        var edit = NewCharacter(main);
+        main.ActionHandler.IsUnSaved = false;
+        Assert.False(main.ConfirmUnSaved());
+        Assert.Null(main.DialogProviderViewModel.Dialog);
+        main.ActionHandler.IsUnSaved = true;
+        Assert.False(main.ConfirmUnSaved());
+        Assert.IsType<MilaBex.Studio.UnSavedDialog.UnSavedDialogViewModel>(main.DialogProviderViewModel.Dialog);
+    }
+
+    [Fact]
+    public void CustomItemSavedThroughItsSerializationUtilIsReadBack()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        var context = main.CurrentFile.Engine.Context;
+        const string type = "TransferableGroupType.N00.Level1.Nose";
+        var groupId = context.GetTransferableGroupIdOfType(type);
+        var mainRegistry = (CustomItemRegistry)typeof(MainModel).GetField("customItemRegistry", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetValue(typeof(MainViewModel).GetField("_mainModel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main));
+        CustomItemSaveUtil.SaveCustomItem(mainRegistry, context,
+            MilaBex.Studio.Saving.VRoidCustomItemFileMetaData.CreateWithVRoidFileMetaData(main.CurrentFile.model.engine.VRoidFileMetaData),
+            groupId, false, main.GlobalBus.CreateThumbnailProvider(), new Texture2D(8, 8));
+        RunFramesWhile(() => mainRegistry.GetFileCustomItemModelsOfType(type).Count == 0);
+        var file = mainRegistry.GetFileCustomItemModelsOfType(type).Last();
+        var load = mainRegistry.LoadCustomItemContentFromPath(file.FilePath);
+        RunFramesWhile(() => !load.IsCompleted);
+        var item = CustomItemSerializationUtil.DeserializeCustomItem(load.Result);
+        Assert.Equal(type, item.customItemMetaData.rootTransferableGroupTypeId);
+        Assert.Contains(item.transferableGroups, group => group.Header.Id == item.customItemMetaData.rootTransferableGroupId);
+        Assert.NotEmpty(item.transferables);
+    }
+}
