@@ -87,7 +87,7 @@ static class Program
     static string Add<T, P>(string resourceName, string ext, T asset) where T : IProtobufConvertibleAsset<P> where P : Google.Protobuf.IMessage
         => writer.AddAsset<T, P>(resourceName, ext, asset);
 
-    static byte[] Png(Color32 color, int size = 4)
+    static byte[] Png(Color32 color, int size = 32)
     {
         var texture = new Texture2D(size, size, UnityEngine.TextureFormat.RGBA32, false);
         texture.SetPixels32(Enumerable.Repeat(color, size * size).ToArray());
@@ -267,11 +267,11 @@ static class Program
         {
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, Generators.AllBaseBodyTransferableGroupDefs, "Body/N00"),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, new[] { Generators.noseTransferableGroupDef, Generators.faceShapeTransferableGroupDef }, "Face/N00"),
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin, 8))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
                 new HairInputDataConvertArgs(Generators.baseTransferableGroupDef.TransferableGroupType, Generators.baseHairDefinition)),
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin, 8), Png(normal, 8))) }, Generators.skinFaceTransferableGroupDef, "Skin/Face/N00",
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinFaceTransferableGroupDef, "Skin/Face/N00",
                 new SkinInputDataConvertArgs(Generators.skinFaceTransferableGroupDef.TransferableGroupType, Generators.skinFaceDefinition)),
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin, 8), Png(normal, 8))) }, Generators.skinBodyTransferableGroupDef, "Skin/Body/N00",
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinBodyTransferableGroupDef, "Skin/Body/N00",
                 new SkinInputDataConvertArgs(Generators.skinBodyTransferableGroupDef.TransferableGroupType, Generators.skinBodyDefinition)),
         };
         foreach (var action in actions) action.Iterate(context, batch);
