@@ -201,7 +201,7 @@ namespace VRoidStudio.MeshErasure
             /// </summary>
             public TextureInfo(Texture texture)
             {
-                var cloned = texture.CloneTexture();
+                var cloned = VRoidStudioExportUtil.CloneTexture(texture);
                 width = texture.width;
                 height = texture.height;
                 pixels = cloned.GetPixels32();

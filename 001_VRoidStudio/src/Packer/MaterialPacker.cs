@@ -131,7 +131,7 @@ namespace VRoidStudio.Packer
 		/// The same material counts as equal at once. When texturePacking is false, _Color,
 		/// _ShadeColor, _EmissionColor and all textures are ignored.
 		/// </summary>
-		internal static bool Equals(Material a, Material b, bool texturePacking = true, bool debug = false)
+		internal static bool Equals(this Material a, Material b, bool texturePacking = true, bool debug = false)
 		{
 			if (a == b)
 			{

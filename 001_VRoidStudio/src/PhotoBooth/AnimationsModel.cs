@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MilaBex.UI;
-using VRoidStudio.PhotoBoothBackground.UI;
 
 namespace VRoidStudio.PhotoBooth
 {

@@ -24,7 +24,7 @@ namespace VRoidStudio.PhotoBooth
     {
       this._animationsModel = new AnimationsModel(pumaObject, this, bindableResources);
       this._bindableResources = bindableResources;
-      if (avatarCategory == SavingManager.AvatarCategory.male)
+      if (avatarCategory == SavingManager.AvatarCategory.Male)
       {
         this._animationsModel.SetAnimatorController(this._bindableResources.MaleAnimatorController);
         // SelectedAnimation is set before SelectedAnimationSource because the source setter reads

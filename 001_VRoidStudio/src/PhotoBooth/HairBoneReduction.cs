@@ -171,7 +171,7 @@ namespace VRoidStudio.PhotoBooth
                         UnresolvedSkeleton unresolvedSkeleton;
 
                         HairBoneGenerationUtil.GenerateJointsAutomatically(modifiedHairBoneGroup, new UnresolvedBoneId(HeadBoneName),
-                            HairBoneGenerationUtil.HairBoneGenerateMode.Skip, axisHintHairs, modifiedHairBoneGroup.Id, info, out unresolvedSkeleton);
+                            HairBoneGenerationUtil.HairBoneGenerateMode.Inherit, axisHintHairs, modifiedHairBoneGroup.Id, info, out unresolvedSkeleton);
 
                         currentTransferable.Collection.Addition.Skeleton.Skeletons[modifiedHairBoneGroup.AdditionalSkeletonId] = unresolvedSkeleton;
                     }

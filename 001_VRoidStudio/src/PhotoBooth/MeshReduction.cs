@@ -659,7 +659,7 @@ namespace VRoidStudio.PhotoBooth
 
             // The model is rebuilt at once so that the following GetMashPairs sees the new hair
             // geometry.
-            V1PhotoBooth.Context.MarkNeedsUpdate(justUpdatesTriangleNormals: true);
+            V1PhotoBooth.Context.MarkNeedsUpdate(updateAvatar: true);
             V1PhotoBooth.DangerouslyRunAvatarUpdateSynchronously();
         }
 
@@ -807,7 +807,7 @@ namespace VRoidStudio.PhotoBooth
         {
             if (original == null)
             {
-                return modify ? CrossSection.Thin : CrossSection.Default;
+                return modify ? CrossSection.Flat : CrossSection.Diamond;
             }
 
             if (modify == false)
@@ -817,11 +817,11 @@ namespace VRoidStudio.PhotoBooth
 
             switch (original.Value)
             {
-                case CrossSection.Default:
-                case CrossSection.Invisible:
-                    return CrossSection.Thin;
+                case CrossSection.Diamond:
+                case CrossSection.Triangle:
+                    return CrossSection.Flat;
                 case CrossSection.Flat:
-                    return CrossSection.JustFlat;
+                    return CrossSection.Flat;
                 default:
                     return original.Value;
             }
@@ -873,7 +873,7 @@ namespace VRoidStudio.PhotoBooth
                 }
             }
 
-            V1PhotoBooth.Context.MarkNeedsUpdate(justUpdatesTriangleNormals: true);
+            V1PhotoBooth.Context.MarkNeedsUpdate(updateAvatar: true);
             V1PhotoBooth.DangerouslyRunAvatarUpdateSynchronously();
         }
 

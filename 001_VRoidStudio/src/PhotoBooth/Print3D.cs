@@ -14,6 +14,8 @@ using MilaBex.Studio.Component;
 using MilaBex.Studio.Saving;
 using MilaBex.UI.Messages;
 using CyveZo.Common.SpecificTypes;
+using Material = UnityEngine.Material;
+using Color = UnityEngine.Color;
 
 namespace VRoidStudio.PhotoBooth {
 

@@ -57,7 +57,7 @@ namespace MilaBex.Studio.PhotoBooth
             return globalBus.PreviewModelOrigin;
         }
 
-        internal IReadOnlyDictionary<string, float> DangerouslyGetBlendShapeState()
+        public IReadOnlyDictionary<string, float> DangerouslyGetBlendShapeState()
         {
             PreviewModelTransform.DangerouslyRunAvatarUpdateSynchronously();
             return PreviewModelTransform.DangerouslyGetBlendShapeState();

@@ -18,5 +18,6 @@ namespace MilaBex.Studio.PhotoBoothScreen
         void ResetLighting();
         void UploadModeGoBack(HubUploadScreen.ViewModel popScreen);
         void Print3DModeGoBack(Print3DScreen.ViewModel popScreen);
+        void InitPrint3D(MilaBex.UI.TranslatableRectTransform translatableRectTransform);
     }
 }

@@ -3,7 +3,7 @@ using MilaBex.UI;
 
 namespace MilaBex.Studio.UICulture
 {
-    class Translator
+    public class Translator
     {
         private static readonly Regex s_sanitizePattern = new Regex(@"\W");
 

@@ -13,13 +13,13 @@ using WindowsPlugin = MilaBex.UI.WindowsPlugin;
 
 namespace MilaBex.Studio.Util
 {
-    static class FileDialogUtil
+    public static class FileDialogUtil
     {
         /// <summary>
         /// One row of the native dialog's filter list: a display name plus bare extensions without
         /// "*." or a dot, e.g. ("Image", "png", "jpg").
         /// </summary>
-        internal struct ExtensionFilter
+        public struct ExtensionFilter
         {
             public string Name;
             public string[] Extensions;
@@ -47,7 +47,7 @@ namespace MilaBex.Studio.Util
             return paths.Length != 1 ? null : paths[0];
         }
 
-        internal static async Task<string[]> OpenFilePanel(string title, string directory,
+        public static async Task<string[]> OpenFilePanel(string title, string directory,
             IEnumerable<ExtensionFilter> extensionFilters, bool multiselect)
         {
             // Captured so the task completes on the caller's context; the native callback posts
@@ -75,7 +75,7 @@ namespace MilaBex.Studio.Util
                 .ToArray();
         }
 
-        internal static async Task<string> SaveFilePanel(string title, string directory, string defaultName,
+        public static async Task<string> SaveFilePanel(string title, string directory, string defaultName,
             IEnumerable<ExtensionFilter> extensionFilters)
         {
             // Characters invalid in file names are replaced with '_', e.g. "a/b" becomes "a_b",

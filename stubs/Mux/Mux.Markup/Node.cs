@@ -12,6 +12,7 @@ namespace Mux.Markup
 {
     public abstract class Node : Element
     {
+        public BindingBase this[BindableProperty property] { set => SetBinding(property, value); }
         /// <summary>Builds this node's engine objects on the given GameObject, then awakes them.</summary>
         public void AddTo(GameObject gameObject)
         {

@@ -14,7 +14,7 @@ using SendOrPostCallback = System.Threading.SendOrPostCallback;
 
 namespace VRoidStudio.GUI.AvatarEditor
 {
-    internal sealed partial class EditorWindow : Mux.Markup.RectTransform, IContextMenuOpenable
+    public sealed partial class EditorWindow : Mux.Markup.RectTransform, IContextMenuOpenable
     {
         public static readonly BindableProperty PopupProperty = BindableProperty.Create("Popup",
             typeof(IPopupProvider), typeof(EditorWindow));

@@ -23,7 +23,7 @@ namespace VRoidStudio.GUI.AvatarEditor {
         /// the back button is clicked.
         /// </summary>
         private void OnClickBackButton() {
-            ((HairBoneEditorScreen.ViewModel)this.BindingContext).Exit(true, null);
+            ((MilaBex.Studio.HairBoneEditorScreen.ViewModel)this.BindingContext).Exit(true, null);
         }
     }
 }

@@ -49,7 +49,7 @@ namespace VRoidStudio.GUI.AvatarEditor
 		private void OnClickBackButton ()
 		{
 			// 戻る
-			var ViewModel = BindingContext as HairDesignEditorScreen.ViewModel;
+			var ViewModel = BindingContext as MilaBex.Studio.HairDesignEditorScreen.ViewModel;
 			ViewModel.Exit (true);
 		}
 

@@ -48,7 +48,7 @@ namespace VRoidStudio.GUI.AvatarEditor
 
 		private void OnClickGoBackButton ()
 		{
-			var viewModel = base.BindingContext as HubUploadScreen.ViewModel;
+			var viewModel = base.BindingContext as MilaBex.Studio.HubUploadScreen.ViewModel;
 			viewModel.GoBack ();
 		}
 

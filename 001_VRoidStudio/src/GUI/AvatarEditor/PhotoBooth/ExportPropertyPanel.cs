@@ -3,7 +3,6 @@ using MilaBex.UI;
 using VRoidStudio.PhotoBooth;
 using Xamarin.Forms.Xaml;
 using static VRoidStudio.GUI.UserControls.Style;
-using VRoidStudio.GUI.UserControls.Controls;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {

@@ -1,6 +1,5 @@
 using VRoidStudio.PhotoBooth;
 using VRoidStudio.PhotoBooth.Upload.HubUploadTypeSelectionDialog.ViewModel;
-using AvatarComposition;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +11,7 @@ using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
-using UnityEngine.Animations;
+using Color = UnityEngine.Color;
 using VRM;
 using CyveZo.Common.Container;
 using CyveZo.Common.SpecificTypes;

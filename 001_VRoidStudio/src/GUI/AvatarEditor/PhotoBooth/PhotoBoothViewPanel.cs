@@ -2,13 +2,12 @@ using MilaBex.UI;
 using Mux.Markup;
 
 using UnityEngine.UI;
-using VRoidStudio.GUI.Parts;
 using VRoidStudio.PhotoBooth;
 using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 {
-	internal sealed partial class PhotoBoothViewPanel : RectTransform
+	public sealed partial class PhotoBoothViewPanel : RectTransform
     {
         public PhotoBoothViewPanel()
 		{ InitializeComponent(); }

@@ -65,7 +65,7 @@ namespace MilaBex.Studio.Saving
 			VRoidFileMetaData = new VRoidFileMetaData(AppVersion.Create(0, 99, 99), AppVersion.Create(0, 99, 99), "Giselle", avatarCategory.ToString(), "F00");
 		}
 
-		internal enum AvatarCategory
+		public enum AvatarCategory
 		{
 			Male,
 			Female

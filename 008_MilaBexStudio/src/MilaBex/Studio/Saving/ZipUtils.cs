@@ -4,7 +4,7 @@ using System.IO;
 using System;
 
 namespace MilaBex.Studio.Saving {
-	internal static class ZipUtils
+	public static class ZipUtils
 	{
 
 		/// <summary>

@@ -10,7 +10,6 @@ using MilaBex.Studio.Dialog;
 using MilaBex.Studio.Dialog.ViewModel;
 using MilaBex.Studio.HubConnection;
 using MilaBex.Studio.HubUploadScreen;
-using MilaBex.Studio.Utilities;
 using VRoidStudio.PhotoBooth.Upload.HubCharacterModelSelectionDialog.View;
 using VRoidSDK;
 
@@ -24,6 +23,7 @@ namespace VRoidStudio.PhotoBooth.Upload.HubCharacterModelSelectionDialog.ViewMod
         }
         public SuffixDictionary CommonDictionary { get; }
         public SuffixDictionary Dictionary { get; }
+        public ObservableCollection<HubCharacterModelSelectionOptionViewModel> Options { get; }
 
         readonly IDialogProvider _dialogProvider;
         readonly IHubConnection _hubConnection;
