@@ -47,3 +47,5 @@ Console.WriteLine($"{frames} frames; active screen: {viewModel.GlobalBus.ScreenN
 Application.Quit();
 Engine.Run(10);
 Console.WriteLine(Engine.HasQuit ? "quit" : "still running");
+// Like the player, the host ends the process once the application has quit (worker threads end with it).
+Environment.Exit(Engine.HasQuit ? 0 : 1);
