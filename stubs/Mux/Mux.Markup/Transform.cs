@@ -22,14 +22,16 @@ namespace Mux.Markup
         public static readonly BindableProperty NameProperty = CreateBindableBodyProperty<string>(
             nameof(Name), typeof(Transform<T>), (body, value) => { if (value != null) body.gameObject.name = value; });
 
+        private static void SetActive(T body, bool value) => body.gameObject.SetActive(value);
+
         public static readonly BindableProperty IsActiveProperty = CreateBindableBodyProperty<bool>(
-            nameof(IsActive), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
+            nameof(IsActive), typeof(Transform<T>), SetActive, true);
         public static readonly BindableProperty ActiveSelfProperty = CreateBindableBodyProperty<bool>(
-            nameof(ActiveSelf), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
+            nameof(ActiveSelf), typeof(Transform<T>), SetActive, true);
         public static readonly BindableProperty activeSelfProperty = CreateBindableBodyProperty<bool>(
-            nameof(activeSelf), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
+            nameof(activeSelf), typeof(Transform<T>), SetActive, true);
         public static readonly BindableProperty IsVisibleProperty = CreateBindableBodyProperty<bool>(
-            nameof(IsVisible), typeof(Transform<T>), (body, value) => body.gameObject.SetActive(value), true);
+            nameof(IsVisible), typeof(Transform<T>), SetActive, true);
 
         public static readonly BindableProperty LayerProperty = CreateBindableBodyProperty<int>(
             nameof(Layer), typeof(Transform<T>), (body, value) => body.gameObject.layer = value);
