@@ -20,7 +20,7 @@ namespace VRoidStudio.GUI.AvatarEditor
     /// Three-pane editor layout: fixed-width side panels that splitters can resize, and a center
     /// panel that takes the remaining width.
     /// </summary>
-    internal class Panel : RectTransform
+    public class Panel : RectTransform
     {
         /// <summary>
         /// Lower bound for each side panel's width. Resize also keeps this much room for the center
