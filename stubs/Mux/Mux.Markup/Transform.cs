@@ -42,6 +42,9 @@ namespace Mux.Markup
         public static readonly BindableProperty LocalRotationProperty = CreateBindableBodyProperty<Quaternion>(
             nameof(LocalRotation), typeof(Transform<T>), (body, value) => body.localRotation = value, Quaternion.identity);
 
+        public static readonly BindableProperty LocalEulerAnglesProperty = CreateBindableBodyProperty<Vector3>(
+            nameof(LocalEulerAngles), typeof(Transform<T>), (body, value) => body.localEulerAngles = value);
+
         public static readonly BindableProperty LocalScaleProperty = CreateBindableBodyProperty<Vector3>(
             nameof(LocalScale), typeof(Transform<T>), (body, value) => body.localScale = value, Vector3.one);
 
@@ -64,6 +67,9 @@ namespace Mux.Markup
         public Vector3 LocalPosition { get => (Vector3)GetValue(LocalPositionProperty); set => SetValue(LocalPositionProperty, value); }
 
         public Quaternion LocalRotation { get => (Quaternion)GetValue(LocalRotationProperty); set => SetValue(LocalRotationProperty, value); }
+
+        [TypeConverter(typeof(Vector3TypeConverter))]
+        public Vector3 LocalEulerAngles { get => (Vector3)GetValue(LocalEulerAnglesProperty); set => SetValue(LocalEulerAnglesProperty, value); }
 
         [TypeConverter(typeof(Vector3TypeConverter))]
         public Vector3 LocalScale { get => (Vector3)GetValue(LocalScaleProperty); set => SetValue(LocalScaleProperty, value); }

@@ -6,10 +6,8 @@ using UnityEngine;
 
 namespace VRoidStudio.GUI.UserControls
 {
-	internal partial class Button : Mux.Markup.RectTransform
+	public partial class Button : Mux.Markup.RectTransform
 	{
-		private Mux.Markup.RectTransform content;
-
 		/// <summary>
 		/// Content is read-only and one-way-to-source, so bindings only receive the named "content"
 		/// element; the default value creator hands back that field.

@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.UserControls
 {
-	internal sealed partial class CheckBox : Mux.Markup.RectTransform
+	public sealed partial class CheckBox : Mux.Markup.RectTransform
 	{
         /// <summary>
         /// Both images are one-way-to-source, so the XAML pushes its images out to bindings instead

@@ -6,7 +6,7 @@ using static VRoidStudio.GUI.UserControls.Style;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    internal partial class ScrollRect : Mux.Markup.RectTransform
+    public partial class ScrollRect : Mux.Markup.RectTransform
     {
         public static readonly BindableProperty ViewportProperty
             = BindableProperty.Create(nameof(Viewport), typeof(UnityEngine.RectTransform), typeof(ScrollRect), null, BindingMode.OneWay,
@@ -39,9 +39,6 @@ namespace VRoidStudio.GUI.UserControls
             HorizontalScrollbarSpacing = 0,
             VerticalScrollbarSpacing = 0
         };
-
-        private Mux.Markup.Scrollbar horizontalScrollbar;
-        private Mux.Markup.Scrollbar verticalScrollbar;
 
 
         public UnityEngine.RectTransform Viewport
