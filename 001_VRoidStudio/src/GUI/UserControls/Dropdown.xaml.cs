@@ -11,7 +11,7 @@ using Color = UnityEngine.Color;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    internal sealed partial class Dropdown : RectTransform
+    public sealed partial class Dropdown : RectTransform
     {
         /// <summary>
         /// Two-way binding, so the selected index is written back to the bound source.

@@ -6,7 +6,7 @@ using static VRoidStudio.GUI.UserControls.Style;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    internal sealed partial class NumberInput : RectTransform
+    public sealed partial class NumberInput : RectTransform
     {
         /// <summary>
         /// Picks the fill colour so the slider looks disabled when this is false; it changes only
@@ -50,9 +50,6 @@ namespace VRoidStudio.GUI.UserControls
         /// </summary>
         private float decoded;
         private string encoded;
-        private InputFieldRect inputFieldRect;
-        private Mux.Markup.Slider slider;
-        private Mux.Markup.Image fillImage;
 
         public bool Interactable
         {

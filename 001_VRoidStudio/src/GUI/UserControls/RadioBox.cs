@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    internal sealed partial class RadioBox : RectTransform
+    public sealed partial class RadioBox : RectTransform
     {
         /// <summary>
         /// OneWayToSource: this control hands its own graphic out to the binding source. Setting
