@@ -9,7 +9,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MilaBex.UI;
 using MilaBex.UI.Component;
-using MilaBex.UI.Extension;
 using MilaBex.UI.View;
 using MilaBex.Studio.HairEditor.Tree;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel;
@@ -17,6 +16,7 @@ using MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel;
 using MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel;
 using MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel;
 using VRoidStudio.GUI.UserControls.GroupTransformWidget.ViewModel;
+using BindableColors = MilaBex.UI.ColorSet;
 using CanvasScaler = MilaBex.UI.Component.CanvasScaler;
 using Color = UnityEngine.Color;
 using Font = UnityEngine.Font;
@@ -25,7 +25,7 @@ using RectTransform = Mux.Markup.RectTransform;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    internal sealed partial class GroupTransform : RectTransform
+    public sealed partial class GroupTransform : RectTransform
     {
         public static readonly BindableProperty RootLayerGroupsTransformProperty =
             BindableProperty.Create("RootLayerGroupsTransform", typeof(LayerGroupsTransform), typeof(GroupTransform));
@@ -52,8 +52,6 @@ namespace VRoidStudio.GUI.UserControls
             BindableProperty.Create("InternalIsSelected", typeof(bool), typeof(GroupTransform), false, BindingMode.OneWay, null, (sender, oldValue, newValue) => ((GroupTransform) sender).OnInternalIsSelectedChanged());
 #pragma warning restore 414
 
-        private Mux.Markup.Animator _animator;
-        private Image _backgroundImage;
         private bool _awoken;
 
         private static void OnIsExpandedChanged(BindableObject sender, object oldValue, object newValue)

@@ -10,7 +10,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    sealed partial class LayerGroupsTransform : Mux.Markup.RectTransform, IContextMenuOpenable
+    public sealed partial class LayerGroupsTransform : Mux.Markup.RectTransform, IContextMenuOpenable
     {
         /// <summary>
         /// Bound one way from the view model; the shown code never reads it.

@@ -6,7 +6,7 @@ using VRoidStudio.GUI.UserControls.GroupTransformWidget.ViewModel;
 using UnityEngine;
 
 namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View {
-	sealed partial class BriefLabelTransform : Mux.Markup.RectTransform {
+	public sealed partial class BriefLabelTransform : Mux.Markup.RectTransform {
         #region InternalIsSelected
 		/// <summary>
 		/// propertyChanged runs only when the value actually changes, so the default false never

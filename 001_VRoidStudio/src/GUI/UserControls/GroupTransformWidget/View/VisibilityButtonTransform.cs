@@ -4,7 +4,7 @@ namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.View
     using UnityEngine.EventSystems;
     using VRoidStudio.GUI.UserControls.GroupTransformWidget.ViewModel;
     
-    internal sealed partial class VisibilityButtonTransform : RectTransform
+    public sealed partial class VisibilityButtonTransform : RectTransform
     {
         //===========================================================
         // Public Methods

@@ -8,7 +8,7 @@ namespace VRoidStudio.GUI.UserControls.GroupTransformWidget.ViewModel {
 	/// Base for the hair tree's per-node widgets. Each subclass fixes which view renders it through
 	/// DataTemplate.
 	/// </summary>
-	abstract class GroupTransformWidgetViewModelBase : ViewModelBase {
+	public abstract class GroupTransformWidgetViewModelBase : ViewModelBase {
 		/// <summary>
 		/// Every subclass returns a single static template shared by all its instances, so the view
 		/// type is fixed per widget kind, not per node.
