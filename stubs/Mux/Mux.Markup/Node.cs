@@ -12,7 +12,26 @@ namespace Mux.Markup
 {
     public abstract class Node : Element
     {
+        private static readonly System.Reflection.MethodInfo s_attachTo =
+            typeof(BindableObject).Assembly.GetType("Xamarin.Forms.IAttachedObject").GetMethod("AttachTo");
+        private static readonly System.Reflection.MethodInfo s_detachFrom =
+            typeof(BindableObject).Assembly.GetType("Xamarin.Forms.IAttachedObject").GetMethod("DetachFrom");
+
         public BindingBase this[BindableProperty property] { set => SetBinding(property, value); }
+
+        /// <summary>As a visual element's: each trigger is attached to this node while it is in the list.</summary>
+        public IList<TriggerBase> Triggers { get; }
+
+        protected Node()
+        {
+            var triggers = new System.Collections.ObjectModel.ObservableCollection<TriggerBase>();
+            triggers.CollectionChanged += (sender, e) =>
+            {
+                foreach (var trigger in e.OldItems ?? Array.Empty<object>()) s_detachFrom.Invoke(trigger, new object[] { this });
+                foreach (var trigger in e.NewItems ?? Array.Empty<object>()) s_attachTo.Invoke(trigger, new object[] { this });
+            };
+            Triggers = triggers;
+        }
         /// <summary>Builds this node's engine objects on the given GameObject, then awakes them.</summary>
         public void AddTo(GameObject gameObject)
         {
