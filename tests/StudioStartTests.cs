@@ -52,6 +52,9 @@ public class StudioStartTests
             var main = (MainViewModel)typeof(VRoidStudio.GUI.AvatarEditor.AvatarEditor).GetField("_viewModel", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(editor);
             Engine.Run(10, 0.016f);
 
+            // The main window view has loaded and handed the view model its model views.
+            Assert.NotNull(main.EditModelTransform);
+            Assert.NotNull(main.PreviewModelTransform);
             var startScreen = Assert.IsType<StartScreenViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
             var createNew = Assert.Single(startScreen.ModelItemDataSources.OfType<CreateNewModelButtonViewModel>());
             var command = (System.Delegate)typeof(CreateNewModelButtonViewModel).GetField(nameof(CreateNewModelButtonViewModel.OnClickCreateNewButton), BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(createNew);
