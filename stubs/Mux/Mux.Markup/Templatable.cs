@@ -89,6 +89,7 @@ namespace Mux.Markup
                 var template = _template is DataTemplateSelector selector ? selector.SelectTemplate(element, container) : _template;
                 var content = (T)template.CreateContent();
                 if (content is BindableObject bindable) bindable.BindingContext = element;
+                if (content is Element child && container is Element parent) child.Parent = parent;
                 items.Add(new TemplatedItem<T>(element, content));
             }
             return items;

@@ -118,6 +118,7 @@ namespace Mux.Markup
         public void Insert(int index, Node item)
         {
             _children.Insert(index, item);
+            item.Parent = this;
             SetInheritedBindingContext(item, BindingContext);
             var body = Body;
             if (body != null)
@@ -132,6 +133,7 @@ namespace Mux.Markup
         {
             if (!_children.Remove(item)) return false;
             if (Body != null) item.Destroy();
+            item.Parent = null;
             return true;
         }
 
