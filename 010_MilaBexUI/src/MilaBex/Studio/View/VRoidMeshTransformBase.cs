@@ -47,10 +47,27 @@ namespace MilaBex.Studio.View
 			set => SetValue( MatrixProperty, value ) ;
 		}
 
+		/// <summary> <see cref="Xamarin.Forms.BindableProperty"/> The material the mesh is drawn with. </summary>
+		public static readonly BindableProperty MaterialProperty
+			= BindableProperty.Create( "Material", typeof( Material ), typeof( VRoidMeshTransformBase ), null, BindingMode.OneWay ) ;
+		/// <summary> The material the mesh is drawn with. </summary>
+		public Material Material
+		{
+			get => GetValue( MaterialProperty ) as Material ;
+			set => SetValue( MaterialProperty, value ) ;
+		}
+
 		//===================================================================================
 
+		/// <summary> The Unity mesh is drawn by a mesh filter and renderer on this transform's GameObject. </summary>
 		protected VRoidMeshTransformBase()
 		{
+			var filter = new Mux.Markup.MeshFilter() ;
+			filter.SetBinding( Mux.Markup.MeshFilter.MeshProperty, new Binding( nameof( UnityMesh ), source: this ) ) ;
+			Add( filter ) ;
+			var renderer = new Mux.Markup.MeshRenderer() ;
+			renderer.SetBinding( Mux.Markup.MeshRenderer.MaterialProperty, new Binding( nameof( Material ), source: this ) ) ;
+			Add( renderer ) ;
 		}
 
 		/// <summary>
