@@ -5,8 +5,9 @@ using MilaBex.UI.Shortcut;
 namespace MilaBex.Studio.AccessoryBoneEditorScreen
 {
     /// <summary>
-    /// Accessory bone editor screen; shares the accessory editor of the edit root screen and
-    /// enters it while the screen is active.
+    /// Accessory bone editor screen; shares the accessory editor of the edit root screen that
+    /// pushes it (still the active screen while navigation creates this one) and enters it while
+    /// the screen is active.
     /// </summary>
     public sealed class ViewModel : ScreenWithCurrentFileViewModelBase
     {
@@ -17,10 +18,9 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
         public ViewModel(
             BindableResources resources,
             CurrentFileViewModel currentFileViewModel,
-            GlobalBus globalBus,
-            EditRootScreen.ViewModel editRootScreen) : base(resources, currentFileViewModel, globalBus)
+            GlobalBus globalBus) : base(resources, currentFileViewModel, globalBus)
         {
-            AccessoryEditor = editRootScreen.AccessoryEditor;
+            AccessoryEditor = ((EditRootScreen.ViewModel) globalBus.ScreenNavigation.ActiveScreen).AccessoryEditor;
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
         }

@@ -5,8 +5,8 @@ using MilaBex.UI.Shortcut;
 namespace MilaBex.Studio.AccessoryDesignEditorScreen
 {
     /// <summary>
-    /// Accessory design editor screen; shares the accessory editor of the edit root screen and
-    /// enters it while the screen is active.
+    /// Accessory design editor screen; shares the accessory editor that it is handed and enters
+    /// it while the screen is active.
     /// </summary>
     public sealed class ViewModel : ScreenWithCurrentFileViewModelBase
     {
@@ -18,9 +18,9 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
             BindableResources resources,
             CurrentFileViewModel currentFileViewModel,
             GlobalBus globalBus,
-            EditRootScreen.ViewModel editRootScreen) : base(resources, currentFileViewModel, globalBus)
+            AccessoryEditor.ViewModel accessoryEditor) : base(resources, currentFileViewModel, globalBus)
         {
-            AccessoryEditor = editRootScreen.AccessoryEditor;
+            AccessoryEditor = accessoryEditor;
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
         }

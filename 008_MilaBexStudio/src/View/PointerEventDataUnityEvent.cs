@@ -8,7 +8,7 @@ namespace MilaBex.Studio.View
     /// A concrete non-generic subclass lets Unity serialize the event and show it in the inspector.
     /// </summary>
     [Serializable]
-    sealed class PointerEventDataUnityEvent : UnityEvent<PointerEventData>
+    public sealed class PointerEventDataUnityEvent : UnityEvent<PointerEventData>
     {
     }
 }

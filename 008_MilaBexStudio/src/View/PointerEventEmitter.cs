@@ -10,7 +10,7 @@ namespace MilaBex.Studio.View
 	/// MonoBehaviour that receives Unity pointer events on its GameObject and passes each one to
 	/// the matching callback field.
 	/// </summary>
-	sealed class VRoidStudioPointerEventEmitter : MonoBehaviour, 
+	public sealed class VRoidStudioPointerEventEmitter : MonoBehaviour, 
 		IPointerEnterHandler, 
 		IPointerExitHandler, 
 		IPointerDownHandler,

@@ -179,7 +179,7 @@ namespace VRoidStudio.GUI.AvatarEditor {
             this._toolTip.Y = new Sized { Anchor = 0, Pivot = 1 };
             this._toolTip.SetBinding(MilaBex.UI.View.ToolTip.TextProperty, new Binding("ToolTip", BindingMode.OneWay, source: this));
 
-            var eventObserver = new PointerEventEmitter();
+            var eventObserver = new MilaBex.UI.View.PointerEventEmitter();
             eventObserver.OnPointerEnter += this.OnPointerEnter;
             eventObserver.OnPointerExit += this.OnPointerExit;
 

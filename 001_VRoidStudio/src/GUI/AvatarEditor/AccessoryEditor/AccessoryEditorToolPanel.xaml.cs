@@ -24,7 +24,7 @@ using Transform = UnityEngine.Transform;
 namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	internal sealed partial class AccessoryEditorToolPanel : TranslatableRectTransform, IContextMenuOpenable
+	public sealed partial class AccessoryEditorToolPanel : TranslatableRectTransform, IContextMenuOpenable
 	{
 		public static readonly BindableProperty FixedDirectionProperty = BindableProperty.Create(
 			"FixedDirection",
@@ -44,9 +44,7 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
 
 		private int _selectedIndex;
 
-		private ContextMenuTransform _contextMenuTransform = new ContextMenuTransform();
 		private PopupAccessorySelectorScreen _screen;
-		private Mux.Markup.RectTransform _addAccessoryContextMenu;
 
 		/// <summary>
 		/// Raises change events for the localized label properties so that bound text refreshes

@@ -40,9 +40,9 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
         {
             var viewModel = (MilaBex.Studio.EditRootScreen.ViewModel)BindingContext;
             viewModel.MoveToTextureEditorScreen(
-                isBaking: viewModel.AccessoryEditor.CanBakeColorToTexture,
-                transferableTarget: null,
-                accessoryType: viewModel.AccessoryEditor.SelectedInstance?.transferableInfo?.GroupType);
+                canBakeColorToTexture: viewModel.AccessoryEditor.CanBakeColorToTexture,
+                multiCustomItemSaving: null,
+                initialTransferableGroupType: viewModel.AccessoryEditor.SelectedInstance?.transferableInfo?.GroupType);
         }
 
         private void OnEditDesignButtonClicked()

@@ -5,7 +5,7 @@ using MilaBex.UI.Messages;
 
 namespace VRoidStudio.GUI.AvatarEditor.BodyEditor
 {
-	internal sealed partial class BodyEditorPanel : Panel
+	public sealed partial class BodyEditorPanel : Panel
 	{
 		public BodyEditorPanel()
 		{

@@ -5,7 +5,7 @@ using MilaBex.UI.Messages;
 
 namespace VRoidStudio.GUI.AvatarEditor.ClothingEditor
 {
-	internal sealed partial class ClothingPresetPropertyPanel : Mux.Markup.RectTransform
+	public sealed partial class ClothingPresetPropertyPanel : Mux.Markup.RectTransform
 	{
 
 		public ClothingPresetPropertyPanel()

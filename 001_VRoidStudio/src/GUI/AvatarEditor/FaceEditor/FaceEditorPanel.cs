@@ -2,7 +2,7 @@ using Xamarin.Forms.Xaml;
 using MilaBex.UI.View;
 namespace VRoidStudio.GUI.AvatarEditor.FaceEditor
 {
-	internal sealed partial class FaceEditorPanel : Panel
+	public sealed partial class FaceEditorPanel : Panel
 	{
 		public FaceEditorPanel()
 		{

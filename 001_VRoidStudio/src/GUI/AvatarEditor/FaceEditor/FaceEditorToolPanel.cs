@@ -23,7 +23,7 @@ namespace VRoidStudio.GUI.AvatarEditor.FaceEditor
 
         internal void OnClickJumpToHelp()
         {
-            Application.OpenURL(Messages.Current.URL.HowToChangeExpression);
+            UnityEngine.Application.OpenURL(Messages.Current.URL.HowToChangeExpression);
         }
     }
 }

@@ -4,7 +4,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class BodyShadingParameterSetPanel : ExpanderTransform
+	public sealed partial class BodyShadingParameterSetPanel : ExpanderTransform
 	{
 		/// <summary>
 		/// Sets up the body shading expander from its XAML when constructed.

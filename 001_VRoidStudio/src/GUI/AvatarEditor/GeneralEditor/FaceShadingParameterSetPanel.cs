@@ -4,7 +4,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class FaceShadingParameterSetPanel : ExpanderTransform
+	public sealed partial class FaceShadingParameterSetPanel : ExpanderTransform
 	{
 		/// <summary>
 		/// Sets up the face shading expander from its XAML when constructed.

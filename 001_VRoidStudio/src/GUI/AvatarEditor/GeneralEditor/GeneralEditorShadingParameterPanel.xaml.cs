@@ -5,7 +5,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class GeneralEditorShadingParameterPanel : RectTransform
+	public sealed partial class GeneralEditorShadingParameterPanel : RectTransform
 	{
 		public GeneralEditorShadingParameterPanel()
 		{

@@ -4,7 +4,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class HairShadingParameterSetPanel : ExpanderTransform
+	public sealed partial class HairShadingParameterSetPanel : ExpanderTransform
 	{
 		/// <summary>
 		/// Sets up the hair shading expander from its XAML when constructed.

@@ -4,7 +4,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class RimLightPropertyPanel : ExpanderTransform
+	public sealed partial class RimLightPropertyPanel : ExpanderTransform
 	{
 		public RimLightPropertyPanel()
 		{

@@ -4,7 +4,7 @@ using MilaBex.UI.View;
 
 namespace VRoidStudio.GUI.AvatarEditor.GeneralEditor
 {
-	internal sealed partial class SpringBonePropertyPanel : ExpanderTransform
+	public sealed partial class SpringBonePropertyPanel : ExpanderTransform
 	{
 		public SpringBonePropertyPanel()
 		{
