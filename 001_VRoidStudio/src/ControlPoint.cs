@@ -3,7 +3,7 @@ using Xamarin.Forms.Xaml;
 namespace VRoidStudio
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    internal sealed partial class ControlPoint : Mux.Markup.RectTransform
+    public sealed partial class ControlPoint : Mux.Markup.RectTransform
     {
         /// <summary>
         /// Set only by the constructors; the parameterless one always gives false.

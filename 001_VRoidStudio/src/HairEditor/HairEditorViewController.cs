@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using MilaBex.UI;
 using VRoidSDK;
-using VRoidStudio.CameraFilter;
-using VRoidStudio.Extensions.Sdk;
 using VRoidStudio.GUI.UserControls;
 
 namespace VRoidStudio.HairEditor

@@ -6,7 +6,7 @@ namespace VRoidStudio.UICulture
     /// <summary>
     /// Builds translation keys as prefix + "." + key and looks them up through Translator.
     /// </summary>
-    internal class SuffixDictionary
+    public class SuffixDictionary
     {
         private readonly string _prefix;
         private readonly Dictionary<string,string> _suffixTable;

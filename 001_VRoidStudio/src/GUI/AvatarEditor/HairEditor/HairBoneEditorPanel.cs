@@ -1,7 +1,7 @@
 using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor {
-    internal sealed partial class HairBoneEditorPanel : Panel {
+    public sealed partial class HairBoneEditorPanel : Panel {
         /// <summary>
         /// Layout comes from the markup loaded here.
         /// </summary>

@@ -44,7 +44,7 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor {
         /// language.
         /// </summary>
         void OnClickJumpToHelp() {
-            Application.OpenURL(Messages.Current.URL.HowToSwingHair);
+            UnityEngine.Application.OpenURL(Messages.Current.URL.HowToSwingHair);
         }
     }
 }

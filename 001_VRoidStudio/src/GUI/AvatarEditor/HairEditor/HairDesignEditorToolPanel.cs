@@ -3,13 +3,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using MilaBex.UI;
 using MilaBex.UI.Messages;
-using VRoidStudio.GUI.Mixin;
-using VRoidStudio.GUI.Common.RoundButton;
 using VRoidStudio.GUI.AvatarEditor.HairEditor;
 using MilaBex.Studio;
 using MilaBex.Studio.HairEditor.DesignEditor;
 using MilaBex.Studio.ModelPresetsSelector;
 using MilaBex.Studio.HairEditor.DesignEditor.HairGroup;
+using HairDesignEditorScreen = MilaBex.Studio.HairDesignEditorScreen;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor
 {

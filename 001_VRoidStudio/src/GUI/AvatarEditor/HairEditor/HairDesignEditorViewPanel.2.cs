@@ -7,8 +7,9 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor
     using global::MilaBex.Studio.HairEditor.DesignEditor;
     using global::MilaBex.UI.Component;
     using global::MilaBex.UI.GenericCamera;
+    using MultipleRenderTextureCamera = global::MilaBex.UI.GenericCamera.MultipleRenderTextureCamera;
 
-    internal sealed partial class HairDesignEditorViewPanel : global::Mux.Markup.RectTransform
+    public sealed partial class HairDesignEditorViewPanel : global::Mux.Markup.RectTransform
     {
         /// <summary>
         /// Returns default, meaning (null, false), when the view model, its GlobalBus or Common3D

@@ -2,7 +2,7 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor
 {
     using Xamarin.Forms.Xaml;
 
-    internal sealed partial class HairDesignEditorViewPanel : global::Mux.Markup.RectTransform
+    public sealed partial class HairDesignEditorViewPanel : global::Mux.Markup.RectTransform
     {
         /// <summary>
         /// Builds the panel by loading its XAML layout, so bindings and child elements exist once

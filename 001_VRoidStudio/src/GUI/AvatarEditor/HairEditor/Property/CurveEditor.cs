@@ -8,7 +8,7 @@ using Mux.Markup.Extras;
 using CyveZo.Common.Types;  
 using Vector2 = UnityEngine.Vector2;  
 using RectTransform = Mux.Markup.RectTransform;  
-using MilaBex.Studio.View;  
+using MilaBex.UI.View;  
 using Xamarin.Forms;  
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property {

@@ -5,7 +5,7 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
     /// <summary>
     /// 髪デザインエディタのパラメータ表示するパネルのベースクラス
     /// </summary>
-    abstract class HairPropertyPanelBase : GroupBox
+    public abstract class HairPropertyPanelBase : GroupBox
     {
     }
 }

@@ -2,7 +2,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
 {
-    internal sealed partial class OverridingMaterialPropertyItem : RectTransform
+    public sealed partial class OverridingMaterialPropertyItem : RectTransform
     {
         /// <summary>
         /// Builds the view declared in the matching XAML; InitializeComponent must run before any

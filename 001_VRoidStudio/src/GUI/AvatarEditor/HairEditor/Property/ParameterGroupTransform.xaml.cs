@@ -2,7 +2,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
 {
-    internal sealed partial class ParameterGroupTransform : RectTransform
+    public sealed partial class ParameterGroupTransform : RectTransform
     {
         /// <summary>
         /// Builds the view declared in the matching XAML; InitializeComponent must run before any

@@ -2,7 +2,7 @@ using Mux.Markup;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property.MaterialList
 {
-    internal sealed partial class ColorParameterItem : RectTransform
+    public sealed partial class ColorParameterItem : RectTransform
     {
         /// <summary>
         /// Builds the view declared in the matching XAML; InitializeComponent must run before any

@@ -7,7 +7,7 @@ using UnityEngine;
 
 namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property.MaterialList
 {
-    internal sealed partial class SubGroupParameterItem : ExpanderTransform
+    public sealed partial class SubGroupParameterItem : ExpanderTransform
     {
         /// <summary>
         /// The layout comes wholly from markup; this type adds no behaviour of its own.
