@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using VRoidStudio.GUI.AvatarEditor.UnsavedDialog;
-using Assert = UnityEngine.Assertions.Assert;
 
 namespace VRoidStudio
 {

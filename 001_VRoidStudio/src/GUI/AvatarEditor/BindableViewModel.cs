@@ -7,7 +7,7 @@ namespace VRoidStudio.GUI.AvatarEditor
 	/// <summary>
 	/// View-model base wired to the shared style resources.
 	/// </summary>
-	internal class BindableViewModel : ViewModelBase, IViewModel
+	public class BindableViewModel : ViewModelBase, IViewModel
 	{
 		/// <summary>
 		/// Every instance takes the same shared style resources.

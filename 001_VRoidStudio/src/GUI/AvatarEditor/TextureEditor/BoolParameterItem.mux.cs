@@ -18,7 +18,7 @@ public sealed partial class BoolParameterItem
 #endregion "Main"
 #region "Markup"
 
-internal sealed partial class BoolParameterItem : RectTransform
+public sealed partial class BoolParameterItem : RectTransform
 {
     /// <summary>
     /// Layout and bindings come from the XAML of the same name, which expects a BoolViewModelBase

@@ -15,11 +15,8 @@ using MenuItem = MilaBex.Studio.ContextMenu.MenuItem;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class ClothingTemplateSection : TranslatableRectTransform, ClothingTemplateViewModel.IView, IContextMenuOpenable
+    public sealed partial class ClothingTemplateSection : TranslatableRectTransform, ClothingTemplateViewModel.IView, IContextMenuOpenable
     {
-        private Mux.Markup.Button _ellipsisButton;
-        private EditableLabelTransform _nameEditableLabelTransform;
-
         public static readonly BindableProperty FixedDirectionProperty = BindableProperty.Create(
             "FixedDirection",
             typeof(IContextMenuOpenable.OpenDirection),
@@ -140,7 +137,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
             var viewModel = (ClothingTemplateViewModel)BindingContext;
 
             var corners = new Vector3[4];
-            _ellipsisButton.Body.transform.GetWorldCorners(corners);
+            ((UnityEngine.RectTransform)_ellipsisButton.Body.transform).GetWorldCorners(corners);
             var pos = (corners[0] + corners[2]) * 0.5f;
             _ellipsisButton.Body.Select();
 

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class ColorGroupSection : TranslatableRectTransform
+    public sealed partial class ColorGroupSection : TranslatableRectTransform
     {
         /// <summary>
         /// SectionName is computed, so a language change must raise its change by name for the
@@ -20,6 +20,6 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
             InitializeComponent();
         }
 
-        public void OnClickJumpToHelp() => Application.OpenURL(MilaBex.UI.Messages.Messages.Current.URL.AboutColorAdjust);
+        public void OnClickJumpToHelp() => UnityEngine.Application.OpenURL(MilaBex.UI.Messages.Messages.Current.URL.AboutColorAdjust);
     }
 }

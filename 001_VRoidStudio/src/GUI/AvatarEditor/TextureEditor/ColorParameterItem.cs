@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class ColorParameterItem : RectTransform
+    public sealed partial class ColorParameterItem : RectTransform
     {
         public ColorParameterItem()
         {

@@ -18,7 +18,7 @@ public sealed partial class SubGroupParameterItem
 #endregion "Main"
 #region "Markup"
 
-internal sealed partial class SubGroupParameterItem : RectTransform
+public sealed partial class SubGroupParameterItem : RectTransform
 {
     /// <summary>
     /// Markup expects a SubGroupViewModel as its binding context.

@@ -18,7 +18,7 @@ public sealed partial class TextureEditorColorPanel
 #endregion "Main"
 #region "Markup"
 
-internal sealed partial class TextureEditorColorPanel : RectTransform
+public sealed partial class TextureEditorColorPanel : RectTransform
 {
     /// <summary>
     /// Markup binds a ColorPicker and a label to a ColorViewModelBase.

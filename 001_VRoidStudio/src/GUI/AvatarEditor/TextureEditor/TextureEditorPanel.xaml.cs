@@ -2,7 +2,7 @@ using Xamarin.Forms.Xaml;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
-    internal sealed partial class TextureEditorPanel : Panel
+    public sealed partial class TextureEditorPanel : Panel
     {
         public TextureEditorPanel()
         {

@@ -23,9 +23,6 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
         public static readonly BindableProperty InternalTextColorProperty = BindableProperty.Create("InternalTextColor", typeof(Color), typeof(TextureEditorTextureLayer), Color.black, BindingMode.OneWay, null, null);
         public static readonly BindableProperty InternalIsSelectedProperty = BindableProperty.Create("InternalIsSelected", typeof(bool), typeof(TextureEditorTextureLayer), false, BindingMode.OneWay, null, null);
 
-        ContextMenuTransform _contextMenuTransform = new ContextMenuTransform();
-        private Picker _picker;
-        private EditableLabelTransform _nameEditableLabelTransform;
 
         public RasterLayerViewModel ActiveValue {
             get {

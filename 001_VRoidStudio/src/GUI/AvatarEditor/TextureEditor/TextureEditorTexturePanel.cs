@@ -3,7 +3,6 @@ using UnityEngine;
 using MilaBex.Studio.TextureEditor.Texture.ViewModel;
 using MilaBex.Studio.TextureEditor.Layer.ViewModel;
 using MilaBex.UI;
-using VRoidStudio.UICulture.Element;
 using VRoidStudio.UICulture;
 using Xamarin.Forms;
 

@@ -4,6 +4,7 @@ using Mux.Markup;
 using Xamarin.Forms.Xaml;
 using MilaBex.Studio;
 using VRoidStudio.Application;
+using TextureEditorScreen = MilaBex.Studio.TextureEditorScreen;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {

@@ -7,12 +7,6 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor
 {
     public sealed partial class TextureSection : TranslatableRectTransform
     {
-        /// <summary>
-        /// Declared to match the x:Name in the markup so the generated component code can assign
-        /// the panel element to it.
-        /// </summary>
-        private TextureEditorTexturePanel _textureEditorTexturePanel;
-
         protected override void TextPropertyChange()
         {
             OnPropertyChanged(nameof(SectionName));

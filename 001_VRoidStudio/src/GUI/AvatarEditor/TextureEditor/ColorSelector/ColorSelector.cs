@@ -13,12 +13,6 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
     public sealed partial class ColorSelector : TranslatableRectTransform
     {
         /// <summary>
-        /// Assigned from the x:Name in the markup; pointer positions on this rectangle pick
-        /// saturation and value.
-        /// </summary>
-        private Mux.Markup.RectTransform huePreview;
-
-        /// <summary>
         /// Defaults to hue 0 with saturation and value 0.5, and binds two ways so edits flow back
         /// to the bound source.
         /// </summary>

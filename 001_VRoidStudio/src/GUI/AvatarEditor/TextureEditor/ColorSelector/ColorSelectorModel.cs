@@ -6,7 +6,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
     /// Keeps HSV in the 0 to 1 range and RGB in the 0 to 255 range, recomputing one side whenever
     /// the other is set.
     /// </summary>
-    internal class ColorSelectorModel
+    public class ColorSelectorModel
     {
         public float H { get; private set; }
         public float S { get; private set; }

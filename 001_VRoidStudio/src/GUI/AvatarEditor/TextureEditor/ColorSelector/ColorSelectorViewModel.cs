@@ -14,7 +14,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
     /// Value を普通に更新することは許されていない。
     /// よって、該当プロパティ定義側でvoidを返す仕様の関数でラップし、setterはpublicに公開しない。
     /// </remarks>
-    class ColorSelectorViewModel : BindableViewModel
+    public class ColorSelectorViewModel : BindableViewModel
     {
         public delegate void OnUpdateHandler(ColorSelectorModel model);
 

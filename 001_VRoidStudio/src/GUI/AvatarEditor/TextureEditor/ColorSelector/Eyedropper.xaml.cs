@@ -3,6 +3,7 @@ using MilaBex.UI;
 using MilaBex.UI.Component;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Color = UnityEngine.Color;
 
 namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
 {
