@@ -8,7 +8,7 @@ namespace MilaBex.Studio.View
     /// Concrete subclass so Unity can serialize this event type and list it in the inspector.
     /// </summary>
     [Serializable]
-    sealed class BaseEventDataUnityEvent : UnityEvent<BaseEventData>
+    public sealed class BaseEventDataUnityEvent : UnityEvent<BaseEventData>
     {
     }
 }

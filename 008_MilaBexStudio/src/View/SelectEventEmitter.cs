@@ -10,7 +10,7 @@ namespace MilaBex.Studio.View
 	/// Receives selection events from the Unity event system; OnUpdateSelected is called each frame
 	/// while the object stays selected.
 	/// </summary>
-	sealed class VRoidStudioSelectEventEmitter : MonoBehaviour,
+	public sealed class VRoidStudioSelectEventEmitter : MonoBehaviour,
 		ISelectHandler,
 		IUpdateSelectedHandler,
 		IDeselectHandler
@@ -39,7 +39,7 @@ namespace MilaBex.Studio.View
 	/// Exposes select, update and deselect as C# events; subscribers to OnUpdateSelected run every
 	/// frame while selected.
 	/// </summary>
-	sealed class SelectEventEmitter : Component<VRoidStudioSelectEventEmitter>
+	public sealed class SelectEventEmitter : Component<VRoidStudioSelectEventEmitter>
 	{
 		readonly BaseEventDataUnityEvent _selectCallback = new BaseEventDataUnityEvent();
         readonly BaseEventDataUnityEvent _updateSelectedCallback = new BaseEventDataUnityEvent();
