@@ -8,13 +8,11 @@ namespace VRoidStudio.GUI.AvatarEditor {
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    internal sealed partial class EditorWindowMenu : RectTransform {
+    public sealed partial class EditorWindowMenu : RectTransform {
         public static readonly BindableProperty ActiveMenuGroupProperty = BindableProperty.Create("ActiveMenuGroup", typeof(bool), typeof(EditorWindowMenu), null, BindingMode.OneWay, null, null, null, null, null);
         public static readonly BindableProperty HeaderProperty = BindableProperty.Create("Header", typeof(string), typeof(EditorWindowMenu), null, BindingMode.OneWay, null, null, null, null, null);
         public static readonly BindableProperty ItemsProperty = BindableProperty.Create("Items", typeof(System.Collections.IEnumerable), typeof(EditorWindowMenu), null, BindingMode.OneWay, null, null, null, null, null);
         private readonly SendOrPostCallback deactivate;
-        private EditorWindowMenuSelectable selectable;
-        private VRoidStudio.GUI.UserControls.Menu menu;
 
         public EditorWindowMenu() {
             // Runs after the current deselect has been handled, so focus moving into the open menu

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    sealed partial class Menu : RectTransform
+    public sealed partial class Menu : RectTransform
     {
         /// <summary>
         /// Read-only from outside; only the select handlers below write it, through the key. It is

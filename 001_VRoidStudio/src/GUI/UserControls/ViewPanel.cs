@@ -7,8 +7,7 @@ using MilaBex.UI.Component;
 using MilaBex.Studio;
 
 namespace VRoidStudio.GUI.UserControls {
-	sealed partial class ViewPanel : Mux.Markup.RectTransform {
-		CameraViewController<VRoidStudioAvatarCameraViewController> controller;
+	public sealed partial class ViewPanel : Mux.Markup.RectTransform {
 
 		/// <summary>
 		/// Two-way, so a value assigned here is written back to the bound source. It stays null
