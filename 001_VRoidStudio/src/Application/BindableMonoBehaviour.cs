@@ -6,7 +6,7 @@ namespace VRoidStudio.Application
     /// <summary>
     /// Base for plain objects that raise PropertyChanged.
     /// </summary>
-    abstract class BindableBase : System.ComponentModel.INotifyPropertyChanged
+    public abstract class BindableBase : System.ComponentModel.INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 

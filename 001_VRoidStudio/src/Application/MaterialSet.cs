@@ -10,7 +10,7 @@ namespace VRoidStudio.Application
     /// Serialised list of materials with its own GUID and sphere-add texture prefix.
     /// </summary>
     [Serializable]
-    class MaterialSet : BindableBase
+    public class MaterialSet : BindableBase
     {
         [SerializeField]
         private int _MaterialSetVersion;

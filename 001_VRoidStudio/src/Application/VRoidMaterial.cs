@@ -10,7 +10,7 @@ namespace VRoidStudio.Application
     /// The id and tag setters never notify.
     /// </summary>
     [Serializable]
-    class VRoidMaterial : BindableBase
+    public class VRoidMaterial : BindableBase
     {
         [SerializeField]
         private int _VroidMaterialVersion;

@@ -7,7 +7,7 @@ using Xamarin.Forms;
 
 namespace VRoidStudio.GUI.UserControls
 {
-    sealed partial class MaterialSelector : TranslatableRectTransform
+    public sealed partial class MaterialSelector : TranslatableRectTransform
     {
         public static readonly BindableProperty SelectedMaterialProperty = BindableProperty.Create(
             propertyName: "SelectedMaterial",
