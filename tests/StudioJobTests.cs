@@ -275,4 +275,39 @@ public class StudioJobTests
         Assert.Contains(item.transferableGroups, group => group.Header.Id == item.customItemMetaData.rootTransferableGroupId);
         Assert.NotEmpty(item.transferables);
     }
+
+    // The system file dialog's stand-in (stubs/FileDialog): the path that the user picks next; null cancels.
+    [System.Runtime.InteropServices.DllImport("comdlg32.dll")]
+    private static extern void FileDialog_SetAnswer(string path);
+
+    [Fact]
+    public void SaveAsWritesTheFileAtThePickedPathAndReopens()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel NoseCurve(MilaBex.Studio.EditRootScreen.ViewModel screen) => screen.FaceEditor.PresetsSelector.Categories.Children
+            .OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
+            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
+        NoseCurve(edit).Value = 0.75f;
+        RunFramesWhile(() => !edit.GetCanUndo());
+        var path = Path.Combine(TempDirectory(), "picked.vroid");
+        FileDialog_SetAnswer(path);
+        var saved = edit.SaveAs();
+        FileDialog_SetAnswer(null);
+        RunFramesWhile(() => !saved.IsCompleted);
+        Assert.True(saved.Result);
+        Assert.True(File.Exists(path));
+        Assert.Equal(path, main.CurrentFile.model.path);
+        Assert.False(main.ActionHandler.IsUnSaved);
+
+        edit.BackToModelSelect();
+        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
+        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
+        Assert.Equal(path, main.CurrentFile.model.path);
+        var reopened = NoseCurve((MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen);
+        reopened.UpdateValue();
+        Assert.Equal(0.75f, reopened.Value, 3);
+    }
 }
