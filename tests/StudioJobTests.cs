@@ -310,4 +310,38 @@ public class StudioJobTests
         reopened.UpdateValue();
         Assert.Equal(0.75f, reopened.Value, 3);
     }
+
+    // The rest of the host's part for the edit view's model updater, as BaseModelTests sets it up: the resources asset's shader
+    // library and the plugins' materials. With them the updater builds the model, and the preset selectors stop loading.
+    private static MainViewModel StartStudioBuildingTheModel()
+    {
+        var main = StartStudio();
+        var setup = typeof(BaseModelTests).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        var library = setup.First(m => m.Name == "LoadShaderLibrary").Invoke(null, new object[] { DataDirectory() });
+        setup.First(m => m.Name == "RegisterPluginMaterials").Invoke(null, null);
+        typeof(BindableResources).GetField("_cyveZoShaderLibrary", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main.Resources, library);
+        main.EditModelTransform.BindingContext = null;
+        main.EditModelTransform.BindingContext = main;
+        return main;
+    }
+
+    // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
+    private static void ChoosePreset(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string type)
+    {
+        var category = presets.Categories.Children.OfType<PresetCategoryViewModel>().First(c => c.TransferableGroupType == type);
+        presets.SelectedCategory = category;
+        RunFramesWhile(() => presets.IsLoading);
+        var context = edit.CurrentFile.Engine.Context;
+        var preset = category.PresetOptions.OfType<PresetOptionViewModel>().First(option => option.TransferableGroupId != context.GetTransferableGroupIdOfType(type));
+        string Worn() { RunFramesWhile(() => presets.IsLoading); return context.GetTransferableGroupIdOfType(type); }
+        EntersHistoryAndUndoes(edit, Worn, () => preset.IsSelected = true);
+    }
+
+    [Fact]
+    public void HairEditorPresetEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudioBuildingTheModel());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
+        ChoosePreset(edit, edit.HairEditor.PresetsSelector, "TransferableGroupType.N00.Level1.BaseHair");
+    }
 }

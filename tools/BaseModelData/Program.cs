@@ -267,7 +267,8 @@ static class Program
         {
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, Generators.AllBaseBodyTransferableGroupDefs, "Body/N00"),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, new[] { Generators.noseTransferableGroupDef, Generators.faceShapeTransferableGroupDef }, "Face/N00"),
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
+            // The default base hair and one more hair preset, a dark one.
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))), ("Dark", new SingleTextureInputData(Png(new Color32(60, 40, 30, 255), 8))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
                 new HairInputDataConvertArgs(Generators.baseTransferableGroupDef.TransferableGroupType, Generators.baseHairDefinition)),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinFaceTransferableGroupDef, "Skin/Face/N00",
                 new SkinInputDataConvertArgs(Generators.skinFaceTransferableGroupDef.TransferableGroupType, Generators.skinFaceDefinition)),
@@ -276,7 +277,7 @@ static class Program
         };
         foreach (var action in actions) action.Iterate(context, batch);
         // A literal action reports a failed item only to its report receiver, so the result is checked here.
-        if (storage.AssetCatalog.TransferableGroupEntries.Count() != actions.Sum(action => action.TransferableGroupDefs.Length))
+        if (storage.AssetCatalog.TransferableGroupEntries.Count() != actions.Sum(action => action.TransferableGroupDefs.Length * action.inputDataPairs.Length))
             throw new Exception("a default group failed to generate");
     }
 
