@@ -344,4 +344,18 @@ public class StudioJobTests
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
         ChoosePreset(edit, edit.HairEditor.PresetsSelector, "TransferableGroupType.N00.Level1.BaseHair");
     }
+
+    [Fact]
+    public void AccessoryEditorTemplateEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudioBuildingTheModel());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
+        var accessories = edit.AccessoryEditor;
+        const string type = "TransferableGroupType.N00.Level1.AnimalEar";
+        accessories.SelectedShapeParameterCategory = accessories.ShapeParameterCategories.First(category => category.TransferableGroupType == type);
+        var context = edit.CurrentFile.Engine.Context;
+        string Worn() { RunFramesWhile(() => context.IsModifyingEditingModel || context.NeedsUpdate); return context.GetTransferableGroupIdOfType(type); }
+        EntersHistoryAndUndoes(edit, Worn, () => accessories.SelectedTemplate = accessories.Templates.First());
+        Assert.Empty(accessories.Instances);
+    }
 }

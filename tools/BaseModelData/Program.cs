@@ -27,6 +27,7 @@ static class Program
 {
     const string Shader = "VRM/MToon";
     const string Bundle = "vroid-basemodel-n00";
+    const string CatEarPreset = "N00/N00_Accessory_CatEar.partgroup";
 
     // name, parent, local position, human bone
     static readonly (string, string, Vector3, string)[] Bones =
@@ -219,6 +220,14 @@ static class Program
         for (var i = 0; i < 3; i++)
             AddMaterial($"N00/N00_000_Hair_0{i}_HAIR.material", Color.white, hairTexture, flat, black);
 
+        // The accessory's part group preset (an animal ear): a box on the head with a part origin there, not in the recipe.
+        var ear = new MeshBuilder();
+        ear.Box("J_Adj_C_FaceTop", "J_Adj_C_FaceTop", 0.03f, 0.03f, 0.06f);
+        var earPart = AddPart("N00_Accessory_CatEar", "N00/N00_Accessory_CatEar", "M_N00_Accessory_CatEar", ear, "SubmeshKey.N00_Accessory_CatEar_00_HAIR", "MergeKey.Part.N00.CatEar",
+            new[] { "Accessory" }, new string[0], AddMaterial("N00/N00_Accessory_CatEar/N00_Accessory_CatEar_00_HAIR.material", Color.white, hairTexture, flat, black),
+            new PartOrigin(new UnresolvedBoneId("J_Bip_C_Head"), new Transform(World["J_Adj_C_FaceTop"] - World["J_Bip_C_Head"], Quaternion.identity, Vector3.one)));
+        AddPartGroup(CatEarPreset, earPart, "MergeKey.PartGroup.N00.CatEar", CyveZo.Protobuf.PartSubCategory.AccessoryHead);
+
         Add<SharedRecipe, CyveZo.Protobuf.SharedRecipe>("Recipes/N00_000.sharedrecipe", "sharedrecipe", new SharedRecipe
         {
             ResourceName = "Recipes/N00_000.sharedrecipe", Name = Localized("N00"), BaseModelDefinitionId = baseModelDefinitionId,
@@ -226,7 +235,7 @@ static class Program
         });
     }
 
-    static string AddPart(string name, string folder, string meshName, MeshBuilder mesh, string submeshKey, string mergeKey, string[] categories, string[] blendShapeKeys, string materialId)
+    static string AddPart(string name, string folder, string meshName, MeshBuilder mesh, string submeshKey, string mergeKey, string[] categories, string[] blendShapeKeys, string materialId, PartOrigin origin = null)
     {
         var meshResource = $"{folder}/{name}/{meshName}.mesh";
         var meshId = Add<MeshAsset, CyveZo.Protobuf.Mesh>(meshResource, "mesh", new MeshAsset { ResourceName = meshResource, Mesh = mesh.Build(submeshKey) });
@@ -238,6 +247,7 @@ static class Program
             ResourceName = $"{folder}/{name}.part", Name = Localized(name), PartGroupCompatibilityIds = new string[0], PartCategories = categories,
             MeshId = meshId, MaterialIds = new Dictionary<string, string> { [submeshKey] = materialId }, AdditionalSkeletonIds = new string[0],
             SerializedAttachmentDelegateIds = new string[0], BlendShapeValueSetId = valueSetId, MeshOverrideKey = "", MergeKey = mergeKey, ObjectName = name,
+            OriginalPartOrigin = origin,
         });
     }
 
@@ -274,6 +284,9 @@ static class Program
                 new SkinInputDataConvertArgs(Generators.skinFaceTransferableGroupDef.TransferableGroupType, Generators.skinFaceDefinition)),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinBodyTransferableGroupDef, "Skin/Body/N00",
                 new SkinInputDataConvertArgs(Generators.skinBodyTransferableGroupDef.TransferableGroupType, Generators.skinBodyDefinition)),
+            // One accessory item: cat ears on the animal-ear preset.
+            LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, Generators.catEarTransferableGroupDef, "Accessory/N00/AnimalEar",
+                new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
         };
         foreach (var action in actions) action.Iterate(context, batch);
         // A literal action reports a failed item only to its report receiver, so the result is checked here.
