@@ -1,5 +1,6 @@
-// Writes the placeholder base model N00 (blank art) and its default groups into an asset storage
-// folder, once, through the data generator's own writers. Usage: BaseModelData <storage folder>
+// Writes the placeholder base model N00 (blank art), its default groups, one more hair preset and one
+// accessory item into an asset storage folder, once, through the data generator's own writers.
+// Usage: BaseModelData <storage folder>
 using System;
 using System.Collections.Generic;
 using System.IO;
