@@ -275,4 +275,87 @@ public class StudioJobTests
         Assert.Contains(item.transferableGroups, group => group.Header.Id == item.customItemMetaData.rootTransferableGroupId);
         Assert.NotEmpty(item.transferables);
     }
+
+    // The system file dialog's stand-in (stubs/FileDialog): the path that the user picks next; null cancels.
+    [System.Runtime.InteropServices.DllImport("comdlg32.dll")]
+    private static extern void FileDialog_SetAnswer(string path);
+
+    [Fact]
+    public void SaveAsWritesTheFileAtThePickedPathAndReopens()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel NoseCurve(MilaBex.Studio.EditRootScreen.ViewModel screen) => screen.FaceEditor.PresetsSelector.Categories.Children
+            .OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
+            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
+        NoseCurve(edit).Value = 0.75f;
+        RunFramesWhile(() => !edit.GetCanUndo());
+        var path = Path.Combine(TempDirectory(), "picked.vroid");
+        FileDialog_SetAnswer(path);
+        var saved = edit.SaveAs();
+        FileDialog_SetAnswer(null);
+        RunFramesWhile(() => !saved.IsCompleted);
+        Assert.True(saved.Result);
+        Assert.True(File.Exists(path));
+        Assert.Equal(path, main.CurrentFile.model.path);
+        Assert.False(main.ActionHandler.IsUnSaved);
+
+        edit.BackToModelSelect();
+        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
+        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
+        Assert.Equal(path, main.CurrentFile.model.path);
+        var reopened = NoseCurve((MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen);
+        reopened.UpdateValue();
+        Assert.Equal(0.75f, reopened.Value, 3);
+    }
+
+    // The rest of the host's part for the edit view's model updater, as BaseModelTests sets it up: the resources asset's shader
+    // library and the plugins' materials. With them the updater builds the model, and the preset selectors stop loading.
+    private static MainViewModel StartStudioBuildingTheModel()
+    {
+        var main = StartStudio();
+        var setup = typeof(BaseModelTests).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        var library = setup.First(m => m.Name == "LoadShaderLibrary").Invoke(null, new object[] { DataDirectory() });
+        setup.First(m => m.Name == "RegisterPluginMaterials").Invoke(null, null);
+        typeof(BindableResources).GetField("_cyveZoShaderLibrary", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main.Resources, library);
+        main.EditModelTransform.BindingContext = null;
+        main.EditModelTransform.BindingContext = main;
+        return main;
+    }
+
+    // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
+    private static void ChoosePreset(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string type)
+    {
+        var category = presets.Categories.Children.OfType<PresetCategoryViewModel>().First(c => c.TransferableGroupType == type);
+        presets.SelectedCategory = category;
+        RunFramesWhile(() => presets.IsLoading);
+        var context = edit.CurrentFile.Engine.Context;
+        var preset = category.PresetOptions.OfType<PresetOptionViewModel>().First(option => option.TransferableGroupId != context.GetTransferableGroupIdOfType(type));
+        string Worn() { RunFramesWhile(() => presets.IsLoading); return context.GetTransferableGroupIdOfType(type); }
+        EntersHistoryAndUndoes(edit, Worn, () => preset.IsSelected = true);
+    }
+
+    [Fact]
+    public void HairEditorPresetEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudioBuildingTheModel());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
+        ChoosePreset(edit, edit.HairEditor.PresetsSelector, "TransferableGroupType.N00.Level1.BaseHair");
+    }
+
+    [Fact]
+    public void AccessoryEditorTemplateEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudioBuildingTheModel());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
+        var accessories = edit.AccessoryEditor;
+        const string type = "TransferableGroupType.N00.Level1.AnimalEar";
+        accessories.SelectedShapeParameterCategory = accessories.ShapeParameterCategories.First(category => category.TransferableGroupType == type);
+        var context = edit.CurrentFile.Engine.Context;
+        string Worn() { RunFramesWhile(() => context.IsModifyingEditingModel || context.NeedsUpdate); return context.GetTransferableGroupIdOfType(type); }
+        EntersHistoryAndUndoes(edit, Worn, () => accessories.SelectedTemplate = accessories.Templates.First());
+        Assert.Empty(accessories.Instances);
+    }
 }
