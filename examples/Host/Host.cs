@@ -1,0 +1,76 @@
+// The host's part of a start (README, Starts), shared by the programs in examples/ and by tests/: the plain assets a
+// Unity build holds, read from the shipped data in StreamingAssets/, and the scene objects both programs have.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CyveZo.Common.ScriptableObjects;
+using MilaBex.UI;
+using MilaBex.UI.Component;
+using UnityEngine;
+
+static class Host
+{
+    // A serialized field, as the scene or asset sets it.
+    public static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic)!.SetValue(target, value);
+
+    public static T Get<T>(object target, string field) =>
+        (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(target);
+
+    // The shipped data's folder, found upwards from the program.
+    public static string StreamingAssets()
+    {
+        var directory = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(directory, "StreamingAssets"))) directory = Path.GetDirectoryName(directory);
+        return Path.Combine(directory, "StreamingAssets");
+    }
+
+    // The shader library asset, from the shipped entries; each shader is found by its name.
+    public static ShaderLibrary LoadShaderLibrary()
+    {
+        var library = ScriptableObject.CreateInstance<ShaderLibrary>();
+        JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(StreamingAssets(), "shader_library.json")), library);
+        foreach (var entry in library.entries)
+        {
+            entry.shader = Shader.Find(entry.shaderName);
+            entry.UpdateTable();
+            foreach (var property in entry.propertyDefinitions) property.UpdateId();
+        }
+        return library;
+    }
+
+    // The plugins' blit materials and normal smoothing mask, which the build holds as Resources.
+    public static void RegisterPluginMaterials()
+    {
+        foreach (var path in new[] { "AlphaMask/AlphaMask", "ColorOverlay/ColorOverlay", "GradientMap/GradientMap", "GradientMap/GradientMapOverlay",
+                     "MatcapWarp/MatcapWarp", "TextureOverlay/Copy", "TextureOverlay/TextureOverlay" })
+            UnityEngine.Resources.Register("CyveZo/Plugins/" + path, new Material(Shader.Find("CyveZo/Plugins/" + path)));
+        UnityEngine.Resources.Register("CyveZo/Plugins/MeshBake/NormalSmoothingMaskTexture", new Texture2D(4, 4));
+    }
+
+    // The BindableResources asset with the shader library and the art it names (brushes and their previews among
+    // them), registered in Resources with the plugins' materials.
+    public static BindableResources Resources()
+    {
+        var resources = ScriptableObject.CreateInstance<BindableResources>();
+        Set(resources, "_cyveZoShaderLibrary", LoadShaderLibrary());
+        foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Texture2D)))
+            field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+        UnityEngine.Resources.Register("BindableResources", resources);
+        RegisterPluginMaterials();
+        return resources;
+    }
+
+    // The scene's avatar camera and the template camera under it.
+    public static MultipleRenderTextureCamera AvatarCamera(BindableResources resources)
+    {
+        var avatarCamera = new GameObject("Avatar Camera").AddComponent<MultipleRenderTextureCamera>();
+        var template = new GameObject("Template Camera");
+        template.transform.SetParent(avatarCamera.transform, false);
+        Set(template.AddComponent<CameraGroup>(), "_cameras", new[] { template.AddComponent<Camera>() });
+        Set(avatarCamera, "_resources", resources);
+        Set(avatarCamera, "_templateCamera", template.GetComponent<CameraGroup>());
+        return avatarCamera;
+    }
+}
