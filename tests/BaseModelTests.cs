@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CyveZo.AssetStorage;
 using CyveZo.Common.AssetTypes;
@@ -21,36 +20,6 @@ using Model = CyveZo.Common.SpecificTypes.Model;
 [Collection("ModelGraph")]
 public class BaseModelTests
 {
-    private static string DataDirectory()
-    {
-        var directory = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(directory, "StreamingAssets"))) directory = Path.GetDirectoryName(directory);
-        return Path.Combine(directory, "StreamingAssets");
-    }
-
-    // The host's shader library, from the shipped entries; each shader is found by its name.
-    private static ShaderLibrary LoadShaderLibrary(string directory)
-    {
-        var library = ScriptableObject.CreateInstance<ShaderLibrary>();
-        JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(directory, "shader_library.json")), library);
-        foreach (var entry in library.entries)
-        {
-            entry.shader = Shader.Find(entry.shaderName);
-            entry.UpdateTable();
-            foreach (var property in entry.propertyDefinitions) property.UpdateId();
-        }
-        return library;
-    }
-
-    // The plugins' blit materials and normal smoothing mask, which Unity's build holds as Resources.
-    private static void RegisterPluginMaterials()
-    {
-        foreach (var path in new[] { "AlphaMask/AlphaMask", "ColorOverlay/ColorOverlay", "GradientMap/GradientMap", "GradientMap/GradientMapOverlay",
-                     "MatcapWarp/MatcapWarp", "TextureOverlay/Copy", "TextureOverlay/TextureOverlay" })
-            UnityEngine.Resources.Register("CyveZo/Plugins/" + path, new UnityEngine.Material(Shader.Find("CyveZo/Plugins/" + path)));
-        UnityEngine.Resources.Register("CyveZo/Plugins/MeshBake/NormalSmoothingMaskTexture", new Texture2D(4, 4));
-    }
-
     // As the model updater does: build the graph, render it and build the avatar.
     private static UnityAvatarBuilder BuildAvatar(Context context, ShaderLibrary library)
     {
@@ -67,7 +36,7 @@ public class BaseModelTests
     [Fact]
     public void NewCharacterFromShippedBaseModelBuildsAndFaceAndBodySlidersMoveItsBones()
     {
-        var directory = DataDirectory();
+        var directory = Host.StreamingAssets();
         using var storage = GeneratorAssetStorageUtil.Open(directory, true);
         var restorationInfo = new RestorationInfo(storage, new AsyncResourceRequestOption(null));
 
@@ -91,8 +60,8 @@ public class BaseModelTests
         context.ClearHistory(false);
         Assert.Equal(15, defaultGroupIds.Length);
 
-        var library = LoadShaderLibrary(directory);
-        RegisterPluginMaterials();
+        var library = Host.LoadShaderLibrary();
+        Host.RegisterPluginMaterials();
         var before = BuildAvatar(context, library).GetBoneTransform("J_Adj_C_Nose");
         Assert.NotNull(before);
 

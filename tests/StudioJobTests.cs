@@ -1,15 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using CyveZo.Common;
 using CyveZo.DataGenerator.AssetStorage;
 using MilaBex.Studio;
 using MilaBex.Studio.ModelPresetsSelector;
 using MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel;
-using MilaBex.UI;
-using MilaBex.UI.ColorHistory;
-using MilaBex.UI.Component;
-using MilaBex.UI.EditorOption;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -18,13 +13,6 @@ using Xunit;
 [Collection("ModelGraph")]
 public class StudioJobTests
 {
-    private static string DataDirectory()
-    {
-        var directory = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(directory, "StreamingAssets"))) directory = Path.GetDirectoryName(directory);
-        return Path.Combine(directory, "StreamingAssets");
-    }
-
     private static void RunFramesWhile(Func<bool> condition)
     {
         var deadline = DateTime.UtcNow.AddMinutes(1);
@@ -36,40 +24,13 @@ public class StudioJobTests
         Assert.False(condition());
     }
 
-    // What AvatarEditor.Awake builds, and the two model transforms that the main view hands back.
-    private static MainViewModel StartStudio()
+    // The studio as examples/Studio starts it (examples/Host): its AvatarEditor's Awake builds the main view model.
+    // Each start stands for a new process, whose run-in-background state starts uninitialized.
+    internal static MainViewModel StartStudio()
     {
         Engine.Reset();
-        Application.streamingAssetsPath = DataDirectory();
-        Engine.RunInitializeHooks(RuntimeInitializeLoadType.BeforeSceneLoad, System.Reflection.Assembly.Load("Assembly-CSharp"));
-        Engine.RunFrame(0.016f);
-        MainThread.Initialize();
-        var resources = ScriptableObject.CreateInstance<BindableResources>();
-        // The build's art: the textures that the resources asset names (brushes and their previews among them).
-        foreach (var field in typeof(BindableResources).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Texture2D)))
-            field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
-        UnityEngine.Resources.Register("BindableResources", resources);
-        EditorOptionManager.Instance.Initialize(resources);
-        ColorHistoryManager.Instance.Initialize();
-
-        var storage = GeneratorAssetStorageUtil.Open(DataDirectory(), true);
-        var registry = new CustomItemRegistry(storage.AssetCatalog);
-        var mainModel = new MainModel(storage, null, registry);
-        var go = new GameObject("AvatarEditor");
-        var photoBooth = new VRoidStudio.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel(resources);
-        var viewModel = new MainViewModel(resources, mainModel, go.AddComponent<CompositionRenderer>(),
-            new MilaBex.UI.GenericCamera.MultipleRenderTextureCamera(go.AddComponent<MultipleRenderTextureCamera>()),
-            go.AddComponent<AvatarCameraPosition>(), go.AddComponent<AvatarCameraPosition>(), photoBooth,
-            go.AddComponent<UnityTablet.UnityTabletPlugin>(), ScriptableObject.CreateInstance<VRoidSDK.SDKConfiguration>());
-        photoBooth.Progress = viewModel.ProgressProviderViewModel;
-        var edit = new MilaBex.Studio.View.EditModelTransform { BindingContext = viewModel };
-        var preview = new MilaBex.Studio.View.PreviewModelTransform { BindingContext = viewModel };
-        edit.AddTo(new GameObject("Edit"));
-        preview.AddTo(new GameObject("Preview"));
-        viewModel.EditModelTransform = edit;
-        viewModel.PreviewModelTransform = preview;
-        Application.wantsToQuit += viewModel.ConfirmUnSaved;
-        return viewModel;
+        typeof(MilaBex.UI.Util.RunInBackgroundUtil).GetField("s_synchronizationContext", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        return StudioHost.Start();
     }
 
     private static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "StudioJobTests", Path.GetRandomFileName())).FullName;
@@ -311,20 +272,6 @@ public class StudioJobTests
         Assert.Equal(0.75f, reopened.Value, 3);
     }
 
-    // The rest of the host's part for the edit view's model updater, as BaseModelTests sets it up: the resources asset's shader
-    // library and the plugins' materials. With them the updater builds the model, and the preset selectors stop loading.
-    private static MainViewModel StartStudioBuildingTheModel()
-    {
-        var main = StartStudio();
-        var setup = typeof(BaseModelTests).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-        var library = setup.First(m => m.Name == "LoadShaderLibrary").Invoke(null, new object[] { DataDirectory() });
-        setup.First(m => m.Name == "RegisterPluginMaterials").Invoke(null, null);
-        typeof(BindableResources).GetField("_cyveZoShaderLibrary", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(main.Resources, library);
-        main.EditModelTransform.BindingContext = null;
-        main.EditModelTransform.BindingContext = main;
-        return main;
-    }
-
     // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
     private static void ChoosePreset(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string type)
     {
@@ -340,7 +287,7 @@ public class StudioJobTests
     [Fact]
     public void HairEditorPresetEntersHistoryAndUndoes()
     {
-        var edit = NewCharacter(StartStudioBuildingTheModel());
+        var edit = NewCharacter(StartStudio());
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
         ChoosePreset(edit, edit.HairEditor.PresetsSelector, "TransferableGroupType.N00.Level1.BaseHair");
     }
@@ -348,7 +295,7 @@ public class StudioJobTests
     [Fact]
     public void AccessoryEditorTemplateEntersHistoryAndUndoes()
     {
-        var edit = NewCharacter(StartStudioBuildingTheModel());
+        var edit = NewCharacter(StartStudio());
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
         var accessories = edit.AccessoryEditor;
         const string type = "TransferableGroupType.N00.Level1.AnimalEar";

@@ -8,6 +8,7 @@ using CyveZo.Common.ScriptableObjects;
 using MilaBex.UI;
 using MilaBex.UI.Component;
 using UnityEngine;
+using UnityEngine.StandIn;
 
 static class Host
 {
@@ -49,14 +50,19 @@ static class Host
         UnityEngine.Resources.Register("CyveZo/Plugins/MeshBake/NormalSmoothingMaskTexture", new Texture2D(4, 4));
     }
 
-    // The BindableResources asset with the shader library and the art it names (brushes and their previews among
-    // them), registered in Resources with the plugins' materials.
+    static BindableResources resources;
+
+    // The BindableResources asset (one for the process, as the build holds it) with the shader library and the art it
+    // names (brushes and their previews among them), registered in Resources with the plugins' materials.
     public static BindableResources Resources()
     {
-        var resources = ScriptableObject.CreateInstance<BindableResources>();
-        Set(resources, "_cyveZoShaderLibrary", LoadShaderLibrary());
-        foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Texture2D)))
-            field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+        if (resources is null)
+        {
+            resources = Engine.AsAsset(ScriptableObject.CreateInstance<BindableResources>());
+            Set(resources, "_cyveZoShaderLibrary", Engine.AsAsset(LoadShaderLibrary()));
+            foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Texture2D)))
+                field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+        }
         UnityEngine.Resources.Register("BindableResources", resources);
         RegisterPluginMaterials();
         return resources;

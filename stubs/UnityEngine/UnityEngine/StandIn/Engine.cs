@@ -10,6 +10,7 @@
 //   Engine.Reset()  destroys every object and clears time, input and the quit state, for the next test.
 //   Engine.AsPrefab(gameObject)  takes a tree out of the scene as a prefab asset (make it one before adding
 //       components, so that they never wake); Resources.Register(path, asset) and Resources.root feed Resources.Load.
+//   Engine.AsAsset(scriptableObject)  keeps it as an asset of the build: Reset leaves it, as a build's assets outlive its scenes.
 // Posts to SynchronizationContext.Current on the driving thread run at the start of the next frame.
 // Settable state: Application.dataRoot (the data folders live under it), productName, version, platform...;
 // Screen.width/height; Input.SetKey/SetMouseButton/mousePosition/touches; LayerMask.layerNames.
@@ -30,6 +31,7 @@ namespace UnityEngine.StandIn
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<(Object obj, float time)> timedDestroys = new List<(Object, float)>();
         static readonly Queue<Action> posted = new Queue<Action>();
+        static readonly HashSet<ScriptableObject> assets = new HashSet<ScriptableObject>();
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static readonly MainThreadContext context = new MainThreadContext();
         static double lastFrameTime;
@@ -73,6 +75,12 @@ namespace UnityEngine.StandIn
         {
             go.MakeAsset();
             return go;
+        }
+
+        public static T AsAsset<T>(T asset) where T : ScriptableObject
+        {
+            assets.Add(asset);
+            return asset;
         }
 
         public static void RunFrame() => RunFrame(null);
@@ -129,7 +137,7 @@ namespace UnityEngine.StandIn
         public static void Reset()
         {
             foreach (var go in GameObject.all.ToArray()) if (go && go.transform.parent == null) go.DestroyNow();
-            foreach (var so in ScriptableObject.live.ToArray()) so.DestroyNow();
+            foreach (var so in ScriptableObject.live.Except(assets).ToArray()) so.DestroyNow();
             GameObject.all.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); timedDestroys.Clear();
             lock (posted) posted.Clear();
             Time.Reset(); Input.Reset(); Application.ResetQuit(); Resources.Clear(); Application.openedURLs.Clear();
