@@ -66,8 +66,9 @@ namespace MilaBex.Studio.View.ModelPresets
 		}
 
 
-		public void OnClickContextMenuOpen(PointerEventData pointer)
+		public void OnClickContextMenuOpen(BaseEventData data)
 		{
+			var pointer = (PointerEventData)data;
 			if (pointer.button != PointerEventData.InputButton.Right) { return; }
 			((CustomItemOptionViewModel)BindingContext).OpenContextMenu(pointer.position);
 		}
