@@ -274,6 +274,7 @@ namespace Mux.Markup
     {
         public static readonly BindableProperty SizeDeltaProperty = BindableProperty.Create(nameof(SizeDelta), typeof(float), typeof(Sized), 0f);
         public static readonly BindableProperty AnchoredPositionProperty = BindableProperty.Create(nameof(AnchoredPosition), typeof(float), typeof(Sized), 0f);
+        public static readonly BindableProperty SizeProperty = SizeDeltaProperty;
 
         public Sized()
         {
