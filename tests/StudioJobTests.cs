@@ -275,4 +275,43 @@ public class StudioJobTests
         Assert.Contains(item.transferableGroups, group => group.Header.Id == item.customItemMetaData.rootTransferableGroupId);
         Assert.NotEmpty(item.transferables);
     }
+
+    [Fact]
+    public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
+    {
+        var main = StartStudio();
+        // The texture editor reads the built avatar's meshes: the host's shader library and the plugins' materials (as BaseModelTests) let the edit model build it.
+        var library = ScriptableObject.CreateInstance<CyveZo.Common.ScriptableObjects.ShaderLibrary>();
+        JsonUtility.FromJsonOverwrite(File.ReadAllText(Path.Combine(DataDirectory(), "shader_library.json")), library);
+        foreach (var entry in library.entries)
+        {
+            entry.shader = Shader.Find(entry.shaderName);
+            entry.UpdateTable();
+            foreach (var property in entry.propertyDefinitions) property.UpdateId();
+        }
+        foreach (var path in new[] { "Plugins/AlphaMask/AlphaMask", "Plugins/ColorOverlay/ColorOverlay", "Plugins/GradientMap/GradientMap", "Plugins/GradientMap/GradientMapOverlay",
+                     "Plugins/MatcapWarp/MatcapWarp", "Plugins/TextureOverlay/Copy", "Plugins/TextureOverlay/TextureOverlay", "Draw/BlitMaterial" })
+            UnityEngine.Resources.Register("CyveZo/" + path, new Material(Shader.Find("CyveZo/" + path)));
+        UnityEngine.Resources.Register("CyveZo/Plugins/MeshBake/NormalSmoothingMaskTexture", new Texture2D(4, 4));
+        Xamarin.Forms.NameScopeExtensions.FindByName<MilaBex.Studio.View.CyveZoModelTransform>(main.EditModelTransform, "_modelTransform").CyveZoShaderLibrary = library;
+        var edit = NewCharacter(main);
+        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel);
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;
+        edit.MoveToTextureEditorScreen(false);
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
+        var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+
+        // The view that the screen selector picks for it loads with its panels.
+        var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
+        view.BindingContext = screen;
+        view.AddTo(new GameObject("Screen"));
+        Engine.RunFrame(0.016f);
+        Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
+
+        // Adding an empty layer to the first texture of the active sub-category is undone by the edit screen's undo.
+        static System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> All(System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> sections) =>
+            sections.SelectMany(section => new[] { section }.Concat(All(section.ChildSections)));
+        var texture = All(screen.TextureEditor.ActiveSubCategory.Sections).OfType<MilaBex.Studio.TextureEditor.Texture.ViewModel.TextureViewModel>().First();
+        EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
+    }
 }

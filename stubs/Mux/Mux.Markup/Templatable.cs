@@ -249,4 +249,18 @@ namespace Mux.Markup
 
         object Xamarin.Forms.Xaml.IMarkupExtension.ProvideValue(IServiceProvider serviceProvider) => ProvideValue(serviceProvider);
     }
+
+    /// <summary>The RelativeSource markup extension, for markup whose default namespace is this one.</summary>
+    [ContentProperty(nameof(Mode))]
+    public sealed class RelativeSourceExtension : Xamarin.Forms.Xaml.IMarkupExtension<RelativeBindingSource>
+    {
+        public RelativeBindingSourceMode Mode { get; set; }
+        public int AncestorLevel { get; set; } = 1;
+        public Type AncestorType { get; set; }
+
+        public RelativeBindingSource ProvideValue(IServiceProvider serviceProvider) =>
+            (RelativeBindingSource)((Xamarin.Forms.Xaml.IMarkupExtension)new Xamarin.Forms.Xaml.RelativeSourceExtension { Mode = Mode, AncestorLevel = AncestorLevel, AncestorType = AncestorType }).ProvideValue(serviceProvider);
+
+        object Xamarin.Forms.Xaml.IMarkupExtension.ProvideValue(IServiceProvider serviceProvider) => ProvideValue(serviceProvider);
+    }
 }

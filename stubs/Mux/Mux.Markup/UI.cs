@@ -413,8 +413,15 @@ namespace Mux.Markup
         public bool ChildControlWidth { get => (bool)GetValue(ChildControlWidthProperty); set => SetValue(ChildControlWidthProperty, value); }
         public bool ChildControlHeight { get => (bool)GetValue(ChildControlHeightProperty); set => SetValue(ChildControlHeightProperty, value); }
 
-        public System.Collections.IEnumerable ItemsSource { get => _items.ItemsSource; set => _items.ItemsSource = value; }
-        public DataTemplate ItemTemplate { get => _items.ItemTemplate; set => _items.ItemTemplate = value; }
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(
+            nameof(ItemsSource), typeof(System.Collections.IEnumerable), typeof(HorizontalOrVerticalLayoutGroup<T>), null,
+            propertyChanged: (sender, oldValue, newValue) => ((HorizontalOrVerticalLayoutGroup<T>)sender)._items.ItemsSource = (System.Collections.IEnumerable)newValue);
+        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(
+            nameof(ItemTemplate), typeof(DataTemplate), typeof(HorizontalOrVerticalLayoutGroup<T>), null,
+            propertyChanged: (sender, oldValue, newValue) => ((HorizontalOrVerticalLayoutGroup<T>)sender)._items.ItemTemplate = (DataTemplate)newValue);
+
+        public System.Collections.IEnumerable ItemsSource { get => (System.Collections.IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
 
         protected override void OnBindingContextChanged()
         {
