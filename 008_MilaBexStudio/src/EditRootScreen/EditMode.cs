@@ -3,7 +3,8 @@ namespace MilaBex.Studio.EditRootScreen
     public enum EditMode
     {
         FaceEditor,
-        HeadEditor,
+        // The texture editor names the face editor's mode so.
+        HeadEditor = FaceEditor,
         HairEditor,
         BodyEditor,
         ClothingEditor,
