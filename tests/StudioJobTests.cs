@@ -358,4 +358,31 @@ public class StudioJobTests
         EntersHistoryAndUndoes(edit, Worn, () => accessories.SelectedTemplate = accessories.Templates.First());
         Assert.Empty(accessories.Instances);
     }
+
+    [Fact]
+    public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
+    {
+        var main = StartStudioBuildingTheModel();
+        // The raster layers' blit material, which Unity's build holds as a Resource.
+        UnityEngine.Resources.Register("CyveZo/Draw/BlitMaterial", new Material(Shader.Find("CyveZo/Draw/BlitMaterial")));
+        var edit = NewCharacter(main);
+        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;
+        edit.MoveToTextureEditorScreen(false);
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
+        var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+
+        // The view that the screen selector picks for it loads with its panels.
+        var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
+        view.BindingContext = screen;
+        view.AddTo(new GameObject("Screen"));
+        Engine.RunFrame(0.016f);
+        Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
+
+        // Adding an empty layer to the first texture of the active sub-category is undone by the edit screen's undo.
+        static System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> All(System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> sections) =>
+            sections.SelectMany(section => new[] { section }.Concat(All(section.ChildSections)));
+        var texture = All(screen.TextureEditor.ActiveSubCategory.Sections).OfType<MilaBex.Studio.TextureEditor.Texture.ViewModel.TextureViewModel>().First();
+        EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
+    }
 }
