@@ -1,4 +1,3 @@
-using VRoidStudio.GUI.Animation;
 using VRoidStudio.GUI.UserControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
