@@ -309,9 +309,7 @@ public class StudioJobTests
     [Fact]
     public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
     {
-        var main = StartStudioBuildingTheModel();
-        // The raster layers' blit material, which Unity's build holds as a Resource.
-        UnityEngine.Resources.Register("CyveZo/Draw/BlitMaterial", new Material(Shader.Find("CyveZo/Draw/BlitMaterial")));
+        var main = StartStudio();
         var edit = NewCharacter(main);
         RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;

@@ -41,13 +41,14 @@ static class Host
         return library;
     }
 
-    // The plugins' blit materials and normal smoothing mask, which the build holds as Resources.
+    // The plugins' blit materials and normal smoothing mask, and the raster layers' blit material, which the build holds as Resources.
     public static void RegisterPluginMaterials()
     {
         foreach (var path in new[] { "AlphaMask/AlphaMask", "ColorOverlay/ColorOverlay", "GradientMap/GradientMap", "GradientMap/GradientMapOverlay",
                      "MatcapWarp/MatcapWarp", "TextureOverlay/Copy", "TextureOverlay/TextureOverlay" })
             UnityEngine.Resources.Register("CyveZo/Plugins/" + path, new Material(Shader.Find("CyveZo/Plugins/" + path)));
         UnityEngine.Resources.Register("CyveZo/Plugins/MeshBake/NormalSmoothingMaskTexture", new Texture2D(4, 4));
+        UnityEngine.Resources.Register("CyveZo/Draw/BlitMaterial", new Material(Shader.Find("CyveZo/Draw/BlitMaterial")));
     }
 
     static BindableResources resources;
