@@ -25,7 +25,7 @@ public class StudioJobTests
 
     // The studio as examples/Studio starts it (examples/Host): its AvatarEditor's Awake builds the main view model.
     // Each start stands for a new process, whose run-in-background state starts uninitialized.
-    private static MainViewModel StartStudio()
+    internal static MainViewModel StartStudio()
     {
         Engine.Reset();
         typeof(MilaBex.UI.Util.RunInBackgroundUtil).GetField("s_synchronizationContext", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);

@@ -16,10 +16,9 @@ public class StudioStartTests
     {
         var dataRoot = Application.dataRoot;
         Application.dataRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "StudioStartTests", Path.GetRandomFileName())).FullName;
-        Engine.Reset();
         try
         {
-            var main = StudioHost.Start();
+            var main = StudioJobTests.StartStudio();
             Engine.Run(10, 0.016f);
 
             // The main window view has loaded and handed the view model its model views.
