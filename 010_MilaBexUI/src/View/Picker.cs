@@ -42,9 +42,28 @@ namespace MilaBex.UI.View
             set => SetValue(DeselectValueProperty, value);
         }
 
+        /// <summary>
+        /// When set, replaces the selected colour of Colors, whichever of the two is set first.
+        /// </summary>
+        public static readonly BindableProperty SelectedColorProperty = BindableProperty.Create("SelectedColor", typeof(UnityEngine.Color?), typeof(Picker), null);
+
+        public UnityEngine.Color? SelectedColor
+        {
+            get => (UnityEngine.Color?) GetValue(SelectedColorProperty);
+            set => SetValue(SelectedColorProperty, value);
+        }
+
         protected override void OnPropertyChanged(string name)
         {
             base.OnPropertyChanged(name);
+
+            if ((name == nameof(Colors) || name == nameof(SelectedColor)) && SelectedColor is UnityEngine.Color selectedColor && Colors.selectedColor != selectedColor)
+            {
+                var colors = Colors;
+                colors.selectedColor = selectedColor;
+                Colors = colors;
+                return;
+            }
 
             if (name != nameof(IsOn))
             {
