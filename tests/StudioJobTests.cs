@@ -363,11 +363,13 @@ public class StudioJobTests
     public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
     {
         var main = StartStudioBuildingTheModel();
-        // The raster layers' blit material, which Unity's build holds as a Resource.
+        // The raster layers' blit material, which Unity's build holds as a Resource, and the resources asset's materials (the colour pickers').
         UnityEngine.Resources.Register("CyveZo/Draw/BlitMaterial", new Material(Shader.Find("CyveZo/Draw/BlitMaterial")));
+        foreach (var field in typeof(BindableResources).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Material) && f.GetValue(main.Resources) == null))
+            field.SetValue(main.Resources, new Material(Shader.Find("UI/Default")));
         var edit = NewCharacter(main);
         RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;
+        // Opened from the face editor, where a new character starts.
         edit.MoveToTextureEditorScreen(false);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
         var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
@@ -375,9 +377,12 @@ public class StudioJobTests
         // The view that the screen selector picks for it loads with its panels.
         var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
         view.BindingContext = screen;
-        view.AddTo(new GameObject("Screen"));
+        var screenObject = new GameObject("Screen");
+        view.AddTo(screenObject);
         Engine.RunFrame(0.016f);
         Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
+        // The top category's sections show their textures' layers.
+        Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
 
         // Adding an empty layer to the first texture of the active sub-category is undone by the edit screen's undo.
         static System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> All(System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> sections) =>
