@@ -2,7 +2,6 @@
 // Unity build holds, read from the shipped data in StreamingAssets/, and the scene objects both programs have.
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using CyveZo.Common.ScriptableObjects;
 using MilaBex.UI;
@@ -54,15 +53,16 @@ static class Host
     static BindableResources resources;
 
     // The BindableResources asset (one for the process, as the build holds it) with the shader library and the art it
-    // names (brushes and their previews among them), registered in Resources with the plugins' materials.
+    // names (brushes and their previews, the colour pickers' materials), registered in Resources with the plugins' materials.
     public static BindableResources Resources()
     {
         if (resources is null)
         {
             resources = Engine.AsAsset(ScriptableObject.CreateInstance<BindableResources>());
             Set(resources, "_cyveZoShaderLibrary", Engine.AsAsset(LoadShaderLibrary()));
-            foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Texture2D)))
-                field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+            foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                if (field.FieldType == typeof(Texture2D)) field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+                else if (field.FieldType == typeof(Material)) field.SetValue(resources, new Material(Shader.Find("UI/Default")));
         }
         UnityEngine.Resources.Register("BindableResources", resources);
         RegisterPluginMaterials();
