@@ -358,4 +358,23 @@ public class StudioJobTests
         EntersHistoryAndUndoes(edit, Worn, () => accessories.SelectedTemplate = accessories.Templates.First());
         Assert.Empty(accessories.Instances);
     }
+
+    [Fact]
+    public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()
+    {
+        var edit = NewCharacter(StartStudioBuildingTheModel());
+        // What its view's loading or its behaviours' frames throw (the engine logs it with its stack).
+        var thrown = new System.Collections.Generic.List<string>();
+        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace != "") thrown.Add(condition + "\n" + stackTrace); };
+        Application.logMessageReceived += log;
+        try
+        {
+            var view = new VRoidStudio.GUI.AvatarEditor.EditRootScreenTransform { BindingContext = edit };
+            view.AddTo(new GameObject("Screen"));
+            Engine.Run(3, 0.016f);
+            Assert.NotNull(view.Body);
+        }
+        finally { Application.logMessageReceived -= log; }
+        Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+    }
 }
