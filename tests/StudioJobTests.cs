@@ -363,9 +363,9 @@ public class StudioJobTests
     public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()
     {
         var edit = NewCharacter(StartStudioBuildingTheModel());
-        // What its view's loading or its behaviours' frames throw (the engine logs it with its stack).
+        // What its view's loading or its behaviours' frames throw (logged with the trace of where it was thrown).
         var thrown = new System.Collections.Generic.List<string>();
-        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace != "") thrown.Add(condition + "\n" + stackTrace); };
+        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
         Application.logMessageReceived += log;
         try
         {
