@@ -332,4 +332,23 @@ public class StudioJobTests
         var texture = All(screen.TextureEditor.ActiveSubCategory.Sections).OfType<MilaBex.Studio.TextureEditor.Texture.ViewModel.TextureViewModel>().First();
         EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
     }
+
+    [Fact]
+    public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()
+    {
+        var edit = NewCharacter(StartStudioBuildingTheModel());
+        // What its view's loading or its behaviours' frames throw (logged with the trace of where it was thrown).
+        var thrown = new System.Collections.Generic.List<string>();
+        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
+        Application.logMessageReceived += log;
+        try
+        {
+            var view = new VRoidStudio.GUI.AvatarEditor.EditRootScreenTransform { BindingContext = edit };
+            view.AddTo(new GameObject("Screen"));
+            Engine.Run(3, 0.016f);
+            Assert.NotNull(view.Body);
+        }
+        finally { Application.logMessageReceived -= log; }
+        Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+    }
 }
