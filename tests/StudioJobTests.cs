@@ -336,7 +336,7 @@ public class StudioJobTests
     [Fact]
     public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()
     {
-        var edit = NewCharacter(StartStudioBuildingTheModel());
+        var edit = NewCharacter(StartStudio());
         // What its view's loading or its behaviours' frames throw (logged with the trace of where it was thrown).
         var thrown = new System.Collections.Generic.List<string>();
         Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
