@@ -336,17 +336,18 @@ public class StudioJobTests
     [Fact]
     public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()
     {
-        var edit = NewCharacter(StartStudio());
-        // What its view's loading or its behaviours' frames throw (logged with the trace of where it was thrown).
+        var main = StartStudio();
+        // What the main window's loading of the edit screen's views throws (logged with the trace of where it was thrown).
         var thrown = new System.Collections.Generic.List<string>();
         Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
         Application.logMessageReceived += log;
         try
         {
-            var view = new VRoidStudio.GUI.AvatarEditor.EditRootScreenTransform { BindingContext = edit };
-            view.AddTo(new GameObject("Screen"));
+            NewCharacter(main);
             Engine.Run(3, 0.016f);
-            Assert.NotNull(view.Body);
+            // The screen's view and its 3D view, which the main window's screen and 3D template selectors create.
+            Assert.NotNull(GameObject.Find("EditRootScreenTransform"));
+            Assert.NotNull(GameObject.Find("UI3DTransform"));
         }
         finally { Application.logMessageReceived -= log; }
         Assert.True(thrown.Count == 0, string.Join("\n", thrown));
