@@ -25,9 +25,13 @@ public class StudioJobTests
 
     // The studio as examples/Studio starts it (examples/Host): its AvatarEditor's Awake builds the main view model.
     // Each start stands for a new process, whose run-in-background state starts uninitialized.
+    // This run's own player folders (persistent data, custom items, logs), so no earlier run's files are read.
+    private static readonly string s_dataRoot = TempDirectory();
+
     internal static MainViewModel StartStudio()
     {
         Engine.Reset();
+        Application.dataRoot = s_dataRoot;
         typeof(MilaBex.UI.Util.RunInBackgroundUtil).GetField("s_synchronizationContext", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         return StudioHost.Start();
     }
