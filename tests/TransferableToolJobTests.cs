@@ -15,16 +15,11 @@ using Xunit;
 [Collection("ModelGraph")]
 public class TransferableToolJobTests
 {
-    // What TransferableToolMain.Awake builds, on the engine's main thread.
-    private static MainViewModel StartTool()
+    // The tool as examples/TransferableTool starts it (examples/Host): its TransferableToolMain's Awake builds the main view model.
+    internal static MainViewModel StartTool()
     {
-        Engine.RunFrame(0.016f);
-        MainThread.Initialize();
-        var resources = ScriptableObject.CreateInstance<BindableResources>();
-        var go = new GameObject("tool");
-        var avatarCamera = go.AddComponent<MilaBex.UI.Component.MultipleRenderTextureCamera>();
-        return new MainViewModel(resources, go.AddComponent<CompositionRenderer>(),
-            new MilaBex.UI.GenericCamera.MultipleRenderTextureCamera(avatarCamera), new RuntimeAnimatorController());
+        Engine.Reset();
+        return ToolHost.Start();
     }
 
     private static void RunFramesWhile(Func<bool> condition)
@@ -103,9 +98,7 @@ public class TransferableToolJobTests
     public void FittingAddsAndRemovesAGeneratedGroup()
     {
         // The destination holds the shipped base model; the generated cheek goes in beside it.
-        var shipped = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(shipped, "StreamingAssets"))) shipped = Path.GetDirectoryName(shipped);
-        shipped = Path.Combine(shipped, "StreamingAssets");
+        var shipped = Host.StreamingAssets();
         var destination = TempDirectory();
         foreach (var file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
         {

@@ -5,17 +5,14 @@ using MilaBex.UI;
 using UnityEngine;
 using Xunit;
 
+[Collection("ModelGraph")]
 public class TransferableToolViewTests
 {
     [Fact]
     public void TabClickSwitchesThePanel()
     {
-        Mux.Forms.Init();
-        var resources = ScriptableObject.CreateInstance<BindableResources>();
+        var main = TransferableToolJobTests.StartTool();
         var go = new GameObject("tool");
-        var renderer = go.AddComponent<CompositionRenderer>();
-        var cam = go.AddComponent<MilaBex.UI.Component.MultipleRenderTextureCamera>();
-        var main = new MilaBex.Tools.Transferable.MainViewModel(resources, renderer, new MilaBex.UI.GenericCamera.MultipleRenderTextureCamera(cam), new RuntimeAnimatorController());
         Assert.IsType<SettingsPanelViewModel>(main.ActivePanel);
 
         var generation = main.Panels.OfType<GenerationPanelViewModel>().Single();
