@@ -6,11 +6,14 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>A XAML view of Mux markup, loaded with its view model and attached to engine objects.</summary>
+[Collection("ModelGraph")]
 public class MuxXamlTests
 {
     [Fact]
     public void BoundValueArrivesAndRaisedClickReachesViewModel()
     {
+        // No host has set a main thread here (an earlier start in this process may have): Forms runs work in place.
+        Mux.Forms.mainThread = null;
         Mux.Forms.Init();
         var viewModel = new ProbeViewModel { Title = "Hello" };
         var view = new ProbeView { BindingContext = viewModel };
@@ -36,6 +39,7 @@ public class MuxXamlTests
     [Fact]
     public void PaletteWellViewShowsItsColorAndItsClickAddsToThePalette()
     {
+        Mux.Forms.mainThread = null;
         Mux.Forms.Init();
         var palette = new ColorPaletteViewModel(ScriptableObject.CreateInstance<BindableResources>());
         var well = palette.ColorCollection.OfType<AddColorWellViewModel>().Single();
