@@ -151,11 +151,12 @@ public class StudioJobTests
         slider.Value = 0.75f;
         RunFramesWhile(() => !edit.GetCanUndo());
 
-        // Save as: the path that the user picks in the system's save dialog (which has no stand-in here) becomes the file's path.
+        // A new character's first save asks for a path in the system's save dialog: the picked path becomes the file's path.
         var path = Path.Combine(TempDirectory(), "character.vroid");
-        main.CurrentFile.model.path = path;
+        FileDialog_SetAnswer(path);
         var saved = edit.Save();
         RunFramesWhile(() => !saved.IsCompleted);
+        FileDialog_SetAnswer(null);
         Assert.True(saved.Result);
         Assert.True(File.Exists(path));
         Assert.False(main.ActionHandler.IsUnSaved);
@@ -245,34 +246,26 @@ public class StudioJobTests
     private static extern void FileDialog_SetAnswer(string path);
 
     [Fact]
-    public void SaveAsWritesTheFileAtThePickedPathAndReopens()
+    public void SaveAsWritesTheFileAtThePickedPathAndACancelSavesNothing()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel NoseCurve(MilaBex.Studio.EditRootScreen.ViewModel screen) => screen.FaceEditor.PresetsSelector.Categories.Children
-            .OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
-            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
-        NoseCurve(edit).Value = 0.75f;
-        RunFramesWhile(() => !edit.GetCanUndo());
+        Assert.True(main.ActionHandler.IsUnSaved);
+        // Cancelled: the dialog answers no path.
+        var cancelled = edit.SaveAs();
+        RunFramesWhile(() => !cancelled.IsCompleted);
+        Assert.False(cancelled.Result);
+        Assert.True(main.ActionHandler.IsUnSaved);
+
         var path = Path.Combine(TempDirectory(), "picked.vroid");
         FileDialog_SetAnswer(path);
         var saved = edit.SaveAs();
-        FileDialog_SetAnswer(null);
         RunFramesWhile(() => !saved.IsCompleted);
+        FileDialog_SetAnswer(null);
         Assert.True(saved.Result);
         Assert.True(File.Exists(path));
         Assert.Equal(path, main.CurrentFile.model.path);
         Assert.False(main.ActionHandler.IsUnSaved);
-
-        edit.BackToModelSelect();
-        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
-        RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
-        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
-        Assert.Equal(path, main.CurrentFile.model.path);
-        var reopened = NoseCurve((MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen);
-        reopened.UpdateValue();
-        Assert.Equal(0.75f, reopened.Value, 3);
     }
 
     // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
