@@ -7,6 +7,9 @@ using UnityEngine.StandIn;
 using Xunit;
 using StartScreenViewModel = MilaBex.Studio.StartScreen.ViewModel;
 
+// Every test drives the one engine stand-in (its frame loop, scene and caches are process-wide): one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>The studio's start as examples/Studio runs it (examples/Host): the load hooks, the scene's AvatarEditor, frames.</summary>
 [Collection("ModelGraph")]
 public class StudioStartTests
