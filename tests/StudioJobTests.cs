@@ -356,4 +356,12 @@ public class StudioJobTests
         finally { Application.logMessageReceived -= log; }
         Assert.True(thrown.Count == 0, string.Join("\n", thrown));
     }
+
+    [Fact]
+    public void ClothingEditorPresetEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudio());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor;
+        ChoosePreset(edit, edit.ClothingEditor.PresetsSelector, "TransferableGroupType.N00.Level1.Socks");
+    }
 }

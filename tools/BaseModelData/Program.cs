@@ -1,5 +1,5 @@
-// Writes the placeholder base model N00 (blank art), its default groups, one more hair preset and one
-// accessory item into an asset storage folder, once, through the data generator's own writers.
+// Writes the placeholder base model N00 (blank art), its default groups, one more hair preset, one
+// accessory item and one clothing item into an asset storage folder, once, through the data generator's own writers.
 // Usage: BaseModelData <storage folder>
 using System;
 using System.Collections.Generic;
@@ -288,6 +288,9 @@ static class Program
             // One accessory item: cat ears on the animal-ear preset.
             LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, Generators.catEarTransferableGroupDef, "Accessory/N00/AnimalEar",
                 new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
+            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file).
+            LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255), 8))) },
+                Generators.socksTransferableGroupDef, "Clothing/Socks/N00", new LayeredClothingInputDataConvertArgs("@@@PLACEHOLDER_SOCKS@@@", Generators.socksTransferableGroupDef)),
         };
         foreach (var action in actions) action.Iterate(context, batch);
         // A literal action reports a failed item only to its report receiver, so the result is checked here.
