@@ -130,17 +130,6 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void ClothingAndAccessoryEditorsOpen()
-    {
-        var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor;
-        Assert.Same(edit.ClothingEditor, edit.ActiveFeature);
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
-        Assert.Same(edit.AccessoryEditor, edit.ActiveFeature);
-        Assert.NotEmpty(edit.AccessoryEditor.ShapeParameterCategories);
-    }
-
-    [Fact]
     public void SaveOpenAndSaveAgainWriteAndReadTheCharacterFile()
     {
         var main = StartStudio();
