@@ -120,6 +120,11 @@ public class StudioJobTests
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairDesignEditorScreen.ViewModel));
         var design = (MilaBex.Studio.HairDesignEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
         Assert.Same(design.DesignEditor, edit.HairEditor.DesignEditor);
+        // Adding a brush hair group to the new character's hair item (once the model shows) is undone by the edit screen's undo.
+        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, design.DesignEditor.AddBrushGuide);
+        // A procedural hair group, whose strands the bone editor groups below.
+        design.DesignEditor.AddProceduralGuide();
         design.Exit();
         RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit && main.DialogProviderViewModel.Dialog == null);
         // Leaving asks whether to keep the hair as a custom item: quit without saving.
@@ -127,6 +132,14 @@ public class StudioJobTests
         RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
         edit.MoveToHairBoneEditor(edit.HairEditor.MultiCustomItemSavingModelNonBaseHair);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairBoneEditorScreen.ViewModel));
+        // A bone group made from a picked strand is undone by the edit screen's undo, which leaves the hair group's strands ungrouped.
+        var bones = ((MilaBex.Studio.HairBoneEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen).BoneEditor;
+        bones.UngroupedHairGroups.Single().Children.OfType<MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairStrandNodeViewModel>().First().ToggleHairStrandSelected();
+        bones.CreateHairBoneGroup();
+        RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
+        edit.Undo();
+        RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
+        Assert.Equal(6, bones.UngroupedHairGroups.Single().Children.Count);
     }
 
     [Fact]

@@ -1,7 +1,7 @@
 namespace CyveZo.Editing
 {
     /// <summary>
-    /// Which part of a transferable an update touched. NoContent matches any type (see Match).
+    /// Which part of a transferable an update touched. Anything matches any type (see Match).
     /// </summary>
     public enum TransferableContentType
     {
