@@ -1,4 +1,4 @@
-// Writes the placeholder base model N00 (blank art), its default groups (a hair item without hair groups among them), one more hair preset, one
+// Writes the placeholder base model N00 (blank art), its default groups, a hair item without hair groups, one more hair preset, one
 // accessory item and one clothing item into an asset storage folder, once, through the data generator's own writers.
 // Usage: BaseModelData <storage folder>
 using System;
@@ -285,8 +285,8 @@ static class Program
                 new SkinInputDataConvertArgs(Generators.skinFaceTransferableGroupDef.TransferableGroupType, Generators.skinFaceDefinition)),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinBodyTransferableGroupDef, "Skin/Body/N00",
                 new SkinInputDataConvertArgs(Generators.skinBodyTransferableGroupDef.TransferableGroupType, Generators.skinBodyDefinition)),
-            // A default hair item of no hair groups yet, which the hair design editor starts from.
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new MultipleBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null)) }, Generators.allHairTransferableGroupDef, "Hair/N00/AllHair",
+            // A hair item of no hair groups yet, which the first base look (Preset_F) wears and the hair design editor starts from.
+            LiteralAction.Create(new (string, IInputData)[] { ("Preset_F", new MultipleBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null)) }, Generators.allHairTransferableGroupDef, "Hair/N00/AllHair",
                 new HairInputDataConvertArgs(Generators.allHairTransferableGroupDef.TransferableGroupType, null)),
             // One accessory item: cat ears on the animal-ear preset.
             LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, Generators.catEarTransferableGroupDef, "Accessory/N00/AnimalEar",
