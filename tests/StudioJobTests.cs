@@ -110,7 +110,7 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void HairDesignAndBoneEditorScreensOpenFromTheEditScreen()
+    public void HairDesignAndBoneEditorActionsEnterHistoryAndUndo()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
@@ -134,12 +134,13 @@ public class StudioJobTests
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairBoneEditorScreen.ViewModel));
         // A bone group made from a picked strand is undone by the edit screen's undo, which leaves the hair group's strands ungrouped.
         var bones = ((MilaBex.Studio.HairBoneEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen).BoneEditor;
-        bones.UngroupedHairGroups.Single().Children.OfType<MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairStrandNodeViewModel>().First().ToggleHairStrandSelected();
+        var strands = bones.UngroupedHairGroups.Single().Children.OfType<MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairStrandNodeViewModel>().ToArray();
+        strands.First().ToggleHairStrandSelected();
         bones.CreateHairBoneGroup();
         RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
         edit.Undo();
         RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
-        Assert.Equal(6, bones.UngroupedHairGroups.Single().Children.Count);
+        Assert.Equal(strands.Length, bones.UngroupedHairGroups.Single().Children.Count);
     }
 
     [Fact]
