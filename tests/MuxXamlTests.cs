@@ -6,14 +6,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>A XAML view of Mux markup, loaded with its view model and attached to engine objects.</summary>
-[Collection("ModelGraph")]
 public class MuxXamlTests
 {
     [Fact]
     public void BoundValueArrivesAndRaisedClickReachesViewModel()
     {
-        // No host has set a main thread here (an earlier start in this process may have): Forms runs work in place.
-        Mux.Forms.mainThread = null;
+        Mux.Forms.mainThread = null; // no host here: the views' work runs in place, on this thread
         Mux.Forms.Init();
         var viewModel = new ProbeViewModel { Title = "Hello" };
         var view = new ProbeView { BindingContext = viewModel };

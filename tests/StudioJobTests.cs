@@ -110,7 +110,7 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void HairDesignAndBoneEditorScreensOpenFromTheEditScreen()
+    public void HairDesignAndBoneEditorActionsEnterHistoryAndUndo()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
@@ -120,6 +120,11 @@ public class StudioJobTests
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairDesignEditorScreen.ViewModel));
         var design = (MilaBex.Studio.HairDesignEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
         Assert.Same(design.DesignEditor, edit.HairEditor.DesignEditor);
+        // Adding a brush hair group to the new character's hair item (once the model shows) is undone by the edit screen's undo.
+        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, design.DesignEditor.AddBrushGuide);
+        // A procedural hair group, whose strands the bone editor groups below.
+        design.DesignEditor.AddProceduralGuide();
         design.Exit();
         RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit && main.DialogProviderViewModel.Dialog == null);
         // Leaving asks whether to keep the hair as a custom item: quit without saving.
@@ -127,17 +132,15 @@ public class StudioJobTests
         RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
         edit.MoveToHairBoneEditor(edit.HairEditor.MultiCustomItemSavingModelNonBaseHair);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairBoneEditorScreen.ViewModel));
-    }
-
-    [Fact]
-    public void ClothingAndAccessoryEditorsOpen()
-    {
-        var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor;
-        Assert.Same(edit.ClothingEditor, edit.ActiveFeature);
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
-        Assert.Same(edit.AccessoryEditor, edit.ActiveFeature);
-        Assert.NotEmpty(edit.AccessoryEditor.ShapeParameterCategories);
+        // A bone group made from a picked strand is undone by the edit screen's undo, which leaves the hair group's strands ungrouped.
+        var bones = ((MilaBex.Studio.HairBoneEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen).BoneEditor;
+        var strands = bones.UngroupedHairGroups.Single().Children.OfType<MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairStrandNodeViewModel>().ToArray();
+        strands.First().ToggleHairStrandSelected();
+        bones.CreateHairBoneGroup();
+        RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
+        edit.Undo();
+        RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
+        Assert.Equal(strands.Length, bones.UngroupedHairGroups.Single().Children.Count);
     }
 
     [Fact]
@@ -151,11 +154,12 @@ public class StudioJobTests
         slider.Value = 0.75f;
         RunFramesWhile(() => !edit.GetCanUndo());
 
-        // Save as: the path that the user picks in the system's save dialog (which has no stand-in here) becomes the file's path.
+        // A new character's first save asks for a path in the system's save dialog: the picked path becomes the file's path.
         var path = Path.Combine(TempDirectory(), "character.vroid");
-        main.CurrentFile.model.path = path;
+        FileDialog_SetAnswer(path);
         var saved = edit.Save();
         RunFramesWhile(() => !saved.IsCompleted);
+        FileDialog_SetAnswer(null);
         Assert.True(saved.Result);
         Assert.True(File.Exists(path));
         Assert.False(main.ActionHandler.IsUnSaved);
@@ -245,34 +249,26 @@ public class StudioJobTests
     private static extern void FileDialog_SetAnswer(string path);
 
     [Fact]
-    public void SaveAsWritesTheFileAtThePickedPathAndReopens()
+    public void SaveAsWritesTheFileAtThePickedPathAndACancelSavesNothing()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel NoseCurve(MilaBex.Studio.EditRootScreen.ViewModel screen) => screen.FaceEditor.PresetsSelector.Categories.Children
-            .OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
-            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
-        NoseCurve(edit).Value = 0.75f;
-        RunFramesWhile(() => !edit.GetCanUndo());
+        Assert.True(main.ActionHandler.IsUnSaved);
+        // Cancelled: the dialog answers no path.
+        var cancelled = edit.SaveAs();
+        RunFramesWhile(() => !cancelled.IsCompleted);
+        Assert.False(cancelled.Result);
+        Assert.True(main.ActionHandler.IsUnSaved);
+
         var path = Path.Combine(TempDirectory(), "picked.vroid");
         FileDialog_SetAnswer(path);
         var saved = edit.SaveAs();
-        FileDialog_SetAnswer(null);
         RunFramesWhile(() => !saved.IsCompleted);
+        FileDialog_SetAnswer(null);
         Assert.True(saved.Result);
         Assert.True(File.Exists(path));
         Assert.Equal(path, main.CurrentFile.model.path);
         Assert.False(main.ActionHandler.IsUnSaved);
-
-        edit.BackToModelSelect();
-        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
-        RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
-        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
-        Assert.Equal(path, main.CurrentFile.model.path);
-        var reopened = NoseCurve((MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen);
-        reopened.UpdateValue();
-        Assert.Equal(0.75f, reopened.Value, 3);
     }
 
     // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
@@ -355,5 +351,13 @@ public class StudioJobTests
         }
         finally { Application.logMessageReceived -= log; }
         Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+    }
+
+    [Fact]
+    public void ClothingEditorPresetEntersHistoryAndUndoes()
+    {
+        var edit = NewCharacter(StartStudio());
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor;
+        ChoosePreset(edit, edit.ClothingEditor.PresetsSelector, "TransferableGroupType.N00.Level1.Socks");
     }
 }

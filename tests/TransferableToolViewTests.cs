@@ -5,7 +5,6 @@ using MilaBex.UI;
 using UnityEngine;
 using Xunit;
 
-[Collection("ModelGraph")]
 public class TransferableToolViewTests
 {
     [Fact]

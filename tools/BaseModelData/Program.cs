@@ -1,5 +1,5 @@
-// Writes the placeholder base model N00 (blank art), its default groups, one more hair preset and one
-// accessory item into an asset storage folder, once, through the data generator's own writers.
+// Writes the placeholder base model N00 (blank art), its default groups, a hair item without hair groups, one more hair preset, one
+// accessory item and one clothing item into an asset storage folder, once, through the data generator's own writers.
 // Usage: BaseModelData <storage folder>
 using System;
 using System.Collections.Generic;
@@ -285,9 +285,15 @@ static class Program
                 new SkinInputDataConvertArgs(Generators.skinFaceTransferableGroupDef.TransferableGroupType, Generators.skinFaceDefinition)),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinBodyTransferableGroupDef, "Skin/Body/N00",
                 new SkinInputDataConvertArgs(Generators.skinBodyTransferableGroupDef.TransferableGroupType, Generators.skinBodyDefinition)),
+            // A hair item of no hair groups yet, which the first base look (Preset_F) wears and the hair design editor starts from.
+            LiteralAction.Create(new (string, IInputData)[] { ("Preset_F", new MultipleBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null)) }, Generators.allHairTransferableGroupDef, "Hair/N00/AllHair",
+                new HairInputDataConvertArgs(Generators.allHairTransferableGroupDef.TransferableGroupType, null)),
             // One accessory item: cat ears on the animal-ear preset.
             LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, Generators.catEarTransferableGroupDef, "Accessory/N00/AnimalEar",
                 new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
+            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file).
+            LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255), 8))) },
+                Generators.socksTransferableGroupDef, "Clothing/Socks/N00", new LayeredClothingInputDataConvertArgs("@@@PLACEHOLDER_SOCKS@@@", Generators.socksTransferableGroupDef)),
         };
         foreach (var action in actions) action.Iterate(context, batch);
         // A literal action reports a failed item only to its report receiver, so the result is checked here.
