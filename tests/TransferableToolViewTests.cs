@@ -1,7 +1,6 @@
 using System.Linq;
 using MilaBex.Tools.Transferable.View;
 using MilaBex.Tools.Transferable.ViewModel;
-using MilaBex.UI;
 using UnityEngine;
 using Xunit;
 
