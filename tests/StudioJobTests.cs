@@ -249,7 +249,7 @@ public class StudioJobTests
     private static extern void FileDialog_SetAnswer(string path);
 
     [Fact]
-    public void SaveAsWritesTheFileAtThePickedPathAndACancelSavesNothing()
+    public void SaveAsWritesThePickedPathACancelSavesNothingAndOpenReadsIt()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
@@ -269,6 +269,15 @@ public class StudioJobTests
         Assert.True(File.Exists(path));
         Assert.Equal(path, main.CurrentFile.model.path);
         Assert.False(main.ActionHandler.IsUnSaved);
+
+        // The start screen's open button reads the file that the open dialog picks.
+        edit.BackToModelSelect();
+        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        FileDialog_SetAnswer(path);
+        start.Open();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
+        FileDialog_SetAnswer(null);
+        Assert.Equal(path, main.CurrentFile.model.path);
     }
 
     // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
