@@ -7,27 +7,17 @@ using MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Frames;
 
 /// <summary>The studio's jobs, run from the start screen through the view models as its start joins them.</summary>
 [Collection("ModelGraph")]
 public class StudioJobTests
 {
-    private static void RunFramesWhile(Func<bool> condition)
-    {
-        var deadline = DateTime.UtcNow.AddMinutes(1);
-        while (condition() && DateTime.UtcNow < deadline)
-        {
-            Engine.RunFrame(0.016f);
-            System.Threading.Thread.Sleep(1);
-        }
-        Assert.False(condition());
-    }
-
-    // The studio as examples/Studio starts it (examples/Host): its AvatarEditor's Awake builds the main view model.
-    // Each start stands for a new process, whose run-in-background state starts uninitialized.
     // This run's own player folders (persistent data, custom items, logs), so no earlier run's files are read.
     private static readonly string s_dataRoot = TempDirectory();
 
+    // The studio as examples/Studio starts it (examples/Host): its AvatarEditor's Awake builds the main view model.
+    // Each start stands for a new process, whose run-in-background state starts uninitialized.
     internal static MainViewModel StartStudio()
     {
         Engine.Reset();
@@ -35,8 +25,6 @@ public class StudioJobTests
         typeof(MilaBex.UI.Util.RunInBackgroundUtil).GetField("s_synchronizationContext", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         return StudioHost.Start();
     }
-
-    private static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "StudioJobTests", Path.GetRandomFileName())).FullName;
 
     private static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
     {

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using MilaBex.Studio.StartScreen.View;
@@ -17,8 +16,6 @@ public class StudioStartTests
     [Fact]
     public void StartShowsTheStartScreenWithItsModelListAndCreateNewButton()
     {
-        var dataRoot = Application.dataRoot;
-        Application.dataRoot = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "StudioStartTests", Path.GetRandomFileName())).FullName;
         try
         {
             var main = StudioJobTests.StartStudio();
@@ -41,7 +38,6 @@ public class StudioStartTests
         {
             Engine.Reset();
             Application.streamingAssetsPath = null;
-            Application.dataRoot = dataRoot;
         }
     }
 }

@@ -8,6 +8,7 @@ using MilaBex.Tools.Transferable.ViewModel;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Frames;
 
 /// <summary>The tool's panel jobs, run through the panels' view models as its start builds them.</summary>
 [Collection("ModelGraph")]
@@ -19,19 +20,6 @@ public class TransferableToolJobTests
         Engine.Reset();
         return ToolHost.Start();
     }
-
-    private static void RunFramesWhile(Func<bool> condition)
-    {
-        var deadline = DateTime.UtcNow.AddMinutes(1);
-        while (condition() && DateTime.UtcNow < deadline)
-        {
-            Engine.RunFrame(0.016f);
-            System.Threading.Thread.Sleep(1);
-        }
-        Assert.False(condition());
-    }
-
-    private static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "TransferableToolJobTests", Path.GetRandomFileName())).FullName;
 
     // A source folder holding one cheek overlay PNG and an empty key table.
     private static string OneOverlaySource()
