@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using VRoidStudio.Application;
+using MaterialKey = CyveZo.Common.VRoidFileModelData.Beta.BetaAdamMaterialPrototypeInfo.MaterialKey;
 // ReSharper disable InconsistentNaming
 
 namespace VRoidStudio.BaseAvatars.Adam

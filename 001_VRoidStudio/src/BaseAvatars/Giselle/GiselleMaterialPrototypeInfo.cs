@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using VRoidStudio.Application;
+using MaterialKey = CyveZo.Common.VRoidFileModelData.Beta.BetaGiselleMaterialPrototypeInfo.MaterialKey;
 
 namespace VRoidStudio.BaseAvatars.Giselle
 {
