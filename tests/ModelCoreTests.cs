@@ -25,7 +25,7 @@ using PixelType = CyveZo.Draw.BitmapFormat.RGBA8.PixelType;
 
 public class ModelCoreTests : IDisposable
 {
-    private readonly string directory = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
+    private readonly string directory = Frames.TempDirectory();
     private readonly GeneratorAssetStorage storage;
     private readonly Context context;
 
@@ -33,7 +33,6 @@ public class ModelCoreTests : IDisposable
     // pose set and global resources, and a shared recipe with no part groups.
     public ModelCoreTests()
     {
-        Directory.CreateDirectory(directory);
         File.WriteAllBytes(Path.Combine(directory, "vroid_asset_catalog.json"), new CyveZo.AssetStorage.EditableAssetCatalog().ToJsonUTF8Bytes(true));
         File.WriteAllBytes(Path.Combine(directory, "vroid_bundle_catalog.json"), new CyveZo.AssetStorage.EditableBundleCatalog().ToJsonUTF8Bytes(true));
         storage = GeneratorAssetStorageUtil.Open(directory);

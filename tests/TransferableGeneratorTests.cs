@@ -27,8 +27,7 @@ public class TransferableGeneratorTests
     [Fact]
     public void OverlayGeneratorWritesTransferableIntoGeneratorStorageAndReadsItBack()
     {
-        var directory = Path.Combine(Path.GetTempPath(), "gen-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(directory);
+        var directory = Frames.TempDirectory();
         try
         {
             File.WriteAllBytes(Path.Combine(directory, "vroid_asset_catalog.json"), new EditableAssetCatalog().ToJsonUTF8Bytes(true));

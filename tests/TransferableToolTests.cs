@@ -18,7 +18,7 @@ public class TransferableToolTests
     [Fact]
     public void BetaSetupMigratesToTheN00Layout()
     {
-        var root = Path.Combine(Path.GetTempPath(), "TransferableToolTests", Path.GetRandomFileName());
+        var root = Frames.TempDirectory();
         var source = Path.Combine(root, "beta");
         var destination = Path.Combine(root, "v1");
         void Write(string relativePath, string text = "x")
