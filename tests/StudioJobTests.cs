@@ -5,6 +5,7 @@ using MilaBex.Studio;
 using MilaBex.Studio.ModelPresetsSelector;
 using MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 using static Frames;
@@ -302,23 +303,28 @@ public class StudioJobTests
         Assert.Empty(accessories.Instances);
     }
 
-    [Fact]
-    public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
+    // The texture editor opened from the face editor, where a new character starts, and the view that the screen
+    // selector picks for it, loaded with its panels.
+    private static (MilaBex.Studio.EditRootScreen.ViewModel, MilaBex.Studio.TextureEditorScreen.ViewModel, Mux.Markup.RectTransform, GameObject) OpenTextureEditor()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
         RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-        // Opened from the face editor, where a new character starts.
         edit.MoveToTextureEditorScreen(false);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
         var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
-
-        // The view that the screen selector picks for it loads with its panels.
         var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
         view.BindingContext = screen;
         var screenObject = new GameObject("Screen");
         view.AddTo(screenObject);
         Engine.RunFrame(0.016f);
+        return (edit, screen, view, screenObject);
+    }
+
+    [Fact]
+    public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
+    {
+        var (edit, screen, view, screenObject) = OpenTextureEditor();
         Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
@@ -329,6 +335,56 @@ public class StudioJobTests
         var texture = All(screen.TextureEditor.ActiveSubCategory.Sections).OfType<MilaBex.Studio.TextureEditor.Texture.ViewModel.TextureViewModel>().First();
         EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
     }
+
+    [Fact]
+    public void TextureEditorCanvasStrokePaintsTheLayerTheEraserClearsItAndUndoGivesItBack()
+    {
+        var (edit, screen, view, screenObject) = OpenTextureEditor();
+        Engine.Run(20, 0.016f);
+        var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
+        var context = edit.CurrentFile.Engine.Context;
+        byte[] Pixels() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetRasterLayerContentQuery(screen.TextureEditor.SelectedLayer.Path)).rgbaBytes;
+        // A short mouse stroke through the canvas's centre (the bitmap's), as the event system sends it to the canvas.
+        void Stroke()
+        {
+            var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
+            Vector2 At(float x) => RectTransformUtility.WorldToScreenPoint(null, canvas.transform.TransformPoint(new Vector3(x, 0f)));
+            data.position = At(-0.2f);
+            ExecuteEvents.Execute(canvas.gameObject, data, ExecuteEvents.pointerDownHandler);
+            for (var x = -1; x <= 2; x++)
+            {
+                data.position = At(x * 0.1f);
+                ExecuteEvents.Execute(canvas.gameObject, data, ExecuteEvents.dragHandler);
+            }
+            ExecuteEvents.Execute(canvas.gameObject, data, ExecuteEvents.pointerUpHandler);
+            Engine.RunFrame(0.016f);
+        }
+        var size = context.DrawContext.Target.bitmapSize;
+        var before = Pixels();
+        int[] Changed(byte[] from, byte[] to) => Enumerable.Range(0, from.Length / 4).Where(i => !from.Skip(i * 4).Take(4).SequenceEqual(to.Skip(i * 4).Take(4))).ToArray();
+
+        // The first shipped brush (a stroke's points at most 2 pixels from the centre, each stamp 10 pixels from its point)
+        // changes the pixels under the stroke and none elsewhere.
+        Stroke();
+        var painted = Pixels();
+        var changed = Changed(before, painted);
+        Assert.Contains(size.y / 2 * size.x + size.x / 2, changed);
+        Assert.All(changed, i => Assert.True(Math.Abs(i % size.x - size.x / 2) <= 12 && Math.Abs(i / size.x - size.y / 2) <= 12));
+
+        // The eraser, picked with the view's tool button, clears them; undo gives the stroke back.
+        var eraser = Nodes(view).OfType<MilaBex.UI.Component.ToolButton>().Single(b => Equals(b.Tool, MilaBex.Studio.TextureEditor.Tool.Eraser));
+        eraser.OfType<Mux.Markup.Button>().Single().Body.onClick.Invoke();
+        Stroke();
+        var erased = Pixels();
+        Assert.Equal(changed, Changed(before, erased));
+        Assert.All(changed, i => Assert.Equal(0, erased[i * 4 + 3]));
+        edit.Undo();
+        RunFramesWhile(() => !Pixels().SequenceEqual(painted));
+    }
+
+    // A markup tree's nodes, children after their parent.
+    private static System.Collections.Generic.IEnumerable<object> Nodes(object node) =>
+        new[] { node }.Concat((node as System.Collections.IEnumerable)?.Cast<object>().SelectMany(Nodes) ?? Enumerable.Empty<object>());
 
     [Fact]
     public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace UnityTablet {
     public sealed partial class UnityTabletPlugin {
         /// <summary>
-        /// The pen pressure read in this frame's Update, from 0 (no contact) to 1.
+        /// The pen pressure read in this frame's Update, from 0 (no contact) to 1; 1 while no pen is in use (a mouse).
         /// </summary>
         public float CurrentPressure { get; private set; }
 

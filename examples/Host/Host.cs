@@ -2,6 +2,7 @@
 // Unity build holds, read from the shipped data in StreamingAssets/, and the scene objects both programs have.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using CyveZo.Common.ScriptableObjects;
 using MilaBex.UI;
@@ -61,12 +62,20 @@ static class Host
             resources = Engine.AsAsset(ScriptableObject.CreateInstance<BindableResources>());
             Set(resources, "_cyveZoShaderLibrary", Engine.AsAsset(LoadShaderLibrary()));
             foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
-                if (field.FieldType == typeof(Texture2D)) field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
+                if (field.FieldType == typeof(Texture2D)) field.SetValue(resources, Placeholder(field.Name.EndsWith("BrushTexture")));
                 else if (field.FieldType == typeof(Material)) field.SetValue(resources, new Material(Shader.Find("UI/Default")));
         }
         UnityEngine.Resources.Register("BindableResources", resources);
         RegisterPluginMaterials();
         return resources;
+    }
+
+    // Missing art is blank; a brush's shape is what paints, so the brush shapes are opaque.
+    static Texture2D Placeholder(bool opaque)
+    {
+        var texture = new Texture2D(8, 8, TextureFormat.RGBA32, false);
+        if (opaque) texture.SetPixels(Enumerable.Repeat(Color.white, 64).ToArray());
+        return texture;
     }
 
     // The scene's avatar camera and the template camera under it.
