@@ -3,6 +3,5 @@ namespace Mux.Markup
 {
     public interface IReloadable
     {
-        void Reload();
     }
 }

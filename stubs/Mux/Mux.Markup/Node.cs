@@ -153,8 +153,6 @@ namespace Mux.Markup
         public static readonly BindableProperty EnabledProperty = CreateBindableBodyProperty<bool>(
             nameof(Enabled), typeof(Behaviour<T>), (body, value) => body.enabled = value, true);
 
-        public static readonly BindableProperty enabledProperty = EnabledProperty;
-
         public bool Enabled
         {
             get => (bool)GetValue(EnabledProperty);

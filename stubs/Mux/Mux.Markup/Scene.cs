@@ -8,11 +8,8 @@ namespace Mux.Markup
     {
         public static readonly BindableProperty CullingMaskProperty = CreateBindableBodyProperty<int>(
             nameof(CullingMask), typeof(Camera), (body, value) => body.cullingMask = value, -1);
-        public static readonly BindableProperty TargetTextureProperty = CreateBindableBodyProperty<RenderTexture>(
-            nameof(TargetTexture), typeof(Camera), (body, value) => body.targetTexture = value);
 
         public int CullingMask { get => (int)GetValue(CullingMaskProperty); set => SetValue(CullingMaskProperty, value); }
-        public RenderTexture TargetTexture { get => (RenderTexture)GetValue(TargetTextureProperty); set => SetValue(TargetTextureProperty, value); }
     }
 
     public class MeshFilter : Component<UnityEngine.MeshFilter>
@@ -27,11 +24,8 @@ namespace Mux.Markup
     {
         public static readonly BindableProperty MaterialProperty = CreateBindableBodyProperty<Material>(
             nameof(Material), typeof(MeshRenderer), (body, value) => body.sharedMaterial = value);
-        public static readonly BindableProperty EnabledProperty = CreateBindableBodyProperty<bool>(
-            nameof(Enabled), typeof(MeshRenderer), (body, value) => body.enabled = value, true);
 
         public Material Material { get => (Material)GetValue(MaterialProperty); set => SetValue(MaterialProperty, value); }
-        public bool Enabled { get => (bool)GetValue(EnabledProperty); set => SetValue(EnabledProperty, value); }
     }
 
     public class MeshCollider : Component<UnityEngine.MeshCollider>

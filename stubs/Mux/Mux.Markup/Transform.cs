@@ -301,7 +301,6 @@ namespace Mux.Markup
 
         public float InsetMin { get => (float)GetValue(InsetMinProperty); set => SetValue(InsetMinProperty, value); }
         public float InsetMax { get => (float)GetValue(InsetMaxProperty); set => SetValue(InsetMaxProperty, value); }
-        public float MarginMin { get => InsetMin; set => InsetMin = value; }
         public float MarginMax { get => InsetMax; set => InsetMax = value; }
         public float OffsetMin { get => InsetMin; set => InsetMin = value; }
         public float OffsetMax { get => -InsetMax; set => InsetMax = -value; }

@@ -234,11 +234,7 @@ namespace Mux.Markup
         public static readonly BindableProperty DirectionProperty = CreateBindableBodyProperty<UnityEngine.UI.Scrollbar.Direction>(
             nameof(Direction), typeof(Scrollbar), (body, value) => body.direction = value);
 
-        public static readonly BindableProperty HandleRectProperty = CreateBindableBodyProperty<UnityEngine.RectTransform>(
-            nameof(HandleRect), typeof(Scrollbar), (body, value) => body.handleRect = value);
-
         public UnityEngine.UI.Scrollbar.Direction Direction { get => (UnityEngine.UI.Scrollbar.Direction)GetValue(DirectionProperty); set => SetValue(DirectionProperty, value); }
-        public UnityEngine.RectTransform HandleRect { get => (UnityEngine.RectTransform)GetValue(HandleRectProperty); set => SetValue(HandleRectProperty, value); }
     }
 
     public class ScrollRect : Behaviour<UnityEngine.UI.ScrollRect>
@@ -246,19 +242,7 @@ namespace Mux.Markup
         public static readonly BindableProperty ContentProperty = CreateBindableBodyProperty<UnityEngine.RectTransform>(
             nameof(Content), typeof(ScrollRect), (body, value) => body.content = value);
 
-        public static readonly BindableProperty ViewportProperty = CreateBindableBodyProperty<UnityEngine.RectTransform>(
-            nameof(Viewport), typeof(ScrollRect), (body, value) => body.viewport = value);
-
-        public static readonly BindableProperty HorizontalProperty = CreateBindableBodyProperty<bool>(
-            nameof(Horizontal), typeof(ScrollRect), (body, value) => body.horizontal = value, true);
-
-        public static readonly BindableProperty VerticalProperty = CreateBindableBodyProperty<bool>(
-            nameof(Vertical), typeof(ScrollRect), (body, value) => body.vertical = value, true);
-
         public UnityEngine.RectTransform Content { get => (UnityEngine.RectTransform)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
-        public UnityEngine.RectTransform Viewport { get => (UnityEngine.RectTransform)GetValue(ViewportProperty); set => SetValue(ViewportProperty, value); }
-        public bool Horizontal { get => (bool)GetValue(HorizontalProperty); set => SetValue(HorizontalProperty, value); }
-        public bool Vertical { get => (bool)GetValue(VerticalProperty); set => SetValue(VerticalProperty, value); }
     }
 
     /// <summary>One option of a Dropdown, made from the Dropdown's item template.</summary>
@@ -454,15 +438,6 @@ namespace Mux.Markup
 
     public class GridLayoutGroup : LayoutGroup<UnityEngine.UI.GridLayoutGroup>
     {
-        public static readonly BindableProperty CellSizeProperty = CreateBindableBodyProperty<Vector2>(
-            nameof(CellSize), typeof(GridLayoutGroup), (body, value) => body.cellSize = value, new Vector2(100, 100));
-        public static readonly BindableProperty SpacingProperty = CreateBindableBodyProperty<Vector2>(
-            nameof(Spacing), typeof(GridLayoutGroup), (body, value) => body.spacing = value);
-
-        [TypeConverter(typeof(Vector2TypeConverter))]
-        public Vector2 CellSize { get => (Vector2)GetValue(CellSizeProperty); set => SetValue(CellSizeProperty, value); }
-        [TypeConverter(typeof(Vector2TypeConverter))]
-        public Vector2 Spacing { get => (Vector2)GetValue(SpacingProperty); set => SetValue(SpacingProperty, value); }
     }
 
     public class LayoutElement : Behaviour<UnityEngine.UI.LayoutElement>
@@ -504,12 +479,8 @@ namespace Mux.Markup
 
     public class AspectRatioFitter : Behaviour<UnityEngine.UI.AspectRatioFitter>
     {
-        public static readonly BindableProperty AspectModeProperty = CreateBindableBodyProperty<UnityEngine.UI.AspectRatioFitter.AspectMode>(
-            nameof(AspectMode), typeof(AspectRatioFitter), (body, value) => body.aspectMode = value);
         public static readonly BindableProperty AspectRatioProperty = CreateBindableBodyProperty<float>(
             nameof(AspectRatio), typeof(AspectRatioFitter), (body, value) => body.aspectRatio = value, 1f);
-
-        public UnityEngine.UI.AspectRatioFitter.AspectMode AspectMode { get => (UnityEngine.UI.AspectRatioFitter.AspectMode)GetValue(AspectModeProperty); set => SetValue(AspectModeProperty, value); }
         public float AspectRatio { get => (float)GetValue(AspectRatioProperty); set => SetValue(AspectRatioProperty, value); }
     }
 
@@ -519,12 +490,9 @@ namespace Mux.Markup
             nameof(OverrideSorting), typeof(Canvas), (body, value) => body.overrideSorting = value);
         public static readonly BindableProperty SortingOrderProperty = CreateBindableBodyProperty<int>(
             nameof(SortingOrder), typeof(Canvas), (body, value) => body.sortingOrder = value);
-        public static readonly BindableProperty RenderModeProperty = CreateBindableBodyProperty<RenderMode>(
-            nameof(RenderMode), typeof(Canvas), (body, value) => body.renderMode = value);
 
         public bool OverrideSorting { get => (bool)GetValue(OverrideSortingProperty); set => SetValue(OverrideSortingProperty, value); }
         public int SortingOrder { get => (int)GetValue(SortingOrderProperty); set => SetValue(SortingOrderProperty, value); }
-        public RenderMode RenderMode { get => (RenderMode)GetValue(RenderModeProperty); set => SetValue(RenderModeProperty, value); }
     }
 
     public class CanvasGroup : Component<UnityEngine.CanvasGroup>
@@ -533,12 +501,9 @@ namespace Mux.Markup
             nameof(Alpha), typeof(CanvasGroup), (body, value) => body.alpha = value, 1f);
         public static readonly BindableProperty InteractableProperty = CreateBindableBodyProperty<bool>(
             nameof(Interactable), typeof(CanvasGroup), (body, value) => body.interactable = value, true);
-        public static readonly BindableProperty BlocksRaycastsProperty = CreateBindableBodyProperty<bool>(
-            nameof(BlocksRaycasts), typeof(CanvasGroup), (body, value) => body.blocksRaycasts = value, true);
 
         public float Alpha { get => (float)GetValue(AlphaProperty); set => SetValue(AlphaProperty, value); }
         public bool Interactable { get => (bool)GetValue(InteractableProperty); set => SetValue(InteractableProperty, value); }
-        public bool BlocksRaycasts { get => (bool)GetValue(BlocksRaycastsProperty); set => SetValue(BlocksRaycastsProperty, value); }
     }
 
     public class GraphicRaycaster : Behaviour<UnityEngine.UI.GraphicRaycaster> { }
@@ -547,10 +512,6 @@ namespace Mux.Markup
 
     public class Mask : Behaviour<UnityEngine.UI.Mask>
     {
-        public static readonly BindableProperty ShowMaskGraphicProperty = CreateBindableBodyProperty<bool>(
-            nameof(ShowMaskGraphic), typeof(Mask), (body, value) => body.showMaskGraphic = value, true);
-
-        public bool ShowMaskGraphic { get => (bool)GetValue(ShowMaskGraphicProperty); set => SetValue(ShowMaskGraphicProperty, value); }
     }
 
     public class Shadow : Behaviour<UnityEngine.UI.Shadow>
@@ -570,13 +531,9 @@ namespace Mux.Markup
     {
         public static readonly BindableProperty EffectColorProperty = CreateBindableBodyProperty<Color>(
             nameof(EffectColor), typeof(Outline), (body, value) => body.effectColor = value, new Color(0, 0, 0, 0.5f));
-        public static readonly BindableProperty EffectDistanceProperty = CreateBindableBodyProperty<Vector2>(
-            nameof(EffectDistance), typeof(Outline), (body, value) => body.effectDistance = value, new Vector2(1, -1));
 
         [TypeConverter(typeof(ColorTypeConverter))]
         public Color EffectColor { get => (Color)GetValue(EffectColorProperty); set => SetValue(EffectColorProperty, value); }
-        [TypeConverter(typeof(Vector2TypeConverter))]
-        public Vector2 EffectDistance { get => (Vector2)GetValue(EffectDistanceProperty); set => SetValue(EffectDistanceProperty, value); }
     }
 
     /// <summary>Reads colours written as a name (White, Transparent...) or as #RGB, #RRGGBB or #RRGGBBAA.</summary>
