@@ -23,7 +23,5 @@ namespace StandaloneWindowTitleChanger
         public enum Error { WindowNotFoundError, ExternalProcessError }
 
         public Error Cause { get; }
-
-        public StandaloneWindowTitleChangeException(Error cause, string message) : base(message) { Cause = cause; }
     }
 }
