@@ -29,9 +29,6 @@ namespace Unity.Collections
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter)]
     public sealed class WriteOnlyAttribute : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class DeallocateOnJobCompletionAttribute : Attribute { }
-
     /// <summary>The managed memory behind native containers; every copy of a container refers to one.</summary>
     internal sealed class NativeBuffer<T> where T : struct
     {
@@ -187,34 +184,8 @@ namespace Unity.Collections
             array.AsSpan().CopyTo(AsSpan());
         }
 
-        public void CopyFrom(NativeArray<T> array)
-        {
-            if (array.Length != Length) throw new ArgumentException("source and destination length must be the same");
-            array.AsSpan().CopyTo(AsSpan());
-        }
-
-        public void CopyTo(T[] array)
-        {
-            if (array.Length != Length) throw new ArgumentException("source and destination length must be the same");
-            AsSpan().CopyTo(array);
-        }
-
-        public void CopyTo(NativeArray<T> array) => array.CopyFrom(this);
-
-        public static void Copy(NativeArray<T> src, int srcIndex, NativeArray<T> dst, int dstIndex, int length) =>
-            src.AsSpan().Slice(srcIndex, length).CopyTo(dst.AsSpan().Slice(dstIndex));
-
         public static void Copy(T[] src, int srcIndex, NativeArray<T> dst, int dstIndex, int length) =>
             src.AsSpan(srcIndex, length).CopyTo(dst.AsSpan().Slice(dstIndex));
-
-        public static void Copy(NativeArray<T> src, int srcIndex, T[] dst, int dstIndex, int length) =>
-            src.AsSpan().Slice(srcIndex, length).CopyTo(dst.AsSpan(dstIndex));
-
-        public NativeArray<TU> Reinterpret<TU>() where TU : struct
-        {
-            var bytes = MemoryMarshal.AsBytes(AsSpan());
-            return new NativeArray<TU>(MemoryMarshal.Cast<byte, TU>(bytes).ToArray(), Allocator.None);
-        }
 
         public void Dispose()
         {
@@ -232,8 +203,6 @@ namespace Unity.Collections
         public bool Equals(NativeArray<T> other) => ReferenceEquals(_storage, other._storage) && _offset == other._offset && _length == other._length;
         public override bool Equals(object obj) => obj is NativeArray<T> other && Equals(other);
         public override int GetHashCode() => HashCode.Combine(_storage, _offset, _length);
-        public static bool operator ==(NativeArray<T> a, NativeArray<T> b) => a.Equals(b);
-        public static bool operator !=(NativeArray<T> a, NativeArray<T> b) => !a.Equals(b);
     }
 
     /// <summary>A growable list; copies of the struct share the same items.</summary>
@@ -249,8 +218,6 @@ namespace Unity.Collections
         }
 
         private NativeBuffer<T> Storage => _storage ?? throw new ObjectDisposedException("The NativeList has been deallocated");
-
-        public bool IsCreated => _storage != null && _storage.IsCreated;
 
         public int Length => Storage.Count;
 
@@ -288,8 +255,6 @@ namespace Unity.Collections
         {
             _storage = new NativeBuffer<T>(new T[1], 1);
         }
-
-        public bool IsCreated => _storage != null && _storage.IsCreated;
 
         public T Value
         {

@@ -16,17 +16,7 @@ namespace Unity.Jobs
 
     public struct JobHandle
     {
-        public bool IsCompleted => true;
-
         public void Complete() { }
-
-        public static void ScheduleBatchedJobs() { }
-
-        public static void CompleteAll(ref JobHandle job0, ref JobHandle job1) { }
-
-        public static JobHandle CombineDependencies(JobHandle job0, JobHandle job1) => default;
-
-        public static JobHandle CombineDependencies(JobHandle job0, JobHandle job1, JobHandle job2) => default;
 
         public static JobHandle CombineDependencies(Unity.Collections.NativeArray<JobHandle> jobs) => default;
     }
@@ -39,8 +29,6 @@ namespace Unity.Jobs
             jobData.Execute();
             return default;
         }
-
-        public static void Run<T>(this T jobData) where T : struct, IJob => jobData.Execute();
     }
 
     public static class IJobParallelForExtensions
@@ -51,11 +39,6 @@ namespace Unity.Jobs
             dependsOn.Complete();
             for (var i = 0; i < arrayLength; i++) jobData.Execute(i);
             return default;
-        }
-
-        public static void Run<T>(this T jobData, int arrayLength) where T : struct, IJobParallelFor
-        {
-            for (var i = 0; i < arrayLength; i++) jobData.Execute(i);
         }
     }
 }

@@ -143,7 +143,6 @@ namespace UnityEngine
         public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) => _ikHints[hint] = (hintPosition, _ikHints.TryGetValue(hint, out var h) ? h.weight : 0f);
         public void SetIKHintPositionWeight(AvatarIKHint hint, float value) => _ikHints[hint] = (_ikHints.TryGetValue(hint, out var h) ? h.position : default, value);
         public void SetLookAtPosition(Vector3 lookAtPosition) => this.lookAtPosition = lookAtPosition;
-        public void SetLookAtWeight(float weight) => lookAtWeight = weight;
         public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight) => lookAtWeight = weight;
     }
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
             CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ja" ? SystemLanguage.Japanese
             : CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "en" ? SystemLanguage.English : SystemLanguage.Unknown;
         public static bool isPlaying { get; internal set; } = true;
-        public static bool isEditor => false;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
 
@@ -61,7 +60,6 @@ namespace UnityEngine
         public static event Action quitting;
         internal static bool quitRequested;
         public static void Quit() => quitRequested = true;
-        public static void Quit(int exitCode) => quitRequested = true;
         internal static bool AllowQuit()
         {
             if (wantsToQuit == null) return true;

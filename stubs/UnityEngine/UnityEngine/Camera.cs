@@ -57,13 +57,6 @@ namespace UnityEngine
         /// <summary>The camera's viewport rectangle in pixels of its target.</summary>
         public Rect pixelRect => new Rect(rect.x * TargetWidth, rect.y * TargetHeight, rect.width * TargetWidth, rect.height * TargetHeight);
 
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            var v = WorldToViewportPoint(position);
-            var r = pixelRect;
-            return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
-        }
-
         public Ray ScreenPointToRay(Vector3 pos)
         {
             var r = pixelRect;

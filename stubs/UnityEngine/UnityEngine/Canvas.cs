@@ -5,12 +5,8 @@ namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
-    [System.Flags]
-    public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
-
     public interface ICanvasRaycastFilter
     {
-        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -23,17 +19,11 @@ namespace UnityEngine
         private float m_ScaleFactor = 1f;
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int targetDisplay { get; set; }
         public bool pixelPerfect { get; set; }
         public float referencePixelsPerUnit { get; set; } = 100f;
         public float scaleFactor { get => m_ScaleFactor; set => m_ScaleFactor = value > 0f ? value : m_ScaleFactor; }
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-        public int renderOrder => sortingOrder;
 
         public bool isRootCanvas
         {
@@ -42,20 +32,6 @@ namespace UnityEngine
                 for (var t = transform.parent; t != null; t = t.parent)
                     if (t.GetComponent<Canvas>() != null) return false;
                 return true;
-            }
-        }
-
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (var t = transform.parent; t != null; t = t.parent)
-                {
-                    var c = t.GetComponent<Canvas>();
-                    if (c != null) root = c;
-                }
-                return root;
             }
         }
 
@@ -81,19 +57,15 @@ namespace UnityEngine
             preWillRenderCanvases?.Invoke();
             willRenderCanvases?.Invoke();
         }
-
-        public static Material GetDefaultCanvasMaterial() => UI.Graphic.defaultGraphicMaterial;
     }
 
     [RequireComponent(typeof(RectTransform))]
     public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter
     {
-        private bool m_Interactable = true, m_BlocksRaycasts = true, m_IgnoreParentGroups;
+        private bool m_Interactable = true, m_IgnoreParentGroups;
         public float alpha { get; set; } = 1f;
         public bool interactable { get => m_Interactable; set { m_Interactable = value; Notify(); } }
-        public bool blocksRaycasts { get => m_BlocksRaycasts; set { m_BlocksRaycasts = value; Notify(); } }
         public bool ignoreParentGroups { get => m_IgnoreParentGroups; set { m_IgnoreParentGroups = value; Notify(); } }
-        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) => blocksRaycasts;
 
         private void Notify()
         {
@@ -119,34 +91,15 @@ namespace UnityEngine
         private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
         private readonly List<Material> m_Materials = new List<Material>();
         public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public bool hasMoved { get; internal set; }
-        public int absoluteDepth { get; internal set; } = -1;
         public int materialCount { get => m_Materials.Count; set { while (m_Materials.Count < value) m_Materials.Add(null); if (m_Materials.Count > value) m_Materials.RemoveRange(value, m_Materials.Count - value); } }
         public Texture texture { get; private set; }
-        public int vertexCount => m_Vertices.Count;
 
         public void SetColor(Color color) => m_Color = color;
         public Color GetColor() => m_Color;
         public void SetAlpha(float alpha) => m_Color.a = alpha;
-        public float GetAlpha() => m_Color.a;
-        public float GetInheritedAlpha()
-        {
-            float a = m_Color.a;
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                {
-                    a *= g.alpha;
-                    if (g.ignoreParentGroups) return a;
-                }
-            return a;
-        }
         public void SetMaterial(Material material, int index) { if (materialCount <= index) materialCount = index + 1; m_Materials[index] = material; }
-        public void SetMaterial(Material material, Texture texture) { SetMaterial(material, 0); SetTexture(texture); }
-        public Material GetMaterial(int index = 0) => index < m_Materials.Count ? m_Materials[index] : null;
         public void SetTexture(Texture texture) => this.texture = texture;
         public void SetVertices(List<UIVertex> vertices) { m_Vertices.Clear(); m_Vertices.AddRange(vertices); }
-        public void GetVertices(List<UIVertex> vertices) { vertices.Clear(); vertices.AddRange(m_Vertices); }
         public void Clear() { m_Vertices.Clear(); texture = null; }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
         /// so a blit through a material copies the source pixels unchanged. A null dest is the screen, which keeps nothing.</summary>
         public static void Blit(Texture source, RenderTexture dest) => Blit(source, dest, Vector2.one, Vector2.zero);
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) => Blit(source, dest, Vector2.one, Vector2.zero);
-        public static void Blit(Texture source, Material mat, int pass = -1) => Blit(source, (RenderTexture)null);
 
         public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset)
         {

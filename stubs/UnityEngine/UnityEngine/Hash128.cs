@@ -39,7 +39,5 @@ namespace UnityEngine
         public bool Equals(Hash128 other) => u64_0 == other.u64_0 && u64_1 == other.u64_1;
         public override bool Equals(object obj) => obj is Hash128 other && Equals(other);
         public override int GetHashCode() => HashCode.Combine(u64_0, u64_1);
-        public static bool operator ==(Hash128 a, Hash128 b) => a.Equals(b);
-        public static bool operator !=(Hash128 a, Hash128 b) => !a.Equals(b);
     }
 }

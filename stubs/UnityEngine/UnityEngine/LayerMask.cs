@@ -14,11 +14,9 @@ namespace UnityEngine
         };
 
         public int value { get; set; }
-        public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
 
         public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(layerNames, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? layerNames[layer] : "";
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;

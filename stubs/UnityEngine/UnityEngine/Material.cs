@@ -83,15 +83,12 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => SetFloat(Shader.PropertyToID(name), value);
         public float GetFloat(int nameID) => _floats.TryGetValue(nameID, out var v) ? v : 0f;
         public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
-        public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public void SetInt(string name, int value) => SetFloat(name, value);
-        public int GetInt(int nameID) => (int)GetFloat(nameID);
         public int GetInt(string name) => (int)GetFloat(name);
 
         public void SetVector(int nameID, Vector4 value) { _vectors[nameID] = value; Declare(nameID); }
         public void SetVector(string name, Vector4 value) => SetVector(Shader.PropertyToID(name), value);
         public Vector4 GetVector(int nameID) => _vectors.TryGetValue(nameID, out var v) ? v : Vector4.zero;
-        public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
         public void SetColor(int nameID, Color value) => SetVector(nameID, new Vector4(value.r, value.g, value.b, value.a));
         public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
         public Color GetColor(int nameID) { var v = GetVector(nameID); return new Color(v.x, v.y, v.z, v.w); }
@@ -105,14 +102,8 @@ namespace UnityEngine
         public Texture GetTexture(int nameID) => _textures.TryGetValue(nameID, out var v) ? v : null;
         public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));
         public string[] GetTexturePropertyNames() => _textures.Keys.Select(Shader.IDToName).ToArray();
-
-        Vector4 ST(string name) => _textureST.TryGetValue(Shader.PropertyToID(name), out var v) ? v : new Vector4(1f, 1f, 0f, 0f);
-        public void SetTextureScale(string name, Vector2 value) { var st = ST(name); _textureST[Shader.PropertyToID(name)] = new Vector4(value.x, value.y, st.z, st.w); }
-        public void SetTextureOffset(string name, Vector2 value) { var st = ST(name); _textureST[Shader.PropertyToID(name)] = new Vector4(st.x, st.y, value.x, value.y); }
         public void SetTextureScale(int nameID, Vector2 value) { var st = _textureST.TryGetValue(nameID, out var v) ? v : new Vector4(1, 1, 0, 0); _textureST[nameID] = new Vector4(value.x, value.y, st.z, st.w); }
         public void SetTextureOffset(int nameID, Vector2 value) { var st = _textureST.TryGetValue(nameID, out var v) ? v : new Vector4(1, 1, 0, 0); _textureST[nameID] = new Vector4(st.x, st.y, value.x, value.y); }
-        public Vector2 GetTextureScale(string name) { var st = ST(name); return new Vector2(st.x, st.y); }
-        public Vector2 GetTextureOffset(string name) { var st = ST(name); return new Vector2(st.z, st.w); }
 
         public string[] shaderKeywords { get => _keywords.ToArray(); set => _keywords = value?.Distinct().ToList() ?? new List<string>(); }
         public void EnableKeyword(string keyword) { if (!_keywords.Contains(keyword)) _keywords.Add(keyword); }

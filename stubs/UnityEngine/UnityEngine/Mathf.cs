@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public const float PI = (float) Math.PI;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static readonly float Epsilon = float.Epsilon;
@@ -17,16 +16,13 @@ namespace UnityEngine
         public static float Tan(float f) => (float) Math.Tan(f);
         public static float Asin(float f) => (float) Math.Asin(f);
         public static float Acos(float f) => (float) Math.Acos(f);
-        public static float Atan(float f) => (float) Math.Atan(f);
         public static float Atan2(float y, float x) => (float) Math.Atan2(y, x);
         public static float Sqrt(float f) => (float) Math.Sqrt(f);
         public static float Abs(float f) => Math.Abs(f);
-        public static int Abs(int value) => Math.Abs(value);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Min(params float[] values) { var m = values.Length > 0 ? values[0] : 0f; foreach (var v in values) if (v < m) m = v; return m; }
         public static int Min(int a, int b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
-        public static float Max(params float[] values) { var m = values.Length > 0 ? values[0] : 0f; foreach (var v in values) if (v > m) m = v; return m; }
         public static int Max(int a, int b) => a > b ? a : b;
         public static float Pow(float f, float p) => (float) Math.Pow(f, p);
         public static float Exp(float power) => (float) Math.Exp(power);

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class RectTransform : Transform
     {
-        public enum Edge { Left, Right, Top, Bottom }
         public enum Axis { Horizontal, Vertical }
 
         private static readonly Vector2 Half = new Vector2(0.5f, 0.5f);
@@ -21,12 +20,6 @@ namespace UnityEngine
         public Vector2 pivot { get => m_Pivot; set => Change(() => m_Pivot = value); }
         public Vector2 sizeDelta { get => m_SizeDelta; set => Change(() => m_SizeDelta = value); }
         public Vector2 anchoredPosition { get { Sync(); return m_AnchoredPosition; } set => Change(() => m_AnchoredPosition = value); }
-
-        public Vector3 anchoredPosition3D
-        {
-            get { var a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-            set { anchoredPosition = new Vector2(value.x, value.y); var p = localPosition; p.z = value.z; localPosition = p; m_Pushed = localPosition; }
-        }
 
         public Vector2 offsetMin
         {
@@ -129,13 +122,6 @@ namespace UnityEngine
             RectChanged(false);
         }
 
-        public void ForceUpdateRectTransforms()
-        {
-            Sync();
-            Push();
-            RectChanged(true);
-        }
-
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
             int i = (int)axis;
@@ -143,18 +129,6 @@ namespace UnityEngine
             var sd = m_SizeDelta;
             sd[i] = size - parentSize * (m_AnchorMax[i] - m_AnchorMin[i]);
             sizeDelta = sd;
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            Change(() =>
-            {
-                m_AnchorMin[axis] = m_AnchorMax[axis] = end ? 1f : 0f;
-                m_SizeDelta[axis] = size;
-                m_AnchoredPosition[axis] = end ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-            });
         }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)
@@ -204,13 +178,6 @@ namespace UnityEngine
 
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam) =>
             ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out var local) && rect.rect.Contains(local);
-
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-        {
-            if (cam == null) return new Vector2(worldPoint.x, worldPoint.y);
-            var p = cam.WorldToScreenPoint(worldPoint);
-            return new Vector2(p.x, p.y);
-        }
 
         public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas)
         {

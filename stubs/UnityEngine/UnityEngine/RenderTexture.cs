@@ -53,8 +53,6 @@ namespace UnityEngine
         public override UnityEngine.Experimental.Rendering.GraphicsFormat graphicsFormat => UnityEngine.Experimental.Rendering.GraphicsFormatUtility.Of(format, sRGB);
 
         internal void Write(Color[] pixels) => pixels.CopyTo(Texels, 0);
-
-        public bool IsCreated() => _pixels != null;
         public bool Create() { _ = Texels; return true; }
         public void Release() => _pixels = null;
 

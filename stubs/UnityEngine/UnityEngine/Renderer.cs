@@ -13,9 +13,6 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        /// <summary>Nothing is drawn here, so an enabled renderer on an active object counts as seen.</summary>
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
-
         public Material[] sharedMaterials
         {
             get => (Material[])_materials.Clone();

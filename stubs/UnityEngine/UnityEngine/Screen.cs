@@ -18,7 +18,6 @@ namespace UnityEngine
         public static Display main { get; } = new Display();
         public int renderingWidth => Screen.width;
         public int renderingHeight => Screen.height;
-        public int systemWidth => Screen.width;
         public int systemHeight => Screen.height;
         public static Vector3 RelativeMouseAt(Vector3 inputMouseCoordinates) => new Vector3(inputMouseCoordinates.x, inputMouseCoordinates.y, 0);
     }

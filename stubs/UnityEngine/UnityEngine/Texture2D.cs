@@ -222,8 +222,6 @@ namespace UnityEngine
 
         public void Apply() => Apply(true, false);
 
-        public void Apply(bool updateMipmaps) => Apply(updateMipmaps, false);
-
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {
             CheckReadable();
@@ -238,8 +236,6 @@ namespace UnityEngine
             _pixels = new Color[width * height];
             return true;
         }
-
-        public bool Resize(int width, int height) => Reinitialize(width, height);
 
         private static int TexelSize(TextureFormat format)
         {
@@ -340,6 +336,5 @@ namespace UnityEngine
     {
         public UnityException() { }
         public UnityException(string message) : base(message) { }
-        public UnityException(string message, Exception innerException) : base(message, innerException) { }
     }
 }

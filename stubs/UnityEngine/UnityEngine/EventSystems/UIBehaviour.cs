@@ -13,9 +13,7 @@ namespace UnityEngine.EventSystems
         protected virtual void OnRectTransformDimensionsChange() { }
         protected virtual void OnBeforeTransformParentChanged() { }
         protected virtual void OnTransformParentChanged() { }
-        protected virtual void OnDidApplyAnimationProperties() { }
         protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
 
         internal void SendRectTransformDimensionsChange() => OnRectTransformDimensionsChange();
         internal void SendCanvasGroupChanged() => OnCanvasGroupChanged();

@@ -82,8 +82,6 @@ namespace UnityEngine.StandIn
             assets.Add(asset);
             return asset;
         }
-
-        public static void RunFrame() => RunFrame(null);
         public static void RunFrame(float? deltaTime)
         {
             EnsureContext();

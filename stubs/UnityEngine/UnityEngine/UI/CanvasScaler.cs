@@ -19,7 +19,6 @@ namespace UnityEngine.UI
         public Unit physicalUnit { get; set; } = Unit.Points;
         public float fallbackScreenDPI { get; set; } = 96f;
         public float defaultSpriteDPI { get; set; } = 96f;
-        public float dynamicPixelsPerUnit { get; set; } = 1f;
 
         protected virtual void Update() => Handle();
 

@@ -18,13 +18,12 @@ namespace UnityEngine.UI
 
     public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
     public interface IMaterialModifier { Material GetModifiedMaterial(Material baseMaterial); }
-    public interface IMaskable { void RecalculateMasking(); }
+    public interface IMaskable { }
 
     public class CanvasUpdateRegistry
     {
         private static readonly List<ICanvasElement> s_Layout = new List<ICanvasElement>(), s_Graphic = new List<ICanvasElement>();
         private static bool s_Hooked, s_RebuildingLayout, s_RebuildingGraphics;
-        public static CanvasUpdateRegistry instance { get; } = new CanvasUpdateRegistry();
 
         private static void Hook()
         {
@@ -34,8 +33,6 @@ namespace UnityEngine.UI
         }
 
         public static bool IsRebuildingLayout() => s_RebuildingLayout;
-        public static bool IsRebuildingGraphics() => s_RebuildingGraphics;
-        public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element) => TryRegisterCanvasElementForLayoutRebuild(element);
         public static bool TryRegisterCanvasElementForLayoutRebuild(ICanvasElement element)
         {
             Hook();
@@ -101,8 +98,6 @@ namespace UnityEngine.UI
 
         public virtual Color color { get => m_Color; set { if (m_Color != value) { m_Color = value; SetVerticesDirty(); } } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-        public Vector4 raycastPadding { get; set; }
-        public int depth => canvasRenderer.absoluteDepth;
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
@@ -140,12 +135,6 @@ namespace UnityEngine.UI
             CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this);
             m_OnDirtyMaterial?.Invoke();
         }
-        public void RegisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout += action;
-        public void UnregisterDirtyLayoutCallback(UnityAction action) => m_OnDirtyLayout -= action;
-        public void RegisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVerts += action;
-        public void UnregisterDirtyVerticesCallback(UnityAction action) => m_OnDirtyVerts -= action;
-        public void RegisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterial += action;
-        public void UnregisterDirtyMaterialCallback(UnityAction action) => m_OnDirtyMaterial -= action;
 
         public virtual void Rebuild(CanvasUpdate update)
         {
@@ -191,9 +180,6 @@ namespace UnityEngine.UI
             var c = canvas;
             return c == null || c.renderMode == RenderMode.WorldSpace || c.scaleFactor == 0f || !c.pixelPerfect ? rectTransform.rect : RectTransformUtility.PixelAdjustRect(rectTransform, c);
         }
-        public Vector2 PixelAdjustPoint(Vector2 point) => RectTransformUtility.PixelAdjustPoint(point, transform, canvas);
-
-        public virtual void SetNativeSize() { }
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
         {
@@ -203,24 +189,6 @@ namespace UnityEngine.UI
             canvasRenderer.SetColor(c);
         }
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => canvasRenderer.SetAlpha(alpha);
-
-        public virtual bool Raycast(Vector2 sp, Camera eventCamera)
-        {
-            if (!isActiveAndEnabled) return false;
-            for (var t = transform; t != null; t = t.parent)
-            {
-                bool ignoreParents = false;
-                foreach (var c in t.GetComponents<Component>())
-                {
-                    if (c is Behaviour b && !b.enabled) continue;
-                    if (c is ICanvasRaycastFilter f && !f.IsRaycastLocationValid(sp, eventCamera)) return false;
-                    if (c is CanvasGroup g && g.ignoreParentGroups) ignoreParents = true;
-                    if (c is Canvas cv && cv.overrideSorting) ignoreParents = true;
-                }
-                if (ignoreParents) break;
-            }
-            return true;
-        }
 
         protected override void OnEnable() { base.OnEnable(); SetAllDirty(); }
         protected override void OnDisable()
@@ -238,18 +206,10 @@ namespace UnityEngine.UI
             if (!CanvasUpdateRegistry.IsRebuildingLayout()) SetLayoutDirty();
         }
         protected override void OnTransformParentChanged() { base.OnTransformParentChanged(); SetAllDirty(); }
-        protected override void OnDidApplyAnimationProperties() => SetAllDirty();
     }
 
     public abstract class MaskableGraphic : Graphic, IMaskable, IMaterialModifier
     {
-        [System.Serializable] public class CullStateChangedEvent : UnityEvent<bool> { }
-        [SerializeField] private bool m_Maskable = true;
-        public CullStateChangedEvent onCullStateChanged { get; set; } = new CullStateChangedEvent();
-        public bool maskable { get => m_Maskable; set { if (m_Maskable != value) { m_Maskable = value; SetMaterialDirty(); } } }
-        public bool isMaskingGraphic { get; set; }
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
-        public virtual void RecalculateMasking() => SetMaterialDirty();
-        public virtual void RecalculateClipping() => SetVerticesDirty();
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine.UI
         public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
         public delegate char OnValidateInput(string text, int charIndex, char addedChar);
         [System.Serializable] public class SubmitEvent : UnityEvent<string> { }
-        [System.Serializable] public class EndEditEvent : UnityEvent<string> { }
         [System.Serializable] public class OnChangeEvent : UnityEvent<string> { }
 
         [SerializeField] protected Text m_TextComponent;
@@ -25,27 +24,14 @@ namespace UnityEngine.UI
         public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public OnValidateInput onValidateInput { get; set; }
         public InputType inputType { get; set; }
         public LineType lineType { get; set; }
         public CharacterValidation characterValidation { get; set; }
-        public bool readOnly { get; set; }
         public char asteriskChar { get; set; } = '*';
-        public float caretBlinkRate { get; set; } = 0.85f;
-        public int caretWidth { get; set; } = 1;
-        public Color caretColor { get; set; } = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
-        public bool customCaretColor { get; set; }
-        public Color selectionColor { get; set; } = new Color(168f / 255f, 206f / 255f, 255f / 255f, 192f / 255f);
-        public bool shouldHideMobileInput { get; set; }
         public bool wasCanceled { get; private set; }
-        public bool isFocused => m_Focused;
         public bool multiLine => lineType != LineType.SingleLine;
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Mathf.Max(0, value); SetText(m_Text, true); } }
-        public int caretPosition { get => m_CaretPosition; set { m_CaretPosition = m_SelectAnchor = Mathf.Clamp(value, 0, m_Text.Length); } }
-        public int selectionAnchorPosition { get => m_SelectAnchor; set => m_SelectAnchor = Mathf.Clamp(value, 0, m_Text.Length); }
-        public int selectionFocusPosition { get => m_CaretPosition; set => m_CaretPosition = Mathf.Clamp(value, 0, m_Text.Length); }
 
         public ContentType contentType
         {
@@ -70,7 +56,6 @@ namespace UnityEngine.UI
         private void Configure(LineType line, InputType input, CharacterValidation validation) { lineType = line; inputType = input; characterValidation = validation; }
 
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
 
         private void SetText(string value, bool sendCallback)
         {
@@ -118,10 +103,7 @@ namespace UnityEngine.UI
                 m_TextComponent.text = inputType == InputType.Password ? new string(asteriskChar, m_Text.Length) : m_Text;
             if (m_Placeholder != null) m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
         }
-
-        public void ForceLabelUpdate() => UpdateLabel();
         public void MoveTextEnd(bool shift) { m_CaretPosition = m_Text.Length; if (!shift) m_SelectAnchor = m_CaretPosition; }
-        public void MoveTextStart(bool shift) { m_CaretPosition = 0; if (!shift) m_SelectAnchor = 0; }
 
         public void ActivateInputField()
         {
@@ -140,50 +122,8 @@ namespace UnityEngine.UI
             onEndEdit.Invoke(m_Text);
         }
 
-        private void Insert(char ch)
-        {
-            if (readOnly) return;
-            int start = Mathf.Min(m_CaretPosition, m_SelectAnchor), end = Mathf.Max(m_CaretPosition, m_SelectAnchor);
-            var rest = m_Text.Remove(start, end - start);
-            if (onValidateInput != null) ch = onValidateInput(rest, start, ch);
-            else if (characterValidation != CharacterValidation.None) ch = Validate(rest, start, ch);
-            if (ch == 0) return;
-            if (m_CharacterLimit > 0 && rest.Length >= m_CharacterLimit) return;
-            m_CaretPosition = m_SelectAnchor = start + 1;
-            SetText(rest.Insert(start, ch.ToString()), true);
-        }
-
-        private void Backspace()
-        {
-            if (readOnly) return;
-            int start = Mathf.Min(m_CaretPosition, m_SelectAnchor), end = Mathf.Max(m_CaretPosition, m_SelectAnchor);
-            if (start == end && start > 0) start--;
-            if (start == end) return;
-            m_CaretPosition = m_SelectAnchor = start;
-            SetText(m_Text.Remove(start, end - start), true);
-        }
-
-        public virtual void OnUpdateSelected(BaseEventData eventData)
-        {
-            if (!m_Focused) return;
-            foreach (var ch in Input.inputString)
-            {
-                if (ch == '\b') Backspace();
-                else if (ch == '\n' || ch == '\r')
-                {
-                    if (lineType == LineType.MultiLineNewline) Insert('\n');
-                    else { onSubmit.Invoke(m_Text); DeactivateInputField(); break; }
-                }
-                else if (ch == 27) { wasCanceled = true; DeactivateInputField(); break; }
-                else Insert(ch);
-            }
-            eventData.Use();
-        }
-
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
-        public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField(); }
-        public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable() && !m_Focused) ActivateInputField(); }
         protected override void OnEnable() { base.OnEnable(); UpdateLabel(); }
         protected override void OnDisable() { DeactivateInputField(); base.OnDisable(); }
     }

@@ -72,8 +72,6 @@ namespace UnityEngine.UI
             return list;
         }
 
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) => new LayoutRebuilder { m_ToRebuild = layoutRoot }.Rebuild(CanvasUpdate.Layout);
-
         public void Rebuild(CanvasUpdate executing)
         {
             if (executing != CanvasUpdate.Layout || m_ToRebuild == null) return;
@@ -149,7 +147,6 @@ namespace UnityEngine.UI
         protected override void OnEnable() { base.OnEnable(); SetDirty(); }
         protected override void OnTransformParentChanged() => SetDirty();
         protected override void OnDisable() { SetDirty(); base.OnDisable(); }
-        protected override void OnDidApplyAnimationProperties() => SetDirty();
         protected override void OnBeforeTransformParentChanged() => SetDirty();
 
         protected void SetDirty()
@@ -195,7 +192,6 @@ namespace UnityEngine.UI
         public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
         [SerializeField] private AspectMode m_AspectMode;
         [SerializeField] private float m_AspectRatio = 1f;
-        public AspectMode aspectMode { get => m_AspectMode; set { if (m_AspectMode != value) { m_AspectMode = value; SetDirty(); } } }
         public float aspectRatio { get => m_AspectRatio; set { if (m_AspectRatio != value) { m_AspectRatio = value; SetDirty(); } } }
         private RectTransform rectTransform => transform as RectTransform;
 

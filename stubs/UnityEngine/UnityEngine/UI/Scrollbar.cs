@@ -15,8 +15,6 @@ namespace UnityEngine.UI
         [SerializeField] private int m_NumberOfSteps;
         [SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
         private Vector2 m_Offset;
-
-        public RectTransform handleRect { get => m_HandleRect; set { m_HandleRect = value; UpdateVisuals(); } }
         public Direction direction { get => m_Direction; set { m_Direction = value; UpdateVisuals(); } }
         public float value
         {
@@ -25,7 +23,6 @@ namespace UnityEngine.UI
         }
         public virtual void SetValueWithoutNotify(float input) => Set(input, false);
         public float size { get => m_Size; set { m_Size = Mathf.Clamp01(value); UpdateVisuals(); } }
-        public int numberOfSteps { get => m_NumberOfSteps; set { m_NumberOfSteps = value; Set(m_Value); UpdateVisuals(); } }
         public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
         private int axis => m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft ? 0 : 1;
@@ -70,21 +67,6 @@ namespace UnityEngine.UI
             Set(reverseValue ? 1f - v : v);
         }
 
-        public virtual void OnBeginDrag(PointerEventData eventData)
-        {
-            if (!MayDrag(eventData) || m_HandleRect == null) return;
-            m_Offset = Vector2.zero;
-            if (RectTransformUtility.RectangleContainsScreenPoint(m_HandleRect, eventData.pointerPressRaycast.screenPosition, eventData.enterEventCamera)
-                && RectTransformUtility.ScreenPointToLocalPointInRectangle(m_HandleRect, eventData.pointerPressRaycast.screenPosition, eventData.pressEventCamera, out var local))
-                m_Offset = local - m_HandleRect.rect.center;
-        }
-
-        public virtual void OnDrag(PointerEventData eventData)
-        {
-            if (!MayDrag(eventData)) return;
-            UpdateDrag(eventData);
-        }
-
         public override void OnPointerDown(PointerEventData eventData)
         {
             if (!MayDrag(eventData)) return;
@@ -95,7 +77,5 @@ namespace UnityEngine.UI
                 UpdateDrag(eventData);
             }
         }
-
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) => eventData.useDragThreshold = false;
     }
 }

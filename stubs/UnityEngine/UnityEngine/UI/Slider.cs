@@ -14,15 +14,11 @@ namespace UnityEngine.UI
         [SerializeField] private float m_MinValue, m_MaxValue = 1f, m_Value;
         [SerializeField] private bool m_WholeNumbers;
         [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
-
-        public RectTransform fillRect { get => m_FillRect; set { m_FillRect = value; UpdateVisuals(); } }
-        public RectTransform handleRect { get => m_HandleRect; set { m_HandleRect = value; UpdateVisuals(); } }
         public Direction direction { get => m_Direction; set { m_Direction = value; UpdateVisuals(); } }
         public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); UpdateVisuals(); } }
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); UpdateVisuals(); } }
         public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value); UpdateVisuals(); } }
         public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
-        public virtual void SetValueWithoutNotify(float input) => Set(input, false);
         public float normalizedValue
         {
             get => Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value);
@@ -90,29 +86,6 @@ namespace UnityEngine.UI
             if (!MayDrag(eventData)) return;
             base.OnPointerDown(eventData);
             UpdateDrag(eventData, eventData.pressEventCamera);
-        }
-
-        public virtual void OnDrag(PointerEventData eventData)
-        {
-            if (!MayDrag(eventData)) return;
-            UpdateDrag(eventData, eventData.pressEventCamera);
-        }
-
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData) => eventData.useDragThreshold = false;
-
-        public override void OnMove(AxisEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable()) { base.OnMove(eventData); return; }
-            float step = m_WholeNumbers ? 1f : (maxValue - minValue) * 0.1f;
-            bool horizontal = axis == 0;
-            switch (eventData.moveDir)
-            {
-                case MoveDirection.Left when horizontal: Set(value + (reverseValue ? step : -step)); break;
-                case MoveDirection.Right when horizontal: Set(value + (reverseValue ? -step : step)); break;
-                case MoveDirection.Up when !horizontal: Set(value + (reverseValue ? -step : step)); break;
-                case MoveDirection.Down when !horizontal: Set(value + (reverseValue ? step : -step)); break;
-                default: base.OnMove(eventData); break;
-            }
         }
     }
 }

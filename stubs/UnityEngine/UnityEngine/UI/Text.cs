@@ -38,7 +38,6 @@ namespace UnityEngine.UI
         public HorizontalWrapMode horizontalOverflow { get => m_HorizontalOverflow; set => Layout(ref m_HorizontalOverflow, value); }
         public VerticalWrapMode verticalOverflow { get => m_VerticalOverflow; set => Layout(ref m_VerticalOverflow, value); }
         public float lineSpacing { get => m_LineSpacing; set => Layout(ref m_LineSpacing, value); }
-        public float pixelsPerUnit { get { var c = canvas; return c != null ? c.scaleFactor : 1f; } }
 
         // Glyph advances are estimated: half the font size, a full one for wide (CJK) characters.
         private float Advance(char ch) => ch >= 0x1100 && !(ch >= 0xFF61 && ch <= 0xFFDC) ? m_FontSize : m_FontSize * 0.5f;

@@ -23,12 +23,8 @@ namespace UnityEngine.UI
         private readonly List<int> m_Indices = new List<int>();
 
         public int currentVertCount => m_Verts.Count;
-        public int currentIndexCount => m_Indices.Count;
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
         public void Dispose() => Clear();
-
-        public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = m_Verts[i];
-        public void SetUIVertex(UIVertex vertex, int i) => m_Verts[i] = vertex;
 
         public void AddVert(UIVertex v) => m_Verts.Add(v);
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0)
@@ -37,18 +33,8 @@ namespace UnityEngine.UI
             v.position = position; v.color = color; v.uv0 = uv0;
             m_Verts.Add(v);
         }
-        public void AddVert(Vector3 position, Color32 color, Vector4 uv0, Vector4 uv1, Vector3 normal, Vector4 tangent) =>
-            m_Verts.Add(new UIVertex { position = position, color = color, uv0 = uv0, uv1 = uv1, normal = normal, tangent = tangent });
 
         public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
-
-        public void AddUIVertexQuad(UIVertex[] verts)
-        {
-            int start = m_Verts.Count;
-            for (int i = 0; i < 4; i++) m_Verts.Add(verts[i]);
-            AddTriangle(start, start + 1, start + 2);
-            AddTriangle(start + 2, start + 3, start);
-        }
 
         public void AddUIVertexStream(List<UIVertex> verts, List<int> indices)
         {
@@ -79,7 +65,6 @@ namespace UnityEngine.UI
         public abstract void ModifyMesh(VertexHelper vh);
         protected override void OnEnable() { base.OnEnable(); graphic?.SetVerticesDirty(); }
         protected override void OnDisable() { graphic?.SetVerticesDirty(); base.OnDisable(); }
-        protected override void OnDidApplyAnimationProperties() => graphic?.SetVerticesDirty();
     }
 
     public class Shadow : BaseMeshEffect
@@ -99,7 +84,6 @@ namespace UnityEngine.UI
                 graphic?.SetVerticesDirty();
             }
         }
-        public bool useGraphicAlpha { get => m_UseGraphicAlpha; set { m_UseGraphicAlpha = value; graphic?.SetVerticesDirty(); } }
 
         // Copies verts[start..end) behind the originals, coloured and moved by (x, y).
         protected void ApplyShadowZeroAlloc(List<UIVertex> verts, Color32 color, int start, int end, float x, float y)
