@@ -16,14 +16,14 @@ namespace UnityEngine
         public static event WillRenderCanvases willRenderCanvases;
         public static event WillRenderCanvases preWillRenderCanvases;
 
-        private float m_ScaleFactor = 1f;
+        private float _scaleFactor = 1f;
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public bool pixelPerfect { get; set; }
         public float referencePixelsPerUnit { get; set; } = 100f;
-        public float scaleFactor { get => m_ScaleFactor; set => m_ScaleFactor = value > 0f ? value : m_ScaleFactor; }
+        public float scaleFactor { get => _scaleFactor; set => _scaleFactor = value > 0f ? value : _scaleFactor; }
 
         public bool isRootCanvas
         {
@@ -39,7 +39,7 @@ namespace UnityEngine
         internal void DriveRoot(RectTransform rt)
         {
             GetComponent<UI.CanvasScaler>()?.Handle();
-            var s = m_ScaleFactor;
+            var s = _scaleFactor;
             var size = new Vector2(Screen.width / s, Screen.height / s);
             var center = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
             if (rt.sizeDelta != size || rt.anchorMin != Vector2.zero || rt.anchorMax != Vector2.zero || rt.anchoredPosition != center)
@@ -62,10 +62,10 @@ namespace UnityEngine
     [RequireComponent(typeof(RectTransform))]
     public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter
     {
-        private bool m_Interactable = true, m_IgnoreParentGroups;
+        private bool _interactable = true, _ignoreParentGroups;
         public float alpha { get; set; } = 1f;
-        public bool interactable { get => m_Interactable; set { m_Interactable = value; Notify(); } }
-        public bool ignoreParentGroups { get => m_IgnoreParentGroups; set { m_IgnoreParentGroups = value; Notify(); } }
+        public bool interactable { get => _interactable; set { _interactable = value; Notify(); } }
+        public bool ignoreParentGroups { get => _ignoreParentGroups; set { _ignoreParentGroups = value; Notify(); } }
 
         private void Notify()
         {
@@ -87,19 +87,19 @@ namespace UnityEngine
 
     public sealed class CanvasRenderer : Component
     {
-        private Color m_Color = Color.white;
-        private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
-        private readonly List<Material> m_Materials = new List<Material>();
+        private Color _color = Color.white;
+        private readonly List<UIVertex> _vertices = new List<UIVertex>();
+        private readonly List<Material> _materials = new List<Material>();
         public bool cull { get; set; }
-        public int materialCount { get => m_Materials.Count; set { while (m_Materials.Count < value) m_Materials.Add(null); if (m_Materials.Count > value) m_Materials.RemoveRange(value, m_Materials.Count - value); } }
+        public int materialCount { get => _materials.Count; set { while (_materials.Count < value) _materials.Add(null); if (_materials.Count > value) _materials.RemoveRange(value, _materials.Count - value); } }
         public Texture texture { get; private set; }
 
-        public void SetColor(Color color) => m_Color = color;
-        public Color GetColor() => m_Color;
-        public void SetAlpha(float alpha) => m_Color.a = alpha;
-        public void SetMaterial(Material material, int index) { if (materialCount <= index) materialCount = index + 1; m_Materials[index] = material; }
+        public void SetColor(Color color) => _color = color;
+        public Color GetColor() => _color;
+        public void SetAlpha(float alpha) => _color.a = alpha;
+        public void SetMaterial(Material material, int index) { if (materialCount <= index) materialCount = index + 1; _materials[index] = material; }
         public void SetTexture(Texture texture) => this.texture = texture;
-        public void SetVertices(List<UIVertex> vertices) { m_Vertices.Clear(); m_Vertices.AddRange(vertices); }
-        public void Clear() { m_Vertices.Clear(); texture = null; }
+        public void SetVertices(List<UIVertex> vertices) { _vertices.Clear(); _vertices.AddRange(vertices); }
+        public void Clear() { _vertices.Clear(); texture = null; }
     }
 }

@@ -6,18 +6,18 @@ namespace UnityEngine
     [Serializable]
     public struct Ray
     {
-        private Vector3 m_Origin;
-        private Vector3 m_Direction;
+        private Vector3 _origin;
+        private Vector3 _direction;
 
         public Ray(Vector3 origin, Vector3 direction)
         {
-            m_Origin = origin;
-            m_Direction = direction.normalized;
+            _origin = origin;
+            _direction = direction.normalized;
         }
 
-        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
-        public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
+        public Vector3 origin { get => _origin; set => _origin = value; }
+        public Vector3 direction { get => _direction; set => _direction = value.normalized; }
 
-        public override string ToString() => $"Origin: {m_Origin}, Dir: {m_Direction}";
+        public override string ToString() => $"Origin: {_origin}, Dir: {_direction}";
     }
 }

@@ -6,38 +6,38 @@ namespace UnityEngine
     [Serializable]
     public struct Rect : IEquatable<Rect>
     {
-        private float m_XMin, m_YMin, m_Width, m_Height;
+        private float _xMin, _yMin, _width, _height;
 
         public Rect(float x, float y, float width, float height)
         {
-            m_XMin = x; m_YMin = y; m_Width = width; m_Height = height;
+            _xMin = x; _yMin = y; _width = width; _height = height;
         }
 
         public static Rect zero => new Rect(0f, 0f, 0f, 0f);
 
         public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
 
-        public float x { get => m_XMin; set => m_XMin = value; }
-        public float y { get => m_YMin; set => m_YMin = value; }
-        public float width { get => m_Width; set => m_Width = value; }
-        public float height { get => m_Height; set => m_Height = value; }
+        public float x { get => _xMin; set => _xMin = value; }
+        public float y { get => _yMin; set => _yMin = value; }
+        public float width { get => _width; set => _width = value; }
+        public float height { get => _height; set => _height = value; }
 
         public Vector2 position
         {
-            get => new Vector2(m_XMin, m_YMin);
-            set { m_XMin = value.x; m_YMin = value.y; }
+            get => new Vector2(_xMin, _yMin);
+            set { _xMin = value.x; _yMin = value.y; }
         }
 
         public Vector2 size
         {
-            get => new Vector2(m_Width, m_Height);
-            set { m_Width = value.x; m_Height = value.y; }
+            get => new Vector2(_width, _height);
+            set { _width = value.x; _height = value.y; }
         }
 
         public Vector2 center
         {
-            get => new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f);
-            set { m_XMin = value.x - m_Width / 2f; m_YMin = value.y - m_Height / 2f; }
+            get => new Vector2(_xMin + _width / 2f, _yMin + _height / 2f);
+            set { _xMin = value.x - _width / 2f; _yMin = value.y - _height / 2f; }
         }
 
         public Vector2 min
@@ -54,26 +54,26 @@ namespace UnityEngine
 
         public float xMin
         {
-            get => Math.Min(m_XMin, m_XMin + m_Width);
-            set { var oldMax = xMax; m_XMin = value; m_Width = oldMax - m_XMin; }
+            get => Math.Min(_xMin, _xMin + _width);
+            set { var oldMax = xMax; _xMin = value; _width = oldMax - _xMin; }
         }
 
         public float yMin
         {
-            get => Math.Min(m_YMin, m_YMin + m_Height);
-            set { var oldMax = yMax; m_YMin = value; m_Height = oldMax - m_YMin; }
+            get => Math.Min(_yMin, _yMin + _height);
+            set { var oldMax = yMax; _yMin = value; _height = oldMax - _yMin; }
         }
 
         public float xMax
         {
-            get => Math.Max(m_XMin, m_XMin + m_Width);
-            set => m_Width = value - m_XMin;
+            get => Math.Max(_xMin, _xMin + _width);
+            set => _width = value - _xMin;
         }
 
         public float yMax
         {
-            get => Math.Max(m_YMin, m_YMin + m_Height);
-            set => m_Height = value - m_YMin;
+            get => Math.Max(_yMin, _yMin + _height);
+            set => _height = value - _yMin;
         }
 
         public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;

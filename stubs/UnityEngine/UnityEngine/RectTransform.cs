@@ -8,36 +8,36 @@ namespace UnityEngine
         public enum Axis { Horizontal, Vertical }
 
         private static readonly Vector2 Half = new Vector2(0.5f, 0.5f);
-        private Vector2 m_AnchorMin = Half, m_AnchorMax = Half, m_Pivot = Half, m_SizeDelta = new Vector2(100f, 100f), m_AnchoredPosition;
-        private Vector3 m_Pushed;
-        private Vector2 m_Ref;
-        private Transform m_Parent;
-        private Rect m_LastRect;
-        private bool m_HasLastRect, m_Driving;
+        private Vector2 _anchorMin = Half, _anchorMax = Half, _pivot = Half, _sizeDelta = new Vector2(100f, 100f), _anchoredPosition;
+        private Vector3 _pushed;
+        private Vector2 _ref;
+        private Transform _parent;
+        private Rect _lastRect;
+        private bool _hasLastRect, _driving;
 
-        public Vector2 anchorMin { get => m_AnchorMin; set => Change(() => m_AnchorMin = value); }
-        public Vector2 anchorMax { get => m_AnchorMax; set => Change(() => m_AnchorMax = value); }
-        public Vector2 pivot { get => m_Pivot; set => Change(() => m_Pivot = value); }
-        public Vector2 sizeDelta { get => m_SizeDelta; set => Change(() => m_SizeDelta = value); }
-        public Vector2 anchoredPosition { get { Sync(); return m_AnchoredPosition; } set => Change(() => m_AnchoredPosition = value); }
+        public Vector2 anchorMin { get => _anchorMin; set => Change(() => _anchorMin = value); }
+        public Vector2 anchorMax { get => _anchorMax; set => Change(() => _anchorMax = value); }
+        public Vector2 pivot { get => _pivot; set => Change(() => _pivot = value); }
+        public Vector2 sizeDelta { get => _sizeDelta; set => Change(() => _sizeDelta = value); }
+        public Vector2 anchoredPosition { get { Sync(); return _anchoredPosition; } set => Change(() => _anchoredPosition = value); }
 
         public Vector2 offsetMin
         {
-            get => anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot);
+            get => anchoredPosition - Vector2.Scale(_sizeDelta, _pivot);
             set
             {
                 var d = value - offsetMin;
-                Change(() => { m_SizeDelta -= d; m_AnchoredPosition += Vector2.Scale(d, Vector2.one - m_Pivot); });
+                Change(() => { _sizeDelta -= d; _anchoredPosition += Vector2.Scale(d, Vector2.one - _pivot); });
             }
         }
 
         public Vector2 offsetMax
         {
-            get => anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot);
+            get => anchoredPosition + Vector2.Scale(_sizeDelta, Vector2.one - _pivot);
             set
             {
                 var d = value - offsetMax;
-                Change(() => { m_SizeDelta += d; m_AnchoredPosition += Vector2.Scale(d, m_Pivot); });
+                Change(() => { _sizeDelta += d; _anchoredPosition += Vector2.Scale(d, _pivot); });
             }
         }
 
@@ -46,21 +46,21 @@ namespace UnityEngine
             get
             {
                 var parentSize = ParentRect().size;
-                var size = m_SizeDelta + Vector2.Scale(m_AnchorMax - m_AnchorMin, parentSize);
-                return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
+                var size = _sizeDelta + Vector2.Scale(_anchorMax - _anchorMin, parentSize);
+                return new Rect(-_pivot.x * size.x, -_pivot.y * size.y, size.x, size.y);
             }
         }
 
         private Rect ParentRect()
         {
             if (parent is RectTransform p) return p.rect;
-            if (!m_Driving)
+            if (!_driving)
             {
                 var canvas = GetComponent<Canvas>();
                 if (canvas != null && canvas.renderMode != RenderMode.WorldSpace)
                 {
-                    m_Driving = true;
-                    try { canvas.DriveRoot(this); } finally { m_Driving = false; }
+                    _driving = true;
+                    try { canvas.DriveRoot(this); } finally { _driving = false; }
                 }
             }
             return default;
@@ -69,31 +69,31 @@ namespace UnityEngine
         private Vector2 AnchorRef()
         {
             var pr = ParentRect();
-            return pr.min + Vector2.Scale(pr.size, m_AnchorMin + Vector2.Scale(m_AnchorMax - m_AnchorMin, m_Pivot));
+            return pr.min + Vector2.Scale(pr.size, _anchorMin + Vector2.Scale(_anchorMax - _anchorMin, _pivot));
         }
 
         // The anchored position is kept; a localPosition written by someone else since the last push is taken into it.
         private void Sync()
         {
             var lp = localPosition;
-            bool moved = lp.x != m_Pushed.x || lp.y != m_Pushed.y;
-            if (parent != m_Parent)
+            bool moved = lp.x != _pushed.x || lp.y != _pushed.y;
+            if (parent != _parent)
             {
-                m_Parent = parent;
-                if (moved) { m_Ref = AnchorRef(); m_AnchoredPosition = new Vector2(lp.x - m_Ref.x, lp.y - m_Ref.y); m_Pushed = lp; }
+                _parent = parent;
+                if (moved) { _ref = AnchorRef(); _anchoredPosition = new Vector2(lp.x - _ref.x, lp.y - _ref.y); _pushed = lp; }
                 else Push();
             }
-            else if (moved) { m_AnchoredPosition = new Vector2(lp.x - m_Ref.x, lp.y - m_Ref.y); m_Pushed = lp; }
+            else if (moved) { _anchoredPosition = new Vector2(lp.x - _ref.x, lp.y - _ref.y); _pushed = lp; }
         }
 
         private void Push()
         {
-            m_Ref = AnchorRef();
+            _ref = AnchorRef();
             var lp = localPosition;
-            lp.x = m_Ref.x + m_AnchoredPosition.x;
-            lp.y = m_Ref.y + m_AnchoredPosition.y;
+            lp.x = _ref.x + _anchoredPosition.x;
+            lp.y = _ref.y + _anchoredPosition.y;
             localPosition = lp;
-            m_Pushed = localPosition;
+            _pushed = localPosition;
         }
 
         private void Change(System.Action change)
@@ -107,9 +107,9 @@ namespace UnityEngine
         private void RectChanged(bool force)
         {
             var r = rect;
-            if (!force && m_HasLastRect && r == m_LastRect) return;
-            m_LastRect = r;
-            m_HasLastRect = true;
+            if (!force && _hasLastRect && r == _lastRect) return;
+            _lastRect = r;
+            _hasLastRect = true;
             foreach (var b in GetComponents<UIBehaviour>()) b.SendRectTransformDimensionsChange();
             for (int i = 0; i < childCount; i++)
                 if (GetChild(i) is RectTransform c) c.ParentRectChanged();
@@ -126,8 +126,8 @@ namespace UnityEngine
         {
             int i = (int)axis;
             float parentSize = ParentRect().size[i];
-            var sd = m_SizeDelta;
-            sd[i] = size - parentSize * (m_AnchorMax[i] - m_AnchorMin[i]);
+            var sd = _sizeDelta;
+            sd[i] = size - parentSize * (_anchorMax[i] - _anchorMin[i]);
             sizeDelta = sd;
         }
 

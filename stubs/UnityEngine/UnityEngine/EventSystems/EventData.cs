@@ -9,8 +9,8 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData : AbstractEventData
     {
-        private readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        private readonly EventSystem _eventSystem;
+        public BaseEventData(EventSystem eventSystem) { _eventSystem = eventSystem; }
     }
 
     public class PointerEventData : BaseEventData
@@ -27,11 +27,11 @@ namespace UnityEngine.EventSystems
         public Vector2 scrollDelta { get; set; }
         public InputButton button { get; set; }
 
-        private GameObject m_PointerPress;
+        private GameObject _pointerPress;
         public GameObject pointerPress
         {
-            get => m_PointerPress;
-            set { if (m_PointerPress != value) { lastPress = m_PointerPress; m_PointerPress = value; } }
+            get => _pointerPress;
+            set { if (_pointerPress != value) { lastPress = _pointerPress; _pointerPress = value; } }
         }
 
         public Camera enterEventCamera => pointerCurrentRaycast.module != null ? pointerCurrentRaycast.module.eventCamera : null;
@@ -41,8 +41,8 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        private GameObject m_GameObject;
-        public GameObject gameObject { get => m_GameObject; set => m_GameObject = value; }
+        private GameObject _gameObject;
+        public GameObject gameObject { get => _gameObject; set => _gameObject = value; }
         public BaseRaycaster module;
         public float distance;
         public float index;

@@ -12,22 +12,22 @@ namespace UnityEngine.EventSystems
             set { int i = s_EventSystems.IndexOf(value); if (i > 0) { s_EventSystems.RemoveAt(i); s_EventSystems.Insert(0, value); } }
         }
 
-        [SerializeField] private GameObject m_FirstSelected;
-        private GameObject m_CurrentSelected;
-        private BaseInputModule m_CurrentInputModule;
-        public GameObject firstSelectedGameObject { get => m_FirstSelected; set => m_FirstSelected = value; }
-        public GameObject currentSelectedGameObject => m_CurrentSelected;
+        [SerializeField] private GameObject _firstSelected;
+        private GameObject _currentSelected;
+        private BaseInputModule _currentInputModule;
+        public GameObject firstSelectedGameObject { get => _firstSelected; set => _firstSelected = value; }
+        public GameObject currentSelectedGameObject => _currentSelected;
         public bool alreadySelecting { get; private set; }
 
         protected override void OnEnable() { base.OnEnable(); s_EventSystems.Add(this); }
         protected override void OnDisable() { s_EventSystems.Remove(this); base.OnDisable(); }
-        protected override void Start() { base.Start(); if (m_CurrentSelected == null && m_FirstSelected != null) SetSelectedGameObject(m_FirstSelected); }
+        protected override void Start() { base.Start(); if (_currentSelected == null && _firstSelected != null) SetSelectedGameObject(_firstSelected); }
 
         public void UpdateModules()
         {
-            m_CurrentInputModule = null;
+            _currentInputModule = null;
             foreach (var m in GetComponents<BaseInputModule>())
-                if (m.IsActive()) { m_CurrentInputModule = m; break; }
+                if (m.IsActive()) { _currentInputModule = m; break; }
         }
 
         public void SetSelectedGameObject(GameObject selected) => SetSelectedGameObject(selected, new BaseEventData(this));
@@ -36,11 +36,11 @@ namespace UnityEngine.EventSystems
         {
             if (alreadySelecting) { Debug.LogError("Attempting to select " + selected + "while already selecting an object."); return; }
             alreadySelecting = true;
-            if (selected != m_CurrentSelected)
+            if (selected != _currentSelected)
             {
-                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.deselectHandler);
-                m_CurrentSelected = selected;
-                ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.selectHandler);
+                ExecuteEvents.Execute(_currentSelected, pointer, ExecuteEvents.deselectHandler);
+                _currentSelected = selected;
+                ExecuteEvents.Execute(_currentSelected, pointer, ExecuteEvents.selectHandler);
             }
             alreadySelecting = false;
         }
@@ -49,7 +49,7 @@ namespace UnityEngine.EventSystems
         {
             if (current != this) return;
             UpdateModules();
-            m_CurrentInputModule?.Process();
+            _currentInputModule?.Process();
         }
     }
 

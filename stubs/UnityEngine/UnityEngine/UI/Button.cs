@@ -7,7 +7,7 @@ namespace UnityEngine.UI
     public class Button : Selectable, IPointerClickHandler, ISubmitHandler
     {
         [System.Serializable] public class ButtonClickedEvent : UnityEvent { }
-        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        [SerializeField] private ButtonClickedEvent _onClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get => _onClick; set => _onClick = value; }
     }
 }

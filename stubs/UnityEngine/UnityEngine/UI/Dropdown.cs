@@ -18,42 +18,42 @@ namespace UnityEngine.UI
         [System.Serializable] public class OptionDataList { public List<OptionData> options { get; set; } = new List<OptionData>(); }
         [System.Serializable] public class DropdownEvent : UnityEvent<int> { }
 
-        [SerializeField] private RectTransform m_Template;
-        [SerializeField] private Text m_CaptionText;
-        [SerializeField] private Image m_CaptionImage;
-        [SerializeField] private int m_Value;
-        private OptionDataList m_Options = new OptionDataList();
-        private GameObject m_List;
-        public Text captionText { get => m_CaptionText; set { m_CaptionText = value; RefreshShownValue(); } }
-        public List<OptionData> options { get => m_Options.options; set { m_Options.options = value; RefreshShownValue(); } }
+        [SerializeField] private RectTransform _template;
+        [SerializeField] private Text _captionText;
+        [SerializeField] private Image _captionImage;
+        [SerializeField] private int _value;
+        private OptionDataList _options = new OptionDataList();
+        private GameObject _list;
+        public Text captionText { get => _captionText; set { _captionText = value; RefreshShownValue(); } }
+        public List<OptionData> options { get => _options.options; set { _options.options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-        public bool IsExpanded => m_List != null;
-        public int value { get => m_Value; set => Set(value); }
+        public bool IsExpanded => _list != null;
+        public int value { get => _value; set => Set(value); }
 
         private void Set(int input, bool sendCallback = true)
         {
-            if (input == m_Value || options.Count == 0) return;
-            m_Value = Mathf.Clamp(input, 0, options.Count - 1);
+            if (input == _value || options.Count == 0) return;
+            _value = Mathf.Clamp(input, 0, options.Count - 1);
             RefreshShownValue();
-            if (sendCallback) onValueChanged.Invoke(m_Value);
+            if (sendCallback) onValueChanged.Invoke(_value);
         }
 
         public void RefreshShownValue()
         {
-            var data = options.Count > 0 ? options[Mathf.Clamp(m_Value, 0, options.Count - 1)] : new OptionData();
-            if (m_CaptionText != null) m_CaptionText.text = data.text ?? "";
-            if (m_CaptionImage != null) { m_CaptionImage.sprite = data.image; m_CaptionImage.enabled = data.image != null; }
+            var data = options.Count > 0 ? options[Mathf.Clamp(_value, 0, options.Count - 1)] : new OptionData();
+            if (_captionText != null) _captionText.text = data.text ?? "";
+            if (_captionImage != null) { _captionImage.sprite = data.image; _captionImage.enabled = data.image != null; }
         }
 
-        protected override void Awake() { base.Awake(); if (m_Template != null) m_Template.gameObject.SetActive(false); }
+        protected override void Awake() { base.Awake(); if (_template != null) _template.gameObject.SetActive(false); }
         protected override void Start() { base.Start(); RefreshShownValue(); }
         protected override void OnDisable() { ImmediateDestroyDropdownList(); base.OnDisable(); }
 
         private void ImmediateDestroyDropdownList()
         {
-            if (m_List == null) return;
-            Object.Destroy(m_List);
-            m_List = null;
+            if (_list == null) return;
+            Object.Destroy(_list);
+            _list = null;
             Select();
         }
     }

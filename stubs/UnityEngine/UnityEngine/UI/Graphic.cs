@@ -88,21 +88,21 @@ namespace UnityEngine.UI
         private static Material s_DefaultUI;
         public static Material defaultGraphicMaterial => s_DefaultUI != null ? s_DefaultUI : (s_DefaultUI = new Material(Shader.Find("UI/Default")));
 
-        [SerializeField] protected Material m_Material;
-        [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
-        private bool m_VertsDirty, m_MaterialDirty;
-        private UnityAction m_OnDirtyLayout, m_OnDirtyVerts, m_OnDirtyMaterial;
+        [SerializeField] protected Material _material;
+        [SerializeField] private Color _color = Color.white;
+        [SerializeField] private bool _raycastTarget = true;
+        private bool _vertsDirty, _materialDirty;
+        private UnityAction _onDirtyLayout, _onDirtyVerts, _onDirtyMaterial;
         private static readonly VertexHelper s_VertexHelper = new VertexHelper();
         private static readonly List<UIVertex> s_Stream = new List<UIVertex>();
 
-        public virtual Color color { get => m_Color; set { if (m_Color != value) { m_Color = value; SetVerticesDirty(); } } }
-        public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
+        public virtual Color color { get => _color; set { if (_color != value) { _color = value; SetVerticesDirty(); } } }
+        public virtual bool raycastTarget { get => _raycastTarget; set => _raycastTarget = value; }
         public RectTransform rectTransform => transform as RectTransform;
         public Canvas canvas => GetComponentInParent<Canvas>();
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
         public virtual Material defaultMaterial => defaultGraphicMaterial;
-        public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material != value) { m_Material = value; SetMaterialDirty(); } } }
+        public virtual Material material { get => _material != null ? _material : defaultMaterial; set { if (_material != value) { _material = value; SetMaterialDirty(); } } }
         public virtual Material materialForRendering
         {
             get
@@ -119,28 +119,28 @@ namespace UnityEngine.UI
         {
             if (!IsActive()) return;
             LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
-            m_OnDirtyLayout?.Invoke();
+            _onDirtyLayout?.Invoke();
         }
         public virtual void SetVerticesDirty()
         {
             if (!IsActive()) return;
-            m_VertsDirty = true;
+            _vertsDirty = true;
             CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this);
-            m_OnDirtyVerts?.Invoke();
+            _onDirtyVerts?.Invoke();
         }
         public virtual void SetMaterialDirty()
         {
             if (!IsActive()) return;
-            m_MaterialDirty = true;
+            _materialDirty = true;
             CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(this);
-            m_OnDirtyMaterial?.Invoke();
+            _onDirtyMaterial?.Invoke();
         }
 
         public virtual void Rebuild(CanvasUpdate update)
         {
             if (update != CanvasUpdate.PreRender || canvasRenderer.cull) return;
-            if (m_VertsDirty) { UpdateGeometry(); m_VertsDirty = false; }
-            if (m_MaterialDirty) { UpdateMaterial(); m_MaterialDirty = false; }
+            if (_vertsDirty) { UpdateGeometry(); _vertsDirty = false; }
+            if (_materialDirty) { UpdateMaterial(); _materialDirty = false; }
         }
         public virtual void LayoutComplete() { }
         public virtual void GraphicUpdateComplete() { }

@@ -6,19 +6,19 @@ namespace UnityEngine.UI
         public enum Type { Simple, Sliced, Tiled, Filled }
         public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
-        [SerializeField] private Sprite m_Sprite;
-        [SerializeField] private Type m_Type = Type.Simple;
-        [SerializeField] private bool m_PreserveAspect;
-        [SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
-        [SerializeField] private float m_FillAmount = 1f, m_PixelsPerUnitMultiplier = 1f;
-        [SerializeField] private int m_FillOrigin;
-        private Sprite m_OverrideSprite;
+        [SerializeField] private Sprite _sprite;
+        [SerializeField] private Type _type = Type.Simple;
+        [SerializeField] private bool _preserveAspect;
+        [SerializeField] private FillMethod _fillMethod = FillMethod.Radial360;
+        [SerializeField] private float _fillAmount = 1f, _pixelsPerUnitMultiplier = 1f;
+        [SerializeField] private int _fillOrigin;
+        private Sprite _overrideSprite;
 
-        public Sprite sprite { get => m_Sprite; set { if (m_Sprite != value) { m_Sprite = value; SetAllDirty(); } } }
-        public Sprite overrideSprite { get => activeSprite; set { if (m_OverrideSprite != value) { m_OverrideSprite = value; SetAllDirty(); } } }
-        private Sprite activeSprite => m_OverrideSprite != null ? m_OverrideSprite : m_Sprite;
-        public Type type { get => m_Type; set { if (m_Type != value) { m_Type = value; SetVerticesDirty(); } } }
-        public float fillAmount { get => m_FillAmount; set { float v = Mathf.Clamp01(value); if (m_FillAmount != v) { m_FillAmount = v; SetVerticesDirty(); } } }
+        public Sprite sprite { get => _sprite; set { if (_sprite != value) { _sprite = value; SetAllDirty(); } } }
+        public Sprite overrideSprite { get => activeSprite; set { if (_overrideSprite != value) { _overrideSprite = value; SetAllDirty(); } } }
+        private Sprite activeSprite => _overrideSprite != null ? _overrideSprite : _sprite;
+        public Type type { get => _type; set { if (_type != value) { _type = value; SetVerticesDirty(); } } }
+        public float fillAmount { get => _fillAmount; set { float v = Mathf.Clamp01(value); if (_fillAmount != v) { _fillAmount = v; SetVerticesDirty(); } } }
         public float pixelsPerUnit
         {
             get
@@ -26,15 +26,15 @@ namespace UnityEngine.UI
                 float spritePpu = activeSprite != null ? activeSprite.pixelsPerUnit : 100f;
                 var c = canvas;
                 float refPpu = c != null ? c.referencePixelsPerUnit : 100f;
-                return spritePpu / refPpu * m_PixelsPerUnitMultiplier;
+                return spritePpu / refPpu * _pixelsPerUnitMultiplier;
             }
         }
-        public override Texture mainTexture => activeSprite != null ? activeSprite.texture : m_Material != null && m_Material.mainTexture != null ? m_Material.mainTexture : base.mainTexture;
+        public override Texture mainTexture => activeSprite != null ? activeSprite.texture : _material != null && _material.mainTexture != null ? _material.mainTexture : base.mainTexture;
 
         private Rect DrawingRect()
         {
             var r = GetPixelAdjustedRect();
-            if (!m_PreserveAspect || activeSprite == null || activeSprite.rect.height <= 0f) return r;
+            if (!_preserveAspect || activeSprite == null || activeSprite.rect.height <= 0f) return r;
             float spriteRatio = activeSprite.rect.width / activeSprite.rect.height, rectRatio = r.width / r.height;
             var p = rectTransform.pivot;
             if (spriteRatio > rectRatio) { float h = r.width / spriteRatio; r.y += (r.height - h) * p.y; r.height = h; }
@@ -46,23 +46,23 @@ namespace UnityEngine.UI
         {
             var r = DrawingRect();
             float u0 = 0f, v0 = 0f, u1 = 1f, v1 = 1f;
-            if (m_Type == Type.Filled && (m_FillMethod == FillMethod.Horizontal || m_FillMethod == FillMethod.Vertical))
+            if (_type == Type.Filled && (_fillMethod == FillMethod.Horizontal || _fillMethod == FillMethod.Vertical))
             {
-                if (m_FillMethod == FillMethod.Horizontal)
+                if (_fillMethod == FillMethod.Horizontal)
                 {
-                    float w = r.width * m_FillAmount;
-                    if (m_FillOrigin == 1) { r.x = r.xMax - w; u0 = 1f - m_FillAmount; } else u1 = m_FillAmount;
+                    float w = r.width * _fillAmount;
+                    if (_fillOrigin == 1) { r.x = r.xMax - w; u0 = 1f - _fillAmount; } else u1 = _fillAmount;
                     r.width = w;
                 }
                 else
                 {
-                    float h = r.height * m_FillAmount;
-                    if (m_FillOrigin == 1) { r.y = r.yMax - h; v0 = 1f - m_FillAmount; } else v1 = m_FillAmount;
+                    float h = r.height * _fillAmount;
+                    if (_fillOrigin == 1) { r.y = r.yMax - h; v0 = 1f - _fillAmount; } else v1 = _fillAmount;
                     r.height = h;
                 }
             }
             vh.Clear();
-            if (m_Type == Type.Filled && m_FillAmount <= 0f) return;
+            if (_type == Type.Filled && _fillAmount <= 0f) return;
             Color32 c = color;
             vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(u0, v0));
             vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(u0, v1));
@@ -85,18 +85,18 @@ namespace UnityEngine.UI
 
     public class RawImage : MaskableGraphic
     {
-        [SerializeField] private Texture m_Texture;
-        [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
-        public Texture texture { get => m_Texture; set { if (m_Texture != value) { m_Texture = value; SetVerticesDirty(); SetMaterialDirty(); } } }
-        public Rect uvRect { get => m_UVRect; set { if (m_UVRect != value) { m_UVRect = value; SetVerticesDirty(); } } }
-        public override Texture mainTexture => m_Texture != null ? m_Texture : m_Material != null && m_Material.mainTexture != null ? m_Material.mainTexture : base.mainTexture;
+        [SerializeField] private Texture _texture;
+        [SerializeField] private Rect _uVRect = new Rect(0f, 0f, 1f, 1f);
+        public Texture texture { get => _texture; set { if (_texture != value) { _texture = value; SetVerticesDirty(); SetMaterialDirty(); } } }
+        public Rect uvRect { get => _uVRect; set { if (_uVRect != value) { _uVRect = value; SetVerticesDirty(); } } }
+        public override Texture mainTexture => _texture != null ? _texture : _material != null && _material.mainTexture != null ? _material.mainTexture : base.mainTexture;
 
         protected override void OnPopulateMesh(VertexHelper vh)
         {
             vh.Clear();
             if (mainTexture == null) return;
             var r = GetPixelAdjustedRect();
-            var uv = m_UVRect;
+            var uv = _uVRect;
             Color32 c = color;
             vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(uv.xMin, uv.yMin));
             vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(uv.xMin, uv.yMax));

@@ -14,15 +14,15 @@ namespace UnityEngine.UI
         [System.Serializable] public class SubmitEvent : UnityEvent<string> { }
         [System.Serializable] public class OnChangeEvent : UnityEvent<string> { }
 
-        [SerializeField] protected Text m_TextComponent;
-        [SerializeField] protected Graphic m_Placeholder;
-        [SerializeField] protected string m_Text = string.Empty;
-        private ContentType m_ContentType;
-        private int m_CharacterLimit, m_CaretPosition, m_SelectAnchor;
-        private bool m_Focused;
+        [SerializeField] protected Text _textComponent;
+        [SerializeField] protected Graphic _placeholder;
+        [SerializeField] protected string _text = string.Empty;
+        private ContentType _contentType;
+        private int _characterLimit, _caretPosition, _selectAnchor;
+        private bool _focused;
 
-        public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
+        public Text textComponent { get => _textComponent; set { _textComponent = value; UpdateLabel(); } }
+        public Graphic placeholder { get => _placeholder; set { _placeholder = value; UpdateLabel(); } }
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public OnValidateInput onValidateInput { get; set; }
@@ -35,10 +35,10 @@ namespace UnityEngine.UI
 
         public ContentType contentType
         {
-            get => m_ContentType;
+            get => _contentType;
             set
             {
-                m_ContentType = value;
+                _contentType = value;
                 switch (value)
                 {
                     case ContentType.Standard: Configure(LineType.SingleLine, InputType.Standard, CharacterValidation.None); break;
@@ -55,7 +55,7 @@ namespace UnityEngine.UI
         }
         private void Configure(LineType line, InputType input, CharacterValidation validation) { lineType = line; inputType = input; characterValidation = validation; }
 
-        public string text { get => m_Text; set => SetText(value, true); }
+        public string text { get => _text; set => SetText(value, true); }
 
         private void SetText(string value, bool sendCallback)
         {
@@ -67,12 +67,12 @@ namespace UnityEngine.UI
                 foreach (var ch in value) { char v = Validate(sb.ToString(), sb.Length, ch); if (v != 0) sb.Append(v); }
                 value = sb.ToString();
             }
-            if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
-            if (m_Text == value) return;
-            m_Text = value;
-            m_CaretPosition = Mathf.Clamp(m_CaretPosition, 0, m_Text.Length);
-            m_SelectAnchor = Mathf.Clamp(m_SelectAnchor, 0, m_Text.Length);
-            if (sendCallback) onValueChanged.Invoke(m_Text);
+            if (_characterLimit > 0 && value.Length > _characterLimit) value = value.Substring(0, _characterLimit);
+            if (_text == value) return;
+            _text = value;
+            _caretPosition = Mathf.Clamp(_caretPosition, 0, _text.Length);
+            _selectAnchor = Mathf.Clamp(_selectAnchor, 0, _text.Length);
+            if (sendCallback) onValueChanged.Invoke(_text);
             UpdateLabel();
         }
 
@@ -99,27 +99,27 @@ namespace UnityEngine.UI
 
         private void UpdateLabel()
         {
-            if (m_TextComponent != null)
-                m_TextComponent.text = inputType == InputType.Password ? new string(asteriskChar, m_Text.Length) : m_Text;
-            if (m_Placeholder != null) m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
+            if (_textComponent != null)
+                _textComponent.text = inputType == InputType.Password ? new string(asteriskChar, _text.Length) : _text;
+            if (_placeholder != null) _placeholder.enabled = string.IsNullOrEmpty(_text);
         }
-        public void MoveTextEnd(bool shift) { m_CaretPosition = m_Text.Length; if (!shift) m_SelectAnchor = m_CaretPosition; }
+        public void MoveTextEnd(bool shift) { _caretPosition = _text.Length; if (!shift) _selectAnchor = _caretPosition; }
 
         public void ActivateInputField()
         {
-            if (m_TextComponent == null || !isActiveAndEnabled || m_Focused) return;
-            m_Focused = true;
+            if (_textComponent == null || !isActiveAndEnabled || _focused) return;
+            _focused = true;
             wasCanceled = false;
             MoveTextEnd(false);
-            m_SelectAnchor = 0;
+            _selectAnchor = 0;
         }
 
         public void DeactivateInputField()
         {
-            if (!m_Focused) return;
-            m_Focused = false;
-            m_CaretPosition = m_SelectAnchor = 0;
-            onEndEdit.Invoke(m_Text);
+            if (!_focused) return;
+            _focused = false;
+            _caretPosition = _selectAnchor = 0;
+            onEndEdit.Invoke(_text);
         }
 
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }

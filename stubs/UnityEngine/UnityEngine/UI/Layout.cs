@@ -59,10 +59,10 @@ namespace UnityEngine.UI
 
     public class LayoutRebuilder : ICanvasElement
     {
-        private RectTransform m_ToRebuild;
+        private RectTransform _toRebuild;
         private static readonly List<LayoutRebuilder> s_Pending = new List<LayoutRebuilder>();
-        public Transform transform => m_ToRebuild;
-        public bool IsDestroyed() => m_ToRebuild == null;
+        public Transform transform => _toRebuild;
+        public bool IsDestroyed() => _toRebuild == null;
 
         private static bool Enabled(Component c) => !(c is Behaviour b) || b.isActiveAndEnabled;
         private static List<T> Controllers<T>(RectTransform rect)
@@ -74,11 +74,11 @@ namespace UnityEngine.UI
 
         public void Rebuild(CanvasUpdate executing)
         {
-            if (executing != CanvasUpdate.Layout || m_ToRebuild == null) return;
-            Calculate(m_ToRebuild, e => e.CalculateLayoutInputHorizontal());
-            Control(m_ToRebuild, c => c.SetLayoutHorizontal());
-            Calculate(m_ToRebuild, e => e.CalculateLayoutInputVertical());
-            Control(m_ToRebuild, c => c.SetLayoutVertical());
+            if (executing != CanvasUpdate.Layout || _toRebuild == null) return;
+            Calculate(_toRebuild, e => e.CalculateLayoutInputHorizontal());
+            Control(_toRebuild, c => c.SetLayoutHorizontal());
+            Calculate(_toRebuild, e => e.CalculateLayoutInputVertical());
+            Control(_toRebuild, c => c.SetLayoutVertical());
         }
 
         // Children first: a parent's sizes rest on its children's.
@@ -112,35 +112,35 @@ namespace UnityEngine.UI
             for (var parent = rect.parent as RectTransform; parent != null && Controllers<ILayoutGroup>(parent).Count > 0 && parent.gameObject.activeInHierarchy; parent = parent.parent as RectTransform)
                 root = parent;
             if (!ValidController(root)) return;
-            if (s_Pending.Exists(p => p.m_ToRebuild == root)) return;
-            var rebuilder = new LayoutRebuilder { m_ToRebuild = root };
+            if (s_Pending.Exists(p => p._toRebuild == root)) return;
+            var rebuilder = new LayoutRebuilder { _toRebuild = root };
             if (CanvasUpdateRegistry.TryRegisterCanvasElementForLayoutRebuild(rebuilder)) s_Pending.Add(rebuilder);
         }
 
         public void LayoutComplete() => s_Pending.Remove(this);
         public void GraphicUpdateComplete() { }
-        public override bool Equals(object obj) => obj is LayoutRebuilder r && r.m_ToRebuild == m_ToRebuild;
-        public override int GetHashCode() => m_ToRebuild != null ? m_ToRebuild.GetHashCode() : 0;
-        public override string ToString() => "(Layout Rebuilder for) " + m_ToRebuild;
+        public override bool Equals(object obj) => obj is LayoutRebuilder r && r._toRebuild == _toRebuild;
+        public override int GetHashCode() => _toRebuild != null ? _toRebuild.GetHashCode() : 0;
+        public override string ToString() => "(Layout Rebuilder for) " + _toRebuild;
     }
 
     [RequireComponent(typeof(RectTransform))]
     public class LayoutElement : UIBehaviour, ILayoutElement, ILayoutIgnorer
     {
-        [SerializeField] private bool m_IgnoreLayout;
-        [SerializeField] private float m_MinWidth = -1, m_MinHeight = -1, m_PreferredWidth = -1, m_PreferredHeight = -1, m_FlexibleWidth = -1, m_FlexibleHeight = -1;
-        [SerializeField] private int m_LayoutPriority = 1;
+        [SerializeField] private bool _ignoreLayout;
+        [SerializeField] private float _minWidth = -1, _minHeight = -1, _preferredWidth = -1, _preferredHeight = -1, _flexibleWidth = -1, _flexibleHeight = -1;
+        [SerializeField] private int _layoutPriority = 1;
 
-        public virtual bool ignoreLayout { get => m_IgnoreLayout; set { if (m_IgnoreLayout != value) { m_IgnoreLayout = value; SetDirty(); } } }
+        public virtual bool ignoreLayout { get => _ignoreLayout; set { if (_ignoreLayout != value) { _ignoreLayout = value; SetDirty(); } } }
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void CalculateLayoutInputVertical() { }
-        public virtual float minWidth { get => m_MinWidth; set => Set(ref m_MinWidth, value); }
-        public virtual float minHeight { get => m_MinHeight; set => Set(ref m_MinHeight, value); }
-        public virtual float preferredWidth { get => m_PreferredWidth; set => Set(ref m_PreferredWidth, value); }
-        public virtual float preferredHeight { get => m_PreferredHeight; set => Set(ref m_PreferredHeight, value); }
-        public virtual float flexibleWidth { get => m_FlexibleWidth; set => Set(ref m_FlexibleWidth, value); }
-        public virtual float flexibleHeight { get => m_FlexibleHeight; set => Set(ref m_FlexibleHeight, value); }
-        public virtual int layoutPriority { get => m_LayoutPriority; set { if (m_LayoutPriority != value) { m_LayoutPriority = value; SetDirty(); } } }
+        public virtual float minWidth { get => _minWidth; set => Set(ref _minWidth, value); }
+        public virtual float minHeight { get => _minHeight; set => Set(ref _minHeight, value); }
+        public virtual float preferredWidth { get => _preferredWidth; set => Set(ref _preferredWidth, value); }
+        public virtual float preferredHeight { get => _preferredHeight; set => Set(ref _preferredHeight, value); }
+        public virtual float flexibleWidth { get => _flexibleWidth; set => Set(ref _flexibleWidth, value); }
+        public virtual float flexibleHeight { get => _flexibleHeight; set => Set(ref _flexibleHeight, value); }
+        public virtual int layoutPriority { get => _layoutPriority; set { if (_layoutPriority != value) { _layoutPriority = value; SetDirty(); } } }
 
         private void Set(ref float field, float value) { if (field != value) { field = value; SetDirty(); } }
 
@@ -160,9 +160,9 @@ namespace UnityEngine.UI
     public class ContentSizeFitter : UIBehaviour, ILayoutSelfController
     {
         public enum FitMode { Unconstrained, MinSize, PreferredSize }
-        [SerializeField] protected FitMode m_HorizontalFit, m_VerticalFit;
-        public FitMode horizontalFit { get => m_HorizontalFit; set { if (m_HorizontalFit != value) { m_HorizontalFit = value; SetDirty(); } } }
-        public FitMode verticalFit { get => m_VerticalFit; set { if (m_VerticalFit != value) { m_VerticalFit = value; SetDirty(); } } }
+        [SerializeField] protected FitMode _horizontalFit, _verticalFit;
+        public FitMode horizontalFit { get => _horizontalFit; set { if (_horizontalFit != value) { _horizontalFit = value; SetDirty(); } } }
+        public FitMode verticalFit { get => _verticalFit; set { if (_verticalFit != value) { _verticalFit = value; SetDirty(); } } }
         private RectTransform rectTransform => transform as RectTransform;
 
         protected override void OnEnable() { base.OnEnable(); SetDirty(); }
@@ -171,7 +171,7 @@ namespace UnityEngine.UI
 
         private void Fit(int axis)
         {
-            var fit = axis == 0 ? m_HorizontalFit : m_VerticalFit;
+            var fit = axis == 0 ? _horizontalFit : _verticalFit;
             if (fit == FitMode.Unconstrained) return;
             float size = fit == FitMode.MinSize ? LayoutUtility.GetMinSize(rectTransform, axis) : LayoutUtility.GetPreferredSize(rectTransform, axis);
             rectTransform.SetSizeWithCurrentAnchors((RectTransform.Axis)axis, size);
@@ -190,9 +190,9 @@ namespace UnityEngine.UI
     public class AspectRatioFitter : UIBehaviour, ILayoutSelfController
     {
         public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-        [SerializeField] private AspectMode m_AspectMode;
-        [SerializeField] private float m_AspectRatio = 1f;
-        public float aspectRatio { get => m_AspectRatio; set { if (m_AspectRatio != value) { m_AspectRatio = value; SetDirty(); } } }
+        [SerializeField] private AspectMode _aspectMode;
+        [SerializeField] private float _aspectRatio = 1f;
+        public float aspectRatio { get => _aspectRatio; set { if (_aspectRatio != value) { _aspectRatio = value; SetDirty(); } } }
         private RectTransform rectTransform => transform as RectTransform;
 
         protected override void OnEnable() { base.OnEnable(); SetDirty(); }
@@ -202,13 +202,13 @@ namespace UnityEngine.UI
         {
             if (!IsActive() || rectTransform == null) return;
             var rt = rectTransform;
-            switch (m_AspectMode)
+            switch (_aspectMode)
             {
                 case AspectMode.HeightControlsWidth:
-                    rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, rt.rect.height * m_AspectRatio);
+                    rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, rt.rect.height * _aspectRatio);
                     break;
                 case AspectMode.WidthControlsHeight:
-                    rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, rt.rect.width / m_AspectRatio);
+                    rt.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, rt.rect.width / _aspectRatio);
                     break;
                 case AspectMode.FitInParent:
                 case AspectMode.EnvelopeParent:
@@ -217,9 +217,9 @@ namespace UnityEngine.UI
                     rt.anchoredPosition = Vector2.zero;
                     var parentSize = rt.parent is RectTransform p ? p.rect.size : Vector2.zero;
                     var size = Vector2.zero;
-                    bool byHeight = parentSize.y * m_AspectRatio < parentSize.x;
-                    if (byHeight ^ (m_AspectMode == AspectMode.FitInParent)) size.y = parentSize.x / m_AspectRatio - parentSize.y;
-                    else size.x = parentSize.y * m_AspectRatio - parentSize.x;
+                    bool byHeight = parentSize.y * _aspectRatio < parentSize.x;
+                    if (byHeight ^ (_aspectMode == AspectMode.FitInParent)) size.y = parentSize.x / _aspectRatio - parentSize.y;
+                    else size.x = parentSize.y * _aspectRatio - parentSize.x;
                     rt.sizeDelta = size;
                     break;
             }

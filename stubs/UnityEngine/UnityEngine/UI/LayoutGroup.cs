@@ -21,25 +21,25 @@ namespace UnityEngine.UI
     public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutGroup
     {
         [SerializeField] protected RectOffset m_Padding = new RectOffset();
-        [SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
-        private Vector2 m_TotalMinSize, m_TotalPreferredSize, m_TotalFlexibleSize;
-        private readonly List<RectTransform> m_RectChildren = new List<RectTransform>();
+        [SerializeField] protected TextAnchor _childAlignment = TextAnchor.UpperLeft;
+        private Vector2 _totalMinSize, _totalPreferredSize, _totalFlexibleSize;
+        private readonly List<RectTransform> _rectChildren = new List<RectTransform>();
 
         public RectOffset padding { get => m_Padding; set => SetProperty(ref m_Padding, value); }
-        public TextAnchor childAlignment { get => m_ChildAlignment; set => SetProperty(ref m_ChildAlignment, value); }
+        public TextAnchor childAlignment { get => _childAlignment; set => SetProperty(ref _childAlignment, value); }
         protected RectTransform rectTransform => transform as RectTransform;
-        protected List<RectTransform> rectChildren => m_RectChildren;
+        protected List<RectTransform> rectChildren => _rectChildren;
 
         public virtual void CalculateLayoutInputHorizontal()
         {
-            m_RectChildren.Clear();
+            _rectChildren.Clear();
             for (int i = 0; i < rectTransform.childCount; i++)
             {
                 if (!(rectTransform.GetChild(i) is RectTransform rect) || !rect.gameObject.activeInHierarchy) continue;
                 bool ignored = false;
                 foreach (var ig in rect.GetComponents<ILayoutIgnorer>())
                     if ((!(ig is Behaviour b) || b.isActiveAndEnabled) && ig.ignoreLayout) { ignored = true; break; }
-                if (!ignored) m_RectChildren.Add(rect);
+                if (!ignored) _rectChildren.Add(rect);
             }
         }
         public abstract void CalculateLayoutInputVertical();
@@ -53,9 +53,9 @@ namespace UnityEngine.UI
         public abstract void SetLayoutHorizontal();
         public abstract void SetLayoutVertical();
 
-        protected float GetTotalMinSize(int axis) => m_TotalMinSize[axis];
-        protected float GetTotalPreferredSize(int axis) => m_TotalPreferredSize[axis];
-        protected float GetTotalFlexibleSize(int axis) => m_TotalFlexibleSize[axis];
+        protected float GetTotalMinSize(int axis) => _totalMinSize[axis];
+        protected float GetTotalPreferredSize(int axis) => _totalPreferredSize[axis];
+        protected float GetTotalFlexibleSize(int axis) => _totalFlexibleSize[axis];
 
         protected float GetStartOffset(int axis, float requiredSpaceWithoutPadding)
         {
@@ -68,9 +68,9 @@ namespace UnityEngine.UI
 
         protected void SetLayoutInputForAxis(float totalMin, float totalPreferred, float totalFlexible, int axis)
         {
-            m_TotalMinSize[axis] = totalMin;
-            m_TotalPreferredSize[axis] = totalPreferred;
-            m_TotalFlexibleSize[axis] = totalFlexible;
+            _totalMinSize[axis] = totalMin;
+            _totalPreferredSize[axis] = totalPreferred;
+            _totalFlexibleSize[axis] = totalFlexible;
         }
         protected void SetChildAlongAxisWithScale(RectTransform rect, int axis, float pos, float scaleFactor)
         {
@@ -118,13 +118,13 @@ namespace UnityEngine.UI
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
-        [SerializeField] protected float m_Spacing;
-        [SerializeField] protected bool m_ChildForceExpandWidth = true, m_ChildForceExpandHeight = true, m_ChildControlWidth = true, m_ChildControlHeight = true, m_ChildScaleWidth, m_ChildScaleHeight, m_ReverseArrangement;
-        public float spacing { get => m_Spacing; set => SetProperty(ref m_Spacing, value); }
-        public bool childForceExpandWidth { get => m_ChildForceExpandWidth; set => SetProperty(ref m_ChildForceExpandWidth, value); }
-        public bool childForceExpandHeight { get => m_ChildForceExpandHeight; set => SetProperty(ref m_ChildForceExpandHeight, value); }
-        public bool childControlWidth { get => m_ChildControlWidth; set => SetProperty(ref m_ChildControlWidth, value); }
-        public bool childControlHeight { get => m_ChildControlHeight; set => SetProperty(ref m_ChildControlHeight, value); }
+        [SerializeField] protected float _spacing;
+        [SerializeField] protected bool _childForceExpandWidth = true, _childForceExpandHeight = true, _childControlWidth = true, _childControlHeight = true, _childScaleWidth, _childScaleHeight, _reverseArrangement;
+        public float spacing { get => _spacing; set => SetProperty(ref _spacing, value); }
+        public bool childForceExpandWidth { get => _childForceExpandWidth; set => SetProperty(ref _childForceExpandWidth, value); }
+        public bool childForceExpandHeight { get => _childForceExpandHeight; set => SetProperty(ref _childForceExpandHeight, value); }
+        public bool childControlWidth { get => _childControlWidth; set => SetProperty(ref _childControlWidth, value); }
+        public bool childControlHeight { get => _childControlHeight; set => SetProperty(ref _childControlHeight, value); }
 
         private void GetChildSizes(RectTransform child, int axis, bool controlSize, bool forceExpand, out float min, out float preferred, out float flexible)
         {
@@ -138,13 +138,13 @@ namespace UnityEngine.UI
             if (forceExpand) flexible = Mathf.Max(flexible, 1f);
         }
 
-        private float Scale(RectTransform child, int axis) => (axis == 0 ? m_ChildScaleWidth : m_ChildScaleHeight) ? child.localScale[axis] : 1f;
+        private float Scale(RectTransform child, int axis) => (axis == 0 ? _childScaleWidth : _childScaleHeight) ? child.localScale[axis] : 1f;
 
         protected void CalcAlongAxis(int axis, bool isVertical)
         {
             float padding = axis == 0 ? this.padding.horizontal : this.padding.vertical;
-            bool control = axis == 0 ? m_ChildControlWidth : m_ChildControlHeight;
-            bool expand = axis == 0 ? m_ChildForceExpandWidth : m_ChildForceExpandHeight;
+            bool control = axis == 0 ? _childControlWidth : _childControlHeight;
+            bool expand = axis == 0 ? _childForceExpandWidth : _childForceExpandHeight;
             float totalMin = padding, totalPreferred = padding, totalFlexible = 0f;
             bool alongOtherAxis = isVertical ^ (axis == 1);
             foreach (var child in rectChildren)
@@ -172,8 +172,8 @@ namespace UnityEngine.UI
         protected void SetChildrenAlongAxis(int axis, bool isVertical)
         {
             float size = rectTransform.rect.size[axis];
-            bool control = axis == 0 ? m_ChildControlWidth : m_ChildControlHeight;
-            bool expand = axis == 0 ? m_ChildForceExpandWidth : m_ChildForceExpandHeight;
+            bool control = axis == 0 ? _childControlWidth : _childControlHeight;
+            bool expand = axis == 0 ? _childForceExpandWidth : _childForceExpandHeight;
             float alignment = GetAlignmentOnAxis(axis);
             bool alongOtherAxis = isVertical ^ (axis == 1);
             int n = rectChildren.Count;
@@ -182,7 +182,7 @@ namespace UnityEngine.UI
                 float inner = size - (axis == 0 ? padding.horizontal : padding.vertical);
                 for (int k = 0; k < n; k++)
                 {
-                    var child = rectChildren[m_ReverseArrangement ? n - 1 - k : k];
+                    var child = rectChildren[_reverseArrangement ? n - 1 - k : k];
                     GetChildSizes(child, axis, control, expand, out var min, out var preferred, out var flexible);
                     float s = Scale(child, axis);
                     float required = Mathf.Clamp(inner, min, flexible > 0f ? size : preferred);
@@ -202,7 +202,7 @@ namespace UnityEngine.UI
             float lerp = GetTotalMinSize(axis) != GetTotalPreferredSize(axis) ? Mathf.Clamp01((size - GetTotalMinSize(axis)) / (GetTotalPreferredSize(axis) - GetTotalMinSize(axis))) : 0f;
             for (int k = 0; k < n; k++)
             {
-                var child = rectChildren[m_ReverseArrangement ? n - 1 - k : k];
+                var child = rectChildren[_reverseArrangement ? n - 1 - k : k];
                 GetChildSizes(child, axis, control, expand, out var min, out var preferred, out var flexible);
                 float s = Scale(child, axis);
                 float childSize = Mathf.Lerp(min, preferred, lerp) + flexible * flexMultiplier;
@@ -235,42 +235,42 @@ namespace UnityEngine.UI
         public enum Axis { Horizontal = 0, Vertical = 1 }
         public enum Constraint { Flexible = 0, FixedColumnCount = 1, FixedRowCount = 2 }
 
-        [SerializeField] protected Corner m_StartCorner = Corner.UpperLeft;
+        [SerializeField] protected Corner _startCorner = Corner.UpperLeft;
         [SerializeField] protected Axis m_StartAxis = Axis.Horizontal;
-        [SerializeField] protected Vector2 m_CellSize = new Vector2(100f, 100f);
+        [SerializeField] protected Vector2 _cellSize = new Vector2(100f, 100f);
         [SerializeField] protected Vector2 m_Spacing = Vector2.zero;
-        [SerializeField] protected Constraint m_Constraint = Constraint.Flexible;
-        [SerializeField] protected int m_ConstraintCount = 2;
+        [SerializeField] protected Constraint _constraint = Constraint.Flexible;
+        [SerializeField] protected int _constraintCount = 2;
 
-        public Corner startCorner { get => m_StartCorner; set => SetProperty(ref m_StartCorner, value); }
+        public Corner startCorner { get => _startCorner; set => SetProperty(ref _startCorner, value); }
         public Axis startAxis { get => m_StartAxis; set => SetProperty(ref m_StartAxis, value); }
-        public Vector2 cellSize { get => m_CellSize; set => SetProperty(ref m_CellSize, value); }
+        public Vector2 cellSize { get => _cellSize; set => SetProperty(ref _cellSize, value); }
         public Vector2 spacing { get => m_Spacing; set => SetProperty(ref m_Spacing, value); }
 
         public override void CalculateLayoutInputHorizontal()
         {
             base.CalculateLayoutInputHorizontal();
             int n = rectChildren.Count, minColumns, preferredColumns;
-            if (m_Constraint == Constraint.FixedColumnCount) minColumns = preferredColumns = m_ConstraintCount;
-            else if (m_Constraint == Constraint.FixedRowCount) minColumns = preferredColumns = Mathf.CeilToInt(n / (float)m_ConstraintCount - 0.001f);
+            if (_constraint == Constraint.FixedColumnCount) minColumns = preferredColumns = _constraintCount;
+            else if (_constraint == Constraint.FixedRowCount) minColumns = preferredColumns = Mathf.CeilToInt(n / (float)_constraintCount - 0.001f);
             else { minColumns = 1; preferredColumns = Mathf.CeilToInt(Mathf.Sqrt(n)); }
             SetLayoutInputForAxis(
-                padding.horizontal + (m_CellSize.x + m_Spacing.x) * minColumns - m_Spacing.x,
-                padding.horizontal + (m_CellSize.x + m_Spacing.x) * preferredColumns - m_Spacing.x, -1f, 0);
+                padding.horizontal + (_cellSize.x + m_Spacing.x) * minColumns - m_Spacing.x,
+                padding.horizontal + (_cellSize.x + m_Spacing.x) * preferredColumns - m_Spacing.x, -1f, 0);
         }
 
         public override void CalculateLayoutInputVertical()
         {
             int n = rectChildren.Count, minRows;
-            if (m_Constraint == Constraint.FixedColumnCount) minRows = Mathf.CeilToInt(n / (float)m_ConstraintCount - 0.001f);
-            else if (m_Constraint == Constraint.FixedRowCount) minRows = m_ConstraintCount;
+            if (_constraint == Constraint.FixedColumnCount) minRows = Mathf.CeilToInt(n / (float)_constraintCount - 0.001f);
+            else if (_constraint == Constraint.FixedRowCount) minRows = _constraintCount;
             else
             {
                 float width = rectTransform.rect.size.x;
-                int cellCountX = Mathf.Max(1, Mathf.FloorToInt((width - padding.horizontal + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x)));
+                int cellCountX = Mathf.Max(1, Mathf.FloorToInt((width - padding.horizontal + m_Spacing.x + 0.001f) / (_cellSize.x + m_Spacing.x)));
                 minRows = Mathf.CeilToInt(n / (float)cellCountX);
             }
-            float minSpace = padding.vertical + (m_CellSize.y + m_Spacing.y) * minRows - m_Spacing.y;
+            float minSpace = padding.vertical + (_cellSize.y + m_Spacing.y) * minRows - m_Spacing.y;
             SetLayoutInputForAxis(minSpace, minSpace, -1f, 1);
         }
 
@@ -282,27 +282,27 @@ namespace UnityEngine.UI
             int n = rectChildren.Count;
             if (axis == 0)
             {
-                foreach (var rect in rectChildren) { rect.anchorMin = Vector2.up; rect.anchorMax = Vector2.up; rect.sizeDelta = m_CellSize; }
+                foreach (var rect in rectChildren) { rect.anchorMin = Vector2.up; rect.anchorMax = Vector2.up; rect.sizeDelta = _cellSize; }
                 return;
             }
             var size = rectTransform.rect.size;
             int cellCountX = 1, cellCountY = 1;
-            if (m_Constraint == Constraint.FixedColumnCount)
+            if (_constraint == Constraint.FixedColumnCount)
             {
-                cellCountX = m_ConstraintCount;
+                cellCountX = _constraintCount;
                 if (n > cellCountX) cellCountY = n / cellCountX + (n % cellCountX > 0 ? 1 : 0);
             }
-            else if (m_Constraint == Constraint.FixedRowCount)
+            else if (_constraint == Constraint.FixedRowCount)
             {
-                cellCountY = m_ConstraintCount;
+                cellCountY = _constraintCount;
                 if (n > cellCountY) cellCountX = n / cellCountY + (n % cellCountY > 0 ? 1 : 0);
             }
             else
             {
-                cellCountX = m_CellSize.x + m_Spacing.x <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.x - padding.horizontal + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x)));
-                cellCountY = m_CellSize.y + m_Spacing.y <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.y - padding.vertical + m_Spacing.y + 0.001f) / (m_CellSize.y + m_Spacing.y)));
+                cellCountX = _cellSize.x + m_Spacing.x <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.x - padding.horizontal + m_Spacing.x + 0.001f) / (_cellSize.x + m_Spacing.x)));
+                cellCountY = _cellSize.y + m_Spacing.y <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.y - padding.vertical + m_Spacing.y + 0.001f) / (_cellSize.y + m_Spacing.y)));
             }
-            int cornerX = (int)m_StartCorner % 2, cornerY = (int)m_StartCorner / 2;
+            int cornerX = (int)_startCorner % 2, cornerY = (int)_startCorner / 2;
             int perMainAxis, actualX, actualY;
             if (m_StartAxis == Axis.Horizontal)
             {
@@ -316,7 +316,7 @@ namespace UnityEngine.UI
                 actualY = Mathf.Clamp(cellCountY, 1, Mathf.Max(1, n));
                 actualX = Mathf.Clamp(cellCountX, 1, Mathf.Max(1, Mathf.CeilToInt(n / (float)perMainAxis)));
             }
-            var required = new Vector2(actualX * m_CellSize.x + (actualX - 1) * m_Spacing.x, actualY * m_CellSize.y + (actualY - 1) * m_Spacing.y);
+            var required = new Vector2(actualX * _cellSize.x + (actualX - 1) * m_Spacing.x, actualY * _cellSize.y + (actualY - 1) * m_Spacing.y);
             var start = new Vector2(GetStartOffset(0, required.x), GetStartOffset(1, required.y));
             for (int i = 0; i < n; i++)
             {
@@ -325,8 +325,8 @@ namespace UnityEngine.UI
                 else { x = i / perMainAxis; y = i % perMainAxis; }
                 if (cornerX == 1) x = actualX - 1 - x;
                 if (cornerY == 1) y = actualY - 1 - y;
-                SetChildAlongAxis(rectChildren[i], 0, start.x + (m_CellSize.x + m_Spacing.x) * x, m_CellSize.x);
-                SetChildAlongAxis(rectChildren[i], 1, start.y + (m_CellSize.y + m_Spacing.y) * y, m_CellSize.y);
+                SetChildAlongAxis(rectChildren[i], 0, start.x + (_cellSize.x + m_Spacing.x) * x, _cellSize.x);
+                SetChildAlongAxis(rectChildren[i], 1, start.y + (_cellSize.y + m_Spacing.y) * y, _cellSize.y);
             }
         }
     }

@@ -10,28 +10,28 @@ namespace UnityEngine.UI
         public enum MovementType { Unrestricted, Elastic, Clamped }
         [System.Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        [SerializeField] private RectTransform m_Content, m_Viewport;
-        [SerializeField] private bool m_Horizontal = true, m_Vertical = true, m_Inertia = true;
-        [SerializeField] private MovementType m_MovementType = MovementType.Elastic;
-        [SerializeField] private float m_Elasticity = 0.1f, m_DecelerationRate = 0.135f, m_ScrollSensitivity = 1f;
-        [SerializeField] private Scrollbar m_HorizontalScrollbar, m_VerticalScrollbar;
-        [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        private Bounds m_ContentBounds, m_ViewBounds;
-        private Vector2 m_Velocity, m_PointerStartLocalCursor, m_ContentStartPosition, m_PrevPosition;
-        private bool m_Dragging;
+        [SerializeField] private RectTransform _content, _viewport;
+        [SerializeField] private bool _horizontal = true, _vertical = true, _inertia = true;
+        [SerializeField] private MovementType _movementType = MovementType.Elastic;
+        [SerializeField] private float _elasticity = 0.1f, _decelerationRate = 0.135f, _scrollSensitivity = 1f;
+        [SerializeField] private Scrollbar _horizontalScrollbar, _verticalScrollbar;
+        [SerializeField] private ScrollRectEvent _onValueChanged = new ScrollRectEvent();
+        private Bounds _contentBounds, _viewBounds;
+        private Vector2 _velocity, _pointerStartLocalCursor, _contentStartPosition, _prevPosition;
+        private bool _dragging;
 
-        public RectTransform content { get => m_Content; set => m_Content = value; }
-        public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
-        public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
-        public bool vertical { get => m_Vertical; set => m_Vertical = value; }
-        public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
-        public float scrollSensitivity { get => m_ScrollSensitivity; set => m_ScrollSensitivity = value; }
+        public RectTransform content { get => _content; set => _content = value; }
+        public RectTransform viewport { get => _viewport; set => _viewport = value; }
+        public bool horizontal { get => _horizontal; set => _horizontal = value; }
+        public bool vertical { get => _vertical; set => _vertical = value; }
+        public MovementType movementType { get => _movementType; set => _movementType = value; }
+        public float scrollSensitivity { get => _scrollSensitivity; set => _scrollSensitivity = value; }
         public float horizontalScrollbarSpacing { get; set; }
         public float verticalScrollbarSpacing { get; set; }
-        public Scrollbar horizontalScrollbar { get => m_HorizontalScrollbar; set => SetScrollbar(ref m_HorizontalScrollbar, value, SetHorizontalNormalizedPosition); }
-        public Scrollbar verticalScrollbar { get => m_VerticalScrollbar; set => SetScrollbar(ref m_VerticalScrollbar, value, SetVerticalNormalizedPosition); }
+        public Scrollbar horizontalScrollbar { get => _horizontalScrollbar; set => SetScrollbar(ref _horizontalScrollbar, value, SetHorizontalNormalizedPosition); }
+        public Scrollbar verticalScrollbar { get => _verticalScrollbar; set => SetScrollbar(ref _verticalScrollbar, value, SetVerticalNormalizedPosition); }
 
-        protected RectTransform viewRect => m_Viewport != null ? m_Viewport : transform as RectTransform;
+        protected RectTransform viewRect => _viewport != null ? _viewport : transform as RectTransform;
 
         private void SetScrollbar(ref Scrollbar field, Scrollbar value, UnityAction<float> listener)
         {
@@ -53,24 +53,24 @@ namespace UnityEngine.UI
         private float GetNormalizedPosition(int axis)
         {
             UpdateBounds();
-            float content = m_ContentBounds.size[axis], view = m_ViewBounds.size[axis];
-            if (content <= view || Mathf.Approximately(content, view)) return m_ViewBounds.min[axis] > m_ContentBounds.min[axis] ? 1f : 0f;
-            return (m_ViewBounds.min[axis] - m_ContentBounds.min[axis]) / (content - view);
+            float content = _contentBounds.size[axis], view = _viewBounds.size[axis];
+            if (content <= view || Mathf.Approximately(content, view)) return _viewBounds.min[axis] > _contentBounds.min[axis] ? 1f : 0f;
+            return (_viewBounds.min[axis] - _contentBounds.min[axis]) / (content - view);
         }
 
         protected virtual void SetNormalizedPosition(float value, int axis)
         {
-            if (m_Content == null) return;
+            if (_content == null) return;
             UpdateBounds();
-            float hidden = m_ContentBounds.size[axis] - m_ViewBounds.size[axis];
-            float contentMin = m_ViewBounds.min[axis] - value * hidden;
-            var local = m_Content.localPosition;
-            float newLocal = local[axis] + contentMin - m_ContentBounds.min[axis];
+            float hidden = _contentBounds.size[axis] - _viewBounds.size[axis];
+            float contentMin = _viewBounds.min[axis] - value * hidden;
+            var local = _content.localPosition;
+            float newLocal = local[axis] + contentMin - _contentBounds.min[axis];
             if (Mathf.Abs(local[axis] - newLocal) > 0.01f)
             {
                 local[axis] = newLocal;
-                m_Content.localPosition = local;
-                m_Velocity[axis] = 0f;
+                _content.localPosition = local;
+                _velocity[axis] = 0f;
                 UpdateBounds();
             }
         }
@@ -78,27 +78,27 @@ namespace UnityEngine.UI
         protected void UpdateBounds()
         {
             var vr = viewRect.rect;
-            m_ViewBounds = new Bounds(vr.center, vr.size);
-            m_ContentBounds = GetBounds();
-            if (m_Content == null) return;
+            _viewBounds = new Bounds(vr.center, vr.size);
+            _contentBounds = GetBounds();
+            if (_content == null) return;
             // Content smaller than the view is padded out to the view's size around its pivot.
-            var size = m_ContentBounds.size;
-            var center = m_ContentBounds.center;
-            var pivot = m_Content.pivot;
+            var size = _contentBounds.size;
+            var center = _contentBounds.center;
+            var pivot = _content.pivot;
             for (int a = 0; a < 2; a++)
             {
-                float excess = m_ViewBounds.size[a] - size[a];
+                float excess = _viewBounds.size[a] - size[a];
                 if (excess > 0f) { center[a] -= excess * (pivot[a] - 0.5f); size[a] += excess; }
             }
-            m_ContentBounds.size = size;
-            m_ContentBounds.center = center;
+            _contentBounds.size = size;
+            _contentBounds.center = center;
         }
 
         private Bounds GetBounds()
         {
-            if (m_Content == null) return new Bounds();
+            if (_content == null) return new Bounds();
             var corners = new Vector3[4];
-            m_Content.GetWorldCorners(corners);
+            _content.GetWorldCorners(corners);
             var toLocal = viewRect.worldToLocalMatrix;
             var min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             var max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
@@ -116,14 +116,14 @@ namespace UnityEngine.UI
         private Vector2 CalculateOffset(Vector2 delta)
         {
             var offset = Vector2.zero;
-            if (m_MovementType == MovementType.Unrestricted) return offset;
-            Vector2 min = m_ContentBounds.min, max = m_ContentBounds.max;
+            if (_movementType == MovementType.Unrestricted) return offset;
+            Vector2 min = _contentBounds.min, max = _contentBounds.max;
             for (int a = 0; a < 2; a++)
             {
-                if (a == 0 ? !m_Horizontal : !m_Vertical) continue;
+                if (a == 0 ? !_horizontal : !_vertical) continue;
                 min[a] += delta[a];
                 max[a] += delta[a];
-                float maxOffset = m_ViewBounds.max[a] - max[a], minOffset = m_ViewBounds.min[a] - min[a];
+                float maxOffset = _viewBounds.max[a] - max[a], minOffset = _viewBounds.min[a] - min[a];
                 if (minOffset < -0.001f) offset[a] = minOffset;
                 else if (maxOffset > 0.001f) offset[a] = maxOffset;
             }
@@ -135,92 +135,92 @@ namespace UnityEngine.UI
 
         protected virtual void SetContentAnchoredPosition(Vector2 position)
         {
-            if (!m_Horizontal) position.x = m_Content.anchoredPosition.x;
-            if (!m_Vertical) position.y = m_Content.anchoredPosition.y;
-            if (position != m_Content.anchoredPosition) { m_Content.anchoredPosition = position; UpdateBounds(); }
+            if (!_horizontal) position.x = _content.anchoredPosition.x;
+            if (!_vertical) position.y = _content.anchoredPosition.y;
+            if (position != _content.anchoredPosition) { _content.anchoredPosition = position; UpdateBounds(); }
         }
 
-        public virtual void StopMovement() => m_Velocity = Vector2.zero;
+        public virtual void StopMovement() => _velocity = Vector2.zero;
 
         public virtual void OnDrag(PointerEventData eventData)
         {
-            if (!m_Dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null) return;
+            if (!_dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive() || _content == null) return;
             if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out var local)) return;
             UpdateBounds();
-            var position = m_ContentStartPosition + (local - m_PointerStartLocalCursor);
-            var offset = CalculateOffset(position - m_Content.anchoredPosition);
+            var position = _contentStartPosition + (local - _pointerStartLocalCursor);
+            var offset = CalculateOffset(position - _content.anchoredPosition);
             position += offset;
-            if (m_MovementType == MovementType.Elastic)
+            if (_movementType == MovementType.Elastic)
                 for (int a = 0; a < 2; a++)
-                    if (offset[a] != 0f) position[a] -= RubberDelta(offset[a], m_ViewBounds.size[a]);
+                    if (offset[a] != 0f) position[a] -= RubberDelta(offset[a], _viewBounds.size[a]);
             SetContentAnchoredPosition(position);
         }
 
         protected virtual void LateUpdate()
         {
-            if (m_Content == null) return;
+            if (_content == null) return;
             UpdateBounds();
             float dt = Time.unscaledDeltaTime;
             var offset = CalculateOffset(Vector2.zero);
-            if (!m_Dragging && (offset != Vector2.zero || m_Velocity != Vector2.zero))
+            if (!_dragging && (offset != Vector2.zero || _velocity != Vector2.zero))
             {
-                var position = m_Content.anchoredPosition;
+                var position = _content.anchoredPosition;
                 for (int a = 0; a < 2; a++)
                 {
-                    if (m_MovementType == MovementType.Elastic && offset[a] != 0f)
+                    if (_movementType == MovementType.Elastic && offset[a] != 0f)
                     {
-                        float t = m_Elasticity > 0f ? Mathf.Clamp01(dt / m_Elasticity) : 1f;
+                        float t = _elasticity > 0f ? Mathf.Clamp01(dt / _elasticity) : 1f;
                         position[a] += offset[a] * t;
-                        m_Velocity[a] = 0f;
+                        _velocity[a] = 0f;
                     }
-                    else if (m_Inertia)
+                    else if (_inertia)
                     {
-                        m_Velocity[a] *= Mathf.Pow(m_DecelerationRate, dt);
-                        if (Mathf.Abs(m_Velocity[a]) < 1f) m_Velocity[a] = 0f;
-                        position[a] += m_Velocity[a] * dt;
+                        _velocity[a] *= Mathf.Pow(_decelerationRate, dt);
+                        if (Mathf.Abs(_velocity[a]) < 1f) _velocity[a] = 0f;
+                        position[a] += _velocity[a] * dt;
                     }
-                    else m_Velocity[a] = 0f;
+                    else _velocity[a] = 0f;
                 }
-                if (m_MovementType == MovementType.Clamped) position += CalculateOffset(position - m_Content.anchoredPosition);
+                if (_movementType == MovementType.Clamped) position += CalculateOffset(position - _content.anchoredPosition);
                 SetContentAnchoredPosition(position);
             }
-            if (m_Dragging && m_Inertia && dt > 0f)
-                m_Velocity = Vector2.Lerp(m_Velocity, (m_Content.anchoredPosition - m_PrevPosition) / dt, dt * 10f);
-            if (m_Content.anchoredPosition != m_PrevPosition)
+            if (_dragging && _inertia && dt > 0f)
+                _velocity = Vector2.Lerp(_velocity, (_content.anchoredPosition - _prevPosition) / dt, dt * 10f);
+            if (_content.anchoredPosition != _prevPosition)
             {
                 UpdateScrollbars(offset);
-                m_OnValueChanged.Invoke(normalizedPosition);
-                m_PrevPosition = m_Content.anchoredPosition;
+                _onValueChanged.Invoke(normalizedPosition);
+                _prevPosition = _content.anchoredPosition;
             }
         }
 
         private void UpdateScrollbars(Vector2 offset)
         {
-            if (m_HorizontalScrollbar != null)
+            if (_horizontalScrollbar != null)
             {
-                m_HorizontalScrollbar.size = m_ContentBounds.size.x > 0f ? Mathf.Clamp01((m_ViewBounds.size.x - Mathf.Abs(offset.x)) / m_ContentBounds.size.x) : 1f;
-                m_HorizontalScrollbar.SetValueWithoutNotify(horizontalNormalizedPosition);
+                _horizontalScrollbar.size = _contentBounds.size.x > 0f ? Mathf.Clamp01((_viewBounds.size.x - Mathf.Abs(offset.x)) / _contentBounds.size.x) : 1f;
+                _horizontalScrollbar.SetValueWithoutNotify(horizontalNormalizedPosition);
             }
-            if (m_VerticalScrollbar != null)
+            if (_verticalScrollbar != null)
             {
-                m_VerticalScrollbar.size = m_ContentBounds.size.y > 0f ? Mathf.Clamp01((m_ViewBounds.size.y - Mathf.Abs(offset.y)) / m_ContentBounds.size.y) : 1f;
-                m_VerticalScrollbar.SetValueWithoutNotify(verticalNormalizedPosition);
+                _verticalScrollbar.size = _contentBounds.size.y > 0f ? Mathf.Clamp01((_viewBounds.size.y - Mathf.Abs(offset.y)) / _contentBounds.size.y) : 1f;
+                _verticalScrollbar.SetValueWithoutNotify(verticalNormalizedPosition);
             }
         }
 
         protected override void OnEnable()
         {
             base.OnEnable();
-            m_HorizontalScrollbar?.onValueChanged.AddListener(SetHorizontalNormalizedPosition);
-            m_VerticalScrollbar?.onValueChanged.AddListener(SetVerticalNormalizedPosition);
+            _horizontalScrollbar?.onValueChanged.AddListener(SetHorizontalNormalizedPosition);
+            _verticalScrollbar?.onValueChanged.AddListener(SetVerticalNormalizedPosition);
         }
 
         protected override void OnDisable()
         {
-            m_HorizontalScrollbar?.onValueChanged.RemoveListener(SetHorizontalNormalizedPosition);
-            m_VerticalScrollbar?.onValueChanged.RemoveListener(SetVerticalNormalizedPosition);
-            m_Dragging = false;
-            m_Velocity = Vector2.zero;
+            _horizontalScrollbar?.onValueChanged.RemoveListener(SetHorizontalNormalizedPosition);
+            _verticalScrollbar?.onValueChanged.RemoveListener(SetVerticalNormalizedPosition);
+            _dragging = false;
+            _velocity = Vector2.zero;
             base.OnDisable();
         }
     }

@@ -64,37 +64,37 @@ namespace UnityEngine.UI
 
         private static readonly List<Selectable> s_Selectables = new List<Selectable>();
 
-        [SerializeField] private Navigation m_Navigation = Navigation.defaultNavigation;
-        [SerializeField] private Transition m_Transition = Transition.ColorTint;
-        [SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
-        [SerializeField] private SpriteState m_SpriteState;
-        [SerializeField] private bool m_Interactable = true;
-        [SerializeField] private Graphic m_TargetGraphic;
+        [SerializeField] private Navigation _navigation = Navigation.defaultNavigation;
+        [SerializeField] private Transition _transition = Transition.ColorTint;
+        [SerializeField] private ColorBlock _colors = ColorBlock.defaultColorBlock;
+        [SerializeField] private SpriteState _spriteState;
+        [SerializeField] private bool _interactable = true;
+        [SerializeField] private Graphic _targetGraphic;
         private bool isPointerInside, isPointerDown, hasSelection;
 
-        public Navigation navigation { get => m_Navigation; set { m_Navigation = value; OnSetProperty(); } }
-        public ColorBlock colors { get => m_Colors; set { m_Colors = value; OnSetProperty(); } }
-        public Graphic targetGraphic { get => m_TargetGraphic; set { m_TargetGraphic = value; OnSetProperty(); } }
+        public Navigation navigation { get => _navigation; set { _navigation = value; OnSetProperty(); } }
+        public ColorBlock colors { get => _colors; set { _colors = value; OnSetProperty(); } }
+        public Graphic targetGraphic { get => _targetGraphic; set { _targetGraphic = value; OnSetProperty(); } }
         public bool interactable
         {
-            get => m_Interactable;
+            get => _interactable;
             set
             {
-                if (m_Interactable == value) return;
-                m_Interactable = value;
-                if (!m_Interactable && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
+                if (_interactable == value) return;
+                _interactable = value;
+                if (!_interactable && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
                     EventSystem.current.SetSelectedGameObject(null);
                 OnSetProperty();
             }
         }
-        public Image image { get => m_TargetGraphic as Image; set => targetGraphic = value; }
+        public Image image { get => _targetGraphic as Image; set => targetGraphic = value; }
 
         protected SelectionState currentSelectionState =>
             !IsInteractable() ? SelectionState.Disabled : isPointerDown ? SelectionState.Pressed : hasSelection ? SelectionState.Selected : isPointerInside ? SelectionState.Highlighted : SelectionState.Normal;
 
-        public virtual bool IsInteractable() => m_Interactable && CanvasGroup.AllowsInteraction(gameObject);
+        public virtual bool IsInteractable() => _interactable && CanvasGroup.AllowsInteraction(gameObject);
 
-        protected override void Awake() { base.Awake(); if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
+        protected override void Awake() { base.Awake(); if (_targetGraphic == null) _targetGraphic = GetComponent<Graphic>(); }
         protected override void OnEnable()
         {
             base.OnEnable();
@@ -111,8 +111,8 @@ namespace UnityEngine.UI
         protected virtual void InstantClearState()
         {
             isPointerInside = isPointerDown = hasSelection = false;
-            if (m_Transition == Transition.ColorTint) StartColorTween(Color.white, true);
-            else if (m_Transition == Transition.SpriteSwap && image != null) image.overrideSprite = null;
+            if (_transition == Transition.ColorTint) StartColorTween(Color.white, true);
+            else if (_transition == Transition.SpriteSwap && image != null) image.overrideSprite = null;
         }
 
         protected virtual void DoStateTransition(SelectionState state, bool instant)
@@ -122,17 +122,17 @@ namespace UnityEngine.UI
             Sprite sprite;
             switch (state)
             {
-                case SelectionState.Highlighted: tint = m_Colors.highlightedColor; sprite = m_SpriteState.highlightedSprite; break;
-                case SelectionState.Pressed: tint = m_Colors.pressedColor; sprite = m_SpriteState.pressedSprite; break;
-                case SelectionState.Selected: tint = m_Colors.selectedColor; sprite = m_SpriteState.selectedSprite; break;
-                case SelectionState.Disabled: tint = m_Colors.disabledColor; sprite = m_SpriteState.disabledSprite; break;
-                default: tint = m_Colors.normalColor; sprite = null; break;
+                case SelectionState.Highlighted: tint = _colors.highlightedColor; sprite = _spriteState.highlightedSprite; break;
+                case SelectionState.Pressed: tint = _colors.pressedColor; sprite = _spriteState.pressedSprite; break;
+                case SelectionState.Selected: tint = _colors.selectedColor; sprite = _spriteState.selectedSprite; break;
+                case SelectionState.Disabled: tint = _colors.disabledColor; sprite = _spriteState.disabledSprite; break;
+                default: tint = _colors.normalColor; sprite = null; break;
             }
-            if (m_Transition == Transition.ColorTint) StartColorTween(tint * m_Colors.colorMultiplier, instant);
-            else if (m_Transition == Transition.SpriteSwap && image != null) image.overrideSprite = sprite;
+            if (_transition == Transition.ColorTint) StartColorTween(tint * _colors.colorMultiplier, instant);
+            else if (_transition == Transition.SpriteSwap && image != null) image.overrideSprite = sprite;
         }
 
-        private void StartColorTween(Color target, bool instant) => m_TargetGraphic?.CrossFadeColor(target, instant ? 0f : m_Colors.fadeDuration, true, true);
+        private void StartColorTween(Color target, bool instant) => _targetGraphic?.CrossFadeColor(target, instant ? 0f : _colors.fadeDuration, true, true);
 
         private void Evaluate() => DoStateTransition(currentSelectionState, false);
 

@@ -9,63 +9,63 @@ namespace UnityEngine.UI
         public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
         [System.Serializable] public class SliderEvent : UnityEvent<float> { }
 
-        [SerializeField] private RectTransform m_FillRect, m_HandleRect;
-        [SerializeField] private Direction m_Direction;
-        [SerializeField] private float m_MinValue, m_MaxValue = 1f, m_Value;
-        [SerializeField] private bool m_WholeNumbers;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
-        public Direction direction { get => m_Direction; set { m_Direction = value; UpdateVisuals(); } }
-        public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); UpdateVisuals(); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); UpdateVisuals(); } }
-        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value); UpdateVisuals(); } }
-        public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
+        [SerializeField] private RectTransform _fillRect, _handleRect;
+        [SerializeField] private Direction _direction;
+        [SerializeField] private float _minValue, _maxValue = 1f, _value;
+        [SerializeField] private bool _wholeNumbers;
+        [SerializeField] private SliderEvent _onValueChanged = new SliderEvent();
+        public Direction direction { get => _direction; set { _direction = value; UpdateVisuals(); } }
+        public float minValue { get => _minValue; set { _minValue = value; Set(_value); UpdateVisuals(); } }
+        public float maxValue { get => _maxValue; set { _maxValue = value; Set(_value); UpdateVisuals(); } }
+        public bool wholeNumbers { get => _wholeNumbers; set { _wholeNumbers = value; Set(_value); UpdateVisuals(); } }
+        public virtual float value { get => _wholeNumbers ? Mathf.Round(_value) : _value; set => Set(value); }
         public float normalizedValue
         {
             get => Mathf.Approximately(minValue, maxValue) ? 0f : Mathf.InverseLerp(minValue, maxValue, value);
             set => this.value = Mathf.Lerp(minValue, maxValue, value);
         }
-        public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+        public SliderEvent onValueChanged { get => _onValueChanged; set => _onValueChanged = value; }
 
-        private int axis => m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft ? 0 : 1;
-        private bool reverseValue => m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom;
+        private int axis => _direction == Direction.LeftToRight || _direction == Direction.RightToLeft ? 0 : 1;
+        private bool reverseValue => _direction == Direction.RightToLeft || _direction == Direction.TopToBottom;
 
         private float ClampValue(float input)
         {
             float v = Mathf.Clamp(input, minValue, maxValue);
-            return m_WholeNumbers ? Mathf.Round(v) : v;
+            return _wholeNumbers ? Mathf.Round(v) : v;
         }
 
         protected virtual void Set(float input, bool sendCallback = true)
         {
             float v = ClampValue(input);
-            if (m_Value == v) return;
-            m_Value = v;
+            if (_value == v) return;
+            _value = v;
             UpdateVisuals();
-            if (sendCallback) m_OnValueChanged.Invoke(v);
+            if (sendCallback) _onValueChanged.Invoke(v);
         }
 
-        protected override void OnEnable() { base.OnEnable(); Set(m_Value, false); UpdateVisuals(); }
+        protected override void OnEnable() { base.OnEnable(); Set(_value, false); UpdateVisuals(); }
         protected override void OnRectTransformDimensionsChange() { base.OnRectTransformDimensionsChange(); if (IsActive()) UpdateVisuals(); }
 
         private void UpdateVisuals()
         {
             float nv = reverseValue ? 1f - normalizedValue : normalizedValue;
-            if (m_FillRect != null)
+            if (_fillRect != null)
             {
                 Vector2 min = Vector2.zero, max = Vector2.one;
-                var img = m_FillRect.GetComponent<Image>();
+                var img = _fillRect.GetComponent<Image>();
                 if (img != null && img.type == Image.Type.Filled) img.fillAmount = normalizedValue;
                 else if (reverseValue) min[axis] = 1f - normalizedValue;
                 else max[axis] = normalizedValue;
-                m_FillRect.anchorMin = min;
-                m_FillRect.anchorMax = max;
+                _fillRect.anchorMin = min;
+                _fillRect.anchorMax = max;
             }
-            if (m_HandleRect != null)
+            if (_handleRect != null)
             {
                 Vector2 min = Vector2.zero, max = Vector2.one;
                 min[axis] = max[axis] = nv;
-                m_HandleRect.anchorMin = min;
-                m_HandleRect.anchorMax = max;
+                _handleRect.anchorMin = min;
+                _handleRect.anchorMax = max;
             }
         }
 
@@ -73,7 +73,7 @@ namespace UnityEngine.UI
 
         private void UpdateDrag(PointerEventData eventData, Camera cam)
         {
-            var clickRect = (m_HandleRect != null ? m_HandleRect.parent : m_FillRect != null ? m_FillRect.parent : null) as RectTransform;
+            var clickRect = (_handleRect != null ? _handleRect.parent : _fillRect != null ? _fillRect.parent : null) as RectTransform;
             if (clickRect == null || clickRect.rect.size[axis] <= 0f) return;
             if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(clickRect, eventData.position, cam, out var local)) return;
             local -= clickRect.rect.position;

@@ -14,35 +14,35 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic, ILayoutElement
     {
         private static readonly Regex s_Tags = new Regex("</?(b|i|size(=[^>]*)?|color(=[^>]*)?|material(=[^>]*)?|quad[^>]*)>");
-        [SerializeField] private Font m_Font;
-        [SerializeField] protected string m_Text = string.Empty;
-        private int m_FontSize = 14, m_MinSize = 10, m_MaxSize = 40;
-        private FontStyle m_FontStyle;
-        private TextAnchor m_Alignment = TextAnchor.UpperLeft;
-        private bool m_RichText = true, m_BestFit, m_AlignByGeometry;
-        private HorizontalWrapMode m_HorizontalOverflow;
-        private VerticalWrapMode m_VerticalOverflow;
-        private float m_LineSpacing = 1f;
+        [SerializeField] private Font _font;
+        [SerializeField] protected string _text = string.Empty;
+        private int _fontSize = 14, _minSize = 10, _maxSize = 40;
+        private FontStyle _fontStyle;
+        private TextAnchor _alignment = TextAnchor.UpperLeft;
+        private bool _richText = true, _bestFit, _alignByGeometry;
+        private HorizontalWrapMode _horizontalOverflow;
+        private VerticalWrapMode _verticalOverflow;
+        private float _lineSpacing = 1f;
 
         private void Layout<T>(ref T field, T value) { if (!Equals(field, value)) { field = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public Font font { get => m_Font; set => Layout(ref m_Font, value); }
-        public virtual string text { get => m_Text; set => Layout(ref m_Text, value ?? string.Empty); }
-        public int fontSize { get => m_FontSize; set => Layout(ref m_FontSize, value); }
-        public FontStyle fontStyle { get => m_FontStyle; set => Layout(ref m_FontStyle, value); }
-        public TextAnchor alignment { get => m_Alignment; set => Layout(ref m_Alignment, value); }
-        public bool supportRichText { get => m_RichText; set => Layout(ref m_RichText, value); }
-        public bool resizeTextForBestFit { get => m_BestFit; set => Layout(ref m_BestFit, value); }
-        public int resizeTextMinSize { get => m_MinSize; set => Layout(ref m_MinSize, value); }
-        public int resizeTextMaxSize { get => m_MaxSize; set => Layout(ref m_MaxSize, value); }
-        public bool alignByGeometry { get => m_AlignByGeometry; set => Layout(ref m_AlignByGeometry, value); }
-        public HorizontalWrapMode horizontalOverflow { get => m_HorizontalOverflow; set => Layout(ref m_HorizontalOverflow, value); }
-        public VerticalWrapMode verticalOverflow { get => m_VerticalOverflow; set => Layout(ref m_VerticalOverflow, value); }
-        public float lineSpacing { get => m_LineSpacing; set => Layout(ref m_LineSpacing, value); }
+        public Font font { get => _font; set => Layout(ref _font, value); }
+        public virtual string text { get => _text; set => Layout(ref _text, value ?? string.Empty); }
+        public int fontSize { get => _fontSize; set => Layout(ref _fontSize, value); }
+        public FontStyle fontStyle { get => _fontStyle; set => Layout(ref _fontStyle, value); }
+        public TextAnchor alignment { get => _alignment; set => Layout(ref _alignment, value); }
+        public bool supportRichText { get => _richText; set => Layout(ref _richText, value); }
+        public bool resizeTextForBestFit { get => _bestFit; set => Layout(ref _bestFit, value); }
+        public int resizeTextMinSize { get => _minSize; set => Layout(ref _minSize, value); }
+        public int resizeTextMaxSize { get => _maxSize; set => Layout(ref _maxSize, value); }
+        public bool alignByGeometry { get => _alignByGeometry; set => Layout(ref _alignByGeometry, value); }
+        public HorizontalWrapMode horizontalOverflow { get => _horizontalOverflow; set => Layout(ref _horizontalOverflow, value); }
+        public VerticalWrapMode verticalOverflow { get => _verticalOverflow; set => Layout(ref _verticalOverflow, value); }
+        public float lineSpacing { get => _lineSpacing; set => Layout(ref _lineSpacing, value); }
 
         // Glyph advances are estimated: half the font size, a full one for wide (CJK) characters.
-        private float Advance(char ch) => ch >= 0x1100 && !(ch >= 0xFF61 && ch <= 0xFFDC) ? m_FontSize : m_FontSize * 0.5f;
-        private float LineHeight => m_FontSize * 1.15f * m_LineSpacing;
-        private string Plain => m_RichText ? s_Tags.Replace(m_Text, "") : m_Text;
+        private float Advance(char ch) => ch >= 0x1100 && !(ch >= 0xFF61 && ch <= 0xFFDC) ? _fontSize : _fontSize * 0.5f;
+        private float LineHeight => _fontSize * 1.15f * _lineSpacing;
+        private string Plain => _richText ? s_Tags.Replace(_text, "") : _text;
 
         private (float width, int lines) Measure(float wrapWidth)
         {
@@ -55,7 +55,7 @@ namespace UnityEngine.UI
                 if (wrapWidth > 0f && line > 0f && line + a > wrapWidth) { widest = Mathf.Max(widest, line); line = 0f; lines++; }
                 line += a;
             }
-            return (Mathf.Max(widest, line), m_Text.Length == 0 ? 0 : lines);
+            return (Mathf.Max(widest, line), _text.Length == 0 ? 0 : lines);
         }
 
         public virtual void CalculateLayoutInputHorizontal() { }
@@ -68,7 +68,7 @@ namespace UnityEngine.UI
         {
             get
             {
-                float wrap = m_HorizontalOverflow == HorizontalWrapMode.Wrap ? GetPixelAdjustedRect().width : 0f;
+                float wrap = _horizontalOverflow == HorizontalWrapMode.Wrap ? GetPixelAdjustedRect().width : 0f;
                 return Measure(wrap).lines * LineHeight;
             }
         }

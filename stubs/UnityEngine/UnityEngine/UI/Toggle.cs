@@ -11,73 +11,73 @@ namespace UnityEngine.UI
         public enum ToggleTransition { None, Fade }
         [System.Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
-        [SerializeField] private ToggleGroup m_Group;
-        [SerializeField] private bool m_IsOn;
+        [SerializeField] private ToggleGroup _group;
+        [SerializeField] private bool _isOn;
         public ToggleTransition toggleTransition = ToggleTransition.Fade;
         public Graphic graphic;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
-        public ToggleGroup group { get => m_Group; set { SetToggleGroup(value, true); PlayEffect(true); } }
-        public bool isOn { get => m_IsOn; set => Set(value, true); }
+        public ToggleGroup group { get => _group; set { SetToggleGroup(value, true); PlayEffect(true); } }
+        public bool isOn { get => _isOn; set => Set(value, true); }
         public void SetIsOnWithoutNotify(bool value) => Set(value, false);
 
-        protected override void OnEnable() { base.OnEnable(); SetToggleGroup(m_Group, false); PlayEffect(true); }
+        protected override void OnEnable() { base.OnEnable(); SetToggleGroup(_group, false); PlayEffect(true); }
         protected override void OnDisable() { SetToggleGroup(null, false); base.OnDisable(); }
         protected override void Start() { base.Start(); PlayEffect(true); }
 
         private void SetToggleGroup(ToggleGroup newGroup, bool setMemberValue)
         {
-            if (m_Group != null) m_Group.UnregisterToggle(this);
-            if (setMemberValue) m_Group = newGroup;
+            if (_group != null) _group.UnregisterToggle(this);
+            if (setMemberValue) _group = newGroup;
             if (newGroup != null && IsActive()) newGroup.RegisterToggle(this);
-            if (newGroup != null && m_IsOn && IsActive()) newGroup.NotifyToggleOn(this);
+            if (newGroup != null && _isOn && IsActive()) newGroup.NotifyToggleOn(this);
         }
 
         private void Set(bool value, bool sendCallback)
         {
-            if (m_IsOn == value) return;
-            m_IsOn = value;
-            if (m_Group != null && m_Group.isActiveAndEnabled && IsActive())
+            if (_isOn == value) return;
+            _isOn = value;
+            if (_group != null && _group.isActiveAndEnabled && IsActive())
             {
-                if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                if (_isOn || (!_group.AnyTogglesOn() && !_group.allowSwitchOff))
                 {
-                    m_IsOn = true;
-                    m_Group.NotifyToggleOn(this, sendCallback);
+                    _isOn = true;
+                    _group.NotifyToggleOn(this, sendCallback);
                 }
             }
             PlayEffect(toggleTransition == ToggleTransition.None);
-            if (sendCallback) onValueChanged.Invoke(m_IsOn);
+            if (sendCallback) onValueChanged.Invoke(_isOn);
         }
 
-        private void PlayEffect(bool instant) => graphic?.CrossFadeAlpha(m_IsOn ? 1f : 0f, instant ? 0f : 0.1f, true);
+        private void PlayEffect(bool instant) => graphic?.CrossFadeAlpha(_isOn ? 1f : 0f, instant ? 0f : 0.1f, true);
     }
 
     public class ToggleGroup : UIBehaviour
     {
-        [SerializeField] private bool m_AllowSwitchOff;
-        protected List<Toggle> m_Toggles = new List<Toggle>();
-        public bool allowSwitchOff { get => m_AllowSwitchOff; set => m_AllowSwitchOff = value; }
+        [SerializeField] private bool _allowSwitchOff;
+        protected List<Toggle> _toggles = new List<Toggle>();
+        public bool allowSwitchOff { get => _allowSwitchOff; set => _allowSwitchOff = value; }
 
         protected override void Start() { EnsureValidState(); base.Start(); }
         protected override void OnEnable() { EnsureValidState(); base.OnEnable(); }
 
         public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
         {
-            foreach (var t in m_Toggles.ToArray())
+            foreach (var t in _toggles.ToArray())
             {
                 if (t == toggle) continue;
                 if (sendCallback) t.isOn = false;
                 else t.SetIsOnWithoutNotify(false);
             }
         }
-        public void UnregisterToggle(Toggle toggle) => m_Toggles.Remove(toggle);
-        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
+        public void UnregisterToggle(Toggle toggle) => _toggles.Remove(toggle);
+        public void RegisterToggle(Toggle toggle) { if (!_toggles.Contains(toggle)) _toggles.Add(toggle); }
         public void EnsureValidState()
         {
-            if (!m_AllowSwitchOff && !AnyTogglesOn() && m_Toggles.Count != 0)
+            if (!_allowSwitchOff && !AnyTogglesOn() && _toggles.Count != 0)
             {
-                m_Toggles[0].isOn = true;
-                NotifyToggleOn(m_Toggles[0]);
+                _toggles[0].isOn = true;
+                NotifyToggleOn(_toggles[0]);
             }
             var on = ActiveToggles().ToList();
             if (on.Count > 1)
@@ -86,8 +86,8 @@ namespace UnityEngine.UI
                 foreach (var t in on) if (t != first) t.isOn = false;
             }
         }
-        public bool AnyTogglesOn() => m_Toggles.Exists(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => m_Toggles.Where(t => t.isOn);
+        public bool AnyTogglesOn() => _toggles.Exists(t => t.isOn);
+        public IEnumerable<Toggle> ActiveToggles() => _toggles.Where(t => t.isOn);
         public Toggle GetFirstActiveToggle() => ActiveToggles().FirstOrDefault();
     }
 }

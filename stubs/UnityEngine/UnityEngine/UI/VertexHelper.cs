@@ -19,43 +19,43 @@ namespace UnityEngine.UI
 {
     public class VertexHelper : System.IDisposable
     {
-        private readonly List<UIVertex> m_Verts = new List<UIVertex>();
-        private readonly List<int> m_Indices = new List<int>();
+        private readonly List<UIVertex> _verts = new List<UIVertex>();
+        private readonly List<int> _indices = new List<int>();
 
-        public int currentVertCount => m_Verts.Count;
-        public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
+        public int currentVertCount => _verts.Count;
+        public void Clear() { _verts.Clear(); _indices.Clear(); }
         public void Dispose() => Clear();
 
-        public void AddVert(UIVertex v) => m_Verts.Add(v);
+        public void AddVert(UIVertex v) => _verts.Add(v);
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0)
         {
             var v = UIVertex.simpleVert;
             v.position = position; v.color = color; v.uv0 = uv0;
-            m_Verts.Add(v);
+            _verts.Add(v);
         }
 
-        public void AddTriangle(int idx0, int idx1, int idx2) { m_Indices.Add(idx0); m_Indices.Add(idx1); m_Indices.Add(idx2); }
+        public void AddTriangle(int idx0, int idx1, int idx2) { _indices.Add(idx0); _indices.Add(idx1); _indices.Add(idx2); }
 
         public void AddUIVertexStream(List<UIVertex> verts, List<int> indices)
         {
-            int start = m_Verts.Count;
-            if (verts != null) m_Verts.AddRange(verts);
-            if (indices != null) foreach (var i in indices) m_Indices.Add(start + i);
+            int start = _verts.Count;
+            if (verts != null) _verts.AddRange(verts);
+            if (indices != null) foreach (var i in indices) _indices.Add(start + i);
         }
 
         public void AddUIVertexTriangleStream(List<UIVertex> verts)
         {
             if (verts == null) return;
-            int start = m_Verts.Count;
-            m_Verts.AddRange(verts);
-            for (int i = 0; i < verts.Count; i++) m_Indices.Add(start + i);
+            int start = _verts.Count;
+            _verts.AddRange(verts);
+            for (int i = 0; i < verts.Count; i++) _indices.Add(start + i);
         }
 
         // The triangles one by one, three vertices each.
         public void GetUIVertexStream(List<UIVertex> stream)
         {
             stream.Clear();
-            foreach (var i in m_Indices) stream.Add(m_Verts[i]);
+            foreach (var i in _indices) stream.Add(_verts[i]);
         }
     }
 
@@ -69,18 +69,18 @@ namespace UnityEngine.UI
 
     public class Shadow : BaseMeshEffect
     {
-        [SerializeField] private Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-        [SerializeField] private Vector2 m_EffectDistance = new Vector2(1f, -1f);
-        [SerializeField] private bool m_UseGraphicAlpha = true;
+        [SerializeField] private Color _effectColor = new Color(0f, 0f, 0f, 0.5f);
+        [SerializeField] private Vector2 _effectDistance = new Vector2(1f, -1f);
+        [SerializeField] private bool _useGraphicAlpha = true;
         private const float kMaxEffectDistance = 600f;
 
-        public Color effectColor { get => m_EffectColor; set { m_EffectColor = value; graphic?.SetVerticesDirty(); } }
+        public Color effectColor { get => _effectColor; set { _effectColor = value; graphic?.SetVerticesDirty(); } }
         public Vector2 effectDistance
         {
-            get => m_EffectDistance;
+            get => _effectDistance;
             set
             {
-                m_EffectDistance = new Vector2(Mathf.Clamp(value.x, -kMaxEffectDistance, kMaxEffectDistance), Mathf.Clamp(value.y, -kMaxEffectDistance, kMaxEffectDistance));
+                _effectDistance = new Vector2(Mathf.Clamp(value.x, -kMaxEffectDistance, kMaxEffectDistance), Mathf.Clamp(value.y, -kMaxEffectDistance, kMaxEffectDistance));
                 graphic?.SetVerticesDirty();
             }
         }
@@ -94,7 +94,7 @@ namespace UnityEngine.UI
                 verts.Add(v);
                 v.position = new Vector3(v.position.x + x, v.position.y + y, v.position.z);
                 var c = color;
-                if (m_UseGraphicAlpha) c.a = (byte)(c.a * verts[i].color.a / 255);
+                if (_useGraphicAlpha) c.a = (byte)(c.a * verts[i].color.a / 255);
                 v.color = c;
                 verts[i] = v;
             }
