@@ -1,4 +1,4 @@
-// Stand-in for the Colorful image effects: components that keep their settings and draw nothing (shared/PLAN.md, stubs/ImageEffects).
+// Stand-in for the Colorful image effects: components that keep their settings and draw nothing.
 using UnityEngine;
 
 namespace Colorful

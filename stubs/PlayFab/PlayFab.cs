@@ -1,4 +1,4 @@
-// Stand-in for the PlayFab client SDK, a game service's client: there is no server, so every call reports an error through its error callback (shared/PLAN.md, stubs/PlayFab).
+// Stand-in for the PlayFab client SDK, a game service's client: there is no server, so every call reports an error through its error callback.
 using System;
 using System.Collections.Generic;
 using PlayFab.ClientModels;

@@ -1,4 +1,4 @@
-// Stand-in for PolyFew's runtime mesh reduction: meshes are collected as the library does, and simplification leaves them unchanged (shared/PLAN.md, stubs/PolyFew).
+// Stand-in for PolyFew's runtime mesh reduction: meshes are collected as the library does, and simplification leaves them unchanged.
 using System;
 using System.Collections.Generic;
 using System.Linq;

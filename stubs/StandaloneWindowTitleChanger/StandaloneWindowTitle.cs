@@ -1,4 +1,4 @@
-// Stand-in for StandaloneWindowTitleChanger, which sets the title of the player's window: there is no OS window here, so the title is only kept (shared/PLAN.md, stubs/StandaloneWindowTitleChanger).
+// Stand-in for StandaloneWindowTitleChanger, which sets the title of the player's window: there is no OS window here, so the title is only kept.
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// Stand-in for the TextureScale texture-resizing script (shared/PLAN.md, stubs/): resizes a readable texture in place.
+// Stand-in for the TextureScale texture-resizing script: resizes a readable texture in place.
 using UnityEngine;
 
 public static class TextureScale

@@ -1,4 +1,4 @@
-// Stand-in for the sign-in and upload service SDK's data models, named as the service's JSON names them (shared/PLAN.md, stubs/VRoidSDK).
+// Stand-in for the sign-in and upload service SDK's data models, named as the service's JSON names them.
 using System.Collections.Generic;
 
 namespace VRoidSDK

@@ -1,4 +1,4 @@
-// Stand-in for the sign-in and upload service SDK: never signed in unless a caller sets an access token, and with no network every request reports its error through the callback it was given (shared/PLAN.md, stubs/VRoidSDK).
+// Stand-in for the sign-in and upload service SDK: never signed in unless a caller sets an access token, and with no network every request reports its error through the callback it was given.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

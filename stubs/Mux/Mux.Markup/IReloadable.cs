@@ -1,4 +1,4 @@
-// Stand-in for Mux's IReloadable (shared/PLAN.md, stubs/Mux): a view that can load its XAML again.
+// Stand-in for Mux's IReloadable, the mark of a view that can load its XAML again.
 namespace Mux.Markup
 {
     public interface IReloadable

@@ -1,4 +1,4 @@
-// Stand-in for the MToon shader's material helper: derives the blend state, keywords and queue from a material's MToon settings (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for the MToon shader's material helper: derives the blend state, keywords and queue from a material's MToon settings.
 using UnityEngine;
 
 namespace MToon

@@ -1,4 +1,4 @@
-// Stand-in for UniVRM's UniHumanoid helpers: human bone names and the rest pose (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for UniVRM's UniHumanoid helpers: human bone names and the rest pose.
 using System.Linq;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stand-in for UniVRM's blend-shape clips, presets and proxy (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for UniVRM's blend-shape clips, presets and proxy.
 using System.Collections.Generic;
 using UnityEngine;
 

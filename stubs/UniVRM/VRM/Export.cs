@@ -1,4 +1,4 @@
-// Stand-in for UniVRM's VRM 0.x export: bone normalization and the writer of the glTF document with its VRM extension (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for UniVRM's VRM 0.x export: bone normalization and the writer of the glTF document with its VRM extension.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

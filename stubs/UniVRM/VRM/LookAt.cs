@@ -1,4 +1,4 @@
-// Stand-in for UniVRM's first-person and look-at components: they hold what the exporter writes (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for UniVRM's first-person and look-at components: they hold what the exporter writes.
 using UnityEngine;
 
 namespace VRM

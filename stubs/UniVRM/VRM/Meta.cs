@@ -1,4 +1,4 @@
-// Stand-in for UniVRM's VRM 0.x meta: the model's title, author and licence (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for UniVRM's VRM 0.x meta: the model's title, author and licence.
 using System.Text.Json.Serialization;
 
 namespace VRM

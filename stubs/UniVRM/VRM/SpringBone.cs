@@ -1,4 +1,4 @@
-// Stand-in for UniVRM's spring bones and their sphere colliders: a Verlet chain per root bone, stepped in LateUpdate or by Evaluate (shared/PLAN.md, stubs/UniVRM).
+// Stand-in for UniVRM's spring bones and their sphere colliders: a Verlet chain per root bone, stepped in LateUpdate or by Evaluate.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's native collections (shared/PLAN.md, stubs/UnityEngine): NativeArray holds
-// managed memory; copies of the struct share it, as native arrays share their buffer.
+// Stand-in for Unity's native collections: NativeArray holds managed memory; copies of the struct share it, as native arrays share their buffer.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's job system and Burst (shared/PLAN.md, stubs/UnityEngine): scheduling a job
-// runs its Execute at once, after the job it depends on, and Complete returns.
+// Stand-in for Unity's job system and Burst: scheduling a job runs its Execute at once, after the job it depends on, and Complete returns.
 using System;
 
 namespace Unity.Jobs

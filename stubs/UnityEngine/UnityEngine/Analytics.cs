@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Analytics: no service; events are accepted and dropped (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's UnityEngine.Analytics: no service; events are accepted and dropped.
 using System.Collections.Generic;
 
 namespace UnityEngine.Analytics

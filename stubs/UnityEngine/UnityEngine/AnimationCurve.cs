@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's AnimationCurve and Keyframe (shared/PLAN.md, stubs/UnityEngine): Hermite curves evaluated for real.
+// Stand-in for the Unity engine's AnimationCurve and Keyframe: Hermite curves evaluated for real.
 using System;
 
 namespace UnityEngine

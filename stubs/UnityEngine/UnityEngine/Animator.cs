@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Animator and animator controllers (shared/PLAN.md, stubs/UnityEngine): parameters, layer states and IK goals are kept; no animation clip is played. Human bones are found through the avatar.
+// Stand-in for the Unity engine's Animator and animator controllers: parameters, layer states and IK goals are kept; no animation clip is played. Human bones are found through the avatar.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application: paths are real folders under dataRoot; Quit is honoured by StandIn.Engine.Run (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Application: paths are real folders under dataRoot; Quit is honoured by StandIn.Engine.Run.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

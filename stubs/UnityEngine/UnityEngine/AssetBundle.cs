@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's AssetBundle: the stand-in's bundle file is a zip archive whose entries are the asset paths, or a folder whose files are raw entries (file X is TextAsset X.bytes); entries load as TextAsset, .png/.jpg ones as Texture2D (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's AssetBundle: the stand-in's bundle file is a zip archive whose entries are the asset paths, or a folder whose files are raw entries (file X is TextAsset X.bytes); entries load as TextAsset, .png/.jpg ones as Texture2D.
 using System;
 using System.Collections.Generic;
 using System.IO;

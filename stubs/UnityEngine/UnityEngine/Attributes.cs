@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's script attributes (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's script attributes.
 using System;
 
 namespace UnityEngine

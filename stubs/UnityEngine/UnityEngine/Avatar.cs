@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's humanoid avatar types (shared/PLAN.md, stubs/UnityEngine): an avatar keeps the human description it was built from.
+// Stand-in for the Unity engine's humanoid avatar types: an avatar keeps the human description it was built from.
 using System.Linq;
 
 namespace UnityEngine

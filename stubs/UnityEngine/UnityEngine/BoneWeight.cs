@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's BoneWeight (shared/PLAN.md, stubs/UnityEngine): four bone indices and weights per vertex.
+// Stand-in for the Unity engine's BoneWeight: four bone indices and weights per vertex.
 using System;
 
 namespace UnityEngine

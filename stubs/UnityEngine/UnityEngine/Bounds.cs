@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Bounds, an axis-aligned box (shared/PLAN.md, stubs/UnityEngine): computes for real.
+// Stand-in for the Unity engine's Bounds, an axis-aligned box: computes for real.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Camera and Light (shared/PLAN.md, stubs/UnityEngine): their state is kept, projections are computed for real, and rendering draws no picture.
+// Stand-in for the Unity engine's Camera and Light: their state is kept, projections are computed for real, and rendering draws no picture.
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Canvas, CanvasGroup and CanvasRenderer: state kept, nothing drawn (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Canvas, CanvasGroup and CanvasRenderer: state kept, nothing drawn
 using System.Collections.Generic;
 
 namespace UnityEngine

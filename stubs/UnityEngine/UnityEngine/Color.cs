@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's colour types (shared/PLAN.md, stubs/UnityEngine): they compute for real.
+// Stand-in for the Unity engine's colour types: they compute for real.
 using System;
 
 namespace UnityEngine

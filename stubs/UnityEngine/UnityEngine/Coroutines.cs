@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's coroutine and async-operation types; StandIn.Engine steps them each frame (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's coroutine and async-operation types; StandIn.Engine steps them each frame.
 using System;
 using System.Collections;
 using UnityEngine.StandIn;

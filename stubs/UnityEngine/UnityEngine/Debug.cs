@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Debug: writes to the console and to Application.consoleLogPath, and raises Application's log events (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Debug: writes to the console and to Application.consoleLogPath, and raises Application's log events.
 using System;
 using System.IO;
 using UnityEngine.StandIn;

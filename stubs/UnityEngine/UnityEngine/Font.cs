@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Font asset (shared/PLAN.md, stubs/UnityEngine): a named font; no glyphs are rasterised.
+// Stand-in for the Unity engine's Font asset: a named font; no glyphs are rasterised.
 namespace UnityEngine
 {
     public sealed class Font : Object { }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's GameObject: components, activity, tree search (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's GameObject: components, activity, tree search.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Gizmos and ISerializationCallbackReceiver: gizmos keep their colour and draw nothing (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Gizmos and ISerializationCallbackReceiver: gizmos keep their colour and draw nothing.
 namespace UnityEngine
 {
     public static class Gizmos

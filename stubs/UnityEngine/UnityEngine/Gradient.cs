@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Gradient (shared/PLAN.md, stubs/UnityEngine): holds its colour keys.
+// Stand-in for the Unity engine's Gradient: holds its colour keys.
 using System;
 
 namespace UnityEngine

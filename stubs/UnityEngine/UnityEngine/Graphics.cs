@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Graphics and GL (shared/PLAN.md, stubs/UnityEngine): blits copy pixels in memory; drawing calls draw nothing.
+// Stand-in for the Unity engine's Graphics and GL: blits copy pixels in memory; drawing calls draw nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Hash128, a 128-bit value written as 32 hex digits (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Hash128, a 128-bit value written as 32 hex digits.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's ImageConversion (shared/PLAN.md, stubs/UnityEngine): real PNG (Hjg.Pngcs) and JPEG (BitMiracle.LibJpeg.NET) encoding and decoding.
+// Stand-in for the Unity engine's ImageConversion: real PNG (Hjg.Pngcs) and JPEG (BitMiracle.LibJpeg.NET) encoding and decoding.
 using System;
 using System.IO;
 using BitMiracle.LibJpeg;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Input, KeyCode, Touch, Cursor and the clipboard: state that the host or a test sets (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Input, KeyCode, Touch, Cursor and the clipboard: state that the host or a test sets.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's JsonUtility: JSON of the fields Unity serializes (public or [SerializeField], of serializable types) (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's JsonUtility: JSON of the fields Unity serializes (public or [SerializeField], of serializable types).
 using System;
 using System.Collections;
 using System.Collections.Generic;

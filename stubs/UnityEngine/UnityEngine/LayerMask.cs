@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's LayerMask; the layer table (Unity's built-in layers and the ones the project names) is settable (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's LayerMask; the layer table (Unity's built-in layers and the ones the project names) is settable.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Material, Shader and MaterialPropertyBlock (shared/PLAN.md, stubs/UnityEngine): properties and keywords kept in dictionaries; shaders are never run.
+// Stand-in for the Unity engine's Material, Shader and MaterialPropertyBlock: properties and keywords kept in dictionaries; shaders are never run.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Mathf (shared/PLAN.md, stubs/UnityEngine): computes for real.
+// Stand-in for the Unity engine's Mathf: computes for real.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Mesh (shared/PLAN.md, stubs/UnityEngine): all vertex, index and blend shape data kept in memory.
+// Stand-in for the Unity engine's Mesh: all vertex, index and blend shape data kept in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;

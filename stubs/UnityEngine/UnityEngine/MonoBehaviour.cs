@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's MonoBehaviour; its messages and coroutines run in StandIn.Engine's frame loop (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's MonoBehaviour; its messages and coroutines run in StandIn.Engine's frame loop.
 using System.Collections;
 using UnityEngine.StandIn;
 

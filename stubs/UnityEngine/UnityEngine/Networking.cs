@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Networking: there is no network, so every request ends, in the next frame, as a ConnectionError (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's UnityEngine.Networking: there is no network, so every request ends, in the next frame, as a ConnectionError.
 using System;
 using System.Text;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's object model: Object, its null semantics, Instantiate and Destroy (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's object model: Object, its null semantics, Instantiate and Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's colliders and ray casts: spheres and meshes are hit for real, nothing else is simulated (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's colliders and ray casts: spheres and meshes are hit for real, nothing else is simulated.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's built-in primitives of GameObject.CreatePrimitive: a mesh, a MeshRenderer and a collider (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's built-in primitives of GameObject.CreatePrimitive: a mesh, a MeshRenderer and a collider.
 using System;
 using System.Collections.Generic;
 

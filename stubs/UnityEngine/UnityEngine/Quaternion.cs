@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Quaternion (shared/PLAN.md, stubs/UnityEngine): rotations compute for real, Euler angles in degrees applied Z, X, then Y.
+// Stand-in for the Unity engine's Quaternion: rotations compute for real, Euler angles in degrees applied Z, X, then Y.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Random (shared/PLAN.md, stubs/UnityEngine): a pseudo-random source.
+// Stand-in for the Unity engine's Random: a pseudo-random source.
 namespace UnityEngine
 {
     public static class Random

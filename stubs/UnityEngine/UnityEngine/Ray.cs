@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Ray (shared/PLAN.md, stubs/UnityEngine): it computes for real.
+// Stand-in for the Unity engine's Ray: it computes for real.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's RectTransform and RectTransformUtility: rects computed from the parent rect, anchors and pivot (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's RectTransform and RectTransformUtility: rects computed from the parent rect, anchors and pivot
 using UnityEngine.EventSystems;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's RenderTexture (shared/PLAN.md, stubs/UnityEngine): a render target kept in memory as pixels.
+// Stand-in for the Unity engine's RenderTexture: a render target kept in memory as pixels.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's renderers and MeshFilter (shared/PLAN.md, stubs/UnityEngine): materials, meshes, bones and blend shape weights kept; nothing is drawn, a skinned mesh bakes for real.
+// Stand-in for the Unity engine's renderers and MeshFilter: materials, meshes, bones and blend shape weights kept; nothing is drawn, a skinned mesh bakes for real.
 using System.Collections.Generic;
 using System.Linq;
 

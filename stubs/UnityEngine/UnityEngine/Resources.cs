@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources and TextAsset: assets the host registers, or files under Resources.root (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Resources and TextAsset: assets the host registers, or files under Resources.root.
 using System;
 using System.Collections.Generic;
 using System.IO;

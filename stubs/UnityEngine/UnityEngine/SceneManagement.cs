@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.SceneManagement: one scene the host builds, plus Unity's DontDestroyOnLoad scene (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's UnityEngine.SceneManagement: one scene the host builds, plus Unity's DontDestroyOnLoad scene.
 namespace UnityEngine.SceneManagement
 {
     public struct Scene

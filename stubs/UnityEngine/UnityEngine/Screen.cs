@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Screen, Display and QualitySettings: a window of settable size (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Screen, Display and QualitySettings: a window of settable size.
 
 namespace UnityEngine
 {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's ScriptableObject (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's ScriptableObject.
 using System;
 using System.Collections.Generic;
 using UnityEngine.StandIn;

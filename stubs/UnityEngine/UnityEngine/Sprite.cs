@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Sprite (shared/PLAN.md, stubs/UnityEngine): a rectangle of a texture and its pivot.
+// Stand-in for the Unity engine's Sprite: a rectangle of a texture and its pivot.
 namespace UnityEngine
 {
     public sealed class Sprite : Object

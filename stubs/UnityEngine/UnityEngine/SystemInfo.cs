@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's SystemInfo: read from the running machine (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's SystemInfo: read from the running machine.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Texture base class (shared/PLAN.md, stubs/UnityEngine): sampler state and sampling of the texels kept in memory.
+// Stand-in for the Unity engine's Texture base class: sampler state and sampling of the texels kept in memory.
 using System;
 
 namespace UnityEngine

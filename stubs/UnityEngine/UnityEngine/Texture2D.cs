@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's textures (shared/PLAN.md, stubs/UnityEngine): the pixels live in
-// memory, one linear-value Color per pixel, rows from the bottom as Unity keeps them.
+// Stand-in for the Unity engine's textures: the pixels live in memory, one linear-value Color per pixel, rows from the bottom as Unity keeps them.
 using System;
 using System.Runtime.InteropServices;
 using Unity.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Time; StandIn.Engine advances it each frame (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Time; StandIn.Engine advances it each frame.
 using UnityEngine.StandIn;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Transform: a parent/children tree whose world values are computed from the parents (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Transform: a parent/children tree whose world values are computed from the parents.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.StandIn;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's 2D vectors (shared/PLAN.md, stubs/UnityEngine): they compute for real.
+// Stand-in for the Unity engine's 2D vectors: they compute for real.
 using System;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's event data: BaseEventData, PointerEventData, AxisEventData, RaycastResult (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's event data: BaseEventData, PointerEventData and RaycastResult
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's event handler interfaces (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's event handler interfaces
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's EventSystem, input modules and raycasters (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's EventSystem, input modules and raycasters
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's EventTrigger (shared/PLAN.md, stubs/UnityEngine): each event it receives calls the entries of that type.
+// Stand-in for the Unity engine's EventTrigger: each event it receives calls the entries of that type.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's ExecuteEvents dispatcher (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's ExecuteEvents dispatcher
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems

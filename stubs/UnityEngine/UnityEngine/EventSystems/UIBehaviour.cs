@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UIBehaviour (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's UIBehaviour
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour

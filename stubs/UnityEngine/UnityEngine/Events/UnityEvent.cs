@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEvent and UnityAction (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's UnityEvent and UnityAction
 using System;
 using System.Collections.Generic;
 

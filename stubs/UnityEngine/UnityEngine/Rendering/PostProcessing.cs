@@ -1,4 +1,4 @@
-// Stand-in for Unity's post-processing stack (shared/PLAN.md, stubs/UnityEngine): volumes, profiles and effect settings keep their values; no effect is applied.
+// Stand-in for Unity's post-processing stack: volumes, profiles and effect settings keep their values; no effect is applied.
 using System.Collections.Generic;
 using System.Linq;
 

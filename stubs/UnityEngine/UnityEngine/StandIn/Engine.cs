@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: the host part of the stand-in (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's player loop: the host part of the stand-in.
 // A start program (or a test) drives it from one thread, the "main thread":
 //   Engine.Start(buildScene, assemblies)  runs the [RuntimeInitializeOnLoadMethod] hooks of the assemblies up to
 //       BeforeSceneLoad, calls buildScene (objects made in it wake, Awake then OnEnable, only after it returns, so it
@@ -13,7 +13,7 @@
 //   Engine.AsAsset(scriptableObject)  keeps it as an asset of the build: Reset leaves it, as a build's assets outlive its scenes.
 // Posts to SynchronizationContext.Current on the driving thread run at the start of the next frame.
 // Settable state: Application.dataRoot (the data folders live under it), productName, version, platform...;
-// Screen.width/height; Input.SetKey/SetMouseButton/mousePosition/touches; LayerMask.layerNames.
+// Screen.width/height; Input.SetKey/mousePosition/touches; LayerMask.layerNames.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Button: a click or submit invokes onClick's listeners (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Button: the onClick event that its callers invoke
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's CanvasScaler: the canvas scale factor computed from the screen size (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's CanvasScaler: the canvas scale factor computed from the screen size
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Dropdown: options and value kept, the caption follows, the list is built from the template's item (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Dropdown: options and value kept, the caption follows
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

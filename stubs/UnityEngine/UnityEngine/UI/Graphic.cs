@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Graphic, MaskableGraphic and CanvasUpdateRegistry: meshes are built into the CanvasRenderer, nothing is drawn (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Graphic, MaskableGraphic and CanvasUpdateRegistry: meshes are built into the CanvasRenderer, nothing is drawn
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

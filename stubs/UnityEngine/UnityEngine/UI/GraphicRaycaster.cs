@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's GraphicRaycaster: hits are the canvas's raycast-target graphics whose rect holds the pointer (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's GraphicRaycaster: the canvas's event camera; nothing is ray-cast
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Image and RawImage: sprite, texture, fill and sizes kept; quads built, nothing drawn (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Image and RawImage: sprite, texture, fill and sizes kept; quads built, nothing drawn
 namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic, ILayoutElement

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's InputField: text kept and validated, typed characters from Input.inputString, onValueChanged/onEndEdit invoked (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's InputField: text kept and validated, onValueChanged/onEndEdit invoked
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's layout system: ILayoutElement, LayoutUtility, LayoutRebuilder, LayoutElement, ContentSizeFitter, AspectRatioFitter (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's layout system: ILayoutElement, LayoutUtility, LayoutRebuilder, LayoutElement, ContentSizeFitter, AspectRatioFitter
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;

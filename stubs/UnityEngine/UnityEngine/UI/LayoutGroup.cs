@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's layout groups (horizontal, vertical, grid) and RectOffset: children are placed for real (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's layout groups (horizontal, vertical, grid) and RectOffset: children are placed for real
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Mask and RectMask2D: raycasts outside the rect are filtered, nothing is clipped on screen (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Mask and RectMask2D: nothing is clipped on screen; a mask marks its graphic's material dirty when it is turned on or off
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

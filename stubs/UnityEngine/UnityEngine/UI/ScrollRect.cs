@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's ScrollRect: content moved inside the viewport for real, normalized positions computed from their bounds (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's ScrollRect: content moved inside the viewport for real, normalized positions computed from their bounds
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 

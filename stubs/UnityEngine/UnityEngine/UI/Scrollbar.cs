@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Scrollbar: value and size kept, the handle's anchors follow them (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Scrollbar: value and size kept, the handle's anchors follow them
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Selectable with ColorBlock, Navigation, SpriteState, AnimationTriggers (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Selectable with ColorBlock, Navigation and SpriteState
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Slider: value clamped and kept, fill and handle anchors follow it, changes invoke onValueChanged (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Slider: value clamped and kept, fill and handle anchors follow it, changes invoke onValueChanged
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 

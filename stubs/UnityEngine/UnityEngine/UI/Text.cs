@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UI Text and its text enums: state kept, no glyphs drawn; sizes estimated from the font size (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's UI Text and its text enums: state kept, no glyphs drawn; sizes estimated from the font size
 using System.Text.RegularExpressions;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Toggle and ToggleGroup: isOn kept, changes invoke onValueChanged, groups keep one on (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Toggle and ToggleGroup: isOn kept, changes invoke onValueChanged, groups keep one on
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UIVertex, VertexHelper and mesh effects (Shadow, Outline) (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's UIVertex, VertexHelper and mesh effects (Shadow, Outline)
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's video playback (shared/PLAN.md, stubs/UnityEngine): the player's settings are kept; no video is decoded.
+// Stand-in for the Unity engine's video playback: the player's settings are kept; no video is decoded.
 namespace UnityEngine.Video
 {
     public enum VideoAspectRatio { NoScaling = 0, FitVertically = 1, FitHorizontally = 2, FitInside = 3, FitOutside = 4, Stretch = 5 }
