@@ -1,5 +1,4 @@
-// Stand-in for Unity's job system and Burst (shared/PLAN.md, stubs/UnityEngine): scheduling a job
-// runs its Execute at once, after the job it depends on, and Complete returns.
+// Stand-in for Unity's job system and Burst: scheduling a job runs its Execute at once, after the job it depends on, and Complete returns.
 using System;
 
 namespace Unity.Jobs
@@ -16,17 +15,7 @@ namespace Unity.Jobs
 
     public struct JobHandle
     {
-        public bool IsCompleted => true;
-
         public void Complete() { }
-
-        public static void ScheduleBatchedJobs() { }
-
-        public static void CompleteAll(ref JobHandle job0, ref JobHandle job1) { }
-
-        public static JobHandle CombineDependencies(JobHandle job0, JobHandle job1) => default;
-
-        public static JobHandle CombineDependencies(JobHandle job0, JobHandle job1, JobHandle job2) => default;
 
         public static JobHandle CombineDependencies(Unity.Collections.NativeArray<JobHandle> jobs) => default;
     }
@@ -39,8 +28,6 @@ namespace Unity.Jobs
             jobData.Execute();
             return default;
         }
-
-        public static void Run<T>(this T jobData) where T : struct, IJob => jobData.Execute();
     }
 
     public static class IJobParallelForExtensions
@@ -51,11 +38,6 @@ namespace Unity.Jobs
             dependsOn.Complete();
             for (var i = 0; i < arrayLength; i++) jobData.Execute(i);
             return default;
-        }
-
-        public static void Run<T>(this T jobData, int arrayLength) where T : struct, IJobParallelFor
-        {
-            for (var i = 0; i < arrayLength; i++) jobData.Execute(i);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Animator and animator controllers (shared/PLAN.md, stubs/UnityEngine): parameters, layer states and IK goals are kept; no animation clip is played. Human bones are found through the avatar.
+// Stand-in for the Unity engine's Animator and animator controllers: parameters, layer states and IK goals are kept; no animation clip is played. Human bones are found through the avatar.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -143,7 +143,6 @@ namespace UnityEngine
         public void SetIKHintPosition(AvatarIKHint hint, Vector3 hintPosition) => _ikHints[hint] = (hintPosition, _ikHints.TryGetValue(hint, out var h) ? h.weight : 0f);
         public void SetIKHintPositionWeight(AvatarIKHint hint, float value) => _ikHints[hint] = (_ikHints.TryGetValue(hint, out var h) ? h.position : default, value);
         public void SetLookAtPosition(Vector3 lookAtPosition) => this.lookAtPosition = lookAtPosition;
-        public void SetLookAtWeight(float weight) => lookAtWeight = weight;
         public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight) => lookAtWeight = weight;
     }
 }

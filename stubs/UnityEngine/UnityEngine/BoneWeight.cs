@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's BoneWeight (shared/PLAN.md, stubs/UnityEngine): four bone indices and weights per vertex.
+// Stand-in for the Unity engine's BoneWeight: four bone indices and weights per vertex.
 using System;
 
 namespace UnityEngine
@@ -8,9 +8,6 @@ namespace UnityEngine
     {
         public float weight0, weight1, weight2, weight3;
         public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-
-        public static bool operator ==(BoneWeight a, BoneWeight b) => a.Equals(b);
-        public static bool operator !=(BoneWeight a, BoneWeight b) => !a.Equals(b);
 
         public bool Equals(BoneWeight other) =>
             boneIndex0 == other.boneIndex0 && boneIndex1 == other.boneIndex1 && boneIndex2 == other.boneIndex2 && boneIndex3 == other.boneIndex3 &&

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Camera and Light (shared/PLAN.md, stubs/UnityEngine): their state is kept, projections are computed for real, and rendering draws no picture.
+// Stand-in for the Unity engine's Camera and Light: their state is kept, projections are computed for real, and rendering draws no picture.
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -56,13 +56,6 @@ namespace UnityEngine
 
         /// <summary>The camera's viewport rectangle in pixels of its target.</summary>
         public Rect pixelRect => new Rect(rect.x * TargetWidth, rect.y * TargetHeight, rect.width * TargetWidth, rect.height * TargetHeight);
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            var v = WorldToViewportPoint(position);
-            var r = pixelRect;
-            return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
-        }
 
         public Ray ScreenPointToRay(Vector3 pos)
         {

@@ -1,16 +1,12 @@
-// Stand-in for the Unity engine's Canvas, CanvasGroup and CanvasRenderer: state kept, nothing drawn (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's Canvas, CanvasGroup and CanvasRenderer: state kept, nothing drawn
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
-    [System.Flags]
-    public enum AdditionalCanvasShaderChannels { None = 0, TexCoord1 = 1, TexCoord2 = 2, TexCoord3 = 4, Normal = 8, Tangent = 16 }
-
     public interface ICanvasRaycastFilter
     {
-        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
     }
 
     [RequireComponent(typeof(RectTransform))]
@@ -20,20 +16,14 @@ namespace UnityEngine
         public static event WillRenderCanvases willRenderCanvases;
         public static event WillRenderCanvases preWillRenderCanvases;
 
-        private float m_ScaleFactor = 1f;
+        private float _scaleFactor = 1f;
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int targetDisplay { get; set; }
         public bool pixelPerfect { get; set; }
         public float referencePixelsPerUnit { get; set; } = 100f;
-        public float scaleFactor { get => m_ScaleFactor; set => m_ScaleFactor = value > 0f ? value : m_ScaleFactor; }
-        public AdditionalCanvasShaderChannels additionalShaderChannels { get; set; }
-        public int renderOrder => sortingOrder;
+        public float scaleFactor { get => _scaleFactor; set => _scaleFactor = value > 0f ? value : _scaleFactor; }
 
         public bool isRootCanvas
         {
@@ -45,25 +35,11 @@ namespace UnityEngine
             }
         }
 
-        public Canvas rootCanvas
-        {
-            get
-            {
-                Canvas root = this;
-                for (var t = transform.parent; t != null; t = t.parent)
-                {
-                    var c = t.GetComponent<Canvas>();
-                    if (c != null) root = c;
-                }
-                return root;
-            }
-        }
-
         // A screen-space root canvas covers the screen: its rect is the screen size divided by the scale factor.
         internal void DriveRoot(RectTransform rt)
         {
             GetComponent<UI.CanvasScaler>()?.Handle();
-            var s = m_ScaleFactor;
+            var s = _scaleFactor;
             var size = new Vector2(Screen.width / s, Screen.height / s);
             var center = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
             if (rt.sizeDelta != size || rt.anchorMin != Vector2.zero || rt.anchorMax != Vector2.zero || rt.anchoredPosition != center)
@@ -81,19 +57,15 @@ namespace UnityEngine
             preWillRenderCanvases?.Invoke();
             willRenderCanvases?.Invoke();
         }
-
-        public static Material GetDefaultCanvasMaterial() => UI.Graphic.defaultGraphicMaterial;
     }
 
     [RequireComponent(typeof(RectTransform))]
     public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter
     {
-        private bool m_Interactable = true, m_BlocksRaycasts = true, m_IgnoreParentGroups;
+        private bool _interactable = true, _ignoreParentGroups;
         public float alpha { get; set; } = 1f;
-        public bool interactable { get => m_Interactable; set { m_Interactable = value; Notify(); } }
-        public bool blocksRaycasts { get => m_BlocksRaycasts; set { m_BlocksRaycasts = value; Notify(); } }
-        public bool ignoreParentGroups { get => m_IgnoreParentGroups; set { m_IgnoreParentGroups = value; Notify(); } }
-        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) => blocksRaycasts;
+        public bool interactable { get => _interactable; set { _interactable = value; Notify(); } }
+        public bool ignoreParentGroups { get => _ignoreParentGroups; set { _ignoreParentGroups = value; Notify(); } }
 
         private void Notify()
         {
@@ -115,38 +87,19 @@ namespace UnityEngine
 
     public sealed class CanvasRenderer : Component
     {
-        private Color m_Color = Color.white;
-        private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
-        private readonly List<Material> m_Materials = new List<Material>();
+        private Color _color = Color.white;
+        private readonly List<UIVertex> _vertices = new List<UIVertex>();
+        private readonly List<Material> _materials = new List<Material>();
         public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public bool hasMoved { get; internal set; }
-        public int absoluteDepth { get; internal set; } = -1;
-        public int materialCount { get => m_Materials.Count; set { while (m_Materials.Count < value) m_Materials.Add(null); if (m_Materials.Count > value) m_Materials.RemoveRange(value, m_Materials.Count - value); } }
+        public int materialCount { get => _materials.Count; set { while (_materials.Count < value) _materials.Add(null); if (_materials.Count > value) _materials.RemoveRange(value, _materials.Count - value); } }
         public Texture texture { get; private set; }
-        public int vertexCount => m_Vertices.Count;
 
-        public void SetColor(Color color) => m_Color = color;
-        public Color GetColor() => m_Color;
-        public void SetAlpha(float alpha) => m_Color.a = alpha;
-        public float GetAlpha() => m_Color.a;
-        public float GetInheritedAlpha()
-        {
-            float a = m_Color.a;
-            for (var t = transform; t != null; t = t.parent)
-                foreach (var g in t.GetComponents<CanvasGroup>())
-                {
-                    a *= g.alpha;
-                    if (g.ignoreParentGroups) return a;
-                }
-            return a;
-        }
-        public void SetMaterial(Material material, int index) { if (materialCount <= index) materialCount = index + 1; m_Materials[index] = material; }
-        public void SetMaterial(Material material, Texture texture) { SetMaterial(material, 0); SetTexture(texture); }
-        public Material GetMaterial(int index = 0) => index < m_Materials.Count ? m_Materials[index] : null;
+        public void SetColor(Color color) => _color = color;
+        public Color GetColor() => _color;
+        public void SetAlpha(float alpha) => _color.a = alpha;
+        public void SetMaterial(Material material, int index) { if (materialCount <= index) materialCount = index + 1; _materials[index] = material; }
         public void SetTexture(Texture texture) => this.texture = texture;
-        public void SetVertices(List<UIVertex> vertices) { m_Vertices.Clear(); m_Vertices.AddRange(vertices); }
-        public void GetVertices(List<UIVertex> vertices) { vertices.Clear(); vertices.AddRange(m_Vertices); }
-        public void Clear() { m_Vertices.Clear(); texture = null; }
+        public void SetVertices(List<UIVertex> vertices) { _vertices.Clear(); _vertices.AddRange(vertices); }
+        public void Clear() { _vertices.Clear(); texture = null; }
     }
 }

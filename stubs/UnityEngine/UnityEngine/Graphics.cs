@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Graphics and GL (shared/PLAN.md, stubs/UnityEngine): blits copy pixels in memory; drawing calls draw nothing.
+// Stand-in for the Unity engine's Graphics and GL: blits copy pixels in memory; drawing calls draw nothing.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,6 @@ namespace UnityEngine
         /// so a blit through a material copies the source pixels unchanged. A null dest is the screen, which keeps nothing.</summary>
         public static void Blit(Texture source, RenderTexture dest) => Blit(source, dest, Vector2.one, Vector2.zero);
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) => Blit(source, dest, Vector2.one, Vector2.zero);
-        public static void Blit(Texture source, Material mat, int pass = -1) => Blit(source, (RenderTexture)null);
 
         public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's LayerMask; the layer table (Unity's built-in layers and the ones the project names) is settable (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's LayerMask; the layer table (Unity's built-in layers and the ones the project names) is settable.
 using System;
 
 namespace UnityEngine
@@ -14,11 +14,9 @@ namespace UnityEngine
         };
 
         public int value { get; set; }
-        public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
 
         public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(layerNames, layerName);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? layerNames[layer] : "";
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;

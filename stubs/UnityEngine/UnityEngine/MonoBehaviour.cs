@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's MonoBehaviour; its messages and coroutines run in StandIn.Engine's frame loop (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's MonoBehaviour; its messages and coroutines run in StandIn.Engine's frame loop.
 using System.Collections;
 using UnityEngine.StandIn;
 
@@ -19,7 +19,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's colliders and ray casts: spheres and meshes are hit for real, nothing else is simulated (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's colliders and ray casts: spheres and meshes are hit for real, nothing else is simulated.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -52,7 +52,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
         public override Bounds bounds
         {
             get

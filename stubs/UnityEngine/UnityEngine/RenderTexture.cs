@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's RenderTexture (shared/PLAN.md, stubs/UnityEngine): a render target kept in memory as pixels.
+// Stand-in for the Unity engine's RenderTexture: a render target kept in memory as pixels.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -53,8 +53,6 @@ namespace UnityEngine
         public override UnityEngine.Experimental.Rendering.GraphicsFormat graphicsFormat => UnityEngine.Experimental.Rendering.GraphicsFormatUtility.Of(format, sRGB);
 
         internal void Write(Color[] pixels) => pixels.CopyTo(Texels, 0);
-
-        public bool IsCreated() => _pixels != null;
         public bool Create() { _ = Texels; return true; }
         public void Release() => _pixels = null;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's renderers and MeshFilter (shared/PLAN.md, stubs/UnityEngine): materials, meshes, bones and blend shape weights kept; nothing is drawn, a skinned mesh bakes for real.
+// Stand-in for the Unity engine's renderers and MeshFilter: materials, meshes, bones and blend shape weights kept; nothing is drawn, a skinned mesh bakes for real.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -12,9 +12,6 @@ namespace UnityEngine
         bool[] _owned = new bool[0];
 
         public bool enabled { get; set; } = true;
-
-        /// <summary>Nothing is drawn here, so an enabled renderer on an active object counts as seen.</summary>
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
 
         public Material[] sharedMaterials
         {

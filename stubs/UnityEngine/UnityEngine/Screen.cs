@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Screen, Display and QualitySettings: a window of settable size (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Screen, Display and QualitySettings: a window of settable size.
 
 namespace UnityEngine
 {
@@ -18,7 +18,6 @@ namespace UnityEngine
         public static Display main { get; } = new Display();
         public int renderingWidth => Screen.width;
         public int renderingHeight => Screen.height;
-        public int systemWidth => Screen.width;
         public int systemHeight => Screen.height;
         public static Vector3 RelativeMouseAt(Vector3 inputMouseCoordinates) => new Vector3(inputMouseCoordinates.x, inputMouseCoordinates.y, 0);
     }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's textures (shared/PLAN.md, stubs/UnityEngine): the pixels live in
-// memory, one linear-value Color per pixel, rows from the bottom as Unity keeps them.
+// Stand-in for the Unity engine's textures: the pixels live in memory, one linear-value Color per pixel, rows from the bottom as Unity keeps them.
 using System;
 using System.Runtime.InteropServices;
 using Unity.Collections;
@@ -222,8 +221,6 @@ namespace UnityEngine
 
         public void Apply() => Apply(true, false);
 
-        public void Apply(bool updateMipmaps) => Apply(updateMipmaps, false);
-
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {
             CheckReadable();
@@ -238,8 +235,6 @@ namespace UnityEngine
             _pixels = new Color[width * height];
             return true;
         }
-
-        public bool Resize(int width, int height) => Reinitialize(width, height);
 
         private static int TexelSize(TextureFormat format)
         {
@@ -340,6 +335,5 @@ namespace UnityEngine
     {
         public UnityException() { }
         public UnityException(string message) : base(message) { }
-        public UnityException(string message, Exception innerException) : base(message, innerException) { }
     }
 }

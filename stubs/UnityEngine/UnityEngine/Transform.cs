@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Transform: a parent/children tree whose world values are computed from the parents (shared/PLAN.md, stubs/UnityEngine).
+// Stand-in for the Unity engine's Transform: a parent/children tree whose world values are computed from the parents.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.StandIn;
@@ -59,7 +59,6 @@ namespace UnityEngine
         public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {

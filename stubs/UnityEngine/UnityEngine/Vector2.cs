@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's 2D vectors (shared/PLAN.md, stubs/UnityEngine): they compute for real.
+// Stand-in for the Unity engine's 2D vectors: they compute for real.
 using System;
 
 namespace UnityEngine
@@ -38,11 +38,6 @@ namespace UnityEngine
                 var mag = magnitude;
                 return mag > 0.00001f ? this / mag : zero;
             }
-        }
-
-        public void Set(float newX, float newY)
-        {
-            x = newX; y = newY;
         }
 
 
@@ -88,7 +83,6 @@ namespace UnityEngine
         public static Vector2Int Max(Vector2Int a, Vector2Int b) => new Vector2Int(Math.Max(a.x, b.x), Math.Max(a.y, b.y));
 
         public static implicit operator Vector2(Vector2Int v) => new Vector2(v.x, v.y);
-        public static Vector2Int operator +(Vector2Int a, Vector2Int b) => new Vector2Int(a.x + b.x, a.y + b.y);
         public static Vector2Int operator -(Vector2Int a, Vector2Int b) => new Vector2Int(a.x - b.x, a.y - b.y);
         public static Vector2Int operator *(Vector2Int a, Vector2Int b) => new Vector2Int(a.x * b.x, a.y * b.y);
         public static bool operator ==(Vector2Int a, Vector2Int b) => a.x == b.x && a.y == b.y;

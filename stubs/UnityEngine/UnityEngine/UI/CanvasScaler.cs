@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's CanvasScaler: the canvas scale factor computed from the screen size (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's CanvasScaler: the canvas scale factor computed from the screen size
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -19,7 +19,6 @@ namespace UnityEngine.UI
         public Unit physicalUnit { get; set; } = Unit.Points;
         public float fallbackScreenDPI { get; set; } = 96f;
         public float defaultSpriteDPI { get; set; } = 96f;
-        public float dynamicPixelsPerUnit { get; set; } = 1f;
 
         protected virtual void Update() => Handle();
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's InputField: text kept and validated, typed characters from Input.inputString, onValueChanged/onEndEdit invoked (shared/PLAN.md, stubs/UnityEngine)
+// Stand-in for the Unity engine's InputField: text kept and validated, onValueChanged/onEndEdit invoked
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -12,47 +12,33 @@ namespace UnityEngine.UI
         public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
         public delegate char OnValidateInput(string text, int charIndex, char addedChar);
         [System.Serializable] public class SubmitEvent : UnityEvent<string> { }
-        [System.Serializable] public class EndEditEvent : UnityEvent<string> { }
         [System.Serializable] public class OnChangeEvent : UnityEvent<string> { }
 
-        [SerializeField] protected Text m_TextComponent;
-        [SerializeField] protected Graphic m_Placeholder;
-        [SerializeField] protected string m_Text = string.Empty;
-        private ContentType m_ContentType;
-        private int m_CharacterLimit, m_CaretPosition, m_SelectAnchor;
-        private bool m_Focused;
+        [SerializeField] protected Text _textComponent;
+        [SerializeField] protected Graphic _placeholder;
+        [SerializeField] protected string _text = string.Empty;
+        private ContentType _contentType;
+        private int _characterLimit, _caretPosition, _selectAnchor;
+        private bool _focused;
 
-        public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
+        public Text textComponent { get => _textComponent; set { _textComponent = value; UpdateLabel(); } }
+        public Graphic placeholder { get => _placeholder; set { _placeholder = value; UpdateLabel(); } }
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public SubmitEvent onSubmit { get; set; } = new SubmitEvent();
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public OnValidateInput onValidateInput { get; set; }
         public InputType inputType { get; set; }
         public LineType lineType { get; set; }
         public CharacterValidation characterValidation { get; set; }
-        public bool readOnly { get; set; }
         public char asteriskChar { get; set; } = '*';
-        public float caretBlinkRate { get; set; } = 0.85f;
-        public int caretWidth { get; set; } = 1;
-        public Color caretColor { get; set; } = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
-        public bool customCaretColor { get; set; }
-        public Color selectionColor { get; set; } = new Color(168f / 255f, 206f / 255f, 255f / 255f, 192f / 255f);
-        public bool shouldHideMobileInput { get; set; }
         public bool wasCanceled { get; private set; }
-        public bool isFocused => m_Focused;
         public bool multiLine => lineType != LineType.SingleLine;
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Mathf.Max(0, value); SetText(m_Text, true); } }
-        public int caretPosition { get => m_CaretPosition; set { m_CaretPosition = m_SelectAnchor = Mathf.Clamp(value, 0, m_Text.Length); } }
-        public int selectionAnchorPosition { get => m_SelectAnchor; set => m_SelectAnchor = Mathf.Clamp(value, 0, m_Text.Length); }
-        public int selectionFocusPosition { get => m_CaretPosition; set => m_CaretPosition = Mathf.Clamp(value, 0, m_Text.Length); }
 
         public ContentType contentType
         {
-            get => m_ContentType;
+            get => _contentType;
             set
             {
-                m_ContentType = value;
+                _contentType = value;
                 switch (value)
                 {
                     case ContentType.Standard: Configure(LineType.SingleLine, InputType.Standard, CharacterValidation.None); break;
@@ -69,8 +55,7 @@ namespace UnityEngine.UI
         }
         private void Configure(LineType line, InputType input, CharacterValidation validation) { lineType = line; inputType = input; characterValidation = validation; }
 
-        public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
+        public string text { get => _text; set => SetText(value, true); }
 
         private void SetText(string value, bool sendCallback)
         {
@@ -82,12 +67,12 @@ namespace UnityEngine.UI
                 foreach (var ch in value) { char v = Validate(sb.ToString(), sb.Length, ch); if (v != 0) sb.Append(v); }
                 value = sb.ToString();
             }
-            if (m_CharacterLimit > 0 && value.Length > m_CharacterLimit) value = value.Substring(0, m_CharacterLimit);
-            if (m_Text == value) return;
-            m_Text = value;
-            m_CaretPosition = Mathf.Clamp(m_CaretPosition, 0, m_Text.Length);
-            m_SelectAnchor = Mathf.Clamp(m_SelectAnchor, 0, m_Text.Length);
-            if (sendCallback) onValueChanged.Invoke(m_Text);
+            if (_characterLimit > 0 && value.Length > _characterLimit) value = value.Substring(0, _characterLimit);
+            if (_text == value) return;
+            _text = value;
+            _caretPosition = Mathf.Clamp(_caretPosition, 0, _text.Length);
+            _selectAnchor = Mathf.Clamp(_selectAnchor, 0, _text.Length);
+            if (sendCallback) onValueChanged.Invoke(_text);
             UpdateLabel();
         }
 
@@ -114,76 +99,31 @@ namespace UnityEngine.UI
 
         private void UpdateLabel()
         {
-            if (m_TextComponent != null)
-                m_TextComponent.text = inputType == InputType.Password ? new string(asteriskChar, m_Text.Length) : m_Text;
-            if (m_Placeholder != null) m_Placeholder.enabled = string.IsNullOrEmpty(m_Text);
+            if (_textComponent != null)
+                _textComponent.text = inputType == InputType.Password ? new string(asteriskChar, _text.Length) : _text;
+            if (_placeholder != null) _placeholder.enabled = string.IsNullOrEmpty(_text);
         }
-
-        public void ForceLabelUpdate() => UpdateLabel();
-        public void MoveTextEnd(bool shift) { m_CaretPosition = m_Text.Length; if (!shift) m_SelectAnchor = m_CaretPosition; }
-        public void MoveTextStart(bool shift) { m_CaretPosition = 0; if (!shift) m_SelectAnchor = 0; }
+        public void MoveTextEnd(bool shift) { _caretPosition = _text.Length; if (!shift) _selectAnchor = _caretPosition; }
 
         public void ActivateInputField()
         {
-            if (m_TextComponent == null || !isActiveAndEnabled || m_Focused) return;
-            m_Focused = true;
+            if (_textComponent == null || !isActiveAndEnabled || _focused) return;
+            _focused = true;
             wasCanceled = false;
             MoveTextEnd(false);
-            m_SelectAnchor = 0;
+            _selectAnchor = 0;
         }
 
         public void DeactivateInputField()
         {
-            if (!m_Focused) return;
-            m_Focused = false;
-            m_CaretPosition = m_SelectAnchor = 0;
-            onEndEdit.Invoke(m_Text);
-        }
-
-        private void Insert(char ch)
-        {
-            if (readOnly) return;
-            int start = Mathf.Min(m_CaretPosition, m_SelectAnchor), end = Mathf.Max(m_CaretPosition, m_SelectAnchor);
-            var rest = m_Text.Remove(start, end - start);
-            if (onValidateInput != null) ch = onValidateInput(rest, start, ch);
-            else if (characterValidation != CharacterValidation.None) ch = Validate(rest, start, ch);
-            if (ch == 0) return;
-            if (m_CharacterLimit > 0 && rest.Length >= m_CharacterLimit) return;
-            m_CaretPosition = m_SelectAnchor = start + 1;
-            SetText(rest.Insert(start, ch.ToString()), true);
-        }
-
-        private void Backspace()
-        {
-            if (readOnly) return;
-            int start = Mathf.Min(m_CaretPosition, m_SelectAnchor), end = Mathf.Max(m_CaretPosition, m_SelectAnchor);
-            if (start == end && start > 0) start--;
-            if (start == end) return;
-            m_CaretPosition = m_SelectAnchor = start;
-            SetText(m_Text.Remove(start, end - start), true);
-        }
-
-        public virtual void OnUpdateSelected(BaseEventData eventData)
-        {
-            if (!m_Focused) return;
-            foreach (var ch in Input.inputString)
-            {
-                if (ch == '\b') Backspace();
-                else if (ch == '\n' || ch == '\r')
-                {
-                    if (lineType == LineType.MultiLineNewline) Insert('\n');
-                    else { onSubmit.Invoke(m_Text); DeactivateInputField(); break; }
-                }
-                else if (ch == 27) { wasCanceled = true; DeactivateInputField(); break; }
-                else Insert(ch);
-            }
-            eventData.Use();
+            if (!_focused) return;
+            _focused = false;
+            _caretPosition = _selectAnchor = 0;
+            onEndEdit.Invoke(_text);
         }
 
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
-        public virtual void OnPointerClick(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) ActivateInputField(); }
-        public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable() && !m_Focused) ActivateInputField(); }
         protected override void OnEnable() { base.OnEnable(); UpdateLabel(); }
         protected override void OnDisable() { DeactivateInputField(); base.OnDisable(); }
     }
