@@ -344,19 +344,20 @@ public class StudioJobTests
         var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
         var context = edit.CurrentFile.Engine.Context;
         byte[] Pixels() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetRasterLayerContentQuery(screen.TextureEditor.SelectedLayer.Path)).rgbaBytes;
-        // A short mouse stroke through the canvas's centre (the bitmap's), as the event system sends it to the canvas.
+        // A short mouse stroke through the canvas's centre (the bitmap's), through the canvas's pointer handlers, as the event system calls them.
         void Stroke()
         {
             var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
-            Vector2 At(float x) => RectTransformUtility.WorldToScreenPoint(null, canvas.transform.TransformPoint(new Vector3(x, 0f)));
+            // With no camera (the screen-space canvas), a world point's screen position is its x and y.
+            Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
             data.position = At(-0.2f);
-            ExecuteEvents.Execute(canvas.gameObject, data, ExecuteEvents.pointerDownHandler);
+            canvas.OnPointerDown(data);
             for (var x = -1; x <= 2; x++)
             {
                 data.position = At(x * 0.1f);
-                ExecuteEvents.Execute(canvas.gameObject, data, ExecuteEvents.dragHandler);
+                canvas.OnDrag(data);
             }
-            ExecuteEvents.Execute(canvas.gameObject, data, ExecuteEvents.pointerUpHandler);
+            canvas.OnPointerUp(data);
             Engine.RunFrame(0.016f);
         }
         var size = context.DrawContext.Target.bitmapSize;
