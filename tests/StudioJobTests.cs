@@ -302,6 +302,107 @@ public class StudioJobTests
         Assert.Empty(accessories.Instances);
     }
 
+    // The shipped cat ear added in the accessory editor (once the model shows it), and the buttons of the property panel that it shows for the selected accessory,
+    // from its Customize button on (Customize, Edit bone).
+    private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    {
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
+        var accessories = edit.AccessoryEditor;
+        accessories.SelectedShapeParameterCategory = accessories.ShapeParameterCategories.First(category => category.TransferableGroupType == "TransferableGroupType.N00.Level1.AnimalEar");
+        accessories.SelectedTemplate = accessories.Templates.First();
+        RunFramesWhile(() => accessories.SelectedInstance == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        var panel = new VRoidStudio.GUI.AvatarEditor.AccessoryEditor.AccessoryPropertyPanel { BindingContext = edit };
+        var panelObject = new GameObject("AccessoryPropertyPanel");
+        panel.AddTo(panelObject);
+        return panelObject.GetComponentsInChildren<UnityEngine.UI.Button>(true).SkipWhile(button => button.GetComponent<UnityEngine.UI.Text>()?.text != panel.Customize).ToArray();
+    }
+
+    // Clicks a button that pushes a screen and loads the views that the main window's screen and 3D template selectors pick for it.
+    private static T OpenScreenViews<T>(MainViewModel main, UnityEngine.UI.Button button, out GameObject views) where T : MilaBex.UI.ScreenViewModelBase
+    {
+        button.onClick.Invoke();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is T));
+        var screen = (T)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        views = new GameObject("Screen");
+        var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
+        var ui3D = (Mux.Markup.Transform)new VRoidStudio.GUI.AvatarEditor.UI3DTemplateSelector().SelectTemplate(screen, null).CreateContent();
+        view.BindingContext = ui3D.BindingContext = screen;
+        view.AddTo(views);
+        ui3D.AddTo(views);
+        Engine.RunFrame(0.016f);
+        return screen;
+    }
+
+    // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
+    private static void BindingLogStaysEmpty(Action job)
+    {
+        var log = new System.Collections.Generic.List<string>();
+        var listener = new Xamarin.Forms.Internals.DelegateLogListener((category, message) => log.Add(message));
+        Xamarin.Forms.Internals.Log.Listeners.Add(listener);
+        try { job(); }
+        finally { Xamarin.Forms.Internals.Log.Listeners.Remove(listener); }
+        Assert.Empty(log);
+    }
+
+    [Fact]
+    public void AccessoryDesignEditorOpensFromCustomizeAndAPropertyChangeUndoes()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        var customize = AccessoryPropertyPanelButtons(main, edit)[0];
+        BindingLogStaysEmpty(() =>
+        {
+            var design = OpenScreenViews<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, customize, out var views);
+            // The cat ear holds no hair group: one is added to it (as the hair design tool panel's button does) and selected.
+            design.DesignEditor.AddBrushGuide();
+            RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
+            var group = design.DesignEditor.HairGroups.Single();
+            Assert.Equal(edit.AccessoryEditor.SelectedInstance.transferableInfo.Id, group.HairGroupPath.TransferableId);
+            design.DesignEditor.SelectedItem = group;
+            Engine.RunFrame(0.016f);
+            // The panel draws the group's property rows; a row's value reaches the model, and the edit screen's undo takes it back.
+            Assert.Contains(views.GetComponentsInChildren<RectTransform>(true), t => t.name == "FloatPropertyItem");
+            var parameter = ((MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel.PropertyViewModelBase)design.DesignEditor._Properties.Single()).Groups
+                .SelectMany(g => g.ParameterItems).OfType<MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel.FloatParameterViewModel>().First();
+            var before = parameter.Value;
+            parameter.Value = before + 1;
+            Assert.NotEqual(before, parameter.Value);
+            edit.Undo();
+            RunFramesWhile(() => parameter.Value != before);
+        });
+    }
+
+    [Fact]
+    public void AccessoryBoneEditorOpensFromEditBoneAndAParentBoneChangeUndoes()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        var buttons = AccessoryPropertyPanelButtons(main, edit);
+        // A hair group added to the cat ear on its design screen, for the bone editor to list.
+        buttons[0].onClick.Invoke();
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel));
+        var design = (MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        design.DesignEditor.AddProceduralGuide();
+        design.PopScreen();
+        BindingLogStaysEmpty(() =>
+        {
+            var bone = OpenScreenViews<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, buttons[1], out _);
+            // The bone editor lists the accessory's hair group, and the accessory the bones to choose its parent from.
+            var accessory = bone.AccessoryEditor.SelectedInstance;
+            Assert.Equal(accessory.transferableInfo.Id, bone.BoneEditor.UngroupedHairGroups.Single().hairGroupPath.TransferableId);
+            Assert.Same(edit.AccessoryEditor.Bones, accessory.Bones);
+            Assert.NotEmpty(accessory.Bones);
+            // Choosing its parent bone reaches the model, and the edit screen's undo takes it back.
+            var context = edit.CurrentFile.Engine.Context;
+            string Parent() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetPartOriginQuery(accessory.transferableInfo.Id)).ParentBoneName.ToString();
+            var before = Parent();
+            accessory.SelectedBoneIndex = accessory.Bones.FindIndex(b => b.humanBodyBone == HumanBodyBones.Neck);
+            Assert.NotEqual(before, Parent());
+            edit.Undo();
+            RunFramesWhile(() => Parent() != before);
+        });
+    }
+
     [Fact]
     public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
     {

@@ -7,7 +7,9 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
     /// <summary>
     /// Accessory bone editor screen; shares the accessory editor of the edit root screen that
     /// pushes it (still the active screen while navigation creates this one) and enters it while
-    /// the screen is active.
+    /// the screen is active. Its bone editor is the hair bone editor, built as the hair bone
+    /// screen builds it, on a hair model aimed at the accessory that the accessory editor has
+    /// selected.
     /// </summary>
     public sealed class ViewModel : ScreenWithCurrentFileViewModelBase
     {
@@ -15,12 +17,21 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
 
         public AccessoryEditor.ViewModel AccessoryEditor { get; }
 
+        public HairEditor.BoneEditor.ViewModel BoneEditor { get; }
+
+        private readonly HairEditor.Model _model;
+        private readonly string _transferableType;
+
         public ViewModel(
             BindableResources resources,
             CurrentFileViewModel currentFileViewModel,
             GlobalBus globalBus) : base(resources, currentFileViewModel, globalBus)
         {
-            AccessoryEditor = ((EditRootScreen.ViewModel) globalBus.ScreenNavigation.ActiveScreen).AccessoryEditor;
+            var editRootScreen = (EditRootScreen.ViewModel) globalBus.ScreenNavigation.ActiveScreen;
+            AccessoryEditor = editRootScreen.AccessoryEditor;
+            _transferableType = AccessoryEditor.SelectedInstance.transferableInfo.Type;
+            _model = new HairEditor.Model(currentFileViewModel.model.engine, null, null, null);
+            BoneEditor = new HairEditor.BoneEditor.ViewModel(resources, currentFileViewModel, globalBus, _model, editRootScreen.HairEditor, null);
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
         }
@@ -29,10 +40,14 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
         {
             base.OnScreenActivate();
             AccessoryEditor.OnEnterFeature();
+            BoneEditor.OnEnterFeature();
+            // The bone editor aimed the model at the hair editor's category as it was built: it is aimed at the accessory.
+            _model.SetTransferableType(_transferableType);
         }
 
         public override void OnScreenDeactivate()
         {
+            BoneEditor.OnLeaveFeature();
             AccessoryEditor.OnLeaveFeature();
             base.OnScreenDeactivate();
         }

@@ -6,13 +6,20 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
 {
     /// <summary>
     /// Accessory design editor screen; shares the accessory editor that it is handed and enters
-    /// it while the screen is active.
+    /// it while the screen is active. Its design editor is the hair design editor, built as the
+    /// hair design screen builds it, on a hair model aimed at the accessory that the accessory
+    /// editor has selected.
     /// </summary>
     public sealed class ViewModel : ScreenWithCurrentFileViewModelBase
     {
         public override ShortcutHandler ShortcutHandler { get; }
 
         public AccessoryEditor.ViewModel AccessoryEditor { get; }
+
+        public HairEditor.DesignEditor.ViewModel DesignEditor { get; }
+
+        private readonly HairEditor.Model _model;
+        private readonly string _transferableType;
 
         public ViewModel(
             BindableResources resources,
@@ -21,6 +28,13 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
             AccessoryEditor.ViewModel accessoryEditor) : base(resources, currentFileViewModel, globalBus)
         {
             AccessoryEditor = accessoryEditor;
+            // The edit root screen that pushes this one is still the active screen while navigation creates it.
+            var editRootScreen = (EditRootScreen.ViewModel) globalBus.ScreenNavigation.ActiveScreen;
+            var engine = currentFileViewModel.model.engine;
+            _transferableType = accessoryEditor.SelectedInstance.transferableInfo.Type;
+            _model = new HairEditor.Model(engine, null, null, null);
+            DesignEditor = new HairEditor.DesignEditor.ViewModel(resources, currentFileViewModel, globalBus, _model,
+                engine, currentFileViewModel.Engine, editRootScreen.HairEditor);
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
         }
@@ -29,10 +43,14 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
         {
             base.OnScreenActivate();
             AccessoryEditor.OnEnterFeature();
+            DesignEditor.OnEnterFeature();
+            // Entering aims the model at the hair editor's category: it is aimed back at the accessory.
+            _model.SetTransferableType(_transferableType);
         }
 
         public override void OnScreenDeactivate()
         {
+            DesignEditor.OnLeaveFeature();
             AccessoryEditor.OnLeaveFeature();
             base.OnScreenDeactivate();
         }

@@ -222,6 +222,7 @@ namespace MilaBex.Studio.AccessoryEditor {
             _model = model;
             _engine = engine;
             _engineViewModel = engineViewModel;
+            SetupBones();
 
             // A parameter is used by a category only when its CategoryTranslationKey equals that
             // category's name; see AddCategory.

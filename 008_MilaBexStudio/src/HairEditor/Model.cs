@@ -13,6 +13,7 @@ namespace MilaBex.Studio.HairEditor
         private readonly Engine.Model _engine;
         public string TransferableId { get; private set; }
         private string _transferableType;
+        public string TransferableType => _transferableType;
 
         public MultiCustomItemSavingModel MultiCustomItemSavingModelAll { get; }
         public MultiCustomItemSavingModel MultiCustomItemSavingModelNonBaseHair { get; }

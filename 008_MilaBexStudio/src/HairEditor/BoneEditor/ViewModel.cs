@@ -218,8 +218,8 @@ namespace MilaBex.Studio.HairEditor.BoneEditor
 
 		private void UpdateGroupedBoneGroupList()
 		{
-			var presetType = _hairEditor.PresetsSelector.SelectedPresetCategory.TransferableGroupType;
-			var selectedTransferableType = PresetsSelectorViewModel.s_transferableGroupTypeToTransferableType[presetType];
+			// The type the model is aimed at: the selected hair category's, or an accessory's on the accessory bone screen.
+			var selectedTransferableType = _model.TransferableType;
 
 			var transferables = _engine.Context.ActiveModel.Transferables;
 
@@ -240,8 +240,8 @@ namespace MilaBex.Studio.HairEditor.BoneEditor
 
 		private void UpdateUngroupedHairGroupList()
 		{
-			var presetType = _hairEditor.PresetsSelector.SelectedPresetCategory.TransferableGroupType;
-			var selectedTransferableType = PresetsSelectorViewModel.s_transferableGroupTypeToTransferableType[presetType];
+			// The type the model is aimed at: the selected hair category's, or an accessory's on the accessory bone screen.
+			var selectedTransferableType = _model.TransferableType;
 
 			var transferables = _engine.Context.ActiveModel.Transferables;
 

@@ -50,7 +50,7 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
             var viewModel = (MilaBex.Studio.EditRootScreen.ViewModel)BindingContext;
             // Push gets a factory, so the design editor view model is built from BindingContext
             // when navigation calls it.
-            viewModel.GlobalBus.ScreenNavigation.Push(null, EditDesignButtonClicked);
+            viewModel.GlobalBus.ScreenNavigation.Push(null, EditDesignButtonClicked, false);
         }
 
         private ScreenViewModelBase EditDesignButtonClicked()
@@ -68,7 +68,7 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
         private void OnEditBoneButtonClicked()
         {
             var viewModel = (MilaBex.Studio.EditRootScreen.ViewModel)BindingContext;
-            viewModel.GlobalBus.ScreenNavigation.Push(null, EditBoneButtonClicked);
+            viewModel.GlobalBus.ScreenNavigation.Push(null, EditBoneButtonClicked, false);
         }
 
         private MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel EditBoneButtonClicked()
