@@ -26,7 +26,7 @@ public class StudioJobTests
         return StudioHost.Start();
     }
 
-    private static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
+    internal static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
     {
         var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
         start.InitializeCurrentFileAndMoveToEditRoot();
@@ -234,7 +234,7 @@ public class StudioJobTests
 
     // The system file dialog's stand-in (stubs/FileDialog): the path that the user picks next; null cancels.
     [System.Runtime.InteropServices.DllImport("comdlg32.dll")]
-    private static extern void FileDialog_SetAnswer(string path);
+    internal static extern void FileDialog_SetAnswer(string path);
 
     [Fact]
     public void SaveAsWritesThePickedPathACancelSavesNothingAndOpenReadsIt()

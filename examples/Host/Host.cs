@@ -69,13 +69,20 @@ static class Host
         return resources;
     }
 
-    // The scene's avatar camera and the template camera under it.
+    // A scene object under a parent (null: at the scene's root).
+    public static GameObject Child(string name, Transform parent)
+    {
+        var child = new GameObject(name);
+        child.transform.SetParent(parent, false);
+        return child;
+    }
+
+    // The scene's avatar camera and the template camera group under it, with its normal layer camera.
     public static MultipleRenderTextureCamera AvatarCamera(BindableResources resources)
     {
-        var avatarCamera = new GameObject("Avatar Camera").AddComponent<MultipleRenderTextureCamera>();
-        var template = new GameObject("Template Camera");
-        template.transform.SetParent(avatarCamera.transform, false);
-        Set(template.AddComponent<CameraGroup>(), "_cameras", new[] { template.AddComponent<Camera>() });
+        var avatarCamera = new GameObject("AvatarMultipleRenderTextureCamera").AddComponent<MultipleRenderTextureCamera>();
+        var template = Child("TemplateCameraGroup", avatarCamera.transform);
+        Set(template.AddComponent<CameraGroup>(), "_cameras", new[] { Child("NormalLayerCamera", template.transform).AddComponent<Camera>() });
         Set(avatarCamera, "_resources", resources);
         Set(avatarCamera, "_templateCamera", template.GetComponent<CameraGroup>());
         return avatarCamera;

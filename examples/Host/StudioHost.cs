@@ -5,6 +5,7 @@ using MilaBex.Studio;
 using MilaBex.UI;
 using MilaBex.UI.Component;
 using UnityEngine;
+using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.StandIn;
 
 static class StudioHost
@@ -15,16 +16,30 @@ static class StudioHost
         var studio = Assembly.Load("Assembly-CSharp");
         Application.streamingAssetsPath = Host.StreamingAssets();
         var resources = Host.Resources();
+        // The photo booth's default post-processing profile, which the build holds as a Resource.
+        var profile = ScriptableObject.CreateInstance<PostProcessProfile>();
+        profile.settings.Add(ScriptableObject.CreateInstance<Bloom>());
+        profile.settings.Add(ScriptableObject.CreateInstance<ColorGrading>());
+        Resources.Register("DefaultProfile", profile);
         Component editor = null;
         Engine.Start(() =>
         {
             editor = new GameObject("AvatarEditor").AddComponent(studio.GetType("VRoidStudio.GUI.AvatarEditor.AvatarEditor", true));
             Host.Set(editor, "avatarCamera", Host.AvatarCamera(resources));
             Host.Set(editor, "editAvatarCameraPosition", new GameObject("Edit Camera Position").AddComponent<AvatarCameraPosition>());
-            Host.Set(editor, "photoBoothAvatarCameraPosition", new GameObject("Photo Booth Camera Position").AddComponent<AvatarCameraPosition>());
             Host.Set(editor, "compositionRenderer", new GameObject("Main Camera").AddComponent<CompositionRenderer>());
             Host.Set(editor, "unityTabletPlugin", new GameObject("Tablet").AddComponent<UnityTablet.UnityTabletPlugin>());
             Host.Set(editor, "sdkConfiguration", ScriptableObject.CreateInstance<VRoidSDK.SDKConfiguration>());
+            // The photo booth's and the export's objects, which their code finds by name, and the scene's light.
+            var photoBooth = new GameObject("PhotoBooth").transform;
+            var photoBoothCamera = Host.Child("PhotoBoothCamera", photoBooth);
+            photoBoothCamera.AddComponent<Camera>();
+            Host.Set(editor, "photoBoothAvatarCameraPosition", photoBoothCamera.AddComponent<AvatarCameraPosition>());
+            photoBoothCamera.SetActive(false);
+            Host.Child("PhotoBoothCoroutineExecutor", photoBooth).AddComponent(studio.GetType("VRoidStudio.PhotoBooth.PhotoBoothCoroutineExecutor", true));
+            Host.Child("PUMAOptimizationPreviewAvatar", photoBooth).AddComponent(studio.GetType("VRoidStudio.Application.PUMA.VRoidStudioPUMAOptimizationPreviewAvatar", true));
+            Host.Child("FaceCaptureCamera", new GameObject("ExportDialog").transform).AddComponent<Camera>().gameObject.SetActive(false);
+            new GameObject("Directional light").AddComponent<Light>();
         }, studio);
         return Host.Get<MainViewModel>(editor, "_viewModel");
     }

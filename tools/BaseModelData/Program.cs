@@ -196,17 +196,24 @@ static class Program
                 AddTexture("N00/N00_000_00_Body/T_N00_000_00_Body_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Body_Skin_nml", TextureUsage.Normal), black));
         var bodyGroup = AddPartGroup("N00/N00_000_00_Body.partgroup", bodyPart, "MergeKey.PartGroup.N00.Body", CyveZo.Protobuf.PartSubCategory.Body);
 
-        // Face: a head box and a nose box on the nose bone; the round-face blend shape widens the head.
+        // Face (the object "Face"): a head box, a nose box on the nose bone and an eye box on each eye bone; the round-face blend shape
+        // widens the head, and the facial expressions' shapes that the photo booth's blink and expression choice set close the eyes.
         var face = new MeshBuilder();
         face.Box("J_Bip_C_Head", "J_Adj_C_FaceTop", 0.16f, 0.18f);
         face.Box("J_Adj_C_Nose", "J_Adj_C_Nose", 0.02f, 0.03f, 0.03f);
+        var eyeFront = new Vector3(0, 0, 0.02f);
+        face.Box("J_Adj_L_FaceEye", "J_Adj_L_FaceEye", 0.02f, 0.02f, 0.01f, eyeFront);
+        face.Box("J_Adj_R_FaceEye", "J_Adj_R_FaceEye", 0.02f, 0.02f, 0.01f, eyeFront);
         var head = World["J_Bip_C_Head"];
         const string faceRound = "BlendShape.N00_Face.N00.Face.Round";
         face.BlendShape(faceRound, v => new Vector3(v.x * 0.15f, 0, 0));
+        bool NearEye(Vector3 v, string eye) => (v - World[eye] - eyeFront * 1.25f).magnitude < 0.02f;
+        foreach (var (key, left, right) in new[] { ("Fcl_EYE_Close", true, true), ("Fcl_EYE_Close_L", true, false), ("Fcl_EYE_Close_R", false, true), ("Fcl_ALL_Joy", true, true) })
+            face.BlendShape(key, v => left && NearEye(v, "J_Adj_L_FaceEye") || right && NearEye(v, "J_Adj_R_FaceEye") ? new Vector3(0, -0.005f, 0) : Vector3.zero);
         var facePart = AddPart("N00_Face", "N00/N00_Face", "M_N00_000_00_Face", face, "SubmeshKey.N00_000_00_Face_00_SKIN", "MergeKey.Part.N00.Face",
             new[] { "Face", "HairGuideReference" }, new[] { faceRound }, AddMaterial("N00/N00_Face/N00_Face/N00_000_00_Face_00_SKIN.material", Color.white,
                 AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN.texture", new Color32(255, 230, 215, 255), "MergeKey.Texture.N00_Face_Skin"),
-                AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Face_Skin_nml", TextureUsage.Normal), black));
+                AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Face_Skin_nml", TextureUsage.Normal), black), objectName: "Face");
         var faceGroup = AddPartGroup("N00/N00_Face.partgroup", facePart, "MergeKey.PartGroup.N00.Face", CyveZo.Protobuf.PartSubCategory.Face);
 
         // Base hair: a box behind the head.
@@ -236,7 +243,7 @@ static class Program
         });
     }
 
-    static string AddPart(string name, string folder, string meshName, MeshBuilder mesh, string submeshKey, string mergeKey, string[] categories, string[] blendShapeKeys, string materialId, PartOrigin origin = null)
+    static string AddPart(string name, string folder, string meshName, MeshBuilder mesh, string submeshKey, string mergeKey, string[] categories, string[] blendShapeKeys, string materialId, PartOrigin origin = null, string objectName = null)
     {
         var meshResource = $"{folder}/{name}/{meshName}.mesh";
         var meshId = Add<MeshAsset, CyveZo.Protobuf.Mesh>(meshResource, "mesh", new MeshAsset { ResourceName = meshResource, Mesh = mesh.Build(submeshKey) });
@@ -247,7 +254,7 @@ static class Program
         {
             ResourceName = $"{folder}/{name}.part", Name = Localized(name), PartGroupCompatibilityIds = new string[0], PartCategories = categories,
             MeshId = meshId, MaterialIds = new Dictionary<string, string> { [submeshKey] = materialId }, AdditionalSkeletonIds = new string[0],
-            SerializedAttachmentDelegateIds = new string[0], BlendShapeValueSetId = valueSetId, MeshOverrideKey = "", MergeKey = mergeKey, ObjectName = name,
+            SerializedAttachmentDelegateIds = new string[0], BlendShapeValueSetId = valueSetId, MeshOverrideKey = "", MergeKey = mergeKey, ObjectName = objectName ?? name,
             OriginalPartOrigin = origin,
         });
     }

@@ -361,6 +361,11 @@ namespace VRoidStudio.PhotoBooth
             UpdateHairSMR();
         }
 
+        /// <summary>
+        /// The hair meshes of the reference, as UpdateHairSMR last collected them.
+        /// </summary>
+        internal IEnumerable<Mesh> HairMeshes => _hairMeshPairsList.SelectMany(pairs => pairs.Values).Select(pair => pair.mesh);
+
         public void UpdateHairSMR()
         {
             _hairMeshPairsList.Clear();

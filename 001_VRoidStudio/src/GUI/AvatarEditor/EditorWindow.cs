@@ -332,7 +332,7 @@ namespace VRoidStudio.GUI.AvatarEditor
             // navigation needs it, using the file and state current at that moment.
             viewModel.GlobalBus.ScreenNavigation.Push(null, ()
                 => new MilaBex.Studio.Print3DScreen.ViewModel(viewModel.Resources, viewModel.CurrentFile,
-                    viewModel.GlobalBus, viewModel.obsoleteLegacyPhotoBoothViewModel));
+                    viewModel.GlobalBus, viewModel.obsoleteLegacyPhotoBoothViewModel), false);
             CleanupShareContextMenuItemDataSources();
         }
 
@@ -372,7 +372,7 @@ namespace VRoidStudio.GUI.AvatarEditor
                         // screen change happens unless a type is picked.
                         v1.GlobalBus.ScreenNavigation.Push(null, ()
                             => new MilaBex.Studio.HubUploadScreen.ViewModel(v1.Resources, v1.CurrentFile, v1.GlobalBus,
-                                v1.obsoleteLegacyPhotoBoothViewModel, hubUploadType));
+                                v1.obsoleteLegacyPhotoBoothViewModel, hubUploadType), false);
                     });
                 v1.GlobalBus.DialogProvider.Show(vm);
             });

@@ -1478,6 +1478,14 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
                             {
                                 return;
                             }
+
+                            // The unreduced hair meshes, written as one OBJ.
+                            var hair = new VRoidStudio.Geometry.Mesh();
+                            foreach (var mesh in ExportSettings.MeshReduction.HairMeshes)
+                            {
+                                hair.AddMesh(VRoidStudio.Geometry.Mesh.FromUnityMesh(mesh));
+                            }
+                            System.IO.File.WriteAllText(exportPath, hair.DumpObj());
                         }
                         finally
                         {
