@@ -1,9 +1,13 @@
 using System;
 using System.IO;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-/// <summary>What the job tests share: frames run until a job's work is done, and folders of their own.</summary>
+// Each test ends as its process would (Frames.EndStart), so that no test reads what an earlier one's start left.
+[assembly: Frames.EndStart]
+
+/// <summary>What the job tests share: frames run until a job's work is done, folders of their own, and the end of a start.</summary>
 static class Frames
 {
     // Runs the engine's frames while the condition holds (at most a minute), then asserts that it no longer does.
@@ -16,6 +20,23 @@ static class Frames
             System.Threading.Thread.Sleep(1);
         }
         Assert.False(condition());
+    }
+
+    // After each test, what a start sets process-wide goes back to what a new process has: the engine's objects and
+    // posted work, the main thread that Forms sends view work to, the view models that listen for a change of
+    // language (only a finalizer removes them), and the data and shipped-data folders.
+    internal sealed class EndStartAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+    {
+        private static readonly string s_dataRoot = Application.dataRoot;
+
+        public override void After(System.Reflection.MethodInfo methodUnderTest)
+        {
+            Engine.Reset();
+            Mux.Forms.mainThread = null;
+            MilaBex.UI.Messages.Messages.OnMessagesLanguageChange = null;
+            Application.dataRoot = s_dataRoot;
+            Application.streamingAssetsPath = null;
+        }
     }
 
     public static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Tests", Path.GetRandomFileName())).FullName;

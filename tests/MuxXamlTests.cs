@@ -11,7 +11,6 @@ public class MuxXamlTests
     [Fact]
     public void BoundValueArrivesAndRaisedClickReachesViewModel()
     {
-        Mux.Forms.mainThread = null; // no host here: the views' work runs in place, on this thread
         Mux.Forms.Init();
         var viewModel = new ProbeViewModel { Title = "Hello" };
         var view = new ProbeView { BindingContext = viewModel };
@@ -37,7 +36,6 @@ public class MuxXamlTests
     [Fact]
     public void PaletteWellViewShowsItsColorAndItsClickAddsToThePalette()
     {
-        Mux.Forms.mainThread = null;
         Mux.Forms.Init();
         var palette = new ColorPaletteViewModel(ScriptableObject.CreateInstance<BindableResources>());
         var well = palette.ColorCollection.OfType<AddColorWellViewModel>().Single();

@@ -16,28 +16,20 @@ public class StudioStartTests
     [Fact]
     public void StartShowsTheStartScreenWithItsModelListAndCreateNewButton()
     {
-        try
-        {
-            var main = StudioJobTests.StartStudio();
-            Engine.Run(10, 0.016f);
+        var main = StudioJobTests.StartStudio();
+        Engine.Run(10, 0.016f);
 
-            // The main window view has loaded and handed the view model its model views.
-            Assert.NotNull(main.EditModelTransform);
-            Assert.NotNull(main.PreviewModelTransform);
-            var startScreen = Assert.IsType<StartScreenViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
-            var createNew = Assert.Single(startScreen.ModelItemDataSources.OfType<CreateNewModelButtonViewModel>());
-            var command = (System.Delegate)typeof(CreateNewModelButtonViewModel).GetField(nameof(CreateNewModelButtonViewModel.OnClickCreateNewButton), BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(createNew);
-            Assert.Equal(nameof(StartScreenViewModel.InitializeCurrentFileAndMoveToEditRoot), Assert.Single(command.GetInvocationList()).Method.Name);
-            Assert.Same(startScreen, command.Target);
+        // The main window view has loaded and handed the view model its model views.
+        Assert.NotNull(main.EditModelTransform);
+        Assert.NotNull(main.PreviewModelTransform);
+        var startScreen = Assert.IsType<StartScreenViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        var createNew = Assert.Single(startScreen.ModelItemDataSources.OfType<CreateNewModelButtonViewModel>());
+        var command = (System.Delegate)typeof(CreateNewModelButtonViewModel).GetField(nameof(CreateNewModelButtonViewModel.OnClickCreateNewButton), BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(createNew);
+        Assert.Equal(nameof(StartScreenViewModel.InitializeCurrentFileAndMoveToEditRoot), Assert.Single(command.GetInvocationList()).Method.Name);
+        Assert.Same(startScreen, command.Target);
 
-            Application.Quit();
-            Engine.Run(10, 0.016f);
-            Assert.True(Engine.HasQuit);
-        }
-        finally
-        {
-            Engine.Reset();
-            Application.streamingAssetsPath = null;
-        }
+        Application.Quit();
+        Engine.Run(10, 0.016f);
+        Assert.True(Engine.HasQuit);
     }
 }

@@ -15,9 +15,11 @@ using static Frames;
 public class TransferableToolJobTests
 {
     // The tool as examples/TransferableTool starts it (examples/Host): its TransferableToolMain's Awake builds the main view model.
+    // Each start has player folders of its own, so no earlier start's saved settings are read.
     internal static MainViewModel StartTool()
     {
         Engine.Reset();
+        Application.dataRoot = TempDirectory();
         return ToolHost.Start();
     }
 
