@@ -328,6 +328,8 @@ public class StudioJobTests
             sections.SelectMany(section => new[] { section }.Concat(All(section.ChildSections)));
         var texture = All(screen.TextureEditor.ActiveSubCategory.Sections).OfType<MilaBex.Studio.TextureEditor.Texture.ViewModel.TextureViewModel>().First();
         EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
+        // Leaving the screen makes the editor's pending delayed updates no-ops; else they run in a later test's frames.
+        screen.Exit();
     }
 
     [Fact]
