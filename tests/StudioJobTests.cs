@@ -26,6 +26,16 @@ public class StudioJobTests
         return StudioHost.Start();
     }
 
+    // Until the agreements are accepted (at the run's first start) the start screen shows its login screen, whose start
+    // button asks for them; agreeing shows the model list.
+    internal static void Agree(MilaBex.Studio.StartScreen.ViewModel start)
+    {
+        if (!start.IsLoginMode) return;
+        GameObject.Find("LoginScreenTransform").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+        GameObject.Find("AgreementsConfirmationDialogTransform").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.True(start.IsModelSelectionMode);
+    }
+
     private static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
     {
         var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
@@ -157,7 +167,16 @@ public class StudioJobTests
         var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
         Assert.Null(main.CurrentFile);
         RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
-        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
+        Agree(start);
+        // Its menu button opens the screen's menu, whose Duplicate copies the file beside it into the list.
+        var list = GameObject.Find("StartScreenTransform");
+        var item = list.GetComponentsInChildren<Transform>().Single(t => t.name == "ModelSelectItemTransform");
+        item.GetComponentsInChildren<UnityEngine.UI.Button>().Last().onClick.Invoke();
+        var duplicate = list.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith("Duplicate"));
+        UnityEngine.EventSystems.ExecuteEvents.Execute(duplicate.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+        Assert.Equal(2, Directory.GetFiles(Path.GetDirectoryName(path)).Length);
+        Assert.Equal(2, list.GetComponentsInChildren<Transform>().Count(t => t.name == "ModelSelectItemTransform"));
+        item.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
         var opened = (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
         Assert.Equal(path, main.CurrentFile.model.path);

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using MilaBex.Studio.StartScreen.View;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -25,10 +24,17 @@ public class StudioStartTests
             Assert.NotNull(main.EditModelTransform);
             Assert.NotNull(main.PreviewModelTransform);
             var startScreen = Assert.IsType<StartScreenViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
-            var createNew = Assert.Single(startScreen.ModelItemDataSources.OfType<CreateNewModelButtonViewModel>());
-            var command = (System.Delegate)typeof(CreateNewModelButtonViewModel).GetField(nameof(CreateNewModelButtonViewModel.OnClickCreateNewButton), BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(createNew);
-            Assert.Equal(nameof(StartScreenViewModel.InitializeCurrentFileAndMoveToEditRoot), Assert.Single(command.GetInvocationList()).Method.Name);
-            Assert.Same(startScreen, command.Target);
+            Assert.Single(startScreen.ModelItemDataSources.OfType<CreateNewModelButtonViewModel>());
+
+            StudioJobTests.Agree(startScreen);
+            // The list's create-new button asks for a base, in a dialog whose window holds the two bases with their thumbnails.
+            var list = GameObject.Find("StartScreenTransform");
+            list.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.name == "CreateNewModelButtonTransform").onClick.Invoke();
+            Engine.RunFrame(0.016f);
+            Assert.IsType<MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel.BaseSelectDialogViewModel>(main.DialogProviderViewModel.Dialog);
+            var bases = GameObject.Find("BaseSelectDialogTransform").transform.Find("Window").GetComponentsInChildren<Transform>().Where(t => t.name == "BaseItemTransform").ToArray();
+            Assert.Equal(2, bases.Length);
+            Assert.All(bases, item => Assert.NotNull(item.GetComponentInChildren<UnityEngine.UI.Image>().sprite));
 
             Application.Quit();
             Engine.Run(10, 0.016f);

@@ -63,6 +63,9 @@ static class Host
             foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
                 if (field.FieldType == typeof(Texture2D)) field.SetValue(resources, new Texture2D(8, 8, TextureFormat.RGBA32, false));
                 else if (field.FieldType == typeof(Material)) field.SetValue(resources, new Material(Shader.Find("UI/Default")));
+            // The base-select dialog's thumbnails.
+            foreach (var field in new[] { "_baseAvatarFemaleThumbnail", "_baseAvatarMaleThumbnail" })
+                Set(resources, field, Sprite.Create(new Texture2D(8, 8, TextureFormat.RGBA32, false), new Rect(0, 0, 8, 8), new Vector2(0.5f, 0.5f)));
         }
         UnityEngine.Resources.Register("BindableResources", resources);
         RegisterPluginMaterials();

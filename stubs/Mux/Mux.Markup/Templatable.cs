@@ -78,14 +78,22 @@ namespace Mux.Markup
         private void Reset()
         {
             ClearList();
-            if (_source != null && _template != null) InsertListRange(0, Create(_source));
+            if (_source != null && HasContents) InsertListRange(0, Create(_source));
         }
+
+        // With no template, a source whose elements are contents already (a menu's item objects) gives them as they are.
+        private bool HasContents => _template != null || _source is IEnumerable<T>;
 
         private IEnumerable<TemplatedItem<T>> Create(IEnumerable source)
         {
             var items = new List<TemplatedItem<T>>();
             foreach (var element in source)
             {
+                if (_template == null)
+                {
+                    items.Add(new TemplatedItem<T>(element, (T)element));
+                    continue;
+                }
                 var template = _template is DataTemplateSelector selector ? selector.SelectTemplate(element, container) : _template;
                 var content = (T)template.CreateContent();
                 if (content is BindableObject bindable) bindable.BindingContext = element;
@@ -97,7 +105,7 @@ namespace Mux.Markup
 
         private void OnSourceChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (_template == null) return;
+            if (!HasContents) return;
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:

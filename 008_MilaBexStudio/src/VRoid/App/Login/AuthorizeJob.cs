@@ -106,7 +106,7 @@ namespace VRoid.App.Login
                     Destroy(gameObject);
                     return;
                 }
-                if (_onCode == null || string.IsNullOrEmpty(_browserAuthorize.Code))
+                if (_onCode == null || _browserAuthorize.Code == null)
                 {
                     return;
                 }
