@@ -58,7 +58,7 @@ public class BaseModelTests
             Assert.True(done);
         }
         context.ClearHistory(false);
-        Assert.Equal(15, defaultGroupIds.Length);
+        Assert.Equal(20, defaultGroupIds.Length);
 
         var library = Host.LoadShaderLibrary();
         Host.RegisterPluginMaterials();
@@ -72,7 +72,7 @@ public class BaseModelTests
         var after = built.GetBoneTransform("J_Adj_C_Nose");
         var headHeight = built.GetBoneTransform("J_Bip_C_Head").Value.Position.y;
         Assert.Equal(1f, before.Value.Scale.x, 3);
-        Assert.Equal(1.5f, after.Value.Scale.x, 3);
+        Assert.Equal(1.1f, after.Value.Scale.x, 3);
 
         // The body slider scales the whole skeleton from its root.
         var bodyGroupId = context.GetTransferableGroupIdOfType("TransferableGroupType.N00.Level1.WholeBody");

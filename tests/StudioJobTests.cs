@@ -59,13 +59,20 @@ public class StudioJobTests
         Assert.Equal(before, read());
     }
 
-    // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it.
+    // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it: it moves the model's bones.
     private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string name = "")
     {
         var category = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First();
         presets.SelectedCategory = category;
         var slider = category.ParameterCategoryViewModel.Parameters.OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(name));
-        EntersHistoryAndUndoes(edit, () => slider.Value, () => slider.Value = 0.75f);
+        var engine = edit.CurrentFile.Engine;
+        static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
+        string Read()
+        {
+            RunFramesWhile(() => engine.EditModelTransform.IsUpdatingModel || engine.Context.NeedsUpdate);
+            return Pose(engine.GetAnimatedSkeleton().RootBone);
+        }
+        EntersHistoryAndUndoes(edit, Read, () => slider.Value = 0.75f);
     }
 
     [Fact]
@@ -85,6 +92,8 @@ public class StudioJobTests
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.FaceEditor;
         Assert.True(edit.IsFaceEditorActive);
         MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".NoseCurve");
+        // A slider of the eye groups, which the base looks wear too.
+        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".EyeInsideSuppressCurve");
     }
 
     [Fact]
@@ -341,6 +350,23 @@ public class StudioJobTests
         Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
+        // A layer's menu (its right-click) exports the texture's UV guide: a PNG of the size of the layer's own export.
+        var layer = screenObject.GetComponentsInChildren<RectTransform>().First(t => t.name == "TextureEditorTextureLayer").gameObject;
+        Vector2Int Export(string menuItem)
+        {
+            UnityEngine.EventSystems.ExecuteEvents.Execute(layer, new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Right }, UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            Engine.RunFrame(0.016f);
+            var file = Path.Combine(TempDirectory(), menuItem + ".png");
+            FileDialog_SetAnswer(file);
+            var item = screenObject.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(i => i.name.EndsWith(menuItem));
+            UnityEngine.EventSystems.ExecuteEvents.Execute(item.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            RunFramesWhile(() => !File.Exists(file));
+            FileDialog_SetAnswer(null);
+            var png = new Texture2D(1, 1);
+            Assert.True(png.LoadImage(File.ReadAllBytes(file)));
+            return new Vector2Int(png.width, png.height);
+        }
+        Assert.Equal(Export("ExportLayer"), Export("ExportGuide"));
 
         // Adding an empty layer to the first texture of the active sub-category is undone by the edit screen's undo.
         static System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> All(System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> sections) =>

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CyveZo.AssetStorage;
 using CyveZo.Common;
 using CyveZo.Common.AssetTypes;
@@ -13,9 +14,11 @@ using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.DataGenerator.ReproductionKeyTable;
 using CyveZo.TransferableGenerator;
 using CyveZo.TransferableGenerator.Batch;
+using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDataConvertArgs;
 using CyveZo.TransferableGenerator.InputDatas;
 using CyveZo.TransferableGenerator.N00;
+using CyveZo.TransferableGenerator.SpecificCollectionGenerators;
 using UnityEngine;
 using Material = CyveZo.Common.AssetTypes.Material;
 using Texture = CyveZo.Common.AssetTypes.Texture;
@@ -62,6 +65,35 @@ static class Program
 
     static readonly Dictionary<string, Vector3> World = new Dictionary<string, Vector3>();
     static DataWriter writer;
+    static string guide;
+
+    // The face groups that the base looks wear: the types of the face editor's slider sections. The iris, eyebrow and mouth
+    // groups hold their shape sliders alone, since their textures come from character files.
+    static readonly PartTransferableGroupDef[] FaceDefs =
+    {
+        Generators.noseTransferableGroupDef, Generators.faceShapeTransferableGroupDef, Generators.eyeSurroundingTransferableGroupDef, Generators.earTransferableGroupDef,
+        Shapes(Generators.irisTransferableGroupDef), Shapes(Generators.eyebrowTransferableGroupDef), Shapes(Generators.mouthTransferableGroupDef),
+    };
+
+    // The bone that the sliders of a group's type move, by the type's last name.
+    static readonly Dictionary<string, string> SliderBones = new Dictionary<string, string>
+    {
+        ["WholeBody"] = "Root", ["Head"] = "J_Bip_C_Head", ["Neck"] = "J_Bip_C_Neck", ["Shoulder"] = "J_Bip_L_Shoulder", ["Chest"] = "J_Bip_C_Chest",
+        ["Arm"] = "J_Bip_L_UpperArm", ["Hand"] = "J_Bip_L_Hand", ["Torso"] = "J_Bip_C_Spine", ["Waist"] = "J_Bip_C_Hips", ["Leg"] = "J_Bip_L_UpperLeg",
+        ["Nose"] = "J_Adj_C_Nose", ["FaceShape"] = "J_Bip_C_Head", ["EyeSurrounding"] = "J_Adj_L_FaceEye", ["Iris"] = "J_Adj_R_FaceEye",
+        ["Eyebrow"] = "J_Adj_C_FaceTop", ["Mouth"] = "J_Bip_C_Head", ["Ear"] = "J_Bip_C_Head",
+    };
+
+    static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(target);
+
+    static IEnumerable<BaseBody> Sliders(PartTransferableGroupDef def) =>
+        Field<TransferableDef[]>(def, "_transferableDefs").Select(t => t.SpecificCollectionGenerator).OfType<BaseBody>();
+
+    static PartTransferableGroupDef Shapes(PartTransferableGroupDef def) => PartTransferableGroupDef.Create(
+        Field<TransferableDef[]>(def, "_transferableDefs").Where(t => t.SpecificCollectionGenerator is BaseBody), def.TransferableGroupType, Field<string>(def, "_transferableGroupEditType"));
+
+    static string[] BlendShapeKeys(string field) =>
+        FaceDefs.SelectMany(Sliders).SelectMany(b => Field<BlendShapeEditDef[]>(b, field)).Select(k => k.compatKey).Distinct().ToArray();
 
     static void Main(string[] args)
     {
@@ -89,17 +121,18 @@ static class Program
     static string Add<T, P>(string resourceName, string ext, T asset) where T : IProtobufConvertibleAsset<P> where P : Google.Protobuf.IMessage
         => writer.AddAsset<T, P>(resourceName, ext, asset);
 
-    static byte[] Png(Color32 color, int size = 32)
+    static byte[] Png(Color32 color, int size = 32, int height = 0)
     {
-        var texture = new Texture2D(size, size, UnityEngine.TextureFormat.RGBA32, false);
-        texture.SetPixels32(Enumerable.Repeat(color, size * size).ToArray());
+        if (height == 0) height = size;
+        var texture = new Texture2D(size, height, UnityEngine.TextureFormat.RGBA32, false);
+        texture.SetPixels32(Enumerable.Repeat(color, size * height).ToArray());
         texture.Apply();
         return texture.EncodeToPNG();
     }
 
-    static string AddTexture(string resourceName, Color32 color, string mergeKey, TextureUsage usage = TextureUsage.Color)
+    static string AddTexture(string resourceName, Color32 color, string mergeKey, TextureUsage usage = TextureUsage.Color, int width = 32, int height = 32)
     {
-        var imageId = writer.AddAssetBytes(resourceName + ".png", "texture.png", Png(color));
+        var imageId = writer.AddAssetBytes(resourceName + ".png", "texture.png", Png(color, width, height));
         return Add<Texture, CyveZo.Protobuf.Texture>(resourceName, "texture", new Texture
         {
             ResourceName = resourceName, ObjectName = Path.GetFileNameWithoutExtension(resourceName),
@@ -110,7 +143,7 @@ static class Program
     }
 
     // Materials carry the parameters the code reads: colours, normal map weight and the textures.
-    static string AddMaterial(string resourceName, Color color, string mainTextureId, string normalTextureId, string emissionTextureId)
+    static string AddMaterial(string resourceName, Color color, string mainTextureId, string normalTextureId, string emissionTextureId, string guideTextureId = null)
     {
         var one = Vector2.one;
         var textures = new Dictionary<string, MaterialTextureParameter>
@@ -125,7 +158,7 @@ static class Program
         return Add<Material, CyveZo.Protobuf.Material>(resourceName, "material", new Material
         {
             ResourceName = resourceName, Name = Localized(Path.GetFileNameWithoutExtension(resourceName)),
-            ObjectName = Path.GetFileNameWithoutExtension(resourceName), ShaderId = Shader, RenderQueue = 2000, ShaderKeywords = new string[0],
+            ObjectName = Path.GetFileNameWithoutExtension(resourceName), ShaderId = Shader, RenderQueue = 2000, ShaderKeywords = new string[0], GuideTextureId = guideTextureId ?? guide,
             ColorParameters = colors.ToDictionary(c => c.Item1, c => new MaterialColorParameter { Key = c.Item1, DefaultValue = c.Item2 }),
             FloatParameters = new Dictionary<string, MaterialFloatParameter> { ["NormalMapWeight"] = new MaterialFloatParameter { Key = "NormalMapWeight", DefaultValue = 1 } },
             MatrixParameters = new Dictionary<string, MaterialMatrixParameter>(),
@@ -158,22 +191,25 @@ static class Program
             if (human != null) avatar.HumanBoneMap[human] = new ResolvedBoneId(name);
         }
         var avatarId = Add<Avatar, CyveZo.Protobuf.Avatar>(avatar.ResourceName, "avatar", avatar);
-        // One bone-pose difference behind a body slider and one behind a face slider.
+        // A bone-pose difference behind every bone slider of the worn groups: a scale of the bone of its group's type.
         BoneTransformPoseDifference Scale(string bone, float by) => new BoneTransformPoseDifference(new Dictionary<ResolvedBoneId, TransformDifference>
         {
             [new ResolvedBoneId(bone)] = new TransformDifference(Vector3.zero, Vector4.zero, Vector3.one * by),
         });
-        var poseSetId = Add<BoneTransformPoseSet, CyveZo.Protobuf.BoneTransformPoseSet>("N00/N00_000.bonetransformposeset", "bonetransformposeset", new BoneTransformPoseSet
-        {
-            ResourceName = "N00/N00_000.bonetransformposeset", InitialPose = pose,
-            BoneTransformPoseDifferences = { ["wholeBodyScaleMag"] = Scale("Root", 0.1f), ["noseBig"] = Scale("J_Adj_C_Nose", 0.5f) },
-        });
+        var poseSet = new BoneTransformPoseSet { ResourceName = "N00/N00_000.bonetransformposeset", InitialPose = pose };
+        foreach (var def in Generators.AllBaseBodyTransferableGroupDefs.Concat(FaceDefs))
+            foreach (var key in Sliders(def).SelectMany(b => Field<BoneEditDef[]>(b, "_keys")))
+                poseSet.BoneTransformPoseDifferences[key.paramKey] = Scale(SliderBones[def.TransferableGroupType.Substring(def.TransferableGroupType.LastIndexOf('.') + 1)], 0.1f);
+        var poseSetId = Add<BoneTransformPoseSet, CyveZo.Protobuf.BoneTransformPoseSet>(poseSet.ResourceName, "bonetransformposeset", poseSet);
         var baseModelDefinitionId = Add<BaseModelDefinition, CyveZo.Protobuf.BaseModelDefinition>("N00/N00_000.basemodeldefinition", "basemodeldefinition",
             new BaseModelDefinition { ResourceName = "N00/N00_000.basemodeldefinition", SkeletonId = skeletonId, AvatarId = avatarId, BoneTransformPoseSetId = poseSetId });
         var globalId = Add<GlobalResourceDefinition, CyveZo.Protobuf.GlobalResourceDefinition>("N00/N00_000.globalresourcedefinition", "globalresourcedefinition",
             new GlobalResourceDefinition { ResourceName = "N00/N00_000.globalresourcedefinition", Textures = new GlobalResourceTexture[0] });
 
         var black = AddTexture("N00/N00_Common/T_Black.texture", new Color32(0, 0, 0, 255), null);
+        // The UV guide of every material (a blank image of its textures' size), which the texture editor exports.
+        var clear = new Color32(0, 0, 0, 0);
+        guide = AddTexture("N00/N00_Common/T_UVGuide.texture", clear, null);
         var flat = AddTexture("N00/N00_Common/T_FlatNormal.texture", new Color32(128, 128, 255, 255), null, TextureUsage.Normal);
 
         // Body: boxes along the spine, arms and legs, a blend shape for each body key that a default group edits.
@@ -196,18 +232,39 @@ static class Program
                 AddTexture("N00/N00_000_00_Body/T_N00_000_00_Body_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Body_Skin_nml", TextureUsage.Normal), black));
         var bodyGroup = AddPartGroup("N00/N00_000_00_Body.partgroup", bodyPart, "MergeKey.PartGroup.N00.Body", CyveZo.Protobuf.PartSubCategory.Body);
 
-        // Face: a head box and a nose box on the nose bone; the round-face blend shape widens the head.
+        // Face: a head box and a nose box on the nose bone, and an ear part of two boxes; each face blend shape of the worn
+        // face groups widens the head, the ears' one widens the ears.
         var face = new MeshBuilder();
         face.Box("J_Bip_C_Head", "J_Adj_C_FaceTop", 0.16f, 0.18f);
         face.Box("J_Adj_C_Nose", "J_Adj_C_Nose", 0.02f, 0.03f, 0.03f);
-        var head = World["J_Bip_C_Head"];
-        const string faceRound = "BlendShape.N00_Face.N00.Face.Round";
-        face.BlendShape(faceRound, v => new Vector3(v.x * 0.15f, 0, 0));
+        // The brow, mouth and iris submeshes, whose materials the eyebrow, mouth and iris groups override (with images of the
+        // sizes their definitions give).
+        var faceSubmeshes = new List<(string, string)>();
+        var guides = new[] { 256, 512 }.ToDictionary(height => height, height => AddTexture($"N00/N00_Common/T_UVGuide_1024x{height}.texture", clear, null, TextureUsage.Color, 1024, height));
+        void FaceSubmesh(string name, string mergeKey, Vector3 offset, float width, int height, params string[] bones)
+        {
+            face.Submesh($"SubmeshKey.N00_000_00_{name}");
+            foreach (var bone in bones) face.Box(bone, bone, width, 0.01f, 0.005f, offset);
+            faceSubmeshes.Add(($"SubmeshKey.N00_000_00_{name}", AddMaterial($"N00/N00_Face/N00_Face/N00_000_00_{name}.material", Color.white,
+                AddTexture($"N00/N00_Face/T_N00_000_00_{name}.texture", clear, mergeKey), flat, black, guides[height])));
+        }
+        FaceSubmesh("FaceBrow_00_FACE", "MergeKey.Texture.N00_Eyebrow", new Vector3(0, 0.14f, 0.09f), 0.1f, 256, "J_Bip_C_Head");
+        FaceSubmesh("FaceMouth_00_FACE", "MergeKey.Texture.N00_Mouth", new Vector3(0, 0.05f, 0.09f), 0.05f, 256, "J_Bip_C_Head");
+        FaceSubmesh("EyeIris_00_EYE", "MergeKey.Texture.N00_EyeIris", new Vector3(0, 0, 0.02f), 0.02f, 512, "J_Adj_L_FaceEye", "J_Adj_R_FaceEye");
+        var faceKeys = BlendShapeKeys("_faceBlendShapeKeys");
+        foreach (var key in faceKeys) face.BlendShape(key, v => new Vector3(v.x * 0.15f, 0, 0));
+        var faceSkin = AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN.texture", new Color32(255, 230, 215, 255), "MergeKey.Texture.N00_Face_Skin");
+        var faceNormal = AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Face_Skin_nml", TextureUsage.Normal);
+        var faceMaterial = AddMaterial("N00/N00_Face/N00_Face/N00_000_00_Face_00_SKIN.material", Color.white, faceSkin, faceNormal, black);
         var facePart = AddPart("N00_Face", "N00/N00_Face", "M_N00_000_00_Face", face, "SubmeshKey.N00_000_00_Face_00_SKIN", "MergeKey.Part.N00.Face",
-            new[] { "Face", "HairGuideReference" }, new[] { faceRound }, AddMaterial("N00/N00_Face/N00_Face/N00_000_00_Face_00_SKIN.material", Color.white,
-                AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN.texture", new Color32(255, 230, 215, 255), "MergeKey.Texture.N00_Face_Skin"),
-                AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Face_Skin_nml", TextureUsage.Normal), black));
-        var faceGroup = AddPartGroup("N00/N00_Face.partgroup", facePart, "MergeKey.PartGroup.N00.Face", CyveZo.Protobuf.PartSubCategory.Face);
+            new[] { "Face", "HairGuideReference" }, faceKeys, faceMaterial, null, faceSubmeshes.ToArray());
+        var ears = new MeshBuilder();
+        foreach (var x in new[] { 0.085f, -0.085f }) ears.Box("J_Bip_C_Head", "J_Bip_C_Head", 0.02f, 0.04f, 0.03f, new Vector3(x, 0.1f, -0.015f));
+        var earKeys = BlendShapeKeys("_earBlendShapeKeys");
+        foreach (var key in earKeys) ears.BlendShape(key, v => new Vector3(v.x * 0.2f, 0, 0));
+        var earsPart = AddPart("N00_Ear", "N00/N00_Face", "M_N00_000_00_Ear", ears, "SubmeshKey.N00_000_00_Ear_00_SKIN", "MergeKey.Part.N00.Ear",
+            new[] { "Face" }, earKeys, AddMaterial("N00/N00_Face/N00_Ear/N00_000_00_Ear_00_SKIN.material", Color.white, faceSkin, faceNormal, black));
+        var faceGroup = AddPartGroup("N00/N00_Face.partgroup", facePart, "MergeKey.PartGroup.N00.Face", CyveZo.Protobuf.PartSubCategory.Face, earsPart);
 
         // Base hair: a box behind the head.
         var hair = new MeshBuilder();
@@ -236,7 +293,8 @@ static class Program
         });
     }
 
-    static string AddPart(string name, string folder, string meshName, MeshBuilder mesh, string submeshKey, string mergeKey, string[] categories, string[] blendShapeKeys, string materialId, PartOrigin origin = null)
+    static string AddPart(string name, string folder, string meshName, MeshBuilder mesh, string submeshKey, string mergeKey, string[] categories, string[] blendShapeKeys, string materialId,
+        PartOrigin origin = null, params (string, string)[] moreMaterials)
     {
         var meshResource = $"{folder}/{name}/{meshName}.mesh";
         var meshId = Add<MeshAsset, CyveZo.Protobuf.Mesh>(meshResource, "mesh", new MeshAsset { ResourceName = meshResource, Mesh = mesh.Build(submeshKey) });
@@ -246,13 +304,13 @@ static class Program
         return Add<Part, CyveZo.Protobuf.Part>($"{folder}/{name}.part", "part", new Part
         {
             ResourceName = $"{folder}/{name}.part", Name = Localized(name), PartGroupCompatibilityIds = new string[0], PartCategories = categories,
-            MeshId = meshId, MaterialIds = new Dictionary<string, string> { [submeshKey] = materialId }, AdditionalSkeletonIds = new string[0],
+            MeshId = meshId, MaterialIds = moreMaterials.Append((submeshKey, materialId)).ToDictionary(m => m.Item1, m => m.Item2), AdditionalSkeletonIds = new string[0],
             SerializedAttachmentDelegateIds = new string[0], BlendShapeValueSetId = valueSetId, MeshOverrideKey = "", MergeKey = mergeKey, ObjectName = name,
             OriginalPartOrigin = origin,
         });
     }
 
-    static string AddPartGroup(string resourceName, string partId, string mergeKey, CyveZo.Protobuf.PartSubCategory subCategory)
+    static string AddPartGroup(string resourceName, string partId, string mergeKey, CyveZo.Protobuf.PartSubCategory subCategory, params string[] moreParts)
     {
         var definitionId = Add<PartGroupDefinition, CyveZo.Protobuf.PartGroupDefinition>(resourceName + "definition", "partgroupdefinition", new PartGroupDefinition
         {
@@ -262,7 +320,7 @@ static class Program
         return Add<PartGroup, CyveZo.Protobuf.PartGroup>(resourceName, "partgroup", new PartGroup
         {
             ResourceName = resourceName, Name = Localized(Path.GetFileNameWithoutExtension(resourceName)), PartGroupDefinitionId = definitionId,
-            PartIds = new[] { partId }, PartSubCategory = subCategory, MeshOverrides = new MeshOverride[0], MergeKey = mergeKey,
+            PartIds = new[] { partId }.Concat(moreParts).ToArray(), PartSubCategory = subCategory, MeshOverrides = new MeshOverride[0], MergeKey = mergeKey,
         });
     }
 
@@ -277,7 +335,7 @@ static class Program
         var actions = new[]
         {
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, Generators.AllBaseBodyTransferableGroupDefs, "Body/N00"),
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, new[] { Generators.noseTransferableGroupDef, Generators.faceShapeTransferableGroupDef }, "Face/N00"),
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, FaceDefs, "Face/N00"),
             // The default base hair and one more hair preset, a dark one.
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))), ("Dark", new SingleTextureInputData(Png(new Color32(60, 40, 30, 255), 8))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
                 new HairInputDataConvertArgs(Generators.baseTransferableGroupDef.TransferableGroupType, Generators.baseHairDefinition)),
@@ -319,6 +377,10 @@ static class Program
         readonly List<int> indices = new List<int>();
         readonly List<string> bones = new List<string>();
         readonly List<BlendShape> blendShapes = new List<BlendShape>();
+        readonly List<(string, int)> submeshes = new List<(string, int)>();
+
+        // The boxes from here on go in a submesh of their own.
+        public void Submesh(string key) => submeshes.Add((key, indices.Count));
 
         int BoneIndex(string bone)
         {
@@ -367,7 +429,8 @@ static class Program
                 Vertices = vertices.ToArray(), UV = uvs.ToArray(), BoneWeights = weights.ToArray(), Colors = new Color[0],
                 UV2 = new Vector2[0], UV3 = new Vector2[0], UV4 = new Vector2[0], UV5 = new Vector2[0], UV6 = new Vector2[0], UV7 = new Vector2[0], UV8 = new Vector2[0],
                 BlendShapes = blendShapes.ToArray(),
-                Submeshes = new[] { new Submesh { SubmeshKey = submeshKey, MeshTopology = MeshTopology.Triangles, Indices = indices.ToArray() } },
+                Submeshes = submeshes.Prepend((submeshKey, 0)).Zip(submeshes.Append((null, indices.Count)), (a, b) =>
+                    new Submesh { SubmeshKey = a.Item1, MeshTopology = MeshTopology.Triangles, Indices = indices.Skip(a.Item2).Take(b.Item2 - a.Item2).ToArray() }).ToArray(),
                 BoneNames = bones.Select(b => new UnresolvedBoneId(b)).ToArray(),
                 Bindposes = bones.Select(b => Matrix4x4.TRS(World[b], Quaternion.identity, Vector3.one).inverse).ToArray(),
             };
