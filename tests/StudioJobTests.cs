@@ -27,6 +27,16 @@ public class StudioJobTests
         return StudioHost.Start();
     }
 
+    // Until the agreements are accepted (at the run's first start) the start screen shows its login screen, whose start
+    // button asks for them; agreeing shows the model list.
+    internal static void Agree(MilaBex.Studio.StartScreen.ViewModel start)
+    {
+        if (!start.IsLoginMode) return;
+        GameObject.Find("LoginScreenTransform").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+        GameObject.Find("AgreementsConfirmationDialogTransform").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.True(start.IsModelSelectionMode);
+    }
+
     internal static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
     {
         var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
@@ -50,13 +60,20 @@ public class StudioJobTests
         Assert.Equal(before, read());
     }
 
-    // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it.
+    // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it: it moves the model's bones.
     private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string name = "")
     {
         var category = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First();
         presets.SelectedCategory = category;
         var slider = category.ParameterCategoryViewModel.Parameters.OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(name));
-        EntersHistoryAndUndoes(edit, () => slider.Value, () => slider.Value = 0.75f);
+        var engine = edit.CurrentFile.Engine;
+        static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
+        string Read()
+        {
+            RunFramesWhile(() => engine.EditModelTransform.IsUpdatingModel || engine.Context.NeedsUpdate);
+            return Pose(engine.GetAnimatedSkeleton().RootBone);
+        }
+        EntersHistoryAndUndoes(edit, Read, () => slider.Value = 0.75f);
     }
 
     [Fact]
@@ -76,6 +93,8 @@ public class StudioJobTests
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.FaceEditor;
         Assert.True(edit.IsFaceEditorActive);
         MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".NoseCurve");
+        // A slider of the eye groups, which the base looks wear too.
+        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".EyeInsideSuppressCurve");
     }
 
     [Fact]
@@ -158,7 +177,16 @@ public class StudioJobTests
         var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
         Assert.Null(main.CurrentFile);
         RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
-        start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().First(item => item.Path == path).OnClickItemDelegate();
+        Agree(start);
+        // Its menu button opens the screen's menu, whose Duplicate copies the file beside it into the list.
+        var list = GameObject.Find("StartScreenTransform");
+        var item = list.GetComponentsInChildren<Transform>().Single(t => t.name == "ModelSelectItemTransform");
+        item.GetComponentsInChildren<UnityEngine.UI.Button>().Last().onClick.Invoke();
+        var duplicate = list.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith("Duplicate"));
+        UnityEngine.EventSystems.ExecuteEvents.Execute(duplicate.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+        Assert.Equal(2, Directory.GetFiles(Path.GetDirectoryName(path)).Length);
+        Assert.Equal(2, list.GetComponentsInChildren<Transform>().Count(t => t.name == "ModelSelectItemTransform"));
+        item.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
         var opened = (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
         Assert.Equal(path, main.CurrentFile.model.path);
@@ -429,6 +457,23 @@ public class StudioJobTests
         Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
+        // A layer's menu (its right-click) exports the texture's UV guide: a PNG of the size of the layer's own export.
+        var layer = screenObject.GetComponentsInChildren<RectTransform>().First(t => t.name == "TextureEditorTextureLayer").gameObject;
+        Vector2Int Export(string menuItem)
+        {
+            UnityEngine.EventSystems.ExecuteEvents.Execute(layer, new UnityEngine.EventSystems.PointerEventData(null) { button = UnityEngine.EventSystems.PointerEventData.InputButton.Right }, UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            Engine.RunFrame(0.016f);
+            var file = Path.Combine(TempDirectory(), menuItem + ".png");
+            FileDialog_SetAnswer(file);
+            var item = screenObject.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(i => i.name.EndsWith(menuItem));
+            UnityEngine.EventSystems.ExecuteEvents.Execute(item.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            RunFramesWhile(() => !File.Exists(file));
+            FileDialog_SetAnswer(null);
+            var png = new Texture2D(1, 1);
+            Assert.True(png.LoadImage(File.ReadAllBytes(file)));
+            return new Vector2Int(png.width, png.height);
+        }
+        Assert.Equal(Export("ExportLayer"), Export("ExportGuide"));
 
         // Adding an empty layer to the first texture of the active sub-category is undone by the edit screen's undo.
         static System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> All(System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> sections) =>
@@ -480,7 +525,7 @@ public class StudioJobTests
         eraser.OfType<Mux.Markup.Button>().Single().Body.onClick.Invoke();
         Stroke();
         var erased = Pixels();
-        Assert.Equal(changed, Changed(before, erased));
+        Assert.All(Changed(painted, erased), i => Assert.Contains(i, changed));
         Assert.All(changed, i => Assert.Equal(0, erased[i * 4 + 3]));
         edit.Undo();
         RunFramesWhile(() => !Pixels().SequenceEqual(painted));

@@ -21,6 +21,11 @@ namespace UnityEngine.UI
         public bool isOn { get => _isOn; set => Set(value, true); }
         public void SetIsOnWithoutNotify(bool value) => Set(value, false);
 
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable()) isOn = !isOn;
+        }
+
         protected override void OnEnable() { base.OnEnable(); SetToggleGroup(_group, false); PlayEffect(true); }
         protected override void OnDisable() { SetToggleGroup(null, false); base.OnDisable(); }
         protected override void Start() { base.Start(); PlayEffect(true); }
