@@ -112,6 +112,11 @@ public class StudioExportJobTests
             UnityEngine.Object.FindObjectOfType<VRoidStudioPhotoBoothViewController>().OnScroll(new UnityEngine.EventSystems.PointerEventData(null) { scrollDelta = Vector2.up * 3 });
             Assert.NotEqual(camera, booth.PhotoBoothCamera.transform.position);
 
+            // At Auto, the capture size follows the size of the booth's view.
+            var view = booth.CaptureSizeSetting.PanelSizeSender.rectTransform;
+            ((RectTransform)view.parent).sizeDelta = new Vector2(640, 360);
+            Assert.Equal(view.rect.size, new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution));
+
             // A capture at a preset size writes a PNG of that size to the picked path.
             booth.CaptureSizeSetting.SelectedIndex = 2;
             var png = Path.Combine(TempDirectory(), "capture.png");
@@ -122,6 +127,19 @@ public class StudioExportJobTests
             var image = new Texture2D(1, 1);
             Assert.True(image.LoadImage(File.ReadAllBytes(png)));
             Assert.Equal(booth.CaptureSizeSetting.SelectedResolution, new Vector2(image.width, image.height));
+
+            // A background image from the file dialog shows on the booth camera's background canvas; removing it hides the canvas.
+            var background = Path.Combine(TempDirectory(), "background.png");
+            File.WriteAllBytes(background, new Texture2D(4, 2).EncodeToPNG());
+            FileDialog_SetAnswer(background);
+            booth.ChangeBackgroundImage();
+            RunFramesWhile(() => booth.BackgroundTexture == null);
+            FileDialog_SetAnswer(null);
+            var canvas = booth.PhotoBoothCamera.transform.Find("BackgroundCanvas");
+            Assert.Same(booth.BackgroundTexture, canvas.Find("BackgroundImage").GetComponent<UnityEngine.UI.RawImage>().texture);
+            Assert.Equal(2, canvas.Find("BackgroundImage").GetComponent<UnityEngine.UI.AspectRatioFitter>().aspectRatio);
+            booth.RemoveBackgroundImage();
+            Assert.False(canvas.gameObject.activeSelf);
 
             // The back button leaves for the edit screen.
             screen.PopScreen();
@@ -183,6 +201,11 @@ public class StudioExportJobTests
             RunFramesWhile(() => !File.Exists(hair));
             FileDialog_SetAnswer(null);
             Assert.Contains(File.ReadLines(hair), line => line.StartsWith("f "));
+
+            // The back button leaves for the edit screen.
+            ((MilaBex.Studio.ScreenWithCurrentFileViewModelBase)main.GlobalBus.ScreenNavigation.ActiveScreen).PopScreen();
+            Engine.Run(3, 0.016f);
+            Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
         });
     }
 

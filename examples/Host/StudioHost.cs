@@ -34,6 +34,14 @@ static class StudioHost
             var photoBooth = new GameObject("PhotoBooth").transform;
             var photoBoothCamera = Host.Child("PhotoBoothCamera", photoBooth);
             photoBoothCamera.AddComponent<Camera>();
+            // The background image's canvas, kept by its updater at the far end of the booth camera's view.
+            var backgroundCanvas = Host.Child("BackgroundCanvas", photoBoothCamera.transform).AddComponent<Canvas>();
+            backgroundCanvas.renderMode = RenderMode.WorldSpace;
+            backgroundCanvas.worldCamera = photoBoothCamera.GetComponent<Camera>();
+            backgroundCanvas.gameObject.AddComponent(studio.GetType("VRoidStudio.GUI.AvatarEditor.PhotoBooth.CameraBackgroundCanvasUpdater", true));
+            var backgroundImage = Host.Child("BackgroundImage", backgroundCanvas.transform);
+            backgroundImage.AddComponent<UnityEngine.UI.RawImage>();
+            Host.Set(backgroundImage.AddComponent<UnityEngine.UI.AspectRatioFitter>(), "_aspectMode", UnityEngine.UI.AspectRatioFitter.AspectMode.EnvelopeParent);
             Host.Set(editor, "photoBoothAvatarCameraPosition", photoBoothCamera.AddComponent<AvatarCameraPosition>());
             photoBoothCamera.SetActive(false);
             Host.Child("PhotoBoothCoroutineExecutor", photoBooth).AddComponent(studio.GetType("VRoidStudio.PhotoBooth.PhotoBoothCoroutineExecutor", true));

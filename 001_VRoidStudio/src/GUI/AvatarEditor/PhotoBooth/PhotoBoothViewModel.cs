@@ -1013,7 +1013,7 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
 
             if (SelectedModeListItem.EditMode == EditMode.Export)
             {
-                OnLeaveExportEditMode();
+                SelectedModeListItem = ModeList[0];
                 ExportSettings.MeshReduction.ClearReference();
             }
 
@@ -1857,7 +1857,7 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
         private static readonly FileDialogUtil.ExtensionFilter[] ExtensionFilters = 
             { new FileDialogUtil.ExtensionFilter("Image Files", "png", "jpg", "jpeg") };
 
-        private Canvas backgroundCanvas => GameObject.Find("/PhotoBooth/PhotoBoothCamera/BackgroundCanvas").GetComponent<Canvas>();
+        private Canvas backgroundCanvas => GameObject.Find("/PhotoBooth/PhotoBoothCamera").transform.Find("BackgroundCanvas").GetComponent<Canvas>();
         private RawImage backgroundImage => this.backgroundCanvas.transform.Find("BackgroundImage").GetComponent<RawImage>();
         private AspectRatioFitter backgroundAspectRatioFitter => this.backgroundCanvas.transform.Find("BackgroundImage").GetComponent<AspectRatioFitter>();
 
