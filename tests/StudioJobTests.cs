@@ -303,35 +303,29 @@ public class StudioJobTests
         Assert.Empty(accessories.Instances);
     }
 
-    // The shipped cat ear added in the accessory editor (once the model shows it), and the buttons of the property panel that it shows for the selected accessory,
-    // from its Customize button on (Customize, Edit bone).
-    private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    // The shipped cat ear added in the accessory editor (once the model shows it and the edit screen's view its property panel).
+    private static void AddCatEar(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
     {
         edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
         var accessories = edit.AccessoryEditor;
         accessories.SelectedShapeParameterCategory = accessories.ShapeParameterCategories.First(category => category.TransferableGroupType == "TransferableGroupType.N00.Level1.AnimalEar");
         accessories.SelectedTemplate = accessories.Templates.First();
         RunFramesWhile(() => accessories.SelectedInstance == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-        var panel = new VRoidStudio.GUI.AvatarEditor.AccessoryEditor.AccessoryPropertyPanel { BindingContext = edit };
-        var panelObject = new GameObject("AccessoryPropertyPanel");
-        panel.AddTo(panelObject);
-        return panelObject.GetComponentsInChildren<UnityEngine.UI.Button>(true).SkipWhile(button => button.GetComponent<UnityEngine.UI.Text>()?.text != panel.Customize).ToArray();
+        Engine.RunFrame(0.016f);
     }
 
-    // Clicks a button that pushes a screen and loads the views that the main window's screen and 3D template selectors pick for it.
-    private static T OpenScreenViews<T>(MainViewModel main, UnityEngine.UI.Button button, out GameObject views) where T : MilaBex.UI.ScreenViewModelBase
+    // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
+    private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
+        GameObject.Find("AccessoryPropertyPanel").GetComponentsInChildren<UnityEngine.UI.Button>(true)
+            .SkipWhile(button => button.GetComponent<UnityEngine.UI.Text>()?.text != MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.Common.Customize).ToArray();
+
+    // Clicks a button that pushes a screen, and lets the main window load the screen's views.
+    private static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
     {
         button.onClick.Invoke();
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is T));
-        var screen = (T)main.GlobalBus.ScreenNavigation.ActiveScreen;
-        views = new GameObject("Screen");
-        var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
-        var ui3D = (Mux.Markup.Transform)new VRoidStudio.GUI.AvatarEditor.UI3DTemplateSelector().SelectTemplate(screen, null).CreateContent();
-        view.BindingContext = ui3D.BindingContext = screen;
-        view.AddTo(views);
-        ui3D.AddTo(views);
         Engine.RunFrame(0.016f);
-        return screen;
+        return (T)main.GlobalBus.ScreenNavigation.ActiveScreen;
     }
 
     // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
@@ -350,19 +344,20 @@ public class StudioJobTests
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        var customize = AccessoryPropertyPanelButtons(main, edit)[0];
+        // The log is read from the accessory editor on: loading the edit screen's view logs its face and hair panels' TwoWay bindings to Name, which has no public setter.
         BindingLogStaysEmpty(() =>
         {
-            var design = OpenScreenViews<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, customize, out var views);
-            // The cat ear holds no hair group: one is added to it (as the hair design tool panel's button does) and selected.
+            AddCatEar(main, edit);
+            var design = OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]);
+            // The cat ear holds no hair group, and no view of the screen offers adding one: it is added as the hair design tool panel's button adds it.
             design.DesignEditor.AddBrushGuide();
             RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
             var group = design.DesignEditor.HairGroups.Single();
             Assert.Equal(edit.AccessoryEditor.SelectedInstance.transferableInfo.Id, group.HairGroupPath.TransferableId);
             design.DesignEditor.SelectedItem = group;
             Engine.RunFrame(0.016f);
-            // The panel draws the group's property rows; a row's value reaches the model, and the edit screen's undo takes it back.
-            Assert.Contains(views.GetComponentsInChildren<RectTransform>(true), t => t.name == "FloatPropertyItem");
+            // The screen's view draws the group's property rows; a row's value reaches the model, and the edit screen's undo takes it back.
+            Assert.Contains(GameObject.Find("AccessoryDesignEditorScreenTransform").GetComponentsInChildren<RectTransform>(true), t => t.name == "FloatPropertyItem");
             var parameter = ((MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel.PropertyViewModelBase)design.DesignEditor._Properties.Single()).Groups
                 .SelectMany(g => g.ParameterItems).OfType<MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel.FloatParameterViewModel>().First();
             var before = parameter.Value;
@@ -378,22 +373,22 @@ public class StudioJobTests
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        var buttons = AccessoryPropertyPanelButtons(main, edit);
-        // A hair group added to the cat ear on its design screen, for the bone editor to list.
-        buttons[0].onClick.Invoke();
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel));
-        var design = (MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        AddCatEar(main, edit);
+        // A hair group added to the cat ear on its design screen, for the bone editor to list; back on the edit screen, its view is loaded anew (outside the log, as above).
+        var design = OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]);
         design.DesignEditor.AddProceduralGuide();
         design.PopScreen();
+        Engine.RunFrame(0.016f);
         BindingLogStaysEmpty(() =>
         {
-            var bone = OpenScreenViews<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, buttons[1], out _);
+            var bone = OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
+            Assert.NotNull(GameObject.Find("AccessoryBoneEditorScreenTransform/AccessoryBoneEditorPanel/AccessoryBoneEditorViewPanel"));
             // The bone editor lists the accessory's hair group, and the accessory the bones to choose its parent from.
             var accessory = bone.AccessoryEditor.SelectedInstance;
             Assert.Equal(accessory.transferableInfo.Id, bone.BoneEditor.UngroupedHairGroups.Single().hairGroupPath.TransferableId);
             Assert.Same(edit.AccessoryEditor.Bones, accessory.Bones);
             Assert.NotEmpty(accessory.Bones);
-            // Choosing its parent bone reaches the model, and the edit screen's undo takes it back.
+            // Choosing its parent bone (no view offers the list) reaches the model, and the edit screen's undo takes it back.
             var context = edit.CurrentFile.Engine.Context;
             string Parent() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetPartOriginQuery(accessory.transferableInfo.Id)).ParentBoneName.ToString();
             var before = Parent();

@@ -42,7 +42,7 @@ namespace MilaBex.Studio.View
             returnType: typeof(Color),
             declaringType: typeof(ListBoxItemTransform<T>),
             defaultValue: null,
-            defaultBindingMode: BindingMode.TwoWay
+            defaultBindingMode: BindingMode.OneWay
         );
 
         public Color TextColor
@@ -57,7 +57,7 @@ namespace MilaBex.Studio.View
             returnType: typeof(Color),
             declaringType: typeof(ListBoxItemTransform<T>),
             defaultValue: null,
-            defaultBindingMode: BindingMode.TwoWay
+            defaultBindingMode: BindingMode.OneWay
         );
 
         public Color ImageColor
