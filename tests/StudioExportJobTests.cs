@@ -153,7 +153,7 @@ public class StudioExportJobTests
     {
         var main = StartStudio();
         var edit = NewCharacterWithMovedSlider(main, out var hipsHeight);
-        NothingThrown(() =>
+        NothingThrown(() => BindingLogStaysEmpty(() =>
         {
             edit.EnterToVRMExport();
             var booth = (PhotoBoothViewModel)Assert.IsType<MilaBex.Studio.VRMExportScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen).ObsoleteLegacyPhotoBoothViewModel;
@@ -206,7 +206,7 @@ public class StudioExportJobTests
             ((MilaBex.Studio.ScreenWithCurrentFileViewModelBase)main.GlobalBus.ScreenNavigation.ActiveScreen).PopScreen();
             Engine.Run(3, 0.016f);
             Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
-        });
+        }));
     }
 
     [Fact]

@@ -363,7 +363,7 @@ public class StudioJobTests
     }
 
     // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
-    private static void BindingLogStaysEmpty(Action job)
+    internal static void BindingLogStaysEmpty(Action job)
     {
         var log = new System.Collections.Generic.List<string>();
         var listener = new Xamarin.Forms.Internals.DelegateLogListener((category, message) => log.Add(message));
@@ -453,7 +453,9 @@ public class StudioJobTests
     [Fact]
     public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
     {
-        var (edit, screen, view, screenObject) = OpenTextureEditor();
+        (MilaBex.Studio.EditRootScreen.ViewModel, MilaBex.Studio.TextureEditorScreen.ViewModel, Mux.Markup.RectTransform, GameObject) opened = default;
+        BindingLogStaysEmpty(() => opened = OpenTextureEditor());
+        var (edit, screen, view, screenObject) = opened;
         Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
@@ -538,15 +540,16 @@ public class StudioJobTests
     [Fact]
     public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()
     {
-        var main = StartStudio();
+        // From the start on, the views bind no member that their view models lack.
+        MainViewModel main = null;
+        BindingLogStaysEmpty(() => main = StartStudio());
         // What the main window's loading of the edit screen's views throws (logged with the trace of where it was thrown).
         var thrown = new System.Collections.Generic.List<string>();
         Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
         Application.logMessageReceived += log;
         try
         {
-            NewCharacter(main);
-            Engine.Run(3, 0.016f);
+            BindingLogStaysEmpty(() => { NewCharacter(main); Engine.Run(3, 0.016f); });
             // The screen's view and its 3D view, which the main window's screen and 3D template selectors create.
             Assert.NotNull(GameObject.Find("EditRootScreenTransform"));
             Assert.NotNull(GameObject.Find("UI3DTransform"));

@@ -173,14 +173,25 @@ namespace Mux.Markup
         public static readonly BindableProperty TextProperty = CreateBindableBodyProperty<string>(
             nameof(Text), typeof(InputField), (body, value) => { if (body.text != value) body.text = value; }, "", BindingMode.TwoWay);
 
-        public static readonly BindableProperty PlaceholderProperty = CreateBindableBodyProperty<UnityEngine.UI.Graphic>(
-            nameof(Placeholder), typeof(InputField), (body, value) => body.placeholder = value);
+        // The placeholder's text, shown by a Text child that the engine's input field shows while its text is empty.
+        public static readonly BindableProperty PlaceholderProperty = CreateBindableBodyProperty<string>(
+            nameof(Placeholder), typeof(InputField), (body, value) =>
+            {
+                if (value == null && body.placeholder == null) return;
+                if (body.placeholder == null)
+                {
+                    var placeholder = new GameObject("Placeholder");
+                    placeholder.transform.SetParent(body.transform, false);
+                    body.placeholder = placeholder.AddComponent<UnityEngine.UI.Text>();
+                }
+                ((UnityEngine.UI.Text)body.placeholder).text = value;
+            });
 
         public static readonly BindableProperty TextComponentProperty = CreateBindableBodyProperty<UnityEngine.UI.Text>(
             nameof(TextComponent), typeof(InputField), (body, value) => body.textComponent = value);
 
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
-        public UnityEngine.UI.Graphic Placeholder { get => (UnityEngine.UI.Graphic)GetValue(PlaceholderProperty); set => SetValue(PlaceholderProperty, value); }
+        public string Placeholder { get => (string)GetValue(PlaceholderProperty); set => SetValue(PlaceholderProperty, value); }
         public UnityEngine.UI.Text TextComponent { get => (UnityEngine.UI.Text)GetValue(TextComponentProperty); set => SetValue(TextComponentProperty, value); }
 
         public static readonly BindableProperty ContentTypeProperty = CreateBindableBodyProperty<UnityEngine.UI.InputField.ContentType>(

@@ -11,13 +11,25 @@ namespace MilaBex.Studio.Dialog.View
     /// </summary>
     public sealed class TemplatedDialogTransform : Mux.Markup.RectTransform
     {
+        // Template is the top dialog's, and the provider reports a new dialog before the new Items: a new Template goes
+        // with the next Items (the old dialog is not made from it), or at once while none is applied.
         public static readonly BindableProperty ItemsProperty = BindableProperty.Create(
             nameof(Items), typeof(IEnumerable), typeof(TemplatedDialogTransform), null,
-            propertyChanged: (bindable, oldValue, newValue) => ((TemplatedDialogTransform)bindable).ItemsSource = (IEnumerable)newValue);
+            propertyChanged: (bindable, oldValue, newValue) =>
+            {
+                var transform = (TemplatedDialogTransform)bindable;
+                transform.ItemsSource = null;
+                transform.ItemTemplate = transform.Template;
+                transform.ItemsSource = (IEnumerable)newValue;
+            });
 
         public static readonly BindableProperty TemplateProperty = BindableProperty.Create(
             nameof(Template), typeof(DataTemplate), typeof(TemplatedDialogTransform), null,
-            propertyChanged: (bindable, oldValue, newValue) => ((TemplatedDialogTransform)bindable).ItemTemplate = (DataTemplate)newValue);
+            propertyChanged: (bindable, oldValue, newValue) =>
+            {
+                var transform = (TemplatedDialogTransform)bindable;
+                if (transform.ItemTemplate == null) transform.ItemTemplate = (DataTemplate)newValue;
+            });
 
         public static readonly BindableProperty OffsetMinXProperty = CreateBindableBodyProperty<float>(
             nameof(OffsetMinX), typeof(TemplatedDialogTransform), (body, value) => body.offsetMin = new Vector2(value, body.offsetMin.y));
