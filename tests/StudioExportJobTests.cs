@@ -39,17 +39,6 @@ public class StudioExportJobTests
         return edit;
     }
 
-    // Runs a job and asserts that nothing in it threw (an exception logged with the trace of where it was thrown).
-    private static void NothingThrown(Action job)
-    {
-        var thrown = new List<string>();
-        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
-        Application.logMessageReceived += log;
-        try { job(); }
-        finally { Application.logMessageReceived -= log; }
-        Assert.True(thrown.Count == 0, string.Join("\n", thrown));
-    }
-
     // A glTF binary's JSON chunk, after its magic and version; binary is where its binary chunk's data starts.
     private static JsonElement Glb(byte[] bytes, out int binary)
     {

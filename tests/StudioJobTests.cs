@@ -357,6 +357,17 @@ public class StudioJobTests
     }
 
     // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
+    // Runs a job and asserts that nothing in it threw (an exception logged with the trace of where it was thrown).
+    internal static void NothingThrown(Action job)
+    {
+        var thrown = new System.Collections.Generic.List<string>();
+        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
+        Application.logMessageReceived += log;
+        try { job(); }
+        finally { Application.logMessageReceived -= log; }
+        Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+    }
+
     internal static void BindingLogStaysEmpty(Action job)
     {
         var log = new System.Collections.Generic.List<string>();
@@ -538,19 +549,14 @@ public class StudioJobTests
         // From the start on, the views bind no member that their view models lack.
         MainViewModel main = null;
         BindingLogStaysEmpty(() => main = StartStudio());
-        // What the main window's loading of the edit screen's views throws (logged with the trace of where it was thrown).
-        var thrown = new System.Collections.Generic.List<string>();
-        Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception && stackTrace.Contains(" at ")) thrown.Add(condition + "\n" + stackTrace); };
-        Application.logMessageReceived += log;
-        try
+        // The main window's loading of the edit screen's views throws nothing.
+        NothingThrown(() =>
         {
             BindingLogStaysEmpty(() => { NewCharacter(main); Engine.Run(3, 0.016f); });
             // The screen's view and its 3D view, which the main window's screen and 3D template selectors create.
             Assert.NotNull(GameObject.Find("EditRootScreenTransform"));
             Assert.NotNull(GameObject.Find("UI3DTransform"));
-        }
-        finally { Application.logMessageReceived -= log; }
-        Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+        });
     }
 
     [Fact]
