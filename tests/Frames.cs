@@ -39,5 +39,14 @@ static class Frames
         }
     }
 
+    // Clicks an object as the event system does: its pointer-click handlers take a left click (none on an inactive
+    // object, and a non-interactable button ignores it); then a frame runs.
+    public static void Click(GameObject target)
+    {
+        Assert.True(UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current),
+            UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler), target.name + " takes no click");
+        Engine.RunFrame(0.016f);
+    }
+
     public static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Tests", Path.GetRandomFileName())).FullName;
 }

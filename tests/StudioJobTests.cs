@@ -32,20 +32,24 @@ public class StudioJobTests
     internal static void Agree(MilaBex.Studio.StartScreen.ViewModel start)
     {
         if (!start.IsLoginMode) return;
-        GameObject.Find("LoginScreenTransform").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
-        GameObject.Find("AgreementsConfirmationDialogTransform").GetComponentInChildren<UnityEngine.UI.Button>().onClick.Invoke();
+        Click(GameObject.Find("LoginScreenTransform").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+        Click(GameObject.Find("AgreementsConfirmationDialogTransform").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
         Assert.True(start.IsModelSelectionMode);
     }
 
+    // The start screen's create-new button, then the first base of the dialog that it opens.
     internal static MilaBex.Studio.EditRootScreen.ViewModel NewCharacter(MainViewModel main)
     {
-        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
-        start.InitializeCurrentFileAndMoveToEditRoot();
-        var dialog = main.DialogProviderViewModel.Dialogs.OfType<BaseSelectDialogViewModel>().Single();
-        dialog.Items.First().Select();
+        Engine.RunFrame(0.016f);
+        Agree(Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen));
+        Click(GameObject.Find("StartScreenTransform").GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.name == "CreateNewModelButtonTransform").gameObject);
+        Click(GameObject.Find("BaseSelectDialogTransform").GetComponentsInChildren<Transform>().First(t => t.name == "BaseItemTransform").gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
         return (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
     }
+
+    // The edit screen's undo.
+    internal static void Undo(MilaBex.Studio.EditRootScreen.ViewModel edit) => edit.Undo();
 
     // An editor's action enters the undo history and the edit screen's undo takes it back.
     private static void EntersHistoryAndUndoes<T>(MilaBex.Studio.EditRootScreen.ViewModel edit, Func<T> read, Action action)
@@ -55,7 +59,7 @@ public class StudioJobTests
         action();
         RunFramesWhile(() => !edit.GetCanUndo());
         Assert.NotEqual(before, read());
-        edit.Undo();
+        Undo(edit);
         RunFramesWhile(() => edit.GetCanUndo());
         Assert.Equal(before, read());
     }
@@ -181,12 +185,12 @@ public class StudioJobTests
         // Its menu button opens the screen's menu, whose Duplicate copies the file beside it into the list.
         var list = GameObject.Find("StartScreenTransform");
         var item = list.GetComponentsInChildren<Transform>().Single(t => t.name == "ModelSelectItemTransform");
-        item.GetComponentsInChildren<UnityEngine.UI.Button>().Last().onClick.Invoke();
+        Click(item.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
         var duplicate = list.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith("Duplicate"));
         UnityEngine.EventSystems.ExecuteEvents.Execute(duplicate.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
         Assert.Equal(2, Directory.GetFiles(Path.GetDirectoryName(path)).Length);
         Assert.Equal(2, list.GetComponentsInChildren<Transform>().Count(t => t.name == "ModelSelectItemTransform"));
-        item.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Click(item.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
         var opened = (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
         Assert.Equal(path, main.CurrentFile.model.path);

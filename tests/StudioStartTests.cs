@@ -27,8 +27,7 @@ public class StudioStartTests
         StudioJobTests.Agree(startScreen);
         // The list's create-new button asks for a base, in a dialog whose window holds the two bases with their thumbnails.
         var list = GameObject.Find("StartScreenTransform");
-        list.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.name == "CreateNewModelButtonTransform").onClick.Invoke();
-        Engine.RunFrame(0.016f);
+        Frames.Click(list.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.name == "CreateNewModelButtonTransform").gameObject);
         Assert.IsType<MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel.BaseSelectDialogViewModel>(main.DialogProviderViewModel.Dialog);
         var bases = GameObject.Find("BaseSelectDialogTransform").transform.Find("Window").GetComponentsInChildren<Transform>().Where(t => t.name == "BaseItemTransform").ToArray();
         Assert.Equal(2, bases.Length);

@@ -30,7 +30,7 @@ static class StudioHost
             Host.Set(editor, "compositionRenderer", new GameObject("Main Camera").AddComponent<CompositionRenderer>());
             Host.Set(editor, "unityTabletPlugin", new GameObject("Tablet").AddComponent<UnityTablet.UnityTabletPlugin>());
             Host.Set(editor, "sdkConfiguration", ScriptableObject.CreateInstance<VRoidSDK.SDKConfiguration>());
-            // The photo booth's and the export's objects, which their code finds by name, and the scene's light.
+            // The photo booth's and the export's objects, which their code finds by name, the scene's light and its event system.
             var photoBooth = new GameObject("PhotoBooth").transform;
             var photoBoothCamera = Host.Child("PhotoBoothCamera", photoBooth);
             photoBoothCamera.AddComponent<Camera>();
@@ -48,6 +48,7 @@ static class StudioHost
             Host.Child("PUMAOptimizationPreviewAvatar", photoBooth).AddComponent(studio.GetType("VRoidStudio.Application.PUMA.VRoidStudioPUMAOptimizationPreviewAvatar", true));
             Host.Child("FaceCaptureCamera", new GameObject("ExportDialog").transform).AddComponent<Camera>().gameObject.SetActive(false);
             new GameObject("Directional light").AddComponent<Light>();
+            new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
         }, studio);
         return Host.Get<MainViewModel>(editor, "_viewModel");
     }

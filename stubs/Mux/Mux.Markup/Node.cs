@@ -121,9 +121,12 @@ namespace Mux.Markup
             Body = body;
             KeyValuePair<BindableProperty, Action<T, object>>[] properties;
             lock (s_bodyProperties) properties = s_bodyProperties.ToArray();
-            foreach (var pair in properties)
-                if (pair.Key.DeclaringType.IsInstanceOfType(this))
-                    pair.Value(body, GetValue(pair.Key));
+            // Defaults first, then the values set or bound, so that a set value (IsActive false) is not undone by
+            // the default of another property over the same engine state (IsVisible true).
+            foreach (var isSet in new[] { false, true })
+                foreach (var pair in properties)
+                    if (pair.Key.DeclaringType.IsInstanceOfType(this) && IsSet(pair.Key) == isSet)
+                        pair.Value(body, GetValue(pair.Key));
         }
 
         protected override void DestroyMuxInMainThread()
