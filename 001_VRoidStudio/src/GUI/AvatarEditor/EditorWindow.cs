@@ -59,9 +59,6 @@ namespace VRoidStudio.GUI.AvatarEditor
         private Mux.Markup.RectTransform _shareMenuButton;
 #pragma warning restore
 
-        private ContextMenuTransform _hamburgerContextMenuTransform = new ContextMenuTransform();
-        private ContextMenuTransform _shareContextMenuTransform = new ContextMenuTransform();
-
         public ContextMenuOpenEvent OnOpenContextMenu { get; } = new ContextMenuOpenEvent();
 
         public event UnityAction<Vector2> OnOpenContextMenuEvent
