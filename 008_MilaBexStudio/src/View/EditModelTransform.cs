@@ -49,12 +49,12 @@ namespace MilaBex.Studio.View
 
         /// <summary>
         /// Loading state is recomputed from the engine on every status change rather than passed
-        /// in.
+        /// in. A file closed while its update runs stops the update with no engine left to tell.
         /// </summary>
         private void OnModelUpdateStatusUpdate()
         {
             var vm = (MainViewModel) BindingContext;
-            vm.CurrentFile.Engine.UpdateIsLoading();
+            vm.CurrentFile?.Engine.UpdateIsLoading();
         }
 
         private void OnModelUpdateComplete(MilaBex.Studio.Component.CyveZoModelUpdater.ModelUpdateCompleteEventArgs args)
