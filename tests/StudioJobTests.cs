@@ -48,8 +48,22 @@ public class StudioJobTests
         return (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
     }
 
-    // The edit screen's undo.
-    internal static void Undo(MilaBex.Studio.EditRootScreen.ViewModel edit) => edit.Undo();
+    // The edit screen's window's ☰ and share buttons (its first and fourth children's): a click opens its menu, whose item of the given text is clicked.
+    internal const int Hamburger = 0, Share = 3;
+    internal static MilaBex.UI.Messages.GUI.AvatarEditor.EditorWindowViewModel.EditorWindowViewModel MenuTexts => MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.EditorWindowViewModel;
+    internal static void ClickMenuItem(int button, string text)
+    {
+        var window = GameObject.Find("EditorWindow").transform;
+        Click(window.GetChild(button).GetComponent<UnityEngine.UI.Button>().gameObject);
+        Click(window.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(item => item.name.EndsWith(": " + text)).gameObject);
+    }
+
+    // The edit screen's undo: its ☰ menu's Undo while it shows (the screens above it place no undo, so there its undo is called).
+    internal static void Undo(MilaBex.Studio.EditRootScreen.ViewModel edit)
+    {
+        if (edit.GlobalBus.ScreenNavigation.ActiveScreen == edit) ClickMenuItem(Hamburger, MenuTexts.Undo);
+        else edit.Undo();
+    }
 
     // An editor's action enters the undo history and the edit screen's undo takes it back.
     private static void EntersHistoryAndUndoes<T>(MilaBex.Studio.EditRootScreen.ViewModel edit, Func<T> read, Action action)
