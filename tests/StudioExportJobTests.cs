@@ -144,7 +144,7 @@ public class StudioExportJobTests
         var edit = NewCharacterWithMovedSlider(main, out var hipsHeight);
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
-            edit.EnterToVRMExport();
+            ClickMenuItem(Share, MenuTexts.MoveToVRMExport);
             var booth = (PhotoBoothViewModel)Assert.IsType<MilaBex.Studio.VRMExportScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen).ObsoleteLegacyPhotoBoothViewModel;
             var directory = TempDirectory();
             // The export panel's button opens the settings dialog, whose export button asks for the path.
@@ -203,16 +203,10 @@ public class StudioExportJobTests
     {
         var main = StartStudio();
         var edit = NewCharacterWithMovedSlider(main, out _);
-        // The edit screen's view as the screen selector makes it, whose share menu holds the 3D-print item.
-        var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(edit, null).CreateContent();
-        view.BindingContext = edit;
-        view.AddTo(new GameObject("Screen"));
-        Engine.Run(1, 0.016f);
         NothingThrown(() =>
         {
-            var window = view.OfType<VRoidStudio.GUI.AvatarEditor.EditorWindow>().Single();
-            window.OnClickShareContextMenuOpen();
-            window.ShareContextMenuItemDataSources.Single(item => item.Text == MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.EditorWindowViewModel.MoveTo3DPrintExport).OnClick();
+            // The edit screen's share menu's 3D-print item.
+            ClickMenuItem(Share, MenuTexts.MoveTo3DPrintExport);
             var screen = Assert.IsType<MilaBex.Studio.Print3DScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
             // The print preview is made before the export takes it.
             Engine.Run(2, 0.016f);

@@ -79,7 +79,8 @@ public class StudioJobTests
     }
 
     // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it: it moves the model's bones.
-    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string name = "")
+    // The ☰ menu's Redo (if asked) moves them again.
+    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string name = "", bool redo = false)
     {
         var category = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First();
         presets.SelectedCategory = category;
@@ -92,6 +93,11 @@ public class StudioJobTests
             return Pose(engine.GetAnimatedSkeleton().RootBone);
         }
         EntersHistoryAndUndoes(edit, Read, () => slider.Value = 0.75f);
+        if (!redo) return;
+        var undone = Read();
+        ClickMenuItem(Hamburger, MenuTexts.Redo);
+        RunFramesWhile(() => !edit.GetCanUndo());
+        Assert.NotEqual(undone, Read());
     }
 
     [Fact]
@@ -112,7 +118,7 @@ public class StudioJobTests
         Assert.True(edit.IsFaceEditorActive);
         MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".NoseCurve");
         // A slider of the eye groups, which the base looks wear too.
-        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".EyeInsideSuppressCurve");
+        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".EyeInsideSuppressCurve", redo: true);
     }
 
     [Fact]
@@ -180,18 +186,16 @@ public class StudioJobTests
         slider.Value = 0.75f;
         RunFramesWhile(() => !edit.GetCanUndo());
 
-        // A new character's first save asks for a path in the system's save dialog: the picked path becomes the file's path.
+        // A new character's first save (the ☰ menu's Save) asks for a path in the system's save dialog: the picked path becomes the file's path.
         var path = Path.Combine(TempDirectory(), "character.vroid");
         FileDialog_SetAnswer(path);
-        var saved = edit.Save();
-        RunFramesWhile(() => !saved.IsCompleted);
+        ClickMenuItem(Hamburger, MenuTexts.Save);
+        RunFramesWhile(() => main.ActionHandler.IsUnSaved);
         FileDialog_SetAnswer(null);
-        Assert.True(saved.Result);
         Assert.True(File.Exists(path));
-        Assert.False(main.ActionHandler.IsUnSaved);
 
-        // Back to the start screen, whose recent list holds the saved file; clicking it opens it.
-        edit.BackToModelSelect();
+        // Back to the start screen (the ☰ menu's item; nothing unsaved, so it asks nothing), whose recent list holds the saved file; clicking it opens it.
+        ClickMenuItem(Hamburger, MenuTexts.BackToModelSelect);
         var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
         Assert.Null(main.CurrentFile);
         RunFramesWhile(() => !start.ModelItemDataSources.OfType<MilaBex.Studio.StartScreen.View.ModelSelectItemViewModel>().Any(item => item.Path == path));
@@ -217,26 +221,38 @@ public class StudioJobTests
         var written = File.ReadAllBytes(path);
         reopenedSlider.Value = 0.25f;
         RunFramesWhile(() => !main.ActionHandler.IsUnSaved);
-        saved = opened.Save();
-        RunFramesWhile(() => !saved.IsCompleted);
-        Assert.True(saved.Result);
-        Assert.False(main.ActionHandler.IsUnSaved);
+        ClickMenuItem(Hamburger, MenuTexts.Save);
+        RunFramesWhile(() => main.ActionHandler.IsUnSaved);
         Assert.NotEqual(written, File.ReadAllBytes(path));
     }
 
     [Fact]
-    public void QuittingWithUnsavedChangesAsksFirst()
+    public void LeavingOrQuittingWithUnsavedChangesAsksFirst()
     {
         var main = StartStudio();
+        // The unsaved dialog asks; its placed "Don't save" button goes ahead.
+        void DontSave()
+        {
+            Assert.IsType<MilaBex.Studio.UnSavedDialog.UnSavedDialogViewModel>(main.DialogProviderViewModel.Dialog);
+            Click(GameObject.Find("UnSavedDialogTransform").GetComponentsInChildren<Transform>().Single(t => t.name == "ConfirmationDialogAssertiveButtonTransform").gameObject);
+        }
+        // The ☰ menu's Back to model select, while the model's update still runs, reaches the start screen with nothing thrown.
+        NothingThrown(() => BindingLogStaysEmpty(() =>
+        {
+            NewCharacter(main);
+            Assert.True(main.ActionHandler.IsUnSaved && main.EditModelTransform.IsUpdatingModel);
+            ClickMenuItem(Hamburger, MenuTexts.BackToModelSelect);
+            DontSave();
+            Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+            Assert.Null(main.CurrentFile);
+            Engine.Run(3, 0.016f);
+        }));
+
         NewCharacter(main);
-        Assert.True(main.ActionHandler.IsUnSaved);
         Application.Quit();
         Engine.Run(3, 0.016f);
         Assert.False(Engine.HasQuit);
-        var dialog = Assert.IsType<MilaBex.Studio.UnSavedDialog.UnSavedDialogViewModel>(main.DialogProviderViewModel.Dialog);
-
-        // "Don't save" goes ahead with the quit.
-        dialog.DialogActions.Last().InvokeCallback();
+        DontSave();
         Engine.Run(10, 0.016f);
         Assert.True(Engine.HasQuit);
     }
@@ -288,31 +304,32 @@ public class StudioJobTests
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        Assert.True(main.ActionHandler.IsUnSaved);
-        // Cancelled: the dialog answers no path.
-        var cancelled = edit.SaveAs();
-        RunFramesWhile(() => !cancelled.IsCompleted);
-        Assert.False(cancelled.Result);
-        Assert.True(main.ActionHandler.IsUnSaved);
+        BindingLogStaysEmpty(() =>
+        {
+            Assert.True(main.ActionHandler.IsUnSaved);
+            // The ☰ menu's Save as, cancelled: the dialog answers no path.
+            ClickMenuItem(Hamburger, MenuTexts.SaveAs);
+            Engine.Run(10, 0.016f);
+            Assert.True(main.ActionHandler.IsUnSaved);
+            Assert.Null(main.CurrentFile.model.path);
 
-        var path = Path.Combine(TempDirectory(), "picked.vroid");
-        FileDialog_SetAnswer(path);
-        var saved = edit.SaveAs();
-        RunFramesWhile(() => !saved.IsCompleted);
-        FileDialog_SetAnswer(null);
-        Assert.True(saved.Result);
-        Assert.True(File.Exists(path));
-        Assert.Equal(path, main.CurrentFile.model.path);
-        Assert.False(main.ActionHandler.IsUnSaved);
+            var path = Path.Combine(TempDirectory(), "picked.vroid");
+            FileDialog_SetAnswer(path);
+            ClickMenuItem(Hamburger, MenuTexts.SaveAs);
+            RunFramesWhile(() => main.ActionHandler.IsUnSaved);
+            FileDialog_SetAnswer(null);
+            Assert.True(File.Exists(path));
+            Assert.Equal(path, main.CurrentFile.model.path);
 
-        // The start screen's open button reads the file that the open dialog picks.
-        edit.BackToModelSelect();
-        var start = Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
-        FileDialog_SetAnswer(path);
-        start.Open();
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
-        FileDialog_SetAnswer(null);
-        Assert.Equal(path, main.CurrentFile.model.path);
+            // The start screen's open button reads the file that the open dialog picks.
+            ClickMenuItem(Hamburger, MenuTexts.BackToModelSelect);
+            Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+            FileDialog_SetAnswer(path);
+            Click(GameObject.Find("StartScreenTransform").GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.GetComponent<UnityEngine.UI.Text>()?.text == MilaBex.UI.Messages.Messages.Current.Common.Open).gameObject);
+            RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
+            FileDialog_SetAnswer(null);
+            Assert.Equal(path, main.CurrentFile.model.path);
+        });
     }
 
     // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
@@ -574,6 +591,58 @@ public class StudioJobTests
             // The screen's view and its 3D view, which the main window's screen and 3D template selectors create.
             Assert.NotNull(GameObject.Find("EditRootScreenTransform"));
             Assert.NotNull(GameObject.Find("UI3DTransform"));
+            BindingLogStaysEmpty(() =>
+            {
+                // Of the editors' panels, only the active editor's (the face editor's, where a new character starts) is active.
+                var window = GameObject.Find("EditorWindow").transform;
+                Assert.Equal(new[] { "FaceEditorPanel" }, Enumerable.Range(0, window.childCount).Select(window.GetChild)
+                    .Where(child => child.name.EndsWith("EditorPanel") && child.gameObject.activeSelf).Select(child => child.name));
+                // The ☰ button opens the ☰ menu's six items, the share button the share menu's three; a click outside (on the popup layer) closes a menu.
+                string[] Items() => window.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Select(item => item.name.Substring(item.name.IndexOf(": ") + 2)).ToArray();
+                var texts = MenuTexts;
+                Click(window.GetChild(Hamburger).gameObject);
+                Assert.Equal(new[] { texts.Save, texts.SaveAs, MilaBex.UI.Messages.Messages.Current.Studio.ModelPresetsSelector.CustomItemRegistry.ImportCustomItem.Dialogtitle,
+                    texts.Undo, texts.Redo, texts.BackToModelSelect }, Items());
+                Click(GameObject.Find("Popup"));
+                Assert.Empty(Items());
+                Click(window.GetChild(Share).gameObject);
+                Assert.Equal(new[] { texts.MoveToVRMExport, texts.MoveToMilaBexHubUpload, texts.MoveTo3DPrintExport }, Items());
+                Click(GameObject.Find("Popup"));
+                Assert.Empty(Items());
+                // Hub upload first asks to sign in (the sign-in stand-in is signed out); the VRM and 3D-print exports are entered in StudioExportJobTests.
+                ClickMenuItem(Share, texts.MoveToMilaBexHubUpload);
+                Assert.IsType<MilaBex.Studio.HubConnection.LoginDialog.ViewModel.LoginDialogViewModel>(main.DialogProviderViewModel.Dialog);
+            });
+        });
+    }
+
+    [Fact]
+    public void KeysTurnTheEditCameraAndDuplicateTheSelectedAccessory()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        // Keys pressed for a frame, as the engine's input reads them.
+        static void Press(params KeyCode[] keys)
+        {
+            foreach (var key in keys) Input.SetKey(key, true);
+            Engine.RunFrame(0.016f);
+            foreach (var key in keys) Input.SetKey(key, false);
+            Engine.RunFrame(0.016f);
+        }
+        BindingLogStaysEmpty(() =>
+        {
+            // Keypad 7 turns the edit camera to look down from the top.
+            var camera = main.GlobalBus.EditAvatarCameraPosition.transform;
+            Press(KeyCode.Keypad7);
+            Engine.Run(60, 0.016f);
+            Assert.True(Vector3.Dot(camera.forward, Vector3.down) > 0.99f);
+            // Ctrl+D duplicates the accessory editor's selected accessory.
+            AddCatEar(main, edit);
+            var accessories = edit.AccessoryEditor;
+            var count = accessories.Instances.Count;
+            Press(KeyCode.LeftControl, KeyCode.D);
+            RunFramesWhile(() => accessories.Instances.Count == count);
+            Assert.Equal(count + 1, accessories.Instances.Count);
         });
     }
 
