@@ -4,13 +4,12 @@ using System.Linq;
 using CyveZo.AssetStorage;
 using CyveZo.DataGenerator.AssetStorage;
 using MilaBex.Tools.Transferable;
-using MilaBex.Tools.Transferable.ViewModel;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 using static Frames;
 
-/// <summary>The tool's panel jobs, run through the panels' view models as its start builds them.</summary>
+/// <summary>The tool's panel jobs, run from its start through the tabs and panels that its main window places.</summary>
 [Collection("ModelGraph")]
 public class TransferableToolJobTests
 {
@@ -36,43 +35,64 @@ public class TransferableToolJobTests
         return source;
     }
 
-    private static void Generate(MainViewModel main, string source, string destination)
+    // The placed object under the named view that shows the text, or the parent that it labels: a tab, a dropdown's row, a button.
+    private static GameObject Showing(string view, string text)
     {
-        main.Settings.TransferableSourceDirectoryPath = source;
-        main.Settings.DestinationDirectoryPath = destination;
-        var generation = main.Panels.OfType<GenerationPanelViewModel>().Single();
-        main.ActivePanel = generation;
-        generation.SelectedGenerationCategory = GenerationCategory.s_categories.Single(category => category.DisplayName == "オーバーレイ/チーク (Cheek)");
-        generation.StartGeneration();
-        RunFramesWhile(() => generation.IsGenerating);
-        Assert.Equal("完了しました", generation.GenerationStatusText);
-        Assert.Contains(generation.LogItems, item => item.Summary.EndsWith("Overlay/Cheek/N00/Blush の変換に成功しました"));
+        var shown = GameObject.Find(view).GetComponentsInChildren<UnityEngine.UI.Text>().Single(label => label.text == text).gameObject;
+        return shown.GetComponent<UnityEngine.UI.Button>() != null ? shown : shown.transform.parent.gameObject;
+    }
+
+    // The settings panel's source and destination fields, each clicked, typed into and its edit ended.
+    private static void TypePaths(string source, string destination)
+    {
+        var fields = GameObject.Find("SettingsPanelTransform").GetComponentsInChildren<UnityEngine.UI.InputField>();
+        foreach (var (field, path) in fields.Zip(new[] { source, destination }))
+        {
+            Click(field.gameObject);
+            field.text = path;
+            field.DeactivateInputField();
+        }
+    }
+
+    // The source and destination typed, the generation tab, the cheek category and the start button clicked; generation ends.
+    private static void Generate(string source, string destination)
+    {
+        TypePaths(source, destination);
+        Click(Showing("UIRoot", "譲渡要素生成"));
+        Click(Showing("GenerationPanelTransform", "オーバーレイ/チーク (Cheek)"));
+        var start = GameObject.Find("GenerationPanelTransform").GetComponentsInChildren<UnityEngine.UI.Button>().First(button => button.transform.parent.name == "GenerationPanelTransform");
+        Click(start.gameObject);
+        RunFramesWhile(() => !start.interactable);
+        var texts = GameObject.Find("GenerationPanelTransform").GetComponentsInChildren<UnityEngine.UI.Text>().Select(text => text.text).ToArray();
+        Assert.Contains("完了しました", texts);
+        Assert.Contains(texts, text => text.EndsWith("Overlay/Cheek/N00/Blush の変換に成功しました"));
     }
 
     [Fact]
     public void SettingsPathsAreSetAndSaved()
     {
-        var main = StartTool();
         var root = TempDirectory();
+        var main = StartTool();
+        StudioJobTests.BindingLogStaysEmpty(() => TypePaths(Path.Combine(root, "source"), Path.Combine(root, "generated")));
+        // The settings panel places no field for the shared data folder (only its open button).
         main.Settings.SharedDataDirectoryPath = Path.Combine(root, "shared");
-        main.Settings.TransferableSourceDirectoryPath = Path.Combine(root, "source");
-        main.Settings.DestinationDirectoryPath = Path.Combine(root, "generated");
 
-        var reloaded = new SettingsViewModel(main.Resources);
-        Assert.Equal(Path.Combine(root, "shared"), reloaded.SharedDataDirectoryPath);
-        Assert.Equal(Path.Combine(root, "source"), reloaded.TransferableSourceDirectoryPath);
-        Assert.Equal(Path.Combine(root, "generated"), reloaded.DestinationDirectoryPath);
+        // The next start, with the same player folders, shows the saved paths.
+        Engine.Reset();
+        main = ToolHost.Start();
+        Assert.Equal(new[] { Path.Combine(root, "source"), Path.Combine(root, "generated") }, GameObject.Find("SettingsPanelTransform").GetComponentsInChildren<UnityEngine.UI.InputField>().Select(field => field.text));
+        Assert.Equal(Path.Combine(root, "shared"), main.Settings.SharedDataDirectoryPath);
     }
 
     [Fact]
     public void GenerationOfOneOverlayWritesItsGroup()
     {
-        var main = StartTool();
+        StartTool();
         var destination = TempDirectory();
         File.WriteAllBytes(Path.Combine(destination, "vroid_asset_catalog.json"), new EditableAssetCatalog().ToJsonUTF8Bytes(true));
         File.WriteAllBytes(Path.Combine(destination, "vroid_bundle_catalog.json"), new EditableBundleCatalog().ToJsonUTF8Bytes(true));
 
-        Generate(main, OneOverlaySource(), destination);
+        StudioJobTests.BindingLogStaysEmpty(() => Generate(OneOverlaySource(), destination));
 
         GeneratorAssetStorageUtil.With(destination, storage =>
         {
@@ -81,6 +101,10 @@ public class TransferableToolJobTests
             Assert.Equal("TransferableType.N00.Cheek", Assert.Single(storage.AssetCatalog.TransferableEntries).transferableType);
         });
     }
+
+    // The fitting panel's listed template or instance view that shows the group's name, if it lists one.
+    private static Transform Listed(string view, string name) => GameObject.Find("FittingPanelTransform").GetComponentsInChildren<Transform>()
+        .SingleOrDefault(item => item.name == view && item.GetComponentInChildren<UnityEngine.UI.Text>().text == name);
 
     [Fact]
     public void FittingAddsAndRemovesAGeneratedGroup()
@@ -95,20 +119,22 @@ public class TransferableToolJobTests
             File.Copy(file, copy);
         }
         var main = StartTool();
-        Generate(main, OneOverlaySource(), destination);
+        StudioJobTests.BindingLogStaysEmpty(() =>
+        {
+            Generate(OneOverlaySource(), destination);
 
-        var fitting = main.Panels.OfType<FittingPanelViewModel>().Single();
-        main.ActivePanel = fitting;
-        fitting.Initialize(FittingPanelViewModel.ModelVariantType.F00);
-        RunFramesWhile(() => !main.PreviewUpdateEnabled);
-        Engine.RunFrame(0.016f);
-        Assert.DoesNotContain(fitting.TransferableInstances, item => item.DisplayName == "顔/チーク - Blush");
+            Click(Showing("UIRoot", "試着"));
+            Click(Showing("FittingPanelTransform", MilaBex.UI.Messages.Messages.Current.Tools.Transferable.Scripts.View.FittingPanelTransform.LoadWoman));
+            // The placed preview shows the model once the variant's groups are loaded.
+            RunFramesWhile(() => GameObject.Find("ModelOrigin").GetComponentsInChildren<SkinnedMeshRenderer>().Length == 0);
+            Assert.Null(Listed("TransferableInstanceTransform", "顔/チーク - Blush"));
 
-        fitting.TransferableTemplates.Single(item => item.DisplayName == "顔/チーク - Blush").Add();
-        RunFramesWhile(() => !fitting.TransferableInstances.Any(item => item.DisplayName == "顔/チーク - Blush"));
+            Click(Listed("TransferableTemplateTransform", "顔/チーク - Blush").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            RunFramesWhile(() => Listed("TransferableInstanceTransform", "顔/チーク - Blush") == null);
 
-        fitting.TransferableInstances.Single(item => item.DisplayName == "顔/チーク - Blush").Remove();
-        RunFramesWhile(() => fitting.TransferableInstances.Any(item => item.DisplayName == "顔/チーク - Blush"));
-        Assert.Contains(fitting.TransferableInstances, item => item.DisplayName == "髪/ベースヘア - Default");
+            Click(Listed("TransferableInstanceTransform", "顔/チーク - Blush").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            RunFramesWhile(() => Listed("TransferableInstanceTransform", "顔/チーク - Blush") != null);
+            Assert.NotNull(Listed("TransferableInstanceTransform", "髪/ベースヘア - Default"));
+        });
     }
 }
