@@ -36,14 +36,14 @@ public class TransferableToolJobTests
     }
 
     // The placed object under the named view that shows the text, or the parent that it labels: a tab, a dropdown's row, a button.
-    private static GameObject Showing(string view, string text)
+    internal static GameObject Showing(string view, string text)
     {
         var shown = GameObject.Find(view).GetComponentsInChildren<UnityEngine.UI.Text>().Single(label => label.text == text).gameObject;
         return shown.GetComponent<UnityEngine.UI.Button>() != null ? shown : shown.transform.parent.gameObject;
     }
 
     // The settings panel's source and destination fields, each clicked, typed into and its edit ended.
-    private static void TypePaths(string source, string destination)
+    internal static void TypePaths(string source, string destination)
     {
         var fields = GameObject.Find("SettingsPanelTransform").GetComponentsInChildren<UnityEngine.UI.InputField>();
         foreach (var (field, path) in fields.Zip(new[] { source, destination }))

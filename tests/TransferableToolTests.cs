@@ -1,9 +1,11 @@
 using System.IO;
 using System.Linq;
 using MilaBex.Tools.Transferable;
+using UnityEngine;
 using Xunit;
 
-/// <summary>The tool's setup migration and the serial numbers its fitting lists show.</summary>
+/// <summary>The tool's setup migration, run from its migration panel, and the serial numbers its fitting lists show.</summary>
+[Collection("ModelGraph")]
 public class TransferableToolTests
 {
     [Theory]
@@ -41,7 +43,27 @@ public class TransferableToolTests
         Directory.CreateDirectory(destination);
         File.WriteAllText(Path.Combine(destination, "stale.txt"), "old");
 
-        BetaTransferableSetupMigrationUtil.Run(source, destination);
+        // The settings panel's source field names the folder that the migration writes; the migration tab's field
+        // names the beta folder, which must be an absolute path, and its run button runs it.
+        TransferableToolJobTests.StartTool();
+        TransferableToolJobTests.TypePaths(destination, Path.Combine(root, "generated"));
+        Frames.Click(TransferableToolJobTests.Showing("UIRoot", "設定フォルダセットアップ"));
+        var panel = GameObject.Find("MigrationPanelTransform");
+        string Migrate(string path)
+        {
+            var field = panel.GetComponentInChildren<UnityEngine.UI.InputField>();
+            Frames.Click(field.gameObject);
+            field.text = path;
+            field.DeactivateInputField();
+            // The run button, and the status shown below it.
+            var run = panel.GetComponentsInChildren<UnityEngine.UI.Button>()[1].transform;
+            Frames.Click(run.gameObject);
+            var holders = panel.transform.Cast<Transform>().ToList();
+            return holders[holders.IndexOf(run) + 1].GetComponent<UnityEngine.UI.Text>().text;
+        }
+        Assert.Equal("パスは絶対パス ( / や, C:\\ で始まっているもの) にしてください", Migrate("beta"));
+        Assert.Equal("old", File.ReadAllText(Path.Combine(destination, "stale.txt")));
+        Assert.Equal("完了しました", Migrate(source));
 
         string Read(string relativePath) => File.ReadAllText(Path.Combine(destination, relativePath));
         Assert.Equal("face", Read("Skin/Face/N00/001/texture.png"));
