@@ -114,11 +114,30 @@ public class StudioJobTests
     public void LookEditorOutlineWidthEntersHistoryAndUndoes()
     {
         var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.GeneralEditor;
-        Assert.True(edit.IsGeneralEditorActive);
-        var outline = edit.GeneralEditor.OutlineParameterEditor;
-        edit.GeneralEditor.CurrentSubEditor = outline;
-        EntersHistoryAndUndoes(edit, () => outline.HairParameterSet.OutlineWidth, () => outline.HairParameterSet.OutlineWidth += 0.5f);
+        BindingLogStaysEmpty(() =>
+        {
+            // The look tab, the edit screen's last.
+            Click(GameObject.Find("EditRootScreenTransform").GetComponentsInChildren<UnityEngine.UI.Toggle>().Last(toggle => toggle.name == "NavigationTab`1").gameObject);
+            Assert.True(edit.IsGeneralEditorActive);
+            var look = GameObject.Find("GeneralEditorPanel");
+            var messages = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.GeneralEditor;
+            // A sub-editor's toggle shows its panel in the property panel, whose first slider is moved as a drag moves it.
+            Transform Open(string toggle, string panel)
+            {
+                Click(look.GetComponentsInChildren<UnityEngine.UI.Toggle>().Single(t => t.GetComponentInChildren<UnityEngine.UI.Text>()?.text == toggle).gameObject);
+                return look.GetComponentsInChildren<Transform>().Single(t => t.name == panel);
+            }
+            var general = edit.GeneralEditor;
+            var eyes = Open(messages.EyeExcursionMode, "GeneralEditorEyeExcursionPanel").GetComponentInChildren<UnityEngine.UI.Slider>();
+            // The eye-excursion field shows its value beside its slider.
+            EntersHistoryAndUndoes(edit, () => general.EyeExcursionEditor.HorizontalInner, () => eyes.value = 0.5f);
+            Assert.Contains(eyes.transform.parent.parent.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == 0.5f.ToString("F3"));
+            // The outline panel's first set (the hair's) shows its slider once its header is clicked open.
+            var sets = Open(messages.OutlineParameterMode, "GeneralEditorOutlineParameterPanel");
+            Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
+            var outline = sets.GetComponentInChildren<UnityEngine.UI.Slider>();
+            EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () => outline.value = 0.5f);
+        });
     }
 
     [Fact]
