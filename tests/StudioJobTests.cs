@@ -110,14 +110,17 @@ public class StudioJobTests
         MoveSlider(edit, edit.BodyEditor.PresetsSelector);
     }
 
+    // Clicks the edit screen's tab of an editor (the tabs stand in the order of the edit modes).
+    private static void ClickTab(MilaBex.Studio.EditRootScreen.EditMode mode) =>
+        Click(GameObject.Find("EditRootScreenTransform").GetComponentsInChildren<UnityEngine.UI.Toggle>().Where(toggle => toggle.name == "NavigationTab`1").ElementAt((int)mode).gameObject);
+
     [Fact]
     public void LookEditorOutlineWidthEntersHistoryAndUndoes()
     {
         var edit = NewCharacter(StartStudio());
         BindingLogStaysEmpty(() =>
         {
-            // The look tab, the edit screen's last.
-            Click(GameObject.Find("EditRootScreenTransform").GetComponentsInChildren<UnityEngine.UI.Toggle>().Last(toggle => toggle.name == "NavigationTab`1").gameObject);
+            ClickTab(MilaBex.Studio.EditRootScreen.EditMode.GeneralEditor);
             Assert.True(edit.IsGeneralEditorActive);
             var look = GameObject.Find("GeneralEditorPanel");
             var messages = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.GeneralEditor;
@@ -129,9 +132,9 @@ public class StudioJobTests
             }
             var general = edit.GeneralEditor;
             var eyes = Open(messages.EyeExcursionMode, "GeneralEditorEyeExcursionPanel").GetComponentInChildren<UnityEngine.UI.Slider>();
-            // The eye-excursion field shows its value beside its slider.
-            EntersHistoryAndUndoes(edit, () => general.EyeExcursionEditor.HorizontalInner, () => eyes.value = 0.5f);
-            Assert.Contains(eyes.transform.parent.parent.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == 0.5f.ToString("F3"));
+            // The eye-excursion field shows its value beside its slider, the undone one too.
+            EntersHistoryAndUndoes(edit, () => general.EyeExcursionEditor.HorizontalInner, () => eyes.value = 20f);
+            Assert.Contains(eyes.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == general.EyeExcursionEditor.HorizontalInner.ToString("F3"));
             // The outline panel's first set (the hair's) shows its slider once its header is clicked open.
             var sets = Open(messages.OutlineParameterMode, "GeneralEditorOutlineParameterPanel");
             Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);

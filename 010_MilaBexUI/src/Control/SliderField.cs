@@ -36,7 +36,9 @@ namespace MilaBex.UI.Control
             label.SetBinding(Text.ContentProperty, new Binding(nameof(LabelText), source: this));
             label.SetBinding(Text.FontProperty, new Binding(nameof(LabelFont), source: this));
             Add(new RectTransform { label });
-            var slider = new Slider();
+            // Its one user sets the eyes' turning limits in degrees: the slider spans them up to 90, the widest angle that the
+            // gaze controller (008 Component/GazeController) turns them from.
+            var slider = new Slider { MaxValue = 90f };
             slider.SetBinding(Slider.ValueProperty, new Binding(nameof(Value), BindingMode.TwoWay, source: this));
             Add(new RectTransform { slider });
             var value = new Text();

@@ -39,6 +39,7 @@ namespace CyveZo.Editing.History.Command
 
             // 更新を通知
             eventNotifier.NotifyNeedsUpdate(false, false);
+            eventNotifier.NotifyBaseContentUpdated();
         }
 
 
