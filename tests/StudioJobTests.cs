@@ -143,38 +143,53 @@ public class StudioJobTests
         });
     }
 
+    // The placed button under the given object whose text (its own or a child's) is the given one.
+    private static GameObject Labelled(GameObject root, string text) =>
+        root.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
+
     [Fact]
     public void HairDesignAndBoneEditorActionsEnterHistoryAndUndo()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
-        Assert.True(edit.IsHairEditorActive);
-        edit.MoveToHairDesignEditor(edit.HairEditor.MultiCustomItemSavingModelNonBaseHair);
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairDesignEditorScreen.ViewModel));
-        var design = (MilaBex.Studio.HairDesignEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
-        Assert.Same(design.DesignEditor, edit.HairEditor.DesignEditor);
-        // Adding a brush hair group to the new character's hair item (once the model shows) is undone by the edit screen's undo.
-        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-        EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, design.DesignEditor.AddBrushGuide);
-        // A procedural hair group, whose strands the bone editor groups below.
-        design.DesignEditor.AddProceduralGuide();
-        design.Exit();
-        RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit && main.DialogProviderViewModel.Dialog == null);
-        // Leaving asks whether to keep the hair as a custom item: quit without saving.
-        if (main.DialogProviderViewModel.Dialog is MilaBex.Studio.Dialog.ViewModel.ConfirmationDialogViewModelBase ask) ask.DialogActions.Last().InvokeCallback();
-        RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
-        edit.MoveToHairBoneEditor(edit.HairEditor.MultiCustomItemSavingModelNonBaseHair);
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.HairBoneEditorScreen.ViewModel));
-        // A bone group made from a picked strand is undone by the edit screen's undo, which leaves the hair group's strands ungrouped.
-        var bones = ((MilaBex.Studio.HairBoneEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen).BoneEditor;
-        var strands = bones.UngroupedHairGroups.Single().Children.OfType<MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairStrandNodeViewModel>().ToArray();
-        strands.First().ToggleHairStrandSelected();
-        bones.CreateHairBoneGroup();
-        RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
-        edit.Undo();
-        RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
-        Assert.Equal(strands.Length, bones.UngroupedHairGroups.Single().Children.Count);
+        BindingLogStaysEmpty(() =>
+        {
+            ClickTab(MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
+            // The hair editor panel's first button enters the design screen, its second the bone screen.
+            Assert.True(edit.IsHairEditorActive);
+            UnityEngine.UI.Button HairPanelButton(int index)
+            {
+                var panel = GameObject.Find("HairEditorPanel").transform;
+                return panel.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == panel).ElementAt(index);
+            }
+            var design = OpenScreen<MilaBex.Studio.HairDesignEditorScreen.ViewModel>(main, HairPanelButton(0));
+            Assert.Same(design.DesignEditor, edit.HairEditor.DesignEditor);
+            var screen = GameObject.Find("HairDesignEditorScreenTransform");
+            var add = MilaBex.UI.Messages.Messages.Current.V1.Studio.HairDesignEditorScreen.ViewModel;
+            // The tool panel's add button adds a brush hair group to the new character's hair item (once the model shows); undo takes it back.
+            RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+            EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, () => Click(Labelled(screen, add.AddBrushGuide)));
+            // A procedural hair group, whose strands the bone editor groups below.
+            Click(Labelled(screen, add.AddBangsHair));
+            RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
+            // The screen's back button asks whether to keep the hair as a custom item: quit without saving.
+            Click(screen.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.transform.parent == screen.transform).gameObject);
+            RunFramesWhile(() => main.DialogProviderViewModel.Dialog == null);
+            Click(Labelled(GameObject.Find("SaveAsCustomItemDialogTransform"), MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving));
+            RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
+            var bones = OpenScreen<MilaBex.Studio.HairBoneEditorScreen.ViewModel>(main, HairPanelButton(1)).BoneEditor;
+            // A strand picked in the tool panel's list (the hair group's row, then its strands' rows) makes a bone group with the panel's
+            // create button; undo leaves the hair group's strands ungrouped.
+            var tools = GameObject.Find("HairBoneEditorToolPanel");
+            var strands = bones.UngroupedHairGroups.Single().Children.Count;
+            Click(tools.GetComponentsInChildren<Transform>().Where(row => row.name == "GroupTransform").ElementAt(1).GetComponentInChildren<MilaBex.UI.Component.PointerEventEmitter>().gameObject);
+            Click(tools.GetComponentsInChildren<UnityEngine.UI.Button>().First().gameObject);
+            RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
+            Assert.Equal(strands - 1, bones.UngroupedHairGroups.Single().Children.Count);
+            Undo(edit);
+            RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
+            Assert.Equal(strands, bones.UngroupedHairGroups.Single().Children.Count);
+        });
     }
 
     [Fact]
@@ -376,7 +391,7 @@ public class StudioJobTests
     // Clicks a button that pushes a screen, and lets the main window load the screen's views.
     private static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
     {
-        button.onClick.Invoke();
+        Click(button.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is T));
         Engine.RunFrame(0.016f);
         return (T)main.GlobalBus.ScreenNavigation.ActiveScreen;
