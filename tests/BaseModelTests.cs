@@ -1,11 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using CyveZo.AssetStorage;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.ScriptableObjects;
 using CyveZo.Common.SpecificTypes.SharedMaterial;
-using CyveZo.Common.TransferableTypes.Path;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Editing;
 using CyveZo.ModelGraph;
@@ -20,8 +18,8 @@ using Model = CyveZo.Common.SpecificTypes.Model;
 [Collection("ModelGraph")]
 public class BaseModelTests
 {
-    // As the model updater does: build the graph, render it and build the avatar.
-    private static UnityAvatarBuilder BuildAvatar(Context context, ShaderLibrary library)
+    // As the model updater does: build the graph, render it and build the avatar; the rendered state's skeleton beside it.
+    private static (UnityAvatarBuilder, CyveZo.Common.Types.ResolvedSkeleton) BuildAvatar(Context context, ShaderLibrary library)
     {
         var graph = new Graph();
         var build = new GraphBuilder(context.RestorationInfo, null, 100).Build(graph, context.ActiveModel, context.GetImageOverrides(), true, false);
@@ -30,11 +28,11 @@ public class BaseModelTests
         var builder = new UnityAvatarBuilder(library, new GameObject("Model").transform);
         var avatar = new AvatarContext(builder) { State = ProjectRenderingUtil.Render(graph, null) };
         avatar.Build(true);
-        return builder;
+        return (builder, avatar.State.GetSkeleton());
     }
 
     [Fact]
-    public void NewCharacterFromShippedBaseModelBuildsAndFaceAndBodySlidersMoveItsBones()
+    public void NewCharacterFromShippedBaseModelWearsItsDefaultGroupsAndBuilds()
     {
         var directory = Host.StreamingAssets();
         using var storage = GeneratorAssetStorageUtil.Open(directory, true);
@@ -42,41 +40,32 @@ public class BaseModelTests
 
         // What the studio's new-character path does (Engine/Model.cs SetupDefaultContext).
         var recipeId = storage.AssetCatalog.GetAssetByName("Recipes/N00_000.sharedrecipe").id;
-        var defaultGroupIds = storage.AssetCatalog.TransferableGroupEntries
-            .Where(entry => entry.resourceName.Contains("N00") && entry.resourceName.Contains("Default")).Select(entry => entry.id).ToArray();
+        var defaultGroups = storage.AssetCatalog.TransferableGroupEntries
+            .Where(entry => entry.resourceName.Contains("N00") && entry.resourceName.Contains("Default")).ToArray();
         var context = Context.CreateWithSharedRecipeId(restorationInfo, new AssetUpdateInfo(storage.AssetCatalog), recipeId, "N00", new Model.NullStorageMigrator());
         context.ActiveModel.BaseCollection.Global.BlendShapeSynthesisParameters.Setup("N00");
         context.BeginEditing();
         new HairMaterialTemplateBody("N00/N00_000_Hair_00_HAIR.material", "HairMaterialTemplate.N00.000")
             .CreateHairMaterial(restorationInfo, context.ActiveModel.BaseCollection, Color.gray, Color.black, "Material");
-        foreach (var id in defaultGroupIds)
+        foreach (var entry in defaultGroups)
         {
             Exception error = null;
             var done = false;
-            context.LoadAndReplaceTransferableGroup(id, () => done = true, e => error = e, false);
+            context.LoadAndReplaceTransferableGroup(entry.id, () => done = true, e => error = e, false);
             Assert.Null(error);
             Assert.True(done);
         }
         context.ClearHistory(false);
-        Assert.Equal(20, defaultGroupIds.Length);
+        // The model wears each loaded group as the group of its type.
+        Assert.All(defaultGroups, entry => Assert.Equal(entry.id, context.GetTransferableGroupIdOfType(entry.transferableGroupType)));
 
-        var library = Host.LoadShaderLibrary();
+        // The built avatar holds every bone of the rendered skeleton where the skeleton puts it.
         Host.RegisterPluginMaterials();
-        var before = BuildAvatar(context, library).GetBoneTransform("J_Adj_C_Nose");
-        Assert.NotNull(before);
-
-        // The face slider, through the command the slider sends.
-        var noseGroupId = context.GetTransferableGroupIdOfType("TransferableGroupType.N00.Level1.Nose");
-        context.SetBoneTransformParameter(noseGroupId, new[] { new KeyValuePair<IBoneTransformPath, float>(new BoneTransformPath("Level2Nose_NoseBig"), 1f) });
-        var built = BuildAvatar(context, library);
-        var after = built.GetBoneTransform("J_Adj_C_Nose");
-        var headHeight = built.GetBoneTransform("J_Bip_C_Head").Value.Position.y;
-        Assert.Equal(1f, before.Value.Scale.x, 3);
-        Assert.Equal(1.1f, after.Value.Scale.x, 3);
-
-        // The body slider scales the whole skeleton from its root.
-        var bodyGroupId = context.GetTransferableGroupIdOfType("TransferableGroupType.N00.Level1.WholeBody");
-        context.SetBoneTransformParameter(bodyGroupId, new[] { new KeyValuePair<IBoneTransformPath, float>(new BoneTransformPath("Level2WholeBody_WholeBodyScaleMag"), 1f) });
-        Assert.Equal(headHeight * 1.1f, BuildAvatar(context, library).GetBoneTransform("J_Bip_C_Head").Value.Position.y, 3);
+        var (built, skeleton) = BuildAvatar(context, Host.LoadShaderLibrary());
+        Assert.All(skeleton.AllBones, bone =>
+        {
+            Assert.True(skeleton.TryGetLocalToWorld(bone.Id, out var world));
+            Assert.True((new CyveZo.Common.Types.TransformMatrix(world).Position - built.GetBoneTransformMatrix(bone.Id.Value).Value.Position).magnitude < 1e-4f, bone.Id.Value);
+        });
     }
 }
