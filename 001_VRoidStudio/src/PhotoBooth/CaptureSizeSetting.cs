@@ -161,9 +161,6 @@ namespace VRoidStudio.PhotoBooth
         {
             panelSize.rectChanged += rect =>
             {
-                // Set first so that Validate, run by the resolution setters below, treats these
-                // changes as panel driven and does not switch to Custom.
-                isPanelSizeSending = true;
                 if (!Interactable || !panelSize.enabled)
                 {
                     return;
@@ -192,6 +189,9 @@ namespace VRoidStudio.PhotoBooth
                 // Truncates to whole pixels with a minimum of 1, e.g. 812.7 by 0.4 gives 812 by 1.
                 int width = Mathf.Max(1, (int)rect.width);
                 int height = Mathf.Max(1, (int)rect.height);
+                // Set just before the resolution setters, so that Validate treats these changes as
+                // panel driven and does not switch to Custom; no early return leaves it set.
+                isPanelSizeSending = true;
                 HorizontalResolution = width;
                 VerticalResolution = height;
                 isPanelSizeSending = false;
