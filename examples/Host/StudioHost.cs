@@ -21,6 +21,15 @@ static class StudioHost
         profile.settings.Add(ScriptableObject.CreateInstance<Bloom>());
         profile.settings.Add(ScriptableObject.CreateInstance<ColorGrading>());
         Resources.Register("DefaultProfile", profile);
+        // The pose editor's handles, which the build holds as Resources: a control point's sphere, the hands' roll ring and its materials.
+        var handle = Engine.AsPrefab(GameObject.CreatePrimitive(PrimitiveType.Sphere));
+        handle.GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Unlit/Color"));
+        Resources.Register("ControlPointHandle", handle);
+        var ring = Engine.AsPrefab(new GameObject("Ring"));
+        ring.AddComponent(studio.GetType("VRoidStudio.PhotoBooth.RollControlHandle", true));
+        Resources.Register("Ring", ring);
+        Resources.Register("RollControllerEdgeMaterial", new Material(Shader.Find("Unlit/Color")));
+        Resources.Register("RollControllerPieMaterial", new Material(Shader.Find("Unlit/Color")));
         Component editor = null;
         Engine.Start(() =>
         {
