@@ -10,7 +10,6 @@ using MilaBex.Studio.ModelPresetsSelector;
 using UnityEngine;
 using UnityEngine.StandIn;
 using VRoidStudio.GUI.AvatarEditor.PhotoBooth;
-using VRoidStudio.PhotoBooth.Export.VRMExportSettingsDialog.ViewModel;
 using Xunit;
 using static Frames;
 using static StudioJobTests;
@@ -64,35 +63,82 @@ public class StudioExportJobTests
         }).ToArray();
     }
 
+    // The object of a placed view that shows the text (its first); a view's buttons and list items carry their label.
+    private static GameObject Labelled(string view, string text) =>
+        GameObject.Find(view).GetComponentsInChildren<UnityEngine.UI.Text>().First(label => label.text == text).gameObject;
+
+    // A screen's back button, the last object of its view (PhotoBoothScreenTransform.xaml and those of the exports).
+    private static void Back(string screen)
+    {
+        var view = GameObject.Find(screen).transform;
+        Click(view.GetChild(view.childCount - 1).gameObject);
+        Engine.Run(3, 0.016f);
+    }
+
+    // Typing into a placed text field: a click, the text, and the end of the edit.
+    private static void Type(UnityEngine.UI.InputField field, string text)
+    {
+        Click(field.gameObject);
+        field.text = text;
+        field.DeactivateInputField();
+    }
+
+    private static MilaBex.UI.Messages.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.PhotoBoothViewModel Texts =>
+        MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel;
+
     [Fact]
     public void PhotoBoothPosesExpressionCameraCaptureAndLeave()
     {
         var main = StartStudio();
         var edit = NewCharacterWithMovedSlider(main, out _);
-        NothingThrown(() =>
+        NothingThrown(() => BindingLogStaysEmpty(() =>
         {
-            edit.EnterToPhotoBooth();
+            // The edit window's photo booth button (EditorWindow.xaml: the ☰ button, the editor tabs, this button).
+            Click(GameObject.Find("EditorWindow").transform.GetChild(2).gameObject);
             Engine.Run(3, 0.016f);
             var screen = Assert.IsType<MilaBex.Studio.PhotoBoothScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
             var booth = (PhotoBoothViewModel)screen.ObsoleteLegacyPhotoBoothViewModel;
             var model = booth.EnsureReference();
 
-            // Two poses of the pose panel's list, each playing its own state.
-            booth.SelectedModeListItem = booth.ModeList.First(mode => mode.EditMode == EditMode.Pose);
+            // A click on a mode of the tool panel's list chooses it, and that mode's panel alone shows.
+            void Choose(EditMode mode) => Click(Labelled("PhotoBoothToolPanel", booth.ModeList.Single(item => item.EditMode == mode).TranslatedDisplayName));
+            var panels = new[] { "BlendShape", "Pose", "Background", "Light", "Wind", "PostEffect", "CaptureSize" };
+            foreach (var (mode, panel) in booth.ModeList.Select(item => item.EditMode).Zip(panels).Reverse())
+            {
+                Choose(mode);
+                Assert.Equal(mode, booth.SelectedModeListItem.EditMode);
+                Assert.Equal(panel + "PropertyPanel", GameObject.Find("PhotoBoothScreenTransform").GetComponentsInChildren<Transform>().Single(t => t.name.EndsWith("PropertyPanel")).name);
+            }
+
+            // The pose panel's dropdown lists the pose modes; two items of its animation list play each its own state.
+            Choose(EditMode.Pose);
+            var modes = GameObject.Find("PosePropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
+            Assert.Equal(PhotoBoothViewModel.PoseModeList.Select(item => item.TranslatedDisplayName), modes.options.Select(option => option.text));
             var animator = model.GetComponent<Animator>();
             int State() { Engine.Run(2, 0.016f); return animator.GetCurrentAnimatorStateInfo(0).fullPathHash; }
             var states = new List<int> { State() };
-            foreach (var pose in booth.AnimationsViewModel.SelectedAnimationSource.Skip(1).Take(2))
+            foreach (var item in GameObject.Find("Animation").GetComponentsInChildren<UnityEngine.UI.Toggle>().Skip(1).Take(2))
             {
-                pose.IsSelected = true;
+                Click(item.gameObject);
                 states.Add(State());
             }
             Assert.Equal(3, states.Distinct().Count());
+            // Choosing manual posing shows the pose panel, whose dropdowns list the poses and each hand's poses.
+            modes.value = (int)PoseMode.ManualPose;
+            Engine.RunFrame(0.016f);
+            Assert.Null(GameObject.Find("Animation"));
+            var poses = GameObject.Find("Pose").GetComponentsInChildren<UnityEngine.UI.Dropdown>();
+            Assert.Equal(new[] { booth.PosesViewModel.PoseAnimationList.Count, booth.HandPosesViewModel.LeftHandAnimationSource.Count, booth.HandPosesViewModel.RightHandAnimationSource.Count },
+                poses.Select(dropdown => dropdown.options.Count));
+            // Its pose dropdown's choice plays that pose.
+            var manual = State();
+            poses[0].value = 1;
+            Assert.NotEqual(manual, State());
 
-            // An expression's slider (the expression panel's, which shows) sets its shape on the face.
-            booth.SelectedModeListItem = booth.ModeList.First(mode => mode.EditMode == EditMode.Expression);
-            Engine.Run(1, 0.016f);
-            booth.BlendShapeCategories.SelectMany(category => category.BlendShapeSet).First(shape => shape.Key == "Fcl_ALL_Joy").Value = 100;
+            // An expression's slider sets its shape on the face.
+            Choose(EditMode.Expression);
+            var joy = booth.BlendShapeCategories.SelectMany(category => category.BlendShapeSet).First(shape => shape.Key == "Fcl_ALL_Joy");
+            Labelled("BlendShapePropertyPanel", joy.TranslatedName).GetComponent<UnityEngine.UI.Slider>().value = 100;
             var face = model.transform.Find("Face").GetComponent<SkinnedMeshRenderer>();
             Assert.Equal(100, face.GetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex("Fcl_ALL_Joy")));
 
@@ -101,40 +147,48 @@ public class StudioExportJobTests
             UnityEngine.Object.FindObjectOfType<VRoidStudioPhotoBoothViewController>().OnScroll(new UnityEngine.EventSystems.PointerEventData(null) { scrollDelta = Vector2.up * 3 });
             Assert.NotEqual(camera, booth.PhotoBoothCamera.transform.position);
 
-            // At Auto, the capture size follows the size of the booth's view.
-            var view = booth.CaptureSizeSetting.PanelSizeSender.rectTransform;
-            ((RectTransform)view.parent).sizeDelta = new Vector2(640, 360);
-            Assert.Equal(view.rect.size, new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution));
-
-            // A capture at a preset size writes a PNG of that size to the picked path.
-            booth.CaptureSizeSetting.SelectedIndex = 2;
+            // A size typed while a preset is chosen switches the preset to Custom; the capture button writes a PNG of that size to the picked path.
+            Choose(EditMode.CaptureSize);
+            var presets = GameObject.Find("CaptureSizePropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
+            presets.value = presets.options.FindIndex(option => option.text == Texts.CapturePreset_Square);
+            var fields = GameObject.Find("CaptureSizePropertyPanel").GetComponentsInChildren<UnityEngine.UI.InputField>();
+            Type(fields[0], "800");
+            Type(fields[1], "600");
+            Assert.Equal(Texts.CapturePreset_Custom, presets.options[presets.value].text);
             var png = Path.Combine(TempDirectory(), "capture.png");
             FileDialog_SetAnswer(png);
-            booth.Capture();
+            // PhotoBoothViewPanel.xaml: the capture size's panel, then the capture button.
+            Click(GameObject.Find("PhotoBoothViewPanel").transform.GetChild(1).gameObject);
             RunFramesWhile(() => !File.Exists(png));
             FileDialog_SetAnswer(null);
             var image = new Texture2D(1, 1);
             Assert.True(image.LoadImage(File.ReadAllBytes(png)));
-            Assert.Equal(booth.CaptureSizeSetting.SelectedResolution, new Vector2(image.width, image.height));
+            Assert.Equal((800, 600), (image.width, image.height));
+
+            // Back at Auto, the capture size follows the size of the booth's view.
+            presets.value = 0;
+            var view = booth.CaptureSizeSetting.PanelSizeSender.rectTransform;
+            ((RectTransform)view.parent).sizeDelta = new Vector2(640, 360);
+            Assert.Equal(view.rect.size, new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution));
 
             // A background image from the file dialog shows on the booth camera's background canvas; removing it hides the canvas.
+            Choose(EditMode.Background);
             var background = Path.Combine(TempDirectory(), "background.png");
             File.WriteAllBytes(background, new Texture2D(4, 2).EncodeToPNG());
             FileDialog_SetAnswer(background);
-            booth.ChangeBackgroundImage();
+            Click(Labelled("BackgroundPropertyPanel", Texts.SelectBackgroundImage));
             RunFramesWhile(() => booth.BackgroundTexture == null);
             FileDialog_SetAnswer(null);
             var canvas = booth.PhotoBoothCamera.transform.Find("BackgroundCanvas");
             Assert.Same(booth.BackgroundTexture, canvas.Find("BackgroundImage").GetComponent<UnityEngine.UI.RawImage>().texture);
             Assert.Equal(2, canvas.Find("BackgroundImage").GetComponent<UnityEngine.UI.AspectRatioFitter>().aspectRatio);
-            booth.RemoveBackgroundImage();
+            Click(Labelled("BackgroundPropertyPanel", Texts.RemoveBackgroundImage));
             Assert.False(canvas.gameObject.activeSelf);
 
             // The back button leaves for the edit screen.
-            screen.PopScreen();
-            Engine.Run(3, 0.016f);
+            Back("PhotoBoothScreenTransform");
             Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
-        });
+        }));
     }
 
     [Fact]
@@ -147,31 +201,36 @@ public class StudioExportJobTests
             edit.EnterToVRMExport();
             var booth = (PhotoBoothViewModel)Assert.IsType<MilaBex.Studio.VRMExportScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen).ObsoleteLegacyPhotoBoothViewModel;
             var directory = TempDirectory();
-            // The export panel's button opens the settings dialog, whose export button asks for the path.
+            // The export panel's export button opens the settings dialog: its title and author fields, its export and cancel buttons.
+            void OpenSettings() => Click(Labelled("ExportPropertyPanel", Texts.Export).transform.parent.gameObject);
+            var common = MilaBex.UI.Messages.Messages.Current.Common;
+            GameObject Dialog(string button) => Labelled("VRMExportSettingsDialogTransform", button);
+            UnityEngine.UI.InputField Field(int index) => GameObject.Find("VRMExportSettingsDialogTransform").GetComponentsInChildren<UnityEngine.UI.InputField>()[index];
+            // The settings dialog's export button asks for the path.
             byte[] Export(string name)
             {
-                booth.Export();
-                var dialog = main.DialogProviderViewModel.Dialogs.OfType<VRMExportSettingsDialogViewModel>().Single();
+                OpenSettings();
                 var path = Path.Combine(directory, name);
                 FileDialog_SetAnswer(path);
-                dialog.Export();
+                Click(Dialog(common.Export));
                 RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
                 FileDialog_SetAnswer(null);
                 return File.ReadAllBytes(path);
             }
 
             // The export button waits for both a title and an author; a cancelled file dialog writes nothing.
-            booth.Export();
-            var settings = main.DialogProviderViewModel.Dialogs.OfType<VRMExportSettingsDialogViewModel>().Single();
-            Assert.False(settings.ExportButtonIsInteractable);
-            settings.MetaTitle = "Title";
-            Assert.False(settings.ExportButtonIsInteractable);
-            settings.MetaAuthor = "Author";
-            Assert.True(settings.ExportButtonIsInteractable);
-            settings.Export();
+            OpenSettings();
+            var button = Dialog(common.Export).GetComponent<UnityEngine.UI.Button>();
+            Assert.False(button.interactable);
+            Type(Field(0), "Title");
+            Assert.False(button.interactable);
+            Type(Field(1), "Author");
+            Assert.True(button.interactable);
+            Click(button.gameObject);
             Engine.Run(10, 0.016f);
             Assert.Empty(Directory.GetFiles(directory));
-            settings.Cancel();
+            Click(Dialog(common.Cancel));
+            Assert.Null(GameObject.Find("VRMExportSettingsDialogTransform"));
 
             var first = Export("first.vrm");
             var gltf = Glb(first, out _);
@@ -179,21 +238,21 @@ public class StudioExportJobTests
             var hips = gltf.GetProperty("nodes").EnumerateArray().Single(node => node.GetProperty("name").GetString() == "J_Bip_C_Hips");
             Assert.True(hips.GetProperty("translation")[1].GetSingle() > hipsHeight);
 
-            // Shrunk textures: each image at half its size.
-            booth.ExportSettings.TextureCompressionModeIndex = 1;
+            // Shrunk textures, chosen in the panel's texture quality dropdown: each image at half its size.
+            var quality = GameObject.Find("ExportPropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
+            quality.value = quality.options.FindIndex(option => option.text.EndsWith(".Shrinked"));
             Assert.Equal(ImageSizes(first).Select(size => (size.Item1 / 2, size.Item2 / 2)), ImageSizes(Export("second.vrm")));
 
-            // The panel's hair export writes the hair meshes as an OBJ.
+            // The panel's hair export button (ExportPropertyPanel.xaml: after the export button) writes the hair meshes as an OBJ.
             var hair = Path.Combine(directory, "Hair.obj");
             FileDialog_SetAnswer(hair);
-            booth.ExportQuadHair();
+            Click(GameObject.Find("ExportPropertyPanel").GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
             RunFramesWhile(() => !File.Exists(hair));
             FileDialog_SetAnswer(null);
             Assert.Contains(File.ReadLines(hair), line => line.StartsWith("f "));
 
             // The back button leaves for the edit screen.
-            ((MilaBex.Studio.ScreenWithCurrentFileViewModelBase)main.GlobalBus.ScreenNavigation.ActiveScreen).PopScreen();
-            Engine.Run(3, 0.016f);
+            Back("VRMExportScreenTransform");
             Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
         }));
     }
@@ -218,9 +277,12 @@ public class StudioExportJobTests
             Engine.Run(2, 0.016f);
             RunFramesWhile(() => main.ProgressProviderViewModel.IsLocking);
 
+            // The view's 3D-print step button (PhotoBoothViewPanel.xaml: the capture size's panel, then the capture, play and
+            // this button) leads to the export step, whose panel's export button asks for the path.
+            Click(GameObject.Find("PhotoBoothViewPanel").transform.GetChild(3).gameObject);
             var path = Path.Combine(TempDirectory(), "print.fvp");
             FileDialog_SetAnswer(path);
-            ((PhotoBoothViewModel)screen.ObsoleteLegacyPhotoBoothViewModel).ExportPrint3D();
+            Click(Labelled("Print3DPropertyPanel", Texts.Export).transform.parent.gameObject);
             RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
             FileDialog_SetAnswer(null);
 
@@ -239,8 +301,10 @@ public class StudioExportJobTests
                 Assert.NotEmpty(JsonDocument.Parse(Read("/print_data/meta.json")).RootElement.GetProperty("blendshape_list").EnumerateArray());
             }
 
-            screen.GoBack();
-            Engine.Run(3, 0.016f);
+            // The back button returns to the posing step, and then leaves for the edit screen.
+            Back("Print3DScreenTransform");
+            Assert.Same(screen, main.GlobalBus.ScreenNavigation.ActiveScreen);
+            Back("Print3DScreenTransform");
             Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
         });
     }
