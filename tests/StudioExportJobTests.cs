@@ -199,7 +199,7 @@ public class StudioExportJobTests
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
             ClickMenuItem(Share, MenuTexts.MoveToVRMExport);
-            var booth = (PhotoBoothViewModel)Assert.IsType<MilaBex.Studio.VRMExportScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen).ObsoleteLegacyPhotoBoothViewModel;
+            Assert.IsType<MilaBex.Studio.VRMExportScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
             var directory = TempDirectory();
             // The export panel's export button opens the settings dialog: its title and author fields, its export and cancel buttons.
             void OpenSettings() => Click(Labelled("ExportPropertyPanel", Texts.Export).transform.parent.gameObject);
