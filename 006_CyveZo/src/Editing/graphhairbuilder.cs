@@ -53,10 +53,13 @@ namespace CyveZo.Editing
 
             public ConcretePartId PartId { get; private set; }
 
-            public BoneGroupCacheItem(AssociatedId<string> specificId, ConcretePartId partId)
+            public SerializableVRMSpringBoneAttachmentSettings Settings { get; private set; }
+
+            public BoneGroupCacheItem(AssociatedId<string> specificId, ConcretePartId partId, SerializableVRMSpringBoneAttachmentSettings settings)
             {
                 SpecificId = specificId;
                 PartId = partId;
+                Settings = settings;
             }
         }
 
@@ -220,8 +223,8 @@ namespace CyveZo.Editing
             var namespacedSpecificId = GetNamespacedSpecificId(transferableId, hairBoneGroup.Id);
 
             BoneGroupCacheItem cacheItem;
-            // On a cache hit the existing part is reused as is; the spring-bone settings below are
-            // read only when the part is first made.
+            // On a cache hit the existing part and its spring-bone delegate are reused; the group's
+            // spring-bone values are read into the delegate's settings below on every call.
             if (!this.boneGroupCache.TryGetSpecificItem(accessedCacheLists.AccessedBoneGroupCacheList,
                 namespacedSpecificId, out cacheItem))
             {
@@ -233,13 +236,10 @@ namespace CyveZo.Editing
                 
                 var settings = new SerializableVRMSpringBoneAttachmentSettings();
                 settings.Comment = "Hair";
-                settings.StiffnessForce = hairBoneGroup.VRMSpringBoneStiffness;
-                settings.GravityPower = hairBoneGroup.VRMSpringBoneGravity;
                 // Gravity always points straight down, whatever the group settings; only its
                 // strength comes from the group.
                 settings.GravityDir = Vector3.down;
                 settings.DragForce = 0.4f;
-                settings.HitRadius = hairBoneGroup.VRMSpringBoneColliderRadius;
                 // A single root bone is given, so the spring-bone chain starts at the root of the
                 // group's additional skeleton.
                 settings.RootBonesId = new UnresolvedBoneId[] { unresolvedRootBoneId };
@@ -271,12 +271,19 @@ namespace CyveZo.Editing
 
                 cacheItem = new BoneGroupCacheItem(
                     namespacedSpecificId,
-                    rootPartId
+                    rootPartId,
+                    settings
                 );
                 // Recording the item in the accessed list keeps it alive through the next
                 // CleanupCache.
                 this.boneGroupCache.AddSpecificItem(accessedCacheLists.AccessedBoneGroupCacheList, cacheItem);
             }
+
+            // The delegate applies its settings to the spring bone at every build, so an edit of the
+            // group (or its undo) reaches the live spring bone through these values.
+            cacheItem.Settings.StiffnessForce = hairBoneGroup.VRMSpringBoneStiffness;
+            cacheItem.Settings.GravityPower = hairBoneGroup.VRMSpringBoneGravity;
+            cacheItem.Settings.HitRadius = hairBoneGroup.VRMSpringBoneColliderRadius;
 
 
             // Runs on both cache hit and miss, because the map is rebuilt on every call. If a hair
