@@ -1,5 +1,5 @@
 // Writes the placeholder base model N00 (blank art), its default groups, a hair item without hair groups, one more hair preset, one
-// accessory item and one clothing item into an asset storage folder, once, through the data generator's own writers.
+// accessory item (holding a hair group) and one clothing item into an asset storage folder, once, through the data generator's own writers.
 // Usage: BaseModelData <storage folder>
 using System;
 using System.Collections.Generic;
@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using CyveZo.AssetStorage;
 using CyveZo.Common;
+using CyveZo.Common.Algorithm;
 using CyveZo.Common.AssetTypes;
 using CyveZo.Common.Types;
 using CyveZo.DataGenerator.AssetStorage;
@@ -20,6 +21,7 @@ using CyveZo.TransferableGenerator.InputDatas;
 using CyveZo.TransferableGenerator.N00;
 using CyveZo.TransferableGenerator.SpecificCollectionGenerators;
 using UnityEngine;
+using Specific = CyveZo.Common.SpecificTypes;
 using Material = CyveZo.Common.AssetTypes.Material;
 using Texture = CyveZo.Common.AssetTypes.Texture;
 using Transform = CyveZo.Common.Types.Transform;
@@ -91,6 +93,11 @@ static class Program
 
     static PartTransferableGroupDef Shapes(PartTransferableGroupDef def) => PartTransferableGroupDef.Create(
         Field<TransferableDef[]>(def, "_transferableDefs").Where(t => t.SpecificCollectionGenerator is BaseBody), def.TransferableGroupType, Field<string>(def, "_transferableGroupEditType"));
+
+    // An attachment group whose transferables hold a hair group besides the attachment (see AttachmentWithHair).
+    static PartTransferableGroupDef WithHair(PartTransferableGroupDef def) => PartTransferableGroupDef.Create(
+        Field<TransferableDef[]>(def, "_transferableDefs").Select(t => TransferableDef.Create(t.TransferableType, new AttachmentWithHair((Attachment)t.SpecificCollectionGenerator))),
+        def.TransferableGroupType, Field<string>(def, "_transferableGroupEditType"));
 
     static string[] BlendShapeKeys(string field) =>
         FaceDefs.SelectMany(Sliders).SelectMany(b => Field<BlendShapeEditDef[]>(b, field)).Select(k => k.compatKey).Distinct().ToArray();
@@ -351,8 +358,8 @@ static class Program
             // A hair item of no hair groups yet, which the first base look (Preset_F) wears and the hair design editor starts from.
             LiteralAction.Create(new (string, IInputData)[] { ("Preset_F", new MultipleBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null)) }, Generators.allHairTransferableGroupDef, "Hair/N00/AllHair",
                 new HairInputDataConvertArgs(Generators.allHairTransferableGroupDef.TransferableGroupType, null)),
-            // One accessory item: cat ears on the animal-ear preset.
-            LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, Generators.catEarTransferableGroupDef, "Accessory/N00/AnimalEar",
+            // One accessory item: cat ears on the animal-ear preset, holding a hair group for the accessory's design and bone screens.
+            LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, WithHair(Generators.catEarTransferableGroupDef), "Accessory/N00/AnimalEar",
                 new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
             // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file).
             LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255), 8))) },
@@ -371,6 +378,43 @@ static class Program
             ("NormalMapWeight", "_BumpScale"), ("MainTexture", "_MainTex"), ("ShadeTexture", "_ShadeTexture"), ("EmissionMapTexture", "_EmissionMap"), ("NormalMapTexture", "_BumpMap") };
         return "{\"entries\":[{\"shaderName\":\"" + Shader + "\",\"propertyDefinitions\":[" +
             string.Join(",", properties.Select(p => $"{{\"key\":\"{p.Item1}\",\"propertyName\":\"{p.Item2}\"}}")) + "]}]}\n";
+    }
+
+    // The attachment's collection with one procedural hair group on the head, made as the hair design editor's add-bangs button
+    // makes one: the default parameters, the add command's width curve, and a guide from the head as the engine's hair guide
+    // reference gives it (fitted to the face's head box). A shared hair material that the model lacks is its default one once loaded.
+    sealed class AttachmentWithHair : ISpecificCollectionGenerator<Attachment.SourceData>
+    {
+        readonly Attachment attachment;
+
+        public AttachmentWithHair(Attachment attachment) => this.attachment = attachment;
+
+        public Specific.SpecificCollection Generate(TransferableContext context, Attachment.SourceData sourceData)
+        {
+            var collection = attachment.Generate(context, sourceData);
+            var ids = context.transferableGroupContext.bundleContext.reproductiveRandomIdGenerator;
+            var curve = new Specific.Curve
+            {
+                Id = ids.GetNext(), Name = new CyveZo.Protobuf.LocalizedString { LocalizationKey = "GUI.AvatarEditor.HairEditor.HairEditorViewModel.Fluffy" },
+                Value = new CyveZo.Common.Types.Curve
+                {
+                    RawControlPoints = new[] { new Vector2(0f, 0.2375f), new Vector2(0.2011494f, 0.55f), new Vector2(0.5114943f, 0.6875f), new Vector2(0.7873563f, 0.3875f), new Vector2(1f, 0f) },
+                    MaxDivision = 100, MinDistance = 0.01f,
+                },
+            };
+            collection.Common.AddCurve(curve);
+            var head = new MeshBuilder();
+            head.Box("J_Bip_C_Head", "J_Adj_C_FaceTop", 0.16f, 0.18f);
+            var skeleton = new Dictionary<string, TransformMatrix> { ["J_Bip_C_Head"] = new TransformMatrix { Matrix = Matrix4x4.Translate(World["J_Bip_C_Head"]) } };
+            var reference = new GuideUtil.Reference(HairBaseTransformUtil.GetHeadRadius(skeleton), HairBaseTransformUtil.GetGuideOriginLocalToWorldLegacy(skeleton, "J_Bip_C_Head"),
+                HairBaseTransformUtil.GetHeadCenterLocalToWorldLegacy(skeleton).GetColumn(3), new OctreeMeshCollider<UnresolvedBoneId>(head.Build("Head")));
+            var guide = GuideUtil.Generate(new Specific.Guide(), Specific.HairDefaultUtil.GuideParameterSet(), reference, true);
+            var group = Specific.ProceduralHairGroup.CreateEmpty(ids.GetNext(), "J_Bip_C_Head", HairLocalizationKeyUtil.CreateProceduralHairGroupIndexed(1),
+                Specific.HairDefaultUtil.ProceduralHairGroupParameterSet(Specific.HairMaterialReference.CreateSharedHairMaterial("Default"), curve.Id), guide);
+            ProceduralHairUtil.GenerateHairRing(group, guide.GenerateGeneralizedCylinder(), false);
+            collection.Addition.Hair.HairGroups.AddLast(group.Id, Specific.HairGroup.CreateProceduralHairGroup(group));
+            return collection;
+        }
     }
 
     // A skinned low-poly mesh made of boxes; each box's ends follow their bones.
