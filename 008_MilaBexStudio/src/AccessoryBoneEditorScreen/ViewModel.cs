@@ -20,6 +20,7 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
         public HairEditor.BoneEditor.ViewModel BoneEditor { get; }
 
         private readonly HairEditor.Model _model;
+        private readonly HairEditor.ViewModel _hairEditor;
         private readonly string _transferableType;
 
         public ViewModel(
@@ -29,9 +30,10 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
         {
             var editRootScreen = (EditRootScreen.ViewModel) globalBus.ScreenNavigation.ActiveScreen;
             AccessoryEditor = editRootScreen.AccessoryEditor;
+            _hairEditor = editRootScreen.HairEditor;
             _transferableType = AccessoryEditor.SelectedInstance.transferableInfo.Type;
             _model = new HairEditor.Model(currentFileViewModel.model.engine, null, null, null);
-            BoneEditor = new HairEditor.BoneEditor.ViewModel(resources, currentFileViewModel, globalBus, _model, editRootScreen.HairEditor, null);
+            BoneEditor = new HairEditor.BoneEditor.ViewModel(resources, currentFileViewModel, globalBus, _model, _hairEditor, null);
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
         }
@@ -41,7 +43,9 @@ namespace MilaBex.Studio.AccessoryBoneEditorScreen
             base.OnScreenActivate();
             AccessoryEditor.OnEnterFeature();
             BoneEditor.OnEnterFeature();
-            // The bone editor aimed the model at the hair editor's category as it was built: it is aimed at the accessory.
+            // The bone editor aimed the model at the hair editor's category as it was built, and entering lets that category
+            // re-aim it: it follows no category here, and is aimed at the accessory (its lists follow).
+            _hairEditor.PresetsSelector.SelectedCategoryUpdate -= BoneEditor.ChangeSelectedPresetCategory;
             _model.SetTransferableType(_transferableType);
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using MilaBex.Studio.AccessoryEditor;
 using MilaBex.UI;
 using MilaBex.UI.Shortcut;
@@ -8,7 +9,8 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
     /// Accessory design editor screen; shares the accessory editor that it is handed and enters
     /// it while the screen is active. Its design editor is the hair design editor, built as the
     /// hair design screen builds it, on a hair model aimed at the accessory that the accessory
-    /// editor has selected.
+    /// editor has selected. Its panel lists no hair groups: the accessory's first one is selected
+    /// as the screen opens, and the 3D view's pickable strands select the others.
     /// </summary>
     public sealed class ViewModel : ScreenWithCurrentFileViewModelBase
     {
@@ -19,6 +21,7 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
         public HairEditor.DesignEditor.ViewModel DesignEditor { get; }
 
         private readonly HairEditor.Model _model;
+        private readonly HairEditor.ViewModel _hairEditor;
         private readonly string _transferableType;
 
         public ViewModel(
@@ -33,8 +36,9 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
             var engine = currentFileViewModel.model.engine;
             _transferableType = accessoryEditor.SelectedInstance.transferableInfo.Type;
             _model = new HairEditor.Model(engine, null, null, null);
+            _hairEditor = editRootScreen.HairEditor;
             DesignEditor = new HairEditor.DesignEditor.ViewModel(resources, currentFileViewModel, globalBus, _model,
-                engine, currentFileViewModel.Engine, editRootScreen.HairEditor);
+                engine, currentFileViewModel.Engine, _hairEditor);
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
         }
@@ -44,8 +48,11 @@ namespace MilaBex.Studio.AccessoryDesignEditorScreen
             base.OnScreenActivate();
             AccessoryEditor.OnEnterFeature();
             DesignEditor.OnEnterFeature();
-            // Entering aims the model at the hair editor's category: it is aimed back at the accessory.
+            // Entering refreshes the design editor from the hair editor's category, whose changes would re-aim it: it follows
+            // no category here, and is aimed at the accessory, whose first hair group it edits.
+            _hairEditor.PresetsSelector.SelectedCategoryUpdate -= DesignEditor.ChangeSelectedPresetCategory;
             _model.SetTransferableType(_transferableType);
+            DesignEditor.SelectedItem = DesignEditor.HairGroups.FirstOrDefault();
         }
 
         public override void OnScreenDeactivate()

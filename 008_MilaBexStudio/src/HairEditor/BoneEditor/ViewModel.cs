@@ -224,8 +224,8 @@ namespace MilaBex.Studio.HairEditor.BoneEditor
 			var transferables = _engine.Context.ActiveModel.Transferables;
 
 			IEnumerable<MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.Model.BoneGroupModel> boneGroups = _boneGrouped.BoneGroups;
-			// A bone group is listed only when its transferable is found and has the type of the
-			// selected preset category; groups whose transferable is missing are dropped.
+			// A bone group is listed only when its transferable is found and has the type the model
+			// is aimed at; groups whose transferable is missing are dropped.
 			boneGroups = boneGroups.Where(x =>
 			{
 				var transferable = transferables.Values.FirstOrDefault(y => y.Header.Id == x.boneGroupPath.TransferableId);

@@ -470,7 +470,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor {
 			}
 		}
 
-		private void ChangeSelectedPresetCategory() {
+		internal void ChangeSelectedPresetCategory() {
 			string presetCategory = _hairEditor.PresetsSelector.SelectedPresetCategory?.TransferableGroupType;
 			// Without a preset category, there is no transferable type to load, so only the
 			// selection is cleared and the lists stay as they are.

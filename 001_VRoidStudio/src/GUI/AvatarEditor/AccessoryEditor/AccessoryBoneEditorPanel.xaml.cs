@@ -10,5 +10,10 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
         {
             this.InitializeComponent();
         }
+
+        void CreateHairBoneGroup()
+        {
+            ((MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel)BindingContext).BoneEditor.CreateHairBoneGroup();
+        }
     }
 }
