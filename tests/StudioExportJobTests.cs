@@ -40,7 +40,7 @@ public class StudioExportJobTests
     }
 
     // A glTF binary's JSON chunk, after its magic and version; binary is where its binary chunk's data starts.
-    private static JsonElement Glb(byte[] bytes, out int binary)
+    internal static JsonElement Glb(byte[] bytes, out int binary)
     {
         Assert.Equal("glTF", System.Text.Encoding.ASCII.GetString(bytes, 0, 4));
         Assert.Equal(2u, BitConverter.ToUInt32(bytes, 4));
@@ -137,6 +137,18 @@ public class StudioExportJobTests
         });
     }
 
+    // On the VRM export screen: the export panel's button opens the settings dialog, whose export button asks for the path.
+    internal static byte[] Export(MainViewModel main, string path)
+    {
+        ((PhotoBoothViewModel)((MilaBex.Studio.VRMExportScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen).ObsoleteLegacyPhotoBoothViewModel).Export();
+        var dialog = main.DialogProviderViewModel.Dialogs.OfType<VRMExportSettingsDialogViewModel>().Single();
+        FileDialog_SetAnswer(path);
+        dialog.Export();
+        RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
+        FileDialog_SetAnswer(null);
+        return File.ReadAllBytes(path);
+    }
+
     [Fact]
     public void VrmExportWritesTheMetaTheMovedSliderAndTheChosenTextureSize()
     {
@@ -147,18 +159,6 @@ public class StudioExportJobTests
             edit.EnterToVRMExport();
             var booth = (PhotoBoothViewModel)Assert.IsType<MilaBex.Studio.VRMExportScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen).ObsoleteLegacyPhotoBoothViewModel;
             var directory = TempDirectory();
-            // The export panel's button opens the settings dialog, whose export button asks for the path.
-            byte[] Export(string name)
-            {
-                booth.Export();
-                var dialog = main.DialogProviderViewModel.Dialogs.OfType<VRMExportSettingsDialogViewModel>().Single();
-                var path = Path.Combine(directory, name);
-                FileDialog_SetAnswer(path);
-                dialog.Export();
-                RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
-                FileDialog_SetAnswer(null);
-                return File.ReadAllBytes(path);
-            }
 
             // The export button waits for both a title and an author; a cancelled file dialog writes nothing.
             booth.Export();
@@ -173,7 +173,7 @@ public class StudioExportJobTests
             Assert.Empty(Directory.GetFiles(directory));
             settings.Cancel();
 
-            var first = Export("first.vrm");
+            var first = Export(main, Path.Combine(directory, "first.vrm"));
             var gltf = Glb(first, out _);
             Assert.Equal(("Title", "Author"), (Meta(gltf).GetProperty("title").GetString(), Meta(gltf).GetProperty("author").GetString()));
             var hips = gltf.GetProperty("nodes").EnumerateArray().Single(node => node.GetProperty("name").GetString() == "J_Bip_C_Hips");
@@ -181,7 +181,7 @@ public class StudioExportJobTests
 
             // Shrunk textures: each image at half its size.
             booth.ExportSettings.TextureCompressionModeIndex = 1;
-            Assert.Equal(ImageSizes(first).Select(size => (size.Item1 / 2, size.Item2 / 2)), ImageSizes(Export("second.vrm")));
+            Assert.Equal(ImageSizes(first).Select(size => (size.Item1 / 2, size.Item2 / 2)), ImageSizes(Export(main, Path.Combine(directory, "second.vrm"))));
 
             // The panel's hair export writes the hair meshes as an OBJ.
             var hair = Path.Combine(directory, "Hair.obj");
