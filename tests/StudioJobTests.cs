@@ -324,27 +324,45 @@ public class StudioJobTests
     [Fact]
     public void AccessoryEditorTemplateEntersHistoryAndUndoes()
     {
-        var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
-        var accessories = edit.AccessoryEditor;
-        const string type = "TransferableGroupType.N00.Level1.AnimalEar";
-        accessories.SelectedShapeParameterCategory = accessories.ShapeParameterCategories.First(category => category.TransferableGroupType == type);
+        var main = StartStudio();
+        var edit = NewCharacter(main);
         var context = edit.CurrentFile.Engine.Context;
-        string Worn() { RunFramesWhile(() => context.IsModifyingEditingModel || context.NeedsUpdate); return context.GetTransferableGroupIdOfType(type); }
-        EntersHistoryAndUndoes(edit, Worn, () => accessories.SelectedTemplate = accessories.Templates.First());
-        Assert.Empty(accessories.Instances);
+        string Worn() { RunFramesWhile(() => context.IsModifyingEditingModel || context.NeedsUpdate); return context.GetTransferableGroupIdOfType(AnimalEar); }
+        BindingLogStaysEmpty(() => EntersHistoryAndUndoes(edit, Worn, () => AddCatEar(main, edit)));
+        Assert.Empty(edit.AccessoryEditor.Instances);
     }
 
-    // The shipped cat ear added in the accessory editor (once the model shows it and the edit screen's view its property panel).
-    private static void AddCatEar(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    private const string AnimalEar = "TransferableGroupType.N00.Level1.AnimalEar";
+
+    // The shipped cat ear added through the placed views: the accessory tab, the add button's popup, there the animal-ear category
+    // and the cat ear's cell, whose choice adds it (once the model shows it and the edit screen's view its property panel).
+    internal static void AddCatEar(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
     {
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor;
-        var accessories = edit.AccessoryEditor;
-        accessories.SelectedShapeParameterCategory = accessories.ShapeParameterCategories.First(category => category.TransferableGroupType == "TransferableGroupType.N00.Level1.AnimalEar");
-        accessories.SelectedTemplate = accessories.Templates.First();
-        RunFramesWhile(() => accessories.SelectedInstance == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        Click(GameObject.Find("EditorWindow").GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("NavigationTab"))
+            .ElementAt((int)MilaBex.Studio.EditRootScreen.EditMode.AccessoryEditor).gameObject);
+        Click(Labelled<UnityEngine.UI.Button>(GameObject.Find("AccessoryEditorToolPanel"), MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorToolPanel.AddAccessoryButton));
+        var popup = GameObject.Find("PopupAccessorySelectorScreen");
+        Click(Labelled<UnityEngine.UI.Toggle>(popup, edit.AccessoryEditor.ShapeParameterCategories.Single(category => category.TransferableGroupType == AnimalEar).IconDisplayName));
+        Click(popup.GetComponentsInChildren<Transform>().Single(t => t.name == "AccessoryCell").gameObject);
+        RunFramesWhile(() => edit.AccessoryEditor.SelectedInstance == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
         Engine.RunFrame(0.016f);
     }
+
+    // The cat ear added, then a copy of it by the accessory tool panel's Add button, which its item in the accessory list selects:
+    // the copy is read as shipped, with its hair group, which the migration of the first one's load dropped (see README).
+    private static void AddCatEarCopy(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    {
+        AddCatEar(main, edit);
+        var tools = GameObject.Find("AccessoryEditorToolPanel");
+        Click(Labelled<UnityEngine.UI.Button>(tools, MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorToolPanel.AddAccessory));
+        RunFramesWhile(() => edit.AccessoryEditor.Instances.Count < 2 || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        Engine.RunFrame(0.016f);
+        Click(tools.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("ListBoxItemTransform")).ElementAt(1).gameObject);
+    }
+
+    // The placed component (a button, a toggle) whose object shows the text given.
+    private static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
+        view.GetComponentsInChildren<T>().Single(component => component.GetComponent<UnityEngine.UI.Text>()?.text == text).gameObject;
 
     // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
     private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
@@ -354,10 +372,22 @@ public class StudioJobTests
     // Clicks a button that pushes a screen, and lets the main window load the screen's views.
     private static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
     {
-        button.onClick.Invoke();
+        Click(button.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is T));
         Engine.RunFrame(0.016f);
         return (T)main.GlobalBus.ScreenNavigation.ActiveScreen;
+    }
+
+    // A placed number row (of a property panel) whose label ends as given: a new value is typed into its field, which is left,
+    // as the event system's selection does.
+    private static void Type(GameObject view, string name, string label, string text)
+    {
+        var row = view.GetComponentsInChildren<Transform>().Single(t => t.name == name && t.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(label));
+        var field = row.GetComponentInChildren<UnityEngine.UI.InputField>();
+        EventSystem.current.SetSelectedGameObject(field.gameObject);
+        field.text = text;
+        EventSystem.current.SetSelectedGameObject(null);
+        Engine.RunFrame(0.016f);
     }
 
     // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
@@ -387,58 +417,68 @@ public class StudioJobTests
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        // The log is read from the accessory editor on: loading the edit screen's view logs its face and hair panels' TwoWay bindings to Name, which has no public setter.
         BindingLogStaysEmpty(() =>
         {
-            AddCatEar(main, edit);
-            var design = OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]);
-            // The cat ear holds no hair group, and no view of the screen offers adding one: it is added as the hair design tool panel's button adds it.
-            design.DesignEditor.AddBrushGuide();
-            RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
-            var group = design.DesignEditor.HairGroups.Single();
-            Assert.Equal(edit.AccessoryEditor.SelectedInstance.transferableInfo.Id, group.HairGroupPath.TransferableId);
-            design.DesignEditor.SelectedItem = group;
-            Engine.RunFrame(0.016f);
-            // The screen's view draws the group's property rows; a row's value reaches the model, and the edit screen's undo takes it back.
-            Assert.Contains(GameObject.Find("AccessoryDesignEditorScreenTransform").GetComponentsInChildren<RectTransform>(true), t => t.name == "FloatPropertyItem");
-            var parameter = ((MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel.PropertyViewModelBase)design.DesignEditor._Properties.Single()).Groups
-                .SelectMany(g => g.ParameterItems).OfType<MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel.FloatParameterViewModel>().First();
-            var before = parameter.Value;
-            parameter.Value = before + 1;
-            Assert.NotEqual(before, parameter.Value);
-            edit.Undo();
-            RunFramesWhile(() => parameter.Value != before);
+            AddCatEarCopy(main, edit);
+            OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]);
+            // The screen opens on the cat ear's hair group, whose property rows its view draws: a new width in the width row
+            // changes the meshes of the accessory's strands, and the edit screen's undo gives them back.
+            var before = Strands(main, edit);
+            Type(GameObject.Find("AccessoryDesignEditorScreenTransform"), "FloatPropertyItem", ".WidthScale", "2");
+            Assert.NotEqual(before, Strands(main, edit));
+            Undo(edit);
+            RunFramesWhile(() => Strands(main, edit) != before);
         });
     }
 
+    // The vertices of the model's hair strands (the cat ear's alone: the new character's hair item has none), once the model shows them.
+    private static string Strands(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    {
+        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        var strands = main.GlobalBus.ModelOrigin.GetComponentsInChildren<SkinnedMeshRenderer>(true).Where(renderer => renderer.name.StartsWith("HairStrand")).ToArray();
+        Assert.NotEmpty(strands);
+        return string.Concat(strands.SelectMany(renderer => renderer.sharedMesh.vertices));
+    }
+
     [Fact]
-    public void AccessoryBoneEditorOpensFromEditBoneAndAParentBoneChangeUndoes()
+    public void AccessoryBoneEditorOpensFromEditBoneAndAStiffnessChangeReachesTheSpringBoneAndTheVrmAndUndoes()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        AddCatEar(main, edit);
-        // A hair group added to the cat ear on its design screen, for the bone editor to list; back on the edit screen, its view is loaded anew (outside the log, as above).
-        var design = OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]);
-        design.DesignEditor.AddProceduralGuide();
-        design.PopScreen();
-        Engine.RunFrame(0.016f);
         BindingLogStaysEmpty(() =>
         {
-            var bone = OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
-            Assert.NotNull(GameObject.Find("AccessoryBoneEditorScreenTransform/AccessoryBoneEditorPanel/AccessoryBoneEditorViewPanel"));
-            // The bone editor lists the accessory's hair group, and the accessory the bones to choose its parent from.
-            var accessory = bone.AccessoryEditor.SelectedInstance;
-            Assert.Equal(accessory.transferableInfo.Id, bone.BoneEditor.UngroupedHairGroups.Single().hairGroupPath.TransferableId);
-            Assert.Same(edit.AccessoryEditor.Bones, accessory.Bones);
-            Assert.NotEmpty(accessory.Bones);
-            // Choosing its parent bone (no view offers the list) reaches the model, and the edit screen's undo takes it back.
-            var context = edit.CurrentFile.Engine.Context;
-            string Parent() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetPartOriginQuery(accessory.transferableInfo.Id)).ParentBoneName.ToString();
-            var before = Parent();
-            accessory.SelectedBoneIndex = accessory.Bones.FindIndex(b => b.humanBodyBone == HumanBodyBones.Neck);
-            Assert.NotEqual(before, Parent());
-            edit.Undo();
-            RunFramesWhile(() => Parent() != before);
+            AddCatEarCopy(main, edit);
+            OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
+            // The panel lists the bone groups and, below its create button, the cat ear's hair group: its row picks its strands,
+            // the button makes a bone group of them, and the group's row selects it, whose property rows the panel draws.
+            var screen = GameObject.Find("AccessoryBoneEditorScreenTransform");
+            GameObject Row(int list) => screen.GetComponentsInChildren<Transform>().Where(t => t.name == "LayerGroupsTransform").ElementAt(list)
+                .GetComponentsInChildren<Transform>().First(t => t.name == "GroupTransform").GetChild(0).gameObject;
+            Click(Row(1));
+            Click(Labelled<UnityEngine.UI.Button>(screen, MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.HairEditor.HairBoneViewModel.CreateHairBoneGroupCommand));
+            Click(Row(0));
+            // A new stiffness reaches the model's spring bone and, from the edit screen, the exported file's; the edit screen's
+            // undo takes it back, as the bone screen shows again.
+            float Stiffness()
+            {
+                RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+                return main.GlobalBus.ModelOrigin.GetComponentsInChildren<VRM.VRMSpringBone>().Single(bone => bone.m_comment == "Hair").m_stiffnessForce;
+            }
+            Assert.Equal(0.4f, Stiffness());
+            Type(screen, "FloatSliderProperty", MilaBex.UI.Messages.Messages.Current.V1.Studio.HairEditor.BoneEditor.Property.ViewModel.BoneGroupPropertyViewModel.Stiffness, "0.77");
+            Assert.Equal(0.77f, Stiffness());
+            Click(screen.transform.Find("RectTransform").GetComponent<UnityEngine.UI.Button>().gameObject);
+            Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
+            edit.EnterToVRMExport();
+            var vrm = StudioExportJobTests.Glb(StudioExportJobTests.Export(main, Path.Combine(TempDirectory(), "accessory.vrm")), out _);
+            Assert.Equal(0.77f, vrm.GetProperty("extensions").GetProperty("VRM").GetProperty("secondaryAnimation").GetProperty("boneGroups").EnumerateArray()
+                .Single(group => group.GetProperty("comment").GetString() == "Hair").GetProperty("stiffiness").GetSingle());
+            ((MilaBex.Studio.ScreenWithCurrentFileViewModelBase)main.GlobalBus.ScreenNavigation.ActiveScreen).PopScreen();
+            Engine.Run(3, 0.016f);
+            // (The spring bones move in the bone editor alone: the edit screen's model holds none.)
+            Undo(edit);
+            OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
+            Assert.Equal(0.4f, Stiffness());
         });
     }
 
