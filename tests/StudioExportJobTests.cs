@@ -39,7 +39,7 @@ public class StudioExportJobTests
     }
 
     // A glTF binary's JSON chunk, after its magic and version; binary is where its binary chunk's data starts.
-    private static JsonElement Glb(byte[] bytes, out int binary)
+    internal static JsonElement Glb(byte[] bytes, out int binary)
     {
         Assert.Equal("glTF", System.Text.Encoding.ASCII.GetString(bytes, 0, 4));
         Assert.Equal(2u, BitConverter.ToUInt32(bytes, 4));
@@ -68,7 +68,7 @@ public class StudioExportJobTests
         GameObject.Find(view).GetComponentsInChildren<UnityEngine.UI.Text>().First(label => label.text == text).gameObject;
 
     // A screen's back button, the last object of its view (PhotoBoothScreenTransform.xaml and those of the exports).
-    private static void Back(string screen)
+    internal static void Back(string screen)
     {
         var view = GameObject.Find(screen).transform;
         Click(view.GetChild(view.childCount - 1).gameObject);
@@ -191,6 +191,21 @@ public class StudioExportJobTests
         }));
     }
 
+    // On the VRM export screen: the export panel's export button opens the settings dialog, whose title and author are
+    // typed and whose export button asks for the path.
+    internal static byte[] Export(MainViewModel main, string path)
+    {
+        Click(Labelled("ExportPropertyPanel", Texts.Export).transform.parent.gameObject);
+        var fields = GameObject.Find("VRMExportSettingsDialogTransform").GetComponentsInChildren<UnityEngine.UI.InputField>();
+        Type(fields[0], "Title");
+        Type(fields[1], "Author");
+        FileDialog_SetAnswer(path);
+        Click(Labelled("VRMExportSettingsDialogTransform", MilaBex.UI.Messages.Messages.Current.Common.Export));
+        RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
+        FileDialog_SetAnswer(null);
+        return File.ReadAllBytes(path);
+    }
+
     [Fact]
     public void VrmExportWritesTheMetaTheMovedSliderAndTheChosenTextureSize()
     {
@@ -206,17 +221,6 @@ public class StudioExportJobTests
             var common = MilaBex.UI.Messages.Messages.Current.Common;
             GameObject Dialog(string button) => Labelled("VRMExportSettingsDialogTransform", button);
             UnityEngine.UI.InputField Field(int index) => GameObject.Find("VRMExportSettingsDialogTransform").GetComponentsInChildren<UnityEngine.UI.InputField>()[index];
-            // The settings dialog's export button asks for the path.
-            byte[] Export(string name)
-            {
-                OpenSettings();
-                var path = Path.Combine(directory, name);
-                FileDialog_SetAnswer(path);
-                Click(Dialog(common.Export));
-                RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
-                FileDialog_SetAnswer(null);
-                return File.ReadAllBytes(path);
-            }
 
             // The export button waits for both a title and an author; a cancelled file dialog writes nothing.
             OpenSettings();
@@ -232,7 +236,7 @@ public class StudioExportJobTests
             Click(Dialog(common.Cancel));
             Assert.Null(GameObject.Find("VRMExportSettingsDialogTransform"));
 
-            var first = Export("first.vrm");
+            var first = Export(main, Path.Combine(directory, "first.vrm"));
             var gltf = Glb(first, out _);
             Assert.Equal(("Title", "Author"), (Meta(gltf).GetProperty("title").GetString(), Meta(gltf).GetProperty("author").GetString()));
             var hips = gltf.GetProperty("nodes").EnumerateArray().Single(node => node.GetProperty("name").GetString() == "J_Bip_C_Hips");
@@ -241,7 +245,7 @@ public class StudioExportJobTests
             // Shrunk textures, chosen in the panel's texture quality dropdown: each image at half its size.
             var quality = GameObject.Find("ExportPropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
             quality.value = quality.options.FindIndex(option => option.text.EndsWith(".Shrinked"));
-            Assert.Equal(ImageSizes(first).Select(size => (size.Item1 / 2, size.Item2 / 2)), ImageSizes(Export("second.vrm")));
+            Assert.Equal(ImageSizes(first).Select(size => (size.Item1 / 2, size.Item2 / 2)), ImageSizes(Export(main, Path.Combine(directory, "second.vrm"))));
 
             // The panel's hair export button (ExportPropertyPanel.xaml: after the export button) writes the hair meshes as an OBJ.
             var hair = Path.Combine(directory, "Hair.obj");
