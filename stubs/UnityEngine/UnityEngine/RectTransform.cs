@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's RectTransform and RectTransformUtility: rects computed from the parent rect, anchors and pivot
+// Stand-in for the Unity engine's RectTransform and RectTransformUtility: rects computed from the parent rect, anchors and pivot;
+// a changed rect sends its object's scripts Unity's OnRectTransformDimensionsChange message
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -110,7 +111,10 @@ namespace UnityEngine
             if (!force && _hasLastRect && r == _lastRect) return;
             _lastRect = r;
             _hasLastRect = true;
-            foreach (var b in GetComponents<UIBehaviour>()) b.SendRectTransformDimensionsChange();
+            // Unity's message: the UI behaviours' handlers, and any other active script's OnRectTransformDimensionsChange.
+            foreach (var b in GetComponents<MonoBehaviour>())
+                if (b is UIBehaviour ui) ui.SendRectTransformDimensionsChange();
+                else if (b.isActiveAndEnabled) StandIn.Engine.Call(b, "OnRectTransformDimensionsChange");
             for (int i = 0; i < childCount; i++)
                 if (GetChild(i) is RectTransform c) c.ParentRectChanged();
         }
