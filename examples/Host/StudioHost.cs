@@ -25,8 +25,10 @@ static class StudioHost
         Engine.Start(() =>
         {
             editor = new GameObject("AvatarEditor").AddComponent(studio.GetType("VRoidStudio.GUI.AvatarEditor.AvatarEditor", true));
-            Host.Set(editor, "avatarCamera", Host.AvatarCamera(resources));
-            Host.Set(editor, "editAvatarCameraPosition", new GameObject("Edit Camera Position").AddComponent<AvatarCameraPosition>());
+            // The edit screens' camera position moves the avatar camera that it sits on (it finds the camera on its object).
+            var avatarCamera = Host.AvatarCamera(resources);
+            Host.Set(editor, "avatarCamera", avatarCamera);
+            Host.Set(editor, "editAvatarCameraPosition", avatarCamera.gameObject.AddComponent<AvatarCameraPosition>());
             Host.Set(editor, "compositionRenderer", new GameObject("Main Camera").AddComponent<CompositionRenderer>());
             Host.Set(editor, "unityTabletPlugin", new GameObject("Tablet").AddComponent<UnityTablet.UnityTabletPlugin>());
             Host.Set(editor, "sdkConfiguration", ScriptableObject.CreateInstance<VRoidSDK.SDKConfiguration>());
