@@ -442,31 +442,23 @@ public class StudioJobTests
         });
     }
 
-    // The texture editor opened from the face editor, where a new character starts, and the view that the screen
-    // selector picks for it, loaded with its panels.
-    private static (MilaBex.Studio.EditRootScreen.ViewModel, MilaBex.Studio.TextureEditorScreen.ViewModel, Mux.Markup.RectTransform, GameObject) OpenTextureEditor()
+    // The texture editor opened from the face editor, where a new character starts, and its view that the main window places.
+    private static (MilaBex.Studio.EditRootScreen.ViewModel, MilaBex.Studio.TextureEditorScreen.ViewModel, GameObject) OpenTextureEditor(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
     {
-        var main = StartStudio();
-        var edit = NewCharacter(main);
         RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
         edit.MoveToTextureEditorScreen(false);
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
-        var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
-        var view = (Mux.Markup.RectTransform)new VRoidStudio.GUI.AvatarEditor.ScreenTemplateSelector().SelectTemplate(screen, null).CreateContent();
-        view.BindingContext = screen;
-        var screenObject = new GameObject("Screen");
-        view.AddTo(screenObject);
+        RunFramesWhile(() => GameObject.Find("TextureEditorScreenTransform") == null);
         Engine.RunFrame(0.016f);
-        return (edit, screen, view, screenObject);
+        return (edit, (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen, GameObject.Find("TextureEditorScreenTransform"));
     }
 
     [Fact]
     public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
     {
-        (MilaBex.Studio.EditRootScreen.ViewModel, MilaBex.Studio.TextureEditorScreen.ViewModel, Mux.Markup.RectTransform, GameObject) opened = default;
-        BindingLogStaysEmpty(() => opened = OpenTextureEditor());
-        var (edit, screen, view, screenObject) = opened;
-        Assert.Same(screen, Assert.Single(view.OfType<VRoidStudio.GUI.AvatarEditor.TextureEditor.TextureEditorPanel>()).BindingContext);
+        MainViewModel main = null;
+        (MilaBex.Studio.EditRootScreen.ViewModel edit, MilaBex.Studio.TextureEditorScreen.ViewModel screen, GameObject screenObject) opened = default;
+        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main = StartStudio(), NewCharacter(main)));
+        var (edit, screen, screenObject) = opened;
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
         // A layer's menu (its right-click) exports the texture's UV guide: a PNG of the size of the layer's own export.
@@ -477,8 +469,7 @@ public class StudioJobTests
             Engine.RunFrame(0.016f);
             var file = Path.Combine(TempDirectory(), menuItem + ".png");
             FileDialog_SetAnswer(file);
-            var item = screenObject.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(i => i.name.EndsWith(menuItem));
-            UnityEngine.EventSystems.ExecuteEvents.Execute(item.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+            Click(GameObject.Find("UIRoot").GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(i => i.name.EndsWith(menuItem)).gameObject);
             RunFramesWhile(() => !File.Exists(file));
             FileDialog_SetAnswer(null);
             var png = new Texture2D(1, 1);
@@ -494,58 +485,139 @@ public class StudioJobTests
         EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
         // Leaving the screen makes the editor's pending delayed updates no-ops; else they run in a later test's frames.
         screen.Exit();
+
+        // From the hair editor, its category list holds the hair's materials (shown by their colour) beside the base hair.
+        RunFramesWhile(() => GameObject.Find("TextureEditorScreenTransform") != null);
+        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
+        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main, edit));
+        Assert.Contains(opened.screen.TextureEditor.Categories, category => category is MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel);
+        opened.screen.Exit();
     }
 
     [Fact]
-    public void TextureEditorCanvasStrokePaintsTheLayerTheEraserClearsItAndUndoGivesItBack()
+    public void TextureEditorStrokesOnTheCanvasAndTheModelPaintTheLayerTheEraserClearsItAndUndoGivesItBack()
     {
-        var (edit, screen, view, screenObject) = OpenTextureEditor();
-        Engine.Run(20, 0.016f);
-        var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
-        var context = edit.CurrentFile.Engine.Context;
-        byte[] Pixels() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetRasterLayerContentQuery(screen.TextureEditor.SelectedLayer.Path)).rgbaBytes;
-        // A short mouse stroke through the canvas's centre (the bitmap's), through the canvas's pointer handlers, as the event system calls them.
-        void Stroke()
+        BindingLogStaysEmpty(() =>
         {
-            var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
-            // With no camera (the screen-space canvas), a world point's screen position is its x and y.
-            Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
-            data.position = At(-0.2f);
-            canvas.OnPointerDown(data);
-            for (var x = -1; x <= 2; x++)
+            var main = StartStudio();
+            var (edit, screen, screenObject) = OpenTextureEditor(main, NewCharacter(main));
+            var editor = screen.TextureEditor;
+            var context = edit.CurrentFile.Engine.Context;
+            byte[] Pixels() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetRasterLayerContentQuery(editor.SelectedLayer.Path)).rgbaBytes;
+            int[] Changed(byte[] from, byte[] to) => Enumerable.Range(0, from.Length / 4).Where(i => !from.Skip(i * 4).Take(4).SequenceEqual(to.Skip(i * 4).Take(4))).ToArray();
+            Engine.Run(20, 0.016f);
+
+            // The brush config's size slider (the one showing the brush size, 20), moved to 40, sets the brush size.
+            var brushConfig = GameObject.Find("BrushConfigPanel");
+            var sizeSlider = brushConfig.GetComponentsInChildren<UnityEngine.UI.Slider>().Single(slider => slider.value == editor.BrushRadius);
+            sizeSlider.value = 40;
+            Assert.Equal(40, editor.BrushRadius);
+
+            // The colour picker shows the palette's wells: its add well keeps the brush colour as a new well, and a click on that
+            // well, once the brush has another colour, gives the brush its colour back.
+            GameObject[] Wells() => brushConfig.GetComponentsInChildren<RectTransform>().Where(t => t.name.EndsWith("ColorWellTransform")).Select(t => t.gameObject).ToArray();
+            Assert.Equal(screen.ColorPalette.ColorCollection.Count, Wells().Length);
+            var wellColor = editor.BrushColor;
+            Click(Wells().Single(well => well.name == "AddColorWellTransform"));
+            Assert.Equal(screen.ColorPalette.ColorCollection.Count, Wells().Length);
+            editor.BrushColor = Color.red;
+            Click(Wells().Last());
+            Assert.Equal(wellColor, editor.BrushColor);
+
+            // A short mouse stroke through the canvas's centre (the bitmap's), through the canvas's pointer handlers, as the event system calls them.
+            var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
+            void Stroke()
             {
-                data.position = At(x * 0.1f);
-                canvas.OnDrag(data);
+                var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
+                // With no camera (the screen-space canvas), a world point's screen position is its x and y.
+                Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
+                data.position = At(-0.2f);
+                canvas.OnPointerDown(data);
+                for (var x = -1; x <= 2; x++)
+                {
+                    data.position = At(x * 0.1f);
+                    canvas.OnDrag(data);
+                }
+                canvas.OnPointerUp(data);
+                Engine.RunFrame(0.016f);
             }
-            canvas.OnPointerUp(data);
+            var size = context.DrawContext.Target.bitmapSize;
+            var before = Pixels();
+
+            // The first shipped brush (a stroke's points at most 2 pixels from the centre, each stamp 20 pixels from its point at
+            // size 40) paints the well's colour under the stroke, 40 pixels wide, and nothing elsewhere.
+            Stroke();
+            var painted = Pixels();
+            var changed = Changed(before, painted);
+            var centre = size.y / 2 * size.x + size.x / 2;
+            Assert.Contains(centre, changed);
+            Assert.Equal((Color32)wellColor, new Color32(painted[centre * 4], painted[centre * 4 + 1], painted[centre * 4 + 2], painted[centre * 4 + 3]));
+            Assert.All(changed, i => Assert.True(Math.Abs(i % size.x - size.x / 2) <= 22 && Math.Abs(i / size.x - size.y / 2) <= 22));
+            Assert.Equal(40, changed.Max(i => i / size.x) - changed.Min(i => i / size.x) + 1);
+
+            // The eraser, picked with the view's tool button, clears them; undo gives the stroke back.
+            void PickTool(string label) => Click(screenObject.GetComponentsInChildren<UnityEngine.UI.Button>()
+                .Single(button => button.GetComponentInChildren<UnityEngine.UI.Text>()?.text == editor.AvatarEditorCommonToolsDictionary[label]).gameObject);
+            PickTool("Erase");
+            Stroke();
+            var erased = Pixels();
+            Assert.All(Changed(painted, erased), i => Assert.Contains(i, changed));
+            Assert.All(changed, i => Assert.Equal(0, erased[i * 4 + 3]));
+            Undo(edit);
+            RunFramesWhile(() => !Pixels().SequenceEqual(painted));
+
+            // A drag on the model in the 3D view, as the event system hands it to the view's camera controller, paints the layer
+            // under it with the brush. The stand-in's window has no size, so the view is given one; zoomed in and turned to the
+            // model's left with a right-drag, the camera sees the left brow's side (the brows' front ends have no texture area,
+            // and the left brow holds their shared texture). The editor's updates after the model's and the view's wait 0.5 s and
+            // 0.2 s of real time; then its draw target has the view's viewport.
+            PickTool("Brush");
+            var view = screenObject.GetComponentInChildren<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>();
+            ((RectTransform)view.transform).sizeDelta = new Vector2(800, 900);
+            view.OnScroll(new PointerEventData(null) { scrollDelta = Vector2.up * 90 });
+            var pointer = new PointerEventData(null) { button = PointerEventData.InputButton.Right };
+            Input.mousePosition = Vector2.zero;
+            view.OnPointerEnter(pointer);
+            view.OnPointerDown(pointer);
+            Input.mousePosition = new Vector2(-90, 0);
             Engine.RunFrame(0.016f);
-        }
-        var size = context.DrawContext.Target.bitmapSize;
-        var before = Pixels();
-        int[] Changed(byte[] from, byte[] to) => Enumerable.Range(0, from.Length / 4).Where(i => !from.Skip(i * 4).Take(4).SequenceEqual(to.Skip(i * 4).Take(4))).ToArray();
-
-        // The first shipped brush (a stroke's points at most 2 pixels from the centre, each stamp 10 pixels from its point)
-        // changes the pixels under the stroke and none elsewhere.
-        Stroke();
-        var painted = Pixels();
-        var changed = Changed(before, painted);
-        Assert.Contains(size.y / 2 * size.x + size.x / 2, changed);
-        Assert.All(changed, i => Assert.True(Math.Abs(i % size.x - size.x / 2) <= 12 && Math.Abs(i / size.x - size.y / 2) <= 12));
-
-        // The eraser, picked with the view's tool button, clears them; undo gives the stroke back.
-        var eraser = Nodes(view).OfType<MilaBex.UI.Component.ToolButton>().Single(b => Equals(b.Tool, MilaBex.Studio.TextureEditor.Tool.Eraser));
-        eraser.OfType<Mux.Markup.Button>().Single().Body.onClick.Invoke();
-        Stroke();
-        var erased = Pixels();
-        Assert.All(Changed(painted, erased), i => Assert.Contains(i, changed));
-        Assert.All(changed, i => Assert.Equal(0, erased[i * 4 + 3]));
-        edit.Undo();
-        RunFramesWhile(() => !Pixels().SequenceEqual(painted));
+            view.OnPointerUp(pointer);
+            var settled = DateTime.UtcNow.AddSeconds(1);
+            RunFramesWhile(() => DateTime.UtcNow < settled || main.EditModelTransform.IsUpdatingModel
+                || context.DrawContext.Target.Info3dGenerated.ViewportSize.x != editor.ViewportSize.x);
+            // The drag runs up through the centre of the largest textured triangle of the brows that the camera sees, placed on
+            // the view by the projection and viewport that the view gave the editor.
+            var corners = new Vector3[4];
+            ((RectTransform)view.transform).GetWorldCorners(corners);
+            Vector2 OnView(Vector3 p)
+            {
+                var clip = editor.VPMatrix * new Vector4(p.x, p.y, p.z, 1);
+                return (Vector2)corners[0] + new Vector2((clip.x / clip.w + 1) / 2 * editor.ViewportSize.x, (clip.y / clip.w + 1) / 2 * editor.ViewportSize.y);
+            }
+            static float Area(Vector2 a, Vector2 b, Vector2 c) => Mathf.Abs((b.x - a.x) * (c.y - a.y) - (c.x - a.x) * (b.y - a.y)) / 2;
+            var collider = GameObject.Find("UI3DTransform").GetComponentInChildren<MeshCollider>();
+            var (vertices, uv, triangles) = (collider.sharedMesh.vertices, collider.sharedMesh.uv, collider.sharedMesh.triangles);
+            Vector2 Centre(int i) => OnView((vertices[triangles[i]] + vertices[triangles[i + 1]] + vertices[triangles[i + 2]]) / 3);
+            var at = Centre(Enumerable.Range(0, triangles.Length / 3).Select(i => i * 3)
+                .Where(i => Area(uv[triangles[i]], uv[triangles[i + 1]], uv[triangles[i + 2]]) > 0)
+                .Where(i => collider.Raycast(view.ScreenToWorld(Centre(i)).Value, out var hit, 10) && hit.triangleIndex == i / 3)
+                .OrderBy(i => -Area(OnView(vertices[triangles[i]]), OnView(vertices[triangles[i + 1]]), OnView(vertices[triangles[i + 2]]))).First());
+            pointer.button = PointerEventData.InputButton.Left;
+            Input.mousePosition = at - new Vector2(0, 4);
+            view.OnPointerDown(pointer);
+            for (var y = -4; y <= 4; y++)
+            {
+                Input.mousePosition = at + new Vector2(0, y);
+                Engine.RunFrame(0.016f);
+            }
+            view.OnPointerUp(pointer);
+            view.OnPointerExit(pointer);
+            Engine.RunFrame(0.016f);
+            Assert.True(collider.Raycast(view.ScreenToWorld(at).Value, out var under, 10));
+            Assert.Contains((int)(under.textureCoord.y * size.y) * size.x + (int)(under.textureCoord.x * size.x), Changed(painted, Pixels()));
+            screen.Exit();
+        });
     }
-
-    // A markup tree's nodes, children after their parent.
-    private static System.Collections.Generic.IEnumerable<object> Nodes(object node) =>
-        new[] { node }.Concat((node as System.Collections.IEnumerable)?.Cast<object>().SelectMany(Nodes) ?? Enumerable.Empty<object>());
 
     [Fact]
     public void EditScreenViewLoadsWhenANewCharacterReachesTheEditScreen()

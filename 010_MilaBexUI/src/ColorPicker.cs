@@ -5,8 +5,9 @@ using Color = UnityEngine.Color;
 namespace MilaBex.UI
 {
     /// <summary>
-    /// The colour picker the editors' panels place: the unified picker edits Color, and CurrentColor
-    /// carries the same colour as a ScreenColor for the panels that bind one.
+    /// The colour picker the editors' panels place: the unified picker edits Color and shows the
+    /// ColorPalette's wells, and CurrentColor carries the same colour as a ScreenColor for the panels
+    /// that bind one.
     /// </summary>
     public sealed class ColorPicker : Mux.Markup.RectTransform
     {
@@ -37,6 +38,7 @@ namespace MilaBex.UI
         {
             var unifiedPicker = new UnifiedColorPickerTransform();
             unifiedPicker.SetBinding(UnifiedColorPickerTransform.ColorProperty, new Binding(nameof(Color), BindingMode.TwoWay, source: this));
+            unifiedPicker.SetBinding(UnifiedColorPickerTransform.ColorPaletteProperty, new Binding(nameof(ColorPalette), source: this));
             Add(unifiedPicker);
         }
     }

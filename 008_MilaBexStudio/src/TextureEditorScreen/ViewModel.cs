@@ -1,5 +1,5 @@
-using K = UnityEngine.KeyCode;
-using M = MilaBex.UI.Shortcut.ModifierPattern;
+using MilaBex.UI.Shortcut;
+using KeyCode = UnityEngine.KeyCode;
 
 namespace MilaBex.Studio.TextureEditorScreen
 {
@@ -53,39 +53,30 @@ namespace MilaBex.Studio.TextureEditorScreen
                 new MilaBex.Studio.TextureEditor.Model(engine), engine, currentFile.Engine,
                 editMode, bakingCategoryKey, sectionArguments, initialCategorySelector);
 
-            ShortcutHandler = new MilaBex.UI.Shortcut.ShortcutHandler(
-                CreateBaseShortcutHandlerCameraRotate(globalBus.EditAvatarCameraPosition)
-                    .Bind(new[] { Held(K.Semicolon), Held(K.Equals), Held(K.UpArrow), Held(K.KeypadPlus) }, ZoomIn)
-                    .Bind(new[] { Held(K.Minus), Held(K.KeypadMinus) }, ZoomOut))
-                .Bind(Keys((M.NoModifier, K.LeftBracket)), DecreaseBrushSize)
-                .Bind(Keys((M.NoModifier, K.RightBracket)), IncreaseBrushSize)
-                .Bind(Keys((M.ShiftStrict, K.LeftBracket)), DecreaseBrushOpacity)
-                .Bind(Keys((M.ShiftStrict, K.RightBracket)), IncreaseBrushOpacity)
-                .Bind(Keys((M.NoModifier, K.B)), SelectBrushTool)
-                .Bind(Keys((M.NoModifier, K.E)), SelectEraserTool)
-                .Bind(Keys((M.NoModifier, K.Delete)), DeleteSelectedLayer)
-                .Bind(Keys((M.CtrlStrict, K.J)), DuplicateSelectedLayer)
-                .Bind(Keys((M.CtrlStrict, K.H)), ToggleSelectedLayerVisibility)
-                .Bind(Keys((M.NoModifier, K.F2)), RenameSelectedLayer)
-                .Bind(Keys((M.CtrlStrict, K.L)), ToggleSelectedLayerAlphaLock)
-                .Bind(Keys((M.CtrlStrict, K.I)), ImportSelectedLayer)
-                .Bind(Keys((M.CtrlStrict, K.E)), ExportSelectedLayer)
-                .Bind(Keys((M.CtrlStrict, K.UpArrow)), MoveUpSelectedLayer)
-                .Bind(Keys((M.CtrlStrict, K.DownArrow)), MoveDownSelectedLayer)
-                .Bind(Keys((M.NoModifier, K.F5)), ShowBrush)
-                .Bind(Keys((M.NoModifier, K.F6)), ShowOption)
-                .BindState(new MilaBex.UI.Shortcut.HotKey(M.AltLoose, K.LeftAlt), SetColorPickerOnByKeyboard);
-        }
-
-        private static MilaBex.UI.Shortcut.IShortcutTrigger Held(K key)
-        {
-            return new MilaBex.UI.Shortcut.HotKey(M.CtrlLoose, key);
-        }
-
-        private static MilaBex.UI.Shortcut.IShortcutTrigger[] Keys(params (M, K)[] keys)
-        {
-            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(keys,
-                key => (MilaBex.UI.Shortcut.IShortcutTrigger)new MilaBex.UI.Shortcut.HotKeyDown(key.Item1, key.Item2)));
+            // The zoom keys of the edit screens zoom the canvas while the pointer is over it (ZoomIn and ZoomOut fall back
+            // to the camera zoom); the selected layer takes the keys that the edit screen gives the selected accessory
+            // (lock, hide, duplicate, remove), and either Alt held picks a colour, as in the photo booth.
+            ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
+                .Bind(new IShortcutTrigger[] {
+                    new HotKey(ModifierPattern.CtrlLoose, KeyCode.Semicolon),
+                    new HotKey(ModifierPattern.CtrlLoose, KeyCode.Equals),
+                    new HotKey(ModifierPattern.CtrlLoose, KeyCode.UpArrow),
+                    new HotKey(ModifierPattern.CtrlLoose, KeyCode.KeypadPlus),
+                }, ZoomIn)
+                .Bind(new IShortcutTrigger[] {
+                    new HotKey(ModifierPattern.CtrlLoose, KeyCode.Minus),
+                    new HotKey(ModifierPattern.CtrlLoose, KeyCode.KeypadMinus),
+                }, ZoomOut)
+                .Bind(new HotKeyDown(ModifierPattern.CtrlStrict, KeyCode.L), ToggleSelectedLayerAlphaLock)
+                .Bind(new HotKeyDown(ModifierPattern.CtrlStrict, KeyCode.H), ToggleSelectedLayerVisibility)
+                .Bind(new HotKeyDown(ModifierPattern.CtrlStrict, KeyCode.D), DuplicateSelectedLayer)
+                .Bind(new HotKeyDown(ModifierPattern.NoModifier, KeyCode.Delete), DeleteSelectedLayer)
+                .BindState(new[]
+                    {
+                        new HotKey(ModifierPattern.AltStrict, KeyCode.LeftAlt),
+                        new HotKey(ModifierPattern.AltStrict, KeyCode.RightAlt),
+                    },
+                    SetColorPickerOnByKeyboard);
         }
 
         public string Title
