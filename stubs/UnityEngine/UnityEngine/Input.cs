@@ -7,9 +7,9 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0, Delete = 127, Escape = 27, Space = 32, Minus = 45, Semicolon = 59, Equals = 61,
-        LeftBracket = 91, RightBracket = 93, B = 98, C = 99, D = 100, E = 101, H = 104, I = 105, J = 106, L = 108, R = 114, S = 115, T = 116, W = 119,
+        B = 98, C = 99, D = 100, E = 101, H = 104, L = 108, R = 114, S = 115, T = 116, W = 119,
         Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264, Keypad9 = 265,
-        KeypadMinus = 269, KeypadPlus = 270, UpArrow = 273, DownArrow = 274, F2 = 283, F5 = 286, F6 = 287,
+        KeypadMinus = 269, KeypadPlus = 270, UpArrow = 273, DownArrow = 274,
         RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
         RightCommand = 309, LeftCommand = 310, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325,
     }
