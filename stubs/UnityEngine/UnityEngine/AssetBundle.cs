@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's AssetBundle: the stand-in's bundle file is a zip archive whose entries are the asset paths, or a folder whose files are raw entries (file X is TextAsset X.bytes); entries load as TextAsset, .png/.jpg ones as Texture2D.
+// Stand-in for the Unity engine's AssetBundle: the stand-in's bundle file is a zip archive whose entries are the asset paths, or a folder whose files are raw entries (file X is TextAsset X.bytes, and an image file X also Texture2D X); entries load as TextAsset, .png/.jpg ones as Texture2D.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,7 +25,13 @@ namespace UnityEngine
                 var bundle = new AssetBundle { name = Path.GetFileName(path) };
                 if (Directory.Exists(path))
                 {
-                    foreach (var file in Directory.GetFiles(path)) bundle.entries[Path.GetFileName(file) + ".bytes"] = File.ReadAllBytes(file);
+                    foreach (var file in Directory.GetFiles(path))
+                    {
+                        var name = Path.GetFileName(file);
+                        bundle.entries[name + ".bytes"] = File.ReadAllBytes(file);
+                        // An image file is also the texture of its own name, as a built bundle holds the imported image.
+                        if (Path.GetExtension(name).ToLowerInvariant() is ".png" or ".jpg" or ".jpeg") bundle.entries[name] = bundle.entries[name + ".bytes"];
+                    }
                     return bundle;
                 }
                 using (var zip = ZipFile.OpenRead(path))
