@@ -1,5 +1,6 @@
 // Writes the placeholder base model N00 (blank art), its default groups, a hair item without hair groups, one more hair preset, one
-// accessory item and one clothing item into an asset storage folder, once, through the data generator's own writers.
+// more face skin preset, one accessory item and one clothing item, with a thumbnail each, into an asset storage folder, once, through
+// the data generator's own writers.
 // Usage: BaseModelData <storage folder>
 using System;
 using System.Collections.Generic;
@@ -344,7 +345,9 @@ static class Program
             // The default base hair and one more hair preset, a dark one.
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))), ("Dark", new SingleTextureInputData(Png(new Color32(60, 40, 30, 255), 8))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
                 new HairInputDataConvertArgs(Generators.baseTransferableGroupDef.TransferableGroupType, Generators.baseHairDefinition)),
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinFaceTransferableGroupDef, "Skin/Face/N00",
+            // The default face skin and one more face skin preset, a tanned one.
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))), ("Tan", new TextureWithNormalMapInputData(Png(new Color32(200, 150, 110, 255)), Png(normal))) },
+                Generators.skinFaceTransferableGroupDef, "Skin/Face/N00",
                 new SkinInputDataConvertArgs(Generators.skinFaceTransferableGroupDef.TransferableGroupType, Generators.skinFaceDefinition)),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))) }, Generators.skinBodyTransferableGroupDef, "Skin/Body/N00",
                 new SkinInputDataConvertArgs(Generators.skinBodyTransferableGroupDef.TransferableGroupType, Generators.skinBodyDefinition)),
@@ -354,14 +357,22 @@ static class Program
             // One accessory item: cat ears on the animal-ear preset.
             LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, Generators.catEarTransferableGroupDef, "Accessory/N00/AnimalEar",
                 new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
-            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file).
-            LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255), 8))) },
+            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file), of the
+            // texture editor's tile size at least, as the editor's layers take it.
+            LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255)))) },
                 Generators.socksTransferableGroupDef, "Clothing/Socks/N00", new LayeredClothingInputDataConvertArgs("@@@PLACEHOLDER_SOCKS@@@", Generators.socksTransferableGroupDef)),
         };
         foreach (var action in actions) action.Iterate(context, batch);
         // A literal action reports a failed item only to its report receiver, so the result is checked here.
         if (storage.AssetCatalog.TransferableGroupEntries.Count() != actions.Sum(action => action.TransferableGroupDefs.Length * action.inputDataPairs.Length))
             throw new Exception("a default group failed to generate");
+        // Each group's preview, which the editors' preset lists show: a blank image in a thumbnail bundle of its own.
+        foreach (var entry in storage.AssetCatalog.TransferableGroupEntries.ToArray())
+        {
+            var thumbnails = storage.CreateDataWriter("vroid-thumbnails-" + Path.GetFileNameWithoutExtension(entry.id), false);
+            thumbnails.AddThumbnail(entry.id, Png(new Color32(255, 255, 255, 255)));
+            thumbnails.Commit();
+        }
     }
 
     // The host's ShaderLibrary entries (JsonUtility form; each entry's shader is found by name).
