@@ -64,12 +64,28 @@ public class StudioJobTests
         Assert.Equal(before, read());
     }
 
-    // A slider of a preset selector's first parametric category (the first, or the one named), as the slider panel moves it: it moves the model's bones.
-    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string name = "")
+    // Clicks the edit window's navigation tab of an editor (the tabs stand in EditMode's order).
+    private static void OpenEditor(MilaBex.Studio.EditRootScreen.ViewModel edit, MilaBex.Studio.EditRootScreen.EditMode mode)
     {
-        var category = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First();
-        presets.SelectedCategory = category;
-        var slider = category.ParameterCategoryViewModel.Parameters.OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(name));
+        Click(GameObject.Find("EditorWindow").GetComponentsInChildren<UnityEngine.UI.Toggle>().Where(tab => tab.name.StartsWith("NavigationTab")).ElementAt((int)mode).gameObject);
+        Assert.Equal(mode, edit.EditMode);
+    }
+
+    // Clicks the icon of a category in an editor's tool panel (the panel's first toggles, in the categories' order).
+    private static void ClickCategory(string toolPanel, BasePresetsSelectorViewModel presets, CategoryViewModel category)
+    {
+        Click(GameObject.Find(toolPanel).GetComponentsInChildren<UnityEngine.UI.Toggle>()[presets.Categories.Children.IndexOf(category)].gameObject);
+        Assert.Same(category, presets.SelectedCategory);
+    }
+
+    // On an editor's tab ("Face", "Body"), a click on a category and on the slider of a row that the property panel places
+    // for it, moved as a drag does: it moves the model's bones.
+    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name)
+    {
+        OpenEditor(edit, Enum.Parse<MilaBex.Studio.EditRootScreen.EditMode>(editor + "Editor"));
+        ClickCategory(editor + "EditorToolPanel", presets, presets.Categories.Children.First(c => c.Name.EndsWith(categoryName)));
+        var slider = GameObject.Find(editor + "PropertyPanel").GetComponentsInChildren<RectTransform>().First(row => row.name == "SingleParameterTransform" && row.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(name))
+            .GetComponentInChildren<UnityEngine.UI.Slider>();
         var engine = edit.CurrentFile.Engine;
         static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
         string Read()
@@ -77,7 +93,7 @@ public class StudioJobTests
             RunFramesWhile(() => engine.EditModelTransform.IsUpdatingModel || engine.Context.NeedsUpdate);
             return Pose(engine.GetAnimatedSkeleton().RootBone);
         }
-        EntersHistoryAndUndoes(edit, Read, () => slider.Value = 0.75f);
+        EntersHistoryAndUndoes(edit, Read, () => slider.value = 0.75f);
     }
 
     [Fact]
@@ -93,21 +109,26 @@ public class StudioJobTests
     [Fact]
     public void FaceEditorSliderEntersHistoryAndUndoes()
     {
-        var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.FaceEditor;
-        Assert.True(edit.IsFaceEditorActive);
-        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".NoseCurve");
-        // A slider of the eye groups, which the base looks wear too.
-        MoveSlider(edit, edit.FaceEditor.PresetsSelector, ".EyeInsideSuppressCurve");
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        BindingLogStaysEmpty(() =>
+        {
+            MoveSlider(edit, "Face", edit.FaceEditor.PresetsSelector, ".Nose", ".NoseCurve");
+            ChoosePreset(edit, "FaceEditorToolPanel", edit.FaceEditor.PresetsSelector, "TransferableGroupType.N00.Level1.FaceSkin");
+            // The property panel's edit-texture button opens the texture editor on the face skin, once its dialog starts the
+            // editing; its Back leaves it.
+            Click(GameObject.Find("FacePropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            ClickDialogButton("ApplyColorDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.ApplyColorDialog.StartTextureEdit);
+            var screen = OpenedTextureEditor(main);
+            Assert.Equal("TransferableGroupType.N00.Level1.FaceSkin", screen.TextureEditor.CurrentTransferableGroupType);
+        });
     }
 
     [Fact]
     public void BodyEditorSliderEntersHistoryAndUndoes()
     {
         var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;
-        Assert.True(edit.IsBodyEditorActive);
-        MoveSlider(edit, edit.BodyEditor.PresetsSelector);
+        BindingLogStaysEmpty(() => MoveSlider(edit, "Body", edit.BodyEditor.PresetsSelector, ".WholeBody", ".BustThickness"));
     }
 
     [Fact]
@@ -301,24 +322,54 @@ public class StudioJobTests
         Assert.Equal(path, main.CurrentFile.model.path);
     }
 
-    // Choosing a preset of a preset selector's category that holds the other one (the shipped data's second item of that type).
-    private static void ChoosePreset(MilaBex.Studio.EditRootScreen.ViewModel edit, BasePresetsSelectorViewModel presets, string type)
+    // In an editor's tool panel, a click on the category of a type and then on the item of the preset that the model does
+    // not wear (the shipped data's other one of that type).
+    private static void ChoosePreset(MilaBex.Studio.EditRootScreen.ViewModel edit, string toolPanel, BasePresetsSelectorViewModel presets, string type)
     {
-        var category = presets.Categories.Children.OfType<PresetCategoryViewModel>().First(c => c.TransferableGroupType == type);
-        presets.SelectedCategory = category;
+        ClickCategory(toolPanel, presets, presets.Categories.Children.First(c => c.TransferableGroupType == type));
         RunFramesWhile(() => presets.IsLoading);
         var context = edit.CurrentFile.Engine.Context;
-        var preset = category.PresetOptions.OfType<PresetOptionViewModel>().First(option => option.TransferableGroupId != context.GetTransferableGroupIdOfType(type));
         string Worn() { RunFramesWhile(() => presets.IsLoading); return context.GetTransferableGroupIdOfType(type); }
-        EntersHistoryAndUndoes(edit, Worn, () => preset.IsSelected = true);
+        EntersHistoryAndUndoes(edit, Worn, () => Click(UnwornPresetItem(toolPanel)));
+    }
+
+    // The item of a preset that the model does not wear, once the tool panel shows one so.
+    private static GameObject UnwornPresetItem(string toolPanel)
+    {
+        UnityEngine.UI.Toggle Unworn() => GameObject.Find(toolPanel).GetComponentsInChildren<UnityEngine.UI.Toggle>().FirstOrDefault(item => item.name == "PresetItemTransform" && !item.isOn);
+        RunFramesWhile(() => Unworn() == null);
+        return Unworn().gameObject;
+    }
+
+    // The texture editor that a click opened, once the main window shows it; its Back (quitting without saving the item)
+    // leaves it, so that its pending delayed updates are no-ops.
+    private static MilaBex.Studio.TextureEditorScreen.ViewModel OpenedTextureEditor(MainViewModel main)
+    {
+        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
+        Engine.RunFrame(0.016f);
+        var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        Click(GameObject.Find("TextureEditorScreenTransform").GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
+        ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
+        RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen == screen);
+        return screen;
+    }
+
+    // Clicks the button of a dialog that the main window shows, by its text.
+    private static void ClickDialogButton(string dialog, string text)
+    {
+        RunFramesWhile(() => GameObject.Find(dialog) == null);
+        Click(GameObject.Find(dialog).GetComponentsInChildren<UnityEngine.UI.Button>().First(button => button.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject);
     }
 
     [Fact]
     public void HairEditorPresetEntersHistoryAndUndoes()
     {
         var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
-        ChoosePreset(edit, edit.HairEditor.PresetsSelector, "TransferableGroupType.N00.Level1.BaseHair");
+        BindingLogStaysEmpty(() =>
+        {
+            OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
+            ChoosePreset(edit, "HairPresetEditorToolPanel", edit.HairEditor.PresetsSelector, "TransferableGroupType.N00.Level1.BaseHair");
+        });
     }
 
     [Fact]
@@ -566,8 +617,18 @@ public class StudioJobTests
     [Fact]
     public void ClothingEditorPresetEntersHistoryAndUndoes()
     {
-        var edit = NewCharacter(StartStudio());
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor;
-        ChoosePreset(edit, edit.ClothingEditor.PresetsSelector, "TransferableGroupType.N00.Level1.Socks");
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        BindingLogStaysEmpty(() =>
+        {
+            OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor);
+            ChoosePreset(edit, "ClothingEditorToolPanel", edit.ClothingEditor.PresetsSelector, "TransferableGroupType.N00.Level1.Socks");
+            // Worn again (once the model shows them), the tights show the property panel, whose edit-texture button opens the
+            // texture editor; its Back leaves it.
+            Click(UnwornPresetItem("ClothingEditorToolPanel"));
+            RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+            Click(GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            OpenedTextureEditor(main);
+        });
     }
 }
