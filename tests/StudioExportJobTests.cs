@@ -18,21 +18,22 @@ using static StudioJobTests;
 [Collection("ModelGraph")]
 public class StudioExportJobTests
 {
-    // A new character whose whole-body scale the body editor's slider raised, once the model shows it; gives the hips' height before.
+    // A new character whose whole-body scale the body editor's number field raised, once the model shows it; gives the hips' height before.
     private static MilaBex.Studio.EditRootScreen.ViewModel NewCharacterWithMovedSlider(MainViewModel main, out float hipsHeight)
     {
         var edit = NewCharacter(main);
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.BodyEditor;
-        var category = edit.BodyEditor.PresetsSelector.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First();
-        edit.BodyEditor.PresetsSelector.SelectedCategory = category;
+        OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.BodyEditor);
+        var presets = edit.BodyEditor.PresetsSelector;
+        ClickCategory("BodyEditorToolPanel", presets, presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First());
         float Hips()
         {
             RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
             return CyveZo.Common.Unity.TransformUtil.FindRecursive(main.GlobalBus.ModelOrigin, "J_Bip_C_Hips").position.y;
         }
         hipsHeight = Hips();
-        category.ParameterCategoryViewModel.Parameters.OfType<MilaBex.Studio.ModelConfiguration.CombinedBoneTransformParameterViewModel>()
-            .First(slider => slider.Label.EndsWith(".WholeBodyScale")).CombinedValue = 0.75f;
+        Type(GameObject.Find("BodyPropertyPanel").GetComponentsInChildren<RectTransform>()
+            .First(row => row.name == "CombinedParameterTransform" && row.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(".WholeBodyScale"))
+            .GetComponentInChildren<UnityEngine.UI.InputField>(), "0.75");
         RunFramesWhile(() => !edit.GetCanUndo());
         Assert.True(Hips() > hipsHeight);
         return edit;

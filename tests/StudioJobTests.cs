@@ -86,20 +86,26 @@ public class StudioJobTests
     }
 
     // Clicks the icon of a category in an editor's tool panel (the panel's first toggles, in the categories' order).
-    private static void ClickCategory(string toolPanel, BasePresetsSelectorViewModel presets, CategoryViewModel category)
+    internal static void ClickCategory(string toolPanel, BasePresetsSelectorViewModel presets, CategoryViewModel category)
     {
         Click(GameObject.Find(toolPanel).GetComponentsInChildren<UnityEngine.UI.Toggle>()[presets.Categories.Children.IndexOf(category)].gameObject);
         Assert.Same(category, presets.SelectedCategory);
     }
 
-    // On an editor's tab ("Face", "Body"), a click on a category and on the slider of a row that the property panel places
-    // for it, moved as a drag does: it moves the model's bones. The ☰ menu's Redo (if asked) moves them again.
-    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name, bool redo = false)
+    // On an editor's tab ("Face", "Body"), a click on a category: the slider of the row that the property panel places for the
+    // named parameter.
+    private static UnityEngine.UI.Slider PlacedSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name)
     {
         OpenEditor(edit, Enum.Parse<MilaBex.Studio.EditRootScreen.EditMode>(editor + "Editor"));
         ClickCategory(editor + "EditorToolPanel", presets, presets.Categories.Children.First(c => c.Name.EndsWith(categoryName)));
-        var slider = GameObject.Find(editor + "PropertyPanel").GetComponentsInChildren<RectTransform>().First(row => row.name == "SingleParameterTransform" && row.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(name))
+        return GameObject.Find(editor + "PropertyPanel").GetComponentsInChildren<RectTransform>().First(row => row.name == "SingleParameterTransform" && row.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(name))
             .GetComponentInChildren<UnityEngine.UI.Slider>();
+    }
+
+    // A placed slider moved as a drag does: it moves the model's bones. The ☰ menu's Redo (if asked) moves them again.
+    private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name, bool redo = false)
+    {
+        var slider = PlacedSlider(edit, editor, presets, categoryName, name);
         var engine = edit.CurrentFile.Engine;
         static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
         string Read()
@@ -136,10 +142,9 @@ public class StudioJobTests
             ChoosePreset(edit, "FaceEditorToolPanel", edit.FaceEditor.PresetsSelector, "TransferableGroupType.N00.Level1.FaceSkin");
             // The property panel's edit-texture button opens the texture editor on the face skin, once its dialog starts the
             // editing; its Back leaves it.
-            Click(GameObject.Find("FacePropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
-            ClickDialogButton("ApplyColorDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.ApplyColorDialog.StartTextureEdit);
-            var screen = OpenedTextureEditor(main);
+            var (screen, _) = OpenTextureEditor(main, edit, FaceTextureButton(), true);
             Assert.Equal("TransferableGroupType.N00.Level1.FaceSkin", screen.TextureEditor.CurrentTransferableGroupType);
+            LeaveTextureEditor(main, screen);
         });
     }
 
@@ -179,10 +184,6 @@ public class StudioJobTests
         });
     }
 
-    // The placed button under the given object whose text (its own or a child's) is the given one.
-    private static GameObject Labelled(GameObject root, string text) =>
-        root.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
-
     [Fact]
     public void HairDesignAndBoneEditorActionsEnterHistoryAndUndo()
     {
@@ -204,14 +205,13 @@ public class StudioJobTests
             var add = MilaBex.UI.Messages.Messages.Current.V1.Studio.HairDesignEditorScreen.ViewModel;
             // The tool panel's add button adds a brush hair group to the new character's hair item (once the model shows); undo takes it back.
             RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-            EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, () => Click(Labelled(screen, add.AddBrushGuide)));
+            EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, () => Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBrushGuide)));
             // A procedural hair group, whose strands the bone editor groups below.
-            Click(Labelled(screen, add.AddBangsHair));
+            Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBangsHair));
             RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
             // The screen's back button asks whether to keep the hair as a custom item: quit without saving.
             Click(screen.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.transform.parent == screen.transform).gameObject);
-            RunFramesWhile(() => main.DialogProviderViewModel.Dialog == null);
-            Click(Labelled(GameObject.Find("SaveAsCustomItemDialogTransform"), MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving));
+            ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
             RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
             var bones = OpenScreen<MilaBex.Studio.HairBoneEditorScreen.ViewModel>(main, HairPanelButton(1)).BoneEditor;
             // A strand picked in the tool panel's list (the hair group's row, then its strands' rows) makes a bone group with the panel's
@@ -233,10 +233,7 @@ public class StudioJobTests
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        var presets = edit.FaceEditor.PresetsSelector;
-        var slider = presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
-            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
-        slider.Value = 0.75f;
+        PlacedSlider(edit, "Face", edit.FaceEditor.PresetsSelector, ".Nose", ".NoseCurve").value = 0.75f;
         RunFramesWhile(() => !edit.GetCanUndo());
 
         // A new character's first save (the ☰ menu's Save) asks for a path in the system's save dialog: the picked path becomes the file's path.
@@ -258,21 +255,19 @@ public class StudioJobTests
         var item = list.GetComponentsInChildren<Transform>().Single(t => t.name == "ModelSelectItemTransform");
         Click(item.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
         var duplicate = list.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith("Duplicate"));
-        UnityEngine.EventSystems.ExecuteEvents.Execute(duplicate.gameObject, new UnityEngine.EventSystems.PointerEventData(null), UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+        Click(duplicate.gameObject);
         Assert.Equal(2, Directory.GetFiles(Path.GetDirectoryName(path)).Length);
         Assert.Equal(2, list.GetComponentsInChildren<Transform>().Count(t => t.name == "ModelSelectItemTransform"));
         Click(item.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
         var opened = (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
         Assert.Equal(path, main.CurrentFile.model.path);
-        var reopenedSlider = opened.FaceEditor.PresetsSelector.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First().ParameterCategoryViewModel.Parameters
-            .OfType<MilaBex.Studio.ModelConfiguration.BoneTransformParameterViewModel>().First(s => s.Label.EndsWith(".NoseCurve"));
-        reopenedSlider.UpdateValue();
-        Assert.Equal(0.75f, reopenedSlider.Value, 3);
+        var reopenedSlider = PlacedSlider(opened, "Face", opened.FaceEditor.PresetsSelector, ".Nose", ".NoseCurve");
+        Assert.Equal(0.75f, reopenedSlider.value, 3);
 
         // Saving the opened file writes over it at its path, without asking for one.
         var written = File.ReadAllBytes(path);
-        reopenedSlider.Value = 0.25f;
+        reopenedSlider.value = 0.25f;
         RunFramesWhile(() => !main.ActionHandler.IsUnSaved);
         ClickMenuItem(Hamburger, MenuTexts.Save);
         RunFramesWhile(() => main.ActionHandler.IsUnSaved);
@@ -404,24 +399,35 @@ public class StudioJobTests
         return Unworn().gameObject;
     }
 
-    // The texture editor that a click opened, once the main window shows it; its Back (quitting without saving the item)
-    // leaves it, so that its pending delayed updates are no-ops.
-    private static MilaBex.Studio.TextureEditorScreen.ViewModel OpenedTextureEditor(MainViewModel main)
+    // The texture editor opened by a click on an editor's edit-texture button (and on its dialog's start, where the editor
+    // asks first whether to apply the colours), once the main window shows the screen's view.
+    private static (MilaBex.Studio.TextureEditorScreen.ViewModel, GameObject) OpenTextureEditor(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit, GameObject button, bool asks)
     {
-        RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.TextureEditorScreen.ViewModel));
+        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        Click(button);
+        if (asks) ClickDialogButton("ApplyColorDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.ApplyColorDialog.StartTextureEdit);
+        RunFramesWhile(() => GameObject.Find("TextureEditorScreenTransform") == null);
         Engine.RunFrame(0.016f);
-        var screen = (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
+        return ((MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen, GameObject.Find("TextureEditorScreenTransform"));
+    }
+
+    // The texture editor's Back, quitting without saving the item: its pending delayed updates become no-ops (else they run in
+    // a later test's frames).
+    private static void LeaveTextureEditor(MainViewModel main, MilaBex.Studio.TextureEditorScreen.ViewModel screen)
+    {
         Click(GameObject.Find("TextureEditorScreenTransform").GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
         ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
         RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen == screen);
-        return screen;
     }
+
+    // The face property panel's edit-texture button.
+    private static GameObject FaceTextureButton() => GameObject.Find("FacePropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject;
 
     // Clicks the button of a dialog that the main window shows, by its text.
     private static void ClickDialogButton(string dialog, string text)
     {
         RunFramesWhile(() => GameObject.Find(dialog) == null);
-        Click(GameObject.Find(dialog).GetComponentsInChildren<UnityEngine.UI.Button>().First(button => button.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject);
+        Click(Labelled<UnityEngine.UI.Button>(GameObject.Find(dialog), text));
     }
 
     [Fact]
@@ -473,9 +479,9 @@ public class StudioJobTests
         Click(tools.GetComponentsInChildren<Transform>().Where(t => t.name.StartsWith("ListBoxItemTransform")).ElementAt(1).gameObject);
     }
 
-    // The placed component (a button, a toggle) whose object shows the text given.
+    // The placed component (a button, a toggle) under the given object whose text (its own or a child's) is the given one.
     private static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
-        view.GetComponentsInChildren<T>().Single(component => component.GetComponent<UnityEngine.UI.Text>()?.text == text).gameObject;
+        view.GetComponentsInChildren<T>().Single(component => component.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
 
     // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
     private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
@@ -503,7 +509,6 @@ public class StudioJobTests
         Engine.RunFrame(0.016f);
     }
 
-    // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
     // Runs a job and asserts that nothing in it threw (an exception logged with the trace of where it was thrown).
     internal static void NothingThrown(Action job)
     {
@@ -515,6 +520,7 @@ public class StudioJobTests
         Assert.True(thrown.Count == 0, string.Join("\n", thrown));
     }
 
+    // Runs a job and asserts that the Xamarin.Forms binding log reported nothing (such as a binding to a missing property) meanwhile.
     internal static void BindingLogStaysEmpty(Action job)
     {
         var log = new System.Collections.Generic.List<string>();
@@ -594,23 +600,14 @@ public class StudioJobTests
         });
     }
 
-    // The texture editor opened from the face editor, where a new character starts, and its view that the main window places.
-    private static (MilaBex.Studio.EditRootScreen.ViewModel, MilaBex.Studio.TextureEditorScreen.ViewModel, GameObject) OpenTextureEditor(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
-    {
-        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-        edit.MoveToTextureEditorScreen(false);
-        RunFramesWhile(() => GameObject.Find("TextureEditorScreenTransform") == null);
-        Engine.RunFrame(0.016f);
-        return (edit, (MilaBex.Studio.TextureEditorScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen, GameObject.Find("TextureEditorScreenTransform"));
-    }
-
     [Fact]
     public void TextureEditorOpensAndAddingALayerEntersHistoryAndUndoes()
     {
-        MainViewModel main = null;
-        (MilaBex.Studio.EditRootScreen.ViewModel edit, MilaBex.Studio.TextureEditorScreen.ViewModel screen, GameObject screenObject) opened = default;
-        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main = StartStudio(), NewCharacter(main)));
-        var (edit, screen, screenObject) = opened;
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        (MilaBex.Studio.TextureEditorScreen.ViewModel screen, GameObject screenObject) opened = default;
+        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main, edit, FaceTextureButton(), false));
+        var (screen, screenObject) = opened;
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
         // A layer's menu (its right-click) exports the texture's UV guide: a PNG of the size of the layer's own export.
@@ -630,20 +627,28 @@ public class StudioJobTests
         }
         Assert.Equal(Export("ExportLayer"), Export("ExportGuide"));
 
-        // Adding an empty layer to the first texture of the active sub-category is undone by the edit screen's undo.
-        static System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> All(System.Collections.Generic.IEnumerable<MilaBex.Studio.TextureEditor.Section.ViewModel.SectionViewModelBase> sections) =>
-            sections.SelectMany(section => new[] { section }.Concat(All(section.ChildSections)));
-        var texture = All(screen.TextureEditor.ActiveSubCategory.Sections).OfType<MilaBex.Studio.TextureEditor.Texture.ViewModel.TextureViewModel>().First();
-        EntersHistoryAndUndoes(edit, () => texture.Layers.Count, texture.AddNewEmptyLayer);
-        // Leaving the screen makes the editor's pending delayed updates no-ops; else they run in a later test's frames.
-        screen.Exit();
+        // The first texture's add-layer button adds an empty layer to its list, which the edit screen's undo takes back (the list
+        // shows it once the editor's update after a change, 0.5 s of real time later, has run).
+        var texture = screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "TextureEditorTexturePanel");
+        int Layers()
+        {
+            var settled = DateTime.UtcNow.AddSeconds(1);
+            RunFramesWhile(() => DateTime.UtcNow < settled);
+            return texture.GetComponentsInChildren<Transform>().Count(t => t.name == "TextureEditorTextureLayer");
+        }
+        EntersHistoryAndUndoes(edit, Layers,
+            () => Click(texture.GetComponentInChildren<UnityEngine.UI.Button>().gameObject));
+        LeaveTextureEditor(main, screen);
 
-        // From the hair editor, its category list holds the hair's materials (shown by their colour) beside the base hair.
-        RunFramesWhile(() => GameObject.Find("TextureEditorScreenTransform") != null);
-        edit.EditMode = MilaBex.Studio.EditRootScreen.EditMode.HairEditor;
-        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main, edit));
+        // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside the base hair.
+        BindingLogStaysEmpty(() =>
+        {
+            OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
+            var hair = GameObject.Find("HairEditorPanel").transform;
+            opened = OpenTextureEditor(main, edit, hair.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == hair).ElementAt(2).gameObject, false);
+        });
         Assert.Contains(opened.screen.TextureEditor.Categories, category => category is MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel);
-        opened.screen.Exit();
+        LeaveTextureEditor(main, opened.screen);
     }
 
     [Fact]
@@ -652,7 +657,8 @@ public class StudioJobTests
         BindingLogStaysEmpty(() =>
         {
             var main = StartStudio();
-            var (edit, screen, screenObject) = OpenTextureEditor(main, NewCharacter(main));
+            var edit = NewCharacter(main);
+            var (screen, screenObject) = OpenTextureEditor(main, edit, FaceTextureButton(), false);
             var editor = screen.TextureEditor;
             var context = edit.CurrentFile.Engine.Context;
             byte[] Pixels() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetRasterLayerContentQuery(editor.SelectedLayer.Path)).rgbaBytes;
@@ -767,7 +773,7 @@ public class StudioJobTests
             Engine.RunFrame(0.016f);
             Assert.True(collider.Raycast(view.ScreenToWorld(at).Value, out var under, 10));
             Assert.Contains((int)(under.textureCoord.y * size.y) * size.x + (int)(under.textureCoord.x * size.x), Changed(painted, Pixels()));
-            screen.Exit();
+            LeaveTextureEditor(main, screen);
         });
     }
 
@@ -852,8 +858,7 @@ public class StudioJobTests
             // texture editor; its Back leaves it.
             Click(UnwornPresetItem("ClothingEditorToolPanel"));
             RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-            Click(GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
-            OpenedTextureEditor(main);
+            LeaveTextureEditor(main, OpenTextureEditor(main, edit, GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject, false).Item1);
         });
     }
 }
