@@ -140,6 +140,24 @@ public class StudioJobTests
             ClickDialogButton("ApplyColorDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.ApplyColorDialog.StartTextureEdit);
             var screen = OpenedTextureEditor(main);
             Assert.Equal("TransferableGroupType.N00.Level1.FaceSkin", screen.TextureEditor.CurrentTransferableGroupType);
+            // The expression category's icon enters expression mode, where a click on an expression's name shows it on the face
+            // and a slider of its parts reshapes its blend shape on the face mesh (the shipped mesh holds the fang shape).
+            var presets = edit.FaceEditor.PresetsSelector;
+            ClickCategory("FaceEditorToolPanel", presets, presets.Categories.Children.OfType<ExpressionCategoryViewModel>().Single());
+            var joy = edit.FaceEditor.ExpressionParameterCategories.Single(category => category.SynthesizedCompatKey.EndsWith(".All.Joy"));
+            Click(GameObject.Find("FaceEditorToolPanel").GetComponentsInChildren<UnityEngine.UI.Toggle>().Single(toggle => toggle.GetComponent<UnityEngine.UI.Text>()?.text == joy.TranslatedDisplayName).gameObject);
+            Assert.Same(joy, edit.FaceEditor.SelectedExpressionParameterCategory);
+            var fang = GameObject.Find("FacePropertyPanel").GetComponentsInChildren<UnityEngine.UI.Slider>().First(slider => slider.GetComponent<UnityEngine.UI.Text>().text.EndsWith(".Mouth.SkinFung"));
+            Vector3[] Joy()
+            {
+                RunFramesWhile(() => edit.CurrentFile.Engine.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+                var face = GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>();
+                var deltas = new Vector3[face.sharedMesh.vertexCount];
+                face.sharedMesh.GetBlendShapeFrameVertices(face.sharedMesh.GetBlendShapeIndex("Fcl_ALL_Joy"), 0, deltas, null, null);
+                Assert.Equal(100, face.GetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex("Fcl_ALL_Joy")));
+                return deltas;
+            }
+            EntersHistoryAndUndoes(edit, Joy, () => fang.value = 50);
         });
     }
 
