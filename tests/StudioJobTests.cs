@@ -321,26 +321,45 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void CustomItemSavedThroughItsSerializationUtilIsReadBack()
+    public void TextureEditsSavedAsACustomItemShowInThePresetListWhoseItemWearsThem()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        var context = main.CurrentFile.Engine.Context;
-        const string type = "TransferableGroupType.N00.Level1.Nose";
-        var groupId = context.GetTransferableGroupIdOfType(type);
-        var mainRegistry = (CustomItemRegistry)typeof(MainModel).GetField("customItemRegistry", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .GetValue(typeof(MainViewModel).GetField("_mainModel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(main));
-        CustomItemSaveUtil.SaveCustomItem(mainRegistry, context,
-            MilaBex.Studio.Saving.VRoidCustomItemFileMetaData.CreateWithVRoidFileMetaData(main.CurrentFile.model.engine.VRoidFileMetaData),
-            groupId, false, main.GlobalBus.CreateThumbnailProvider(), new Texture2D(8, 8));
-        RunFramesWhile(() => mainRegistry.GetFileCustomItemModelsOfType(type).Count == 0);
-        var file = mainRegistry.GetFileCustomItemModelsOfType(type).Last();
-        var load = mainRegistry.LoadCustomItemContentFromPath(file.FilePath);
-        RunFramesWhile(() => !load.IsCompleted);
-        var item = CustomItemSerializationUtil.DeserializeCustomItem(load.Result);
-        Assert.Equal(type, item.customItemMetaData.rootTransferableGroupTypeId);
-        Assert.Contains(item.transferableGroups, group => group.Header.Id == item.customItemMetaData.rootTransferableGroupId);
-        Assert.NotEmpty(item.transferables);
+        NothingThrown(() => BindingLogStaysEmpty(() =>
+        {
+            // The tights worn, their property panel's edit-texture button opens the texture editor, whose first texture gets a layer.
+            const string type = "TransferableGroupType.N00.Level1.Socks";
+            var presets = edit.ClothingEditor.PresetsSelector;
+            var context = edit.CurrentFile.Engine.Context;
+            OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor);
+            ClickCategory("ClothingEditorToolPanel", presets, presets.Categories.Children.First(c => c.TransferableGroupType == type));
+            RunFramesWhile(() => presets.IsLoading);
+            Click(UnwornPresetItem("ClothingEditorToolPanel"));
+            RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || context.NeedsUpdate);
+            var (screen, screenObject) = OpenTextureEditor(main, edit, GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject, false);
+            Click(screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "TextureEditorTexturePanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            // Its Back asks which categories to keep as custom items, the changed tights checked (and marked so): saved as a new item.
+            Click(screenObject.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
+            RunFramesWhile(() => GameObject.Find("SaveAsCustomItemDialogTransform") == null);
+            Assert.EndsWith("*", GameObject.Find("SaveAsCustomItemDialogTransform").GetComponentsInChildren<UnityEngine.UI.Toggle>().Single(option => option.isOn).GetComponentInChildren<UnityEngine.UI.Text>().text);
+            ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.SaveAsNewItem);
+            RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen == screen);
+            // The tool panel's custom-item list shows the new item, a file of the tights' group.
+            var item = GameObject.Find("ClothingEditorToolPanel").GetComponentsInChildren<Transform>().Single(t => t.name == "CustomItemTransform").gameObject;
+            var option = presets.SelectedPresetCategory.CustomItemOptions.OfType<CustomItemOptionViewModel>().Single();
+            var load = ((FileCustomItemModel)option.Model).LoadCustomItemContents();
+            RunFramesWhile(() => !load.IsCompleted);
+            var saved = CustomItemSerializationUtil.DeserializeCustomItem(load.Result);
+            var root = saved.customItemMetaData.rootTransferableGroupId;
+            Assert.Equal(type, saved.customItemMetaData.rootTransferableGroupTypeId);
+            Assert.Contains(saved.transferableGroups, group => group.Header.Id == root);
+            // The shipped tights chosen again (once the list no longer shows the item chosen), a click on the item wears its group.
+            Click(UnwornPresetItem("ClothingEditorToolPanel"));
+            RunFramesWhile(() => option.IsSelected);
+            Assert.NotEqual(root, context.GetTransferableGroupIdOfType(type));
+            Click(item);
+            RunFramesWhile(() => context.GetTransferableGroupIdOfType(type) != root);
+        }));
     }
 
     // The system file dialog's stand-in (stubs/FileDialog): the path that the user picks next; null cancels.
