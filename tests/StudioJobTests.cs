@@ -339,19 +339,19 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void TextureEditsSavedAsACustomItemShowInThePresetListWhoseItemWearsThem()
+    public void ClothingPresetUndoesAndTheTightsTextureEditsSavedAsACustomItemShowInTheListWhoseItemWearsThem()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
-            // The tights worn, their property panel's edit-texture button opens the texture editor, whose first texture gets a layer.
+            // The tights chosen in the clothing list enter the history, and undo takes them off.
             const string type = "TransferableGroupType.N00.Level1.Socks";
             var presets = edit.ClothingEditor.PresetsSelector;
             var context = edit.CurrentFile.Engine.Context;
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor);
-            ClickCategory("ClothingEditorToolPanel", presets, presets.Categories.Children.First(c => c.TransferableGroupType == type));
-            RunFramesWhile(() => presets.IsLoading);
+            ChoosePreset(edit, "ClothingEditorToolPanel", presets, type);
+            // Worn again, their property panel's edit-texture button opens the texture editor, whose first texture gets a layer.
             Click(UnwornPresetItem("ClothingEditorToolPanel"));
             RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || context.NeedsUpdate);
             var (screen, screenObject) = OpenTextureEditor(main, edit, GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject, false);
@@ -879,23 +879,6 @@ public class StudioJobTests
             Press(KeyCode.LeftControl, KeyCode.D);
             RunFramesWhile(() => accessories.Instances.Count == count);
             Assert.Equal(count + 1, accessories.Instances.Count);
-        });
-    }
-
-    [Fact]
-    public void ClothingEditorPresetEntersHistoryAndUndoes()
-    {
-        var main = StartStudio();
-        var edit = NewCharacter(main);
-        BindingLogStaysEmpty(() =>
-        {
-            OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor);
-            ChoosePreset(edit, "ClothingEditorToolPanel", edit.ClothingEditor.PresetsSelector, "TransferableGroupType.N00.Level1.Socks");
-            // Worn again (once the model shows them), the tights show the property panel, whose edit-texture button opens the
-            // texture editor; its Back leaves it.
-            Click(UnwornPresetItem("ClothingEditorToolPanel"));
-            RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
-            LeaveTextureEditor(main, OpenTextureEditor(main, edit, GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject, false).Item1);
         });
     }
 }
