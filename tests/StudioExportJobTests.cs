@@ -27,7 +27,7 @@ public class StudioExportJobTests
         ClickCategory("BodyEditorToolPanel", presets, presets.Categories.Children.OfType<ParametricPresetCategoryViewModel>().First());
         float Hips()
         {
-            RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+            WaitForModel(edit);
             return CyveZo.Common.Unity.TransformUtil.FindRecursive(main.GlobalBus.ModelOrigin, "J_Bip_C_Hips").position.y;
         }
         hipsHeight = Hips();

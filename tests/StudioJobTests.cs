@@ -3,14 +3,13 @@ using System.IO;
 using System.Linq;
 using MilaBex.Studio;
 using MilaBex.Studio.ModelPresetsSelector;
-using MilaBex.Studio.StartScreen.BaseSelectDialog.ViewModel;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using Xunit;
 using static Frames;
 
-/// <summary>The studio's jobs, run from the start screen through the view models as its start joins them.</summary>
+/// <summary>The studio's jobs, run from the start screen through the views that its main window places.</summary>
 [Collection("ModelGraph")]
 public class StudioJobTests
 {
@@ -65,6 +64,10 @@ public class StudioJobTests
         else edit.Undo();
     }
 
+    // Runs frames until the model shows the edits made so far.
+    internal static void WaitForModel(MilaBex.Studio.EditRootScreen.ViewModel edit) =>
+        RunFramesWhile(() => edit.CurrentFile.Engine.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+
     // An editor's action enters the undo history and the edit screen's undo takes it back.
     private static void EntersHistoryAndUndoes<T>(MilaBex.Studio.EditRootScreen.ViewModel edit, Func<T> read, Action action)
     {
@@ -106,12 +109,11 @@ public class StudioJobTests
     private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name, bool redo = false)
     {
         var slider = PlacedSlider(edit, editor, presets, categoryName, name);
-        var engine = edit.CurrentFile.Engine;
         static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
         string Read()
         {
-            RunFramesWhile(() => engine.EditModelTransform.IsUpdatingModel || engine.Context.NeedsUpdate);
-            return Pose(engine.GetAnimatedSkeleton().RootBone);
+            WaitForModel(edit);
+            return Pose(edit.CurrentFile.Engine.GetAnimatedSkeleton().RootBone);
         }
         EntersHistoryAndUndoes(edit, Read, () => slider.value = 0.75f);
         if (!redo) return;
@@ -155,7 +157,7 @@ public class StudioJobTests
             var fang = GameObject.Find("FacePropertyPanel").GetComponentsInChildren<UnityEngine.UI.Slider>().First(slider => slider.GetComponent<UnityEngine.UI.Text>().text.EndsWith(".Mouth.SkinFung"));
             Vector3[] Joy()
             {
-                RunFramesWhile(() => edit.CurrentFile.Engine.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+                WaitForModel(edit);
                 var face = GameObject.Find("Face").GetComponent<SkinnedMeshRenderer>();
                 var deltas = new Vector3[face.sharedMesh.vertexCount];
                 face.sharedMesh.GetBlendShapeFrameVertices(face.sharedMesh.GetBlendShapeIndex("Fcl_ALL_Joy"), 0, deltas, null, null);
@@ -202,6 +204,13 @@ public class StudioJobTests
         });
     }
 
+    // The hair editor panel's own buttons: design, bone, material (texture).
+    private static UnityEngine.UI.Button HairPanelButton(int index)
+    {
+        var panel = GameObject.Find("HairEditorPanel").transform;
+        return panel.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == panel).ElementAt(index);
+    }
+
     [Fact]
     public void HairDesignAndBoneEditorActionsEnterHistoryAndUndo()
     {
@@ -212,17 +221,12 @@ public class StudioJobTests
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
             // The hair editor panel's first button enters the design screen, its second the bone screen.
             Assert.True(edit.IsHairEditorActive);
-            UnityEngine.UI.Button HairPanelButton(int index)
-            {
-                var panel = GameObject.Find("HairEditorPanel").transform;
-                return panel.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == panel).ElementAt(index);
-            }
             var design = OpenScreen<MilaBex.Studio.HairDesignEditorScreen.ViewModel>(main, HairPanelButton(0));
             Assert.Same(design.DesignEditor, edit.HairEditor.DesignEditor);
             var screen = GameObject.Find("HairDesignEditorScreenTransform");
             var add = MilaBex.UI.Messages.Messages.Current.V1.Studio.HairDesignEditorScreen.ViewModel;
             // The tool panel's add button adds a brush hair group to the new character's hair item (once the model shows); undo takes it back.
-            RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+            WaitForModel(edit);
             EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, () => Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBrushGuide)));
             // A procedural hair group, whose strands the bone editor groups below.
             Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBangsHair));
@@ -440,7 +444,7 @@ public class StudioJobTests
     // asks first whether to apply the colours), once the main window shows the screen's view.
     private static (MilaBex.Studio.TextureEditorScreen.ViewModel, GameObject) OpenTextureEditor(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit, GameObject button, bool asks)
     {
-        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        WaitForModel(edit);
         Click(button);
         if (asks) ClickDialogButton("ApplyColorDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.ApplyColorDialog.StartTextureEdit);
         RunFramesWhile(() => GameObject.Find("TextureEditorScreenTransform") == null);
@@ -590,7 +594,7 @@ public class StudioJobTests
     // The vertices of the model's hair strands (the cat ear's alone: the new character's hair item has none), once the model shows them.
     private static string Strands(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
     {
-        RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+        WaitForModel(edit);
         var strands = main.GlobalBus.ModelOrigin.GetComponentsInChildren<SkinnedMeshRenderer>(true).Where(renderer => renderer.name.StartsWith("HairStrand")).ToArray();
         Assert.NotEmpty(strands);
         return string.Concat(strands.SelectMany(renderer => renderer.sharedMesh.vertices));
@@ -617,7 +621,7 @@ public class StudioJobTests
             // undo takes it back, as the bone screen shows again.
             float Stiffness()
             {
-                RunFramesWhile(() => main.EditModelTransform.IsUpdatingModel || edit.CurrentFile.Engine.Context.NeedsUpdate);
+                WaitForModel(edit);
                 return main.GlobalBus.ModelOrigin.GetComponentsInChildren<VRM.VRMSpringBone>().Single(bone => bone.m_comment == "Hair").m_stiffnessForce;
             }
             Assert.Equal(0.4f, Stiffness());
@@ -681,8 +685,7 @@ public class StudioJobTests
         BindingLogStaysEmpty(() =>
         {
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
-            var hair = GameObject.Find("HairEditorPanel").transform;
-            opened = OpenTextureEditor(main, edit, hair.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == hair).ElementAt(2).gameObject, false);
+            opened = OpenTextureEditor(main, edit, HairPanelButton(2).gameObject, false);
         });
         Assert.Contains(opened.screen.TextureEditor.Categories, category => category is MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel);
         LeaveTextureEditor(main, opened.screen);
