@@ -247,6 +247,26 @@ public class StudioJobTests
             Undo(edit);
             RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
             Assert.Equal(strands, bones.UngroupedHairGroups.Single().Children.Count);
+            // Made again, the bone group's row in the panel's list of bone groups (its first list) selects it, and the panel draws its
+            // property rows: a stiffness typed there reaches the model's spring bone and, from the edit screen, the exported file's.
+            GameObject Row(int list, int row) => tools.GetComponentsInChildren<Transform>().Where(t => t.name == "LayerGroupsTransform").ElementAt(list)
+                .GetComponentsInChildren<Transform>().Where(t => t.name == "GroupTransform").ElementAt(row).GetComponentInChildren<MilaBex.UI.Component.PointerEventEmitter>().gameObject;
+            Click(Row(1, 1));
+            Click(tools.GetComponentsInChildren<UnityEngine.UI.Button>().First().gameObject);
+            RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
+            Click(Row(0, 0));
+            Assert.Same(bones.GroupedBoneGroups.Single(), bones.SelectedGroupedItem);
+            var boneScreen = GameObject.Find("HairBoneEditorScreenTransform");
+            Type(boneScreen, "FloatSliderProperty", MilaBex.UI.Messages.Messages.Current.V1.Studio.HairEditor.BoneEditor.Property.ViewModel.BoneGroupPropertyViewModel.Stiffness, "0.77");
+            WaitForModel(edit);
+            Assert.Equal(0.77f, main.GlobalBus.ModelOrigin.GetComponentsInChildren<VRM.VRMSpringBone>().Single(bone => bone.m_comment == "Hair").m_stiffnessForce);
+            Click(boneScreen.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.transform.parent == boneScreen.transform).gameObject);
+            ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
+            RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
+            ClickMenuItem(Share, MenuTexts.MoveToVRMExport);
+            var vrm = StudioExportJobTests.Glb(StudioExportJobTests.Export(main, Path.Combine(TempDirectory(), "hair.vrm")), out _);
+            Assert.Equal(0.77f, vrm.GetProperty("extensions").GetProperty("VRM").GetProperty("secondaryAnimation").GetProperty("boneGroups").EnumerateArray()
+                .Single(group => group.GetProperty("comment").GetString() == "Hair").GetProperty("stiffiness").GetSingle());
         });
     }
 
