@@ -176,7 +176,7 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void LookEditorOutlineWidthEntersHistoryAndUndoes()
+    public void LookEditorSlidersShowTheModelsValuesEnterHistoryAndUndoAndRedo()
     {
         var edit = NewCharacter(StartStudio());
         BindingLogStaysEmpty(() =>
@@ -201,6 +201,29 @@ public class StudioJobTests
             Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
             var outline = sets.GetComponentInChildren<UnityEngine.UI.Slider>();
             EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () => outline.value = 0.5f);
+            // The rim light, spring bone and shading panels' sliders show the model's values (rim percentages, spring amplitudes of 100,
+            // the face's shading shift below 0) and write none back; the face's shift, once its set is opened, moved below 0 comes
+            // back exactly with the ☰ menu's Undo and its Redo.
+            Transform Shows(string toggle, string panel, params float[] values)
+            {
+                var shown = Open(toggle, panel);
+                Assert.Equal(values, shown.GetComponentsInChildren<UnityEngine.UI.Slider>(true).Select(slider => slider.value));
+                return shown;
+            }
+            var (rim, spring, shading) = (general.RimLightEditor, general.SpringBonePropertyEditor, general.ShadingParameterEditor);
+            Shows(messages.RimLightMode, "GeneralEditorRimLightPanel", rim.HairParameterSet.Strength, rim.HairParameterSet.Compression,
+                rim.FaceParameterSet.Strength, rim.FaceParameterSet.Compression, rim.BodyParameterSet.Strength, rim.BodyParameterSet.Compression);
+            Shows(messages.SpringBoneMode, "GeneralEditorSpringBonePanel", spring.ClothingParameterSet.Amplitude, spring.AccessoryParameterSet.Amplitude, spring.BodyParameterSet.Amplitude);
+            var face = shading.FaceParameterSet;
+            var shadingPanel = Shows(messages.ShadingParameterMode, "GeneralEditorShadingParameterPanel", shading.HairParameterSet.ShadingShift, shading.HairParameterSet.ShadingToony,
+                face.NormalSmoothing, face.ShadingShift, face.ShadingToony, shading.BodyParameterSet.ShadingShift, shading.BodyParameterSet.ShadingToony);
+            Click(shadingPanel.GetComponentsInChildren<UnityEngine.UI.Toggle>()[1].gameObject);
+            var shift = shadingPanel.GetComponentsInChildren<UnityEngine.UI.Slider>()[1];
+            EntersHistoryAndUndoes(edit, () => face.ShadingShift, () => shift.value = -0.5f);
+            Assert.Equal(face.ShadingShift, shift.value);
+            ClickMenuItem(Hamburger, MenuTexts.Redo);
+            RunFramesWhile(() => !edit.GetCanUndo());
+            Assert.Equal((-0.5f, -0.5f), (face.ShadingShift, shift.value));
         });
     }
 
