@@ -176,7 +176,7 @@ public class StudioJobTests
     }
 
     [Fact]
-    public void LookEditorOutlineWidthEntersHistoryAndUndoes()
+    public void LookEditorSlidersShowTheModelsValuesEnterHistoryAndUndoAndRedo()
     {
         var edit = NewCharacter(StartStudio());
         BindingLogStaysEmpty(() =>
@@ -201,6 +201,29 @@ public class StudioJobTests
             Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
             var outline = sets.GetComponentInChildren<UnityEngine.UI.Slider>();
             EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () => outline.value = 0.5f);
+            // The rim light, spring bone and shading panels' sliders show the model's values (rim percentages, spring amplitudes of 100,
+            // the face's shading shift below 0) and write none back; the face's shift, once its set is opened, moved below 0 comes
+            // back exactly with the ☰ menu's Undo and its Redo.
+            Transform Shows(string toggle, string panel, params float[] values)
+            {
+                var shown = Open(toggle, panel);
+                Assert.Equal(values, shown.GetComponentsInChildren<UnityEngine.UI.Slider>(true).Select(slider => slider.value));
+                return shown;
+            }
+            var (rim, spring, shading) = (general.RimLightEditor, general.SpringBonePropertyEditor, general.ShadingParameterEditor);
+            Shows(messages.RimLightMode, "GeneralEditorRimLightPanel", rim.HairParameterSet.Strength, rim.HairParameterSet.Compression,
+                rim.FaceParameterSet.Strength, rim.FaceParameterSet.Compression, rim.BodyParameterSet.Strength, rim.BodyParameterSet.Compression);
+            Shows(messages.SpringBoneMode, "GeneralEditorSpringBonePanel", spring.ClothingParameterSet.Amplitude, spring.AccessoryParameterSet.Amplitude, spring.BodyParameterSet.Amplitude);
+            var face = shading.FaceParameterSet;
+            var shadingPanel = Shows(messages.ShadingParameterMode, "GeneralEditorShadingParameterPanel", shading.HairParameterSet.ShadingShift, shading.HairParameterSet.ShadingToony,
+                face.NormalSmoothing, face.ShadingShift, face.ShadingToony, shading.BodyParameterSet.ShadingShift, shading.BodyParameterSet.ShadingToony);
+            Click(shadingPanel.GetComponentsInChildren<UnityEngine.UI.Toggle>()[1].gameObject);
+            var shift = shadingPanel.GetComponentsInChildren<UnityEngine.UI.Slider>()[1];
+            EntersHistoryAndUndoes(edit, () => face.ShadingShift, () => shift.value = -0.5f);
+            Assert.Equal(face.ShadingShift, shift.value);
+            ClickMenuItem(Hamburger, MenuTexts.Redo);
+            RunFramesWhile(() => !edit.GetCanUndo());
+            Assert.Equal((-0.5f, -0.5f), (face.ShadingShift, shift.value));
         });
     }
 
@@ -247,6 +270,26 @@ public class StudioJobTests
             Undo(edit);
             RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
             Assert.Equal(strands, bones.UngroupedHairGroups.Single().Children.Count);
+            // Made again, the bone group's row in the panel's list of bone groups (its first list) selects it, and the panel draws its
+            // property rows: a stiffness typed there reaches the model's spring bone and, from the edit screen, the exported file's.
+            GameObject Row(int list, int row) => tools.GetComponentsInChildren<Transform>().Where(t => t.name == "LayerGroupsTransform").ElementAt(list)
+                .GetComponentsInChildren<Transform>().Where(t => t.name == "GroupTransform").ElementAt(row).GetComponentInChildren<MilaBex.UI.Component.PointerEventEmitter>().gameObject;
+            Click(Row(1, 1));
+            Click(tools.GetComponentsInChildren<UnityEngine.UI.Button>().First().gameObject);
+            RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
+            Click(Row(0, 0));
+            Assert.Same(bones.GroupedBoneGroups.Single(), bones.SelectedGroupedItem);
+            var boneScreen = GameObject.Find("HairBoneEditorScreenTransform");
+            Type(boneScreen, "FloatSliderProperty", MilaBex.UI.Messages.Messages.Current.V1.Studio.HairEditor.BoneEditor.Property.ViewModel.BoneGroupPropertyViewModel.Stiffness, "0.77");
+            WaitForModel(edit);
+            Assert.Equal(0.77f, main.GlobalBus.ModelOrigin.GetComponentsInChildren<VRM.VRMSpringBone>().Single(bone => bone.m_comment == "Hair").m_stiffnessForce);
+            Click(boneScreen.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.transform.parent == boneScreen.transform).gameObject);
+            ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
+            RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
+            ClickMenuItem(Share, MenuTexts.MoveToVRMExport);
+            var vrm = StudioExportJobTests.Glb(StudioExportJobTests.Export(main, Path.Combine(TempDirectory(), "hair.vrm")), out _);
+            Assert.Equal(0.77f, vrm.GetProperty("extensions").GetProperty("VRM").GetProperty("secondaryAnimation").GetProperty("boneGroups").EnumerateArray()
+                .Single(group => group.GetProperty("comment").GetString() == "Hair").GetProperty("stiffiness").GetSingle());
         });
     }
 
