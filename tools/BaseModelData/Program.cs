@@ -129,6 +129,7 @@ static class Program
     static string Add<T, P>(string resourceName, string ext, T asset) where T : IProtobufConvertibleAsset<P> where P : Google.Protobuf.IMessage
         => writer.AddAsset<T, P>(resourceName, ext, asset);
 
+    // A one-colour image, by default of the texture editor's tile size (32 pixels): its layers take no smaller editable image.
     static byte[] Png(Color32 color, int size = 32, int height = 0)
     {
         if (height == 0) height = size;
@@ -150,8 +151,10 @@ static class Program
         });
     }
 
-    // Materials carry the parameters the code reads: colours, normal map weight and the textures.
-    static string AddMaterial(string resourceName, Color color, string mainTextureId, string normalTextureId, string emissionTextureId, string guideTextureId = null)
+    // Materials carry the parameters the code reads: colours, normal map weight, the textures, and the shading and outline
+    // values that the look editor's settings replace (GraphMaterialBuilder sets only the declared ones; an outline's own width
+    // only switches it on).
+    static string AddMaterial(string resourceName, Color color, string mainTextureId, string normalTextureId, string emissionTextureId, string guideTextureId = null, bool outline = true)
     {
         var one = Vector2.one;
         var textures = new Dictionary<string, MaterialTextureParameter>
@@ -163,12 +166,13 @@ static class Program
                 : MaterialTextureParameter.CreateAsset("NormalMapTexture", normalTextureId, Vector2.zero, one),
         };
         var colors = new[] { ("Color", color), ("ShadeColor", color * 0.8f), ("EmissionColor", Color.black), ("OutlineColor", Color.black) };
+        var floats = new[] { ("NormalMapWeight", 1f), ("ShadeShift", 0f), ("ShadeToony", 0.9f), ("OutlineWidth", outline ? 0.08f : 0f), ("OutlineWidthMode", outline ? 1f : 0f) };
         return Add<Material, CyveZo.Protobuf.Material>(resourceName, "material", new Material
         {
             ResourceName = resourceName, Name = Localized(Path.GetFileNameWithoutExtension(resourceName)),
             ObjectName = Path.GetFileNameWithoutExtension(resourceName), ShaderId = Shader, RenderQueue = 2000, ShaderKeywords = new string[0], GuideTextureId = guideTextureId ?? guide,
             ColorParameters = colors.ToDictionary(c => c.Item1, c => new MaterialColorParameter { Key = c.Item1, DefaultValue = c.Item2 }),
-            FloatParameters = new Dictionary<string, MaterialFloatParameter> { ["NormalMapWeight"] = new MaterialFloatParameter { Key = "NormalMapWeight", DefaultValue = 1 } },
+            FloatParameters = floats.ToDictionary(f => f.Item1, f => new MaterialFloatParameter { Key = f.Item1, DefaultValue = f.Item2 }),
             MatrixParameters = new Dictionary<string, MaterialMatrixParameter>(),
             TextureParameters = textures, VectorParameters = new Dictionary<string, MaterialVectorParameter>(),
         });
@@ -255,7 +259,7 @@ static class Program
             face.Submesh($"SubmeshKey.N00_000_00_{name}");
             foreach (var bone in bones) face.Box(bone, bone, width, 0.01f, 0.005f, offset);
             faceSubmeshes.Add(($"SubmeshKey.N00_000_00_{name}", AddMaterial($"N00/N00_Face/N00_Face/N00_000_00_{name}.material", Color.white,
-                AddTexture($"N00/N00_Face/T_N00_000_00_{name}.texture", clear, mergeKey), flat, black, guides[height])));
+                AddTexture($"N00/N00_Face/T_N00_000_00_{name}.texture", clear, mergeKey), flat, black, guides[height], false)));
         }
         FaceSubmesh("FaceBrow_00_FACE", "MergeKey.Texture.N00_Eyebrow", new Vector3(0, 0.14f, 0.09f), 0.1f, 256, "J_Bip_C_Head");
         FaceSubmesh("FaceMouth_00_FACE", "MergeKey.Texture.N00_Mouth", new Vector3(0, 0.05f, 0.09f), 0.05f, 256, "J_Bip_C_Head");
@@ -350,7 +354,7 @@ static class Program
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, Generators.AllBaseBodyTransferableGroupDefs, "Body/N00"),
             LiteralAction.Create(new (string, IInputData)[] { ("Default", noParameters) }, FaceDefs, "Face/N00"),
             // The default base hair and one more hair preset, a dark one.
-            LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))), ("Dark", new SingleTextureInputData(Png(new Color32(60, 40, 30, 255), 8))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
+            LiteralAction.Create(new (string, IInputData)[] { ("Default", new SingleTextureInputData(Png(skin))), ("Dark", new SingleTextureInputData(Png(new Color32(60, 40, 30, 255)))) }, Generators.baseTransferableGroupDef, "Hair/N00/Base",
                 new HairInputDataConvertArgs(Generators.baseTransferableGroupDef.TransferableGroupType, Generators.baseHairDefinition)),
             // The default face skin and one more face skin preset, a tanned one.
             LiteralAction.Create(new (string, IInputData)[] { ("Default", new TextureWithNormalMapInputData(Png(skin), Png(normal))), ("Tan", new TextureWithNormalMapInputData(Png(new Color32(200, 150, 110, 255)), Png(normal))) },
@@ -362,10 +366,9 @@ static class Program
             LiteralAction.Create(new (string, IInputData)[] { ("Preset_F", new MultipleBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null)) }, Generators.allHairTransferableGroupDef, "Hair/N00/AllHair",
                 new HairInputDataConvertArgs(Generators.allHairTransferableGroupDef.TransferableGroupType, null)),
             // One accessory item: cat ears on the animal-ear preset, holding a hair group for the accessory's design and bone screens.
-            LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin, 8))) }, WithHair(Generators.catEarTransferableGroupDef), "Accessory/N00/AnimalEar",
+            LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin))) }, WithHair(Generators.catEarTransferableGroupDef), "Accessory/N00/AnimalEar",
                 new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
-            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file), of the
-            // texture editor's tile size at least, as the editor's layers take it.
+            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file).
             LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255)))) },
                 Generators.socksTransferableGroupDef, "Clothing/Socks/N00", new LayeredClothingInputDataConvertArgs("@@@PLACEHOLDER_SOCKS@@@", Generators.socksTransferableGroupDef)),
         };
@@ -386,7 +389,8 @@ static class Program
     static string ShaderLibraryJson()
     {
         var properties = new[] { ("Color", "_Color"), ("ShadeColor", "_ShadeColor"), ("EmissionColor", "_EmissionColor"), ("OutlineColor", "_OutlineColor"),
-            ("NormalMapWeight", "_BumpScale"), ("MainTexture", "_MainTex"), ("ShadeTexture", "_ShadeTexture"), ("EmissionMapTexture", "_EmissionMap"), ("NormalMapTexture", "_BumpMap") };
+            ("NormalMapWeight", "_BumpScale"), ("ShadeShift", "_ShadeShift"), ("ShadeToony", "_ShadeToony"), ("OutlineWidth", "_OutlineWidth"), ("OutlineWidthMode", "_OutlineWidthMode"),
+            ("RimColor", "_RimColor"), ("RimFresnelPower", "_RimFresnelPower"), ("RimLift", "_RimLift"), ("MainTexture", "_MainTex"), ("ShadeTexture", "_ShadeTexture"), ("EmissionMapTexture", "_EmissionMap"), ("NormalMapTexture", "_BumpMap") };
         return "{\"entries\":[{\"shaderName\":\"" + Shader + "\",\"propertyDefinitions\":[" +
             string.Join(",", properties.Select(p => $"{{\"key\":\"{p.Item1}\",\"propertyName\":\"{p.Item2}\"}}")) + "]}]}\n";
     }
