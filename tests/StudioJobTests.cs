@@ -442,7 +442,7 @@ public class StudioJobTests
 
     // The texture editor opened by a click on an editor's edit-texture button (and on its dialog's start, where the editor
     // asks first whether to apply the colours), once the main window shows the screen's view.
-    private static (MilaBex.Studio.TextureEditorScreen.ViewModel, GameObject) OpenTextureEditor(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit, GameObject button, bool asks)
+    internal static (MilaBex.Studio.TextureEditorScreen.ViewModel, GameObject) OpenTextureEditor(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit, GameObject button, bool asks)
     {
         WaitForModel(edit);
         Click(button);
@@ -510,7 +510,7 @@ public class StudioJobTests
 
     // The cat ear added, then a copy of it by the accessory tool panel's Add button, which its item in the accessory list selects:
     // the copy is read as shipped, with its hair group, which the migration of the first one's load dropped (see README).
-    private static void AddCatEarCopy(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    internal static void AddCatEarCopy(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
     {
         AddCatEar(main, edit);
         var tools = GameObject.Find("AccessoryEditorToolPanel");
@@ -521,7 +521,7 @@ public class StudioJobTests
     }
 
     // The placed component (a button, a toggle) under the given object whose text (its own or a child's) is the given one.
-    private static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
+    internal static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
         view.GetComponentsInChildren<T>().Single(component => component.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
 
     // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
