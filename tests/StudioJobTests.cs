@@ -521,7 +521,7 @@ public class StudioJobTests
     }
 
     // The placed component (a button, a toggle) under the given object whose text (its own or a child's) is the given one.
-    private static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
+    internal static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
         view.GetComponentsInChildren<T>().Single(component => component.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
 
     // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
@@ -855,19 +855,20 @@ public class StudioJobTests
         });
     }
 
+    // Keys pressed for a frame, as the engine's input reads them.
+    internal static void Press(params KeyCode[] keys)
+    {
+        foreach (var key in keys) Input.SetKey(key, true);
+        Engine.RunFrame(0.016f);
+        foreach (var key in keys) Input.SetKey(key, false);
+        Engine.RunFrame(0.016f);
+    }
+
     [Fact]
     public void KeysTurnTheEditCameraAndDuplicateTheSelectedAccessory()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        // Keys pressed for a frame, as the engine's input reads them.
-        static void Press(params KeyCode[] keys)
-        {
-            foreach (var key in keys) Input.SetKey(key, true);
-            Engine.RunFrame(0.016f);
-            foreach (var key in keys) Input.SetKey(key, false);
-            Engine.RunFrame(0.016f);
-        }
         BindingLogStaysEmpty(() =>
         {
             // Keypad 7 turns the edit camera to look down from the top.

@@ -1,0 +1,72 @@
+using System.Linq;
+using MilaBex.UI.Component;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using Xunit;
+using static Frames;
+using static StudioJobTests;
+
+/// <summary>An added accessory edited from the studio's start through the placed views: its gizmo, item menu and colour popup.</summary>
+[Collection("ModelGraph")]
+public class StudioAccessoryEditTests
+{
+    // The accessory list's item menu (a right-click on the first item, as the input module sends it), then its item of the given text.
+    private static ContextMenuItem MenuItem(string text)
+    {
+        var tools = GameObject.Find("AccessoryEditorToolPanel");
+        var item = tools.GetComponentsInChildren<Transform>().First(t => t.name.StartsWith("ListBoxItemTransform")).gameObject;
+        ExecuteEvents.Execute(item, new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Right, pointerClick = item }, ExecuteEvents.pointerClickHandler);
+        Engine.RunFrame(0.016f);
+        return tools.GetComponentsInChildren<ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith(": " + text));
+    }
+
+    [Fact]
+    public void ANewAccessoryIsMovedByItsGizmoLockedAndRemovedFromItsMenu()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        NothingThrown(() => BindingLogStaysEmpty(() =>
+        {
+            AddCatEar(main, edit);
+            var accessory = edit.AccessoryEditor.SelectedInstance;
+            // E shows the rotate gizmo instead of the translate one, W the translate one again.
+            var gizmos = GameObject.Find("UI3DTransform").transform;
+            GameObject Gizmo(string name) => gizmos.Find(name).gameObject;
+            Press(KeyCode.E);
+            Assert.True(Gizmo("GizmoRotateTransform").activeSelf && !Gizmo("GizmoTranslateTransform").activeSelf);
+            Press(KeyCode.W);
+            Assert.True(Gizmo("GizmoTranslateTransform").activeSelf && !Gizmo("GizmoRotateTransform").activeSelf);
+
+            // A drag of its x arrow to the right, as the 3D event system sends it (the camera looks down -z), moves the part origin along -x.
+            var camera = main.GlobalBus.EditAvatarCameraPosition.GetComponentInChildren<Camera>(true);
+            var viewport = new Vector2(800, 900);
+            EventSystem3D.PointerInfo At(float x) => new EventSystem3D.PointerInfo(EventSystem3D.GetViewProjectionMatrix(camera, viewport), viewport,
+                new Vector2(400 + x, 450), default, camera.transform.position, camera.transform.rotation, null);
+            var arrow = Gizmo("GizmoTranslateTransform").GetComponentsInChildren<GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
+            var before = accessory.PartOriginGlobalPosition;
+            arrow.OnPointerDown3D(At(0), out _);
+            arrow.OnBeginDrag3D(At(5));
+            arrow.OnDrag3D(At(50));
+            arrow.OnEndDrag3D(At(50));
+            arrow.OnPointerUp3D(At(50));
+            WaitForModel(edit);
+            Assert.True(accessory.PartOriginGlobalPosition.x < before.x - 0.1f);
+
+            // The item menu's Lock hides the gizmo and makes its Remove inert; Lock again unlocks it.
+            var texts = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorToolPanel;
+            Click(MenuItem(texts.Lock).gameObject);
+            Assert.False(Gizmo("GizmoTranslateTransform").activeSelf);
+            Assert.False(MenuItem(texts.Remove).interactable);
+            Click(GameObject.Find("Popup"));
+            Click(MenuItem(texts.Lock).gameObject);
+            Assert.True(Gizmo("GizmoTranslateTransform").activeSelf);
+
+            // Its Remove takes the accessory off; undo brings it back.
+            Click(MenuItem(texts.Remove).gameObject);
+            Assert.Empty(edit.AccessoryEditor.Instances);
+            Undo(edit);
+            RunFramesWhile(() => edit.AccessoryEditor.Instances.Count == 0);
+        }));
+    }
+}
