@@ -638,6 +638,13 @@ public class StudioJobTests
             Undo(edit);
             OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
             Assert.Equal(0.4f, Stiffness());
+            // The selected group's remove button (on this second visit) removes it, throwing nothing.
+            screen = GameObject.Find("AccessoryBoneEditorScreenTransform");
+            Click(Row(0));
+            NothingThrown(() => Click(Labelled<UnityEngine.UI.Button>(screen,
+                MilaBex.UI.Messages.Messages.Current.V1.Studio.HairEditor.BoneEditor.Property.ViewModel.BoneGroupPropertyViewModel.RemoveHairFromBoneGroupCommand)));
+            WaitForModel(edit);
+            Assert.DoesNotContain(main.GlobalBus.ModelOrigin.GetComponentsInChildren<VRM.VRMSpringBone>(), bone => bone.m_comment == "Hair");
         });
     }
 

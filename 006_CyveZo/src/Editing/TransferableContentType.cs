@@ -18,5 +18,7 @@ namespace CyveZo.Editing
         HairGroupAttributes,
         HairGroupChildren,
         BoneGroupAttributes,
+        // A full model change.
+        Model,
     }
 }

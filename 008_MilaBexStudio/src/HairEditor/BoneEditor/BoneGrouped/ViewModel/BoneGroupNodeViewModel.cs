@@ -116,7 +116,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel
             }
             // Only a full model change or a bone group rename refreshes the bindings; the children
             // list is refreshed through OnListUpdated instead.
-            if (type == TransferableContentType.Anything || type == TransferableContentType.BoneGroupAttributes)
+            if (type == TransferableContentType.Model || type == TransferableContentType.BoneGroupAttributes)
             {
                 OnPropertyChanged(nameof(IsVisible));
                 OnPropertyChanged(nameof(TranslatedDisplayName));
