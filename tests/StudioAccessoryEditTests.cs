@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using MilaBex.UI.Component;
 using UnityEngine;
@@ -21,52 +22,79 @@ public class StudioAccessoryEditTests
         return tools.GetComponentsInChildren<ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith(": " + text));
     }
 
-    [Fact]
-    public void ANewAccessoryIsMovedByItsGizmoLockedAndRemovedFromItsMenu()
+    // A new character's cat ear added, then the job; nothing along them throws or binds a missing member.
+    private static void WithANewCatEar(Action<MilaBex.Studio.MainViewModel, MilaBex.Studio.EditRootScreen.ViewModel> job)
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
             AddCatEar(main, edit);
-            var accessory = edit.AccessoryEditor.SelectedInstance;
-            // E shows the rotate gizmo instead of the translate one, W the translate one again.
-            var gizmos = GameObject.Find("UI3DTransform").transform;
-            GameObject Gizmo(string name) => gizmos.Find(name).gameObject;
-            Press(KeyCode.E);
-            Assert.True(Gizmo("GizmoRotateTransform").activeSelf && !Gizmo("GizmoTranslateTransform").activeSelf);
-            Press(KeyCode.W);
-            Assert.True(Gizmo("GizmoTranslateTransform").activeSelf && !Gizmo("GizmoRotateTransform").activeSelf);
-
-            // A drag of its x arrow to the right, as the 3D event system sends it (the camera looks down -z), moves the part origin along -x.
-            var camera = main.GlobalBus.EditAvatarCameraPosition.GetComponentInChildren<Camera>(true);
-            var viewport = new Vector2(800, 900);
-            EventSystem3D.PointerInfo At(float x) => new EventSystem3D.PointerInfo(EventSystem3D.GetViewProjectionMatrix(camera, viewport), viewport,
-                new Vector2(400 + x, 450), default, camera.transform.position, camera.transform.rotation, null);
-            var arrow = Gizmo("GizmoTranslateTransform").GetComponentsInChildren<GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
-            var before = accessory.PartOriginGlobalPosition;
-            arrow.OnPointerDown3D(At(0), out _);
-            arrow.OnBeginDrag3D(At(5));
-            arrow.OnDrag3D(At(50));
-            arrow.OnEndDrag3D(At(50));
-            arrow.OnPointerUp3D(At(50));
-            WaitForModel(edit);
-            Assert.True(accessory.PartOriginGlobalPosition.x < before.x - 0.1f);
-
-            // The item menu's Lock hides the gizmo and makes its Remove inert; Lock again unlocks it.
-            var texts = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorToolPanel;
-            Click(MenuItem(texts.Lock).gameObject);
-            Assert.False(Gizmo("GizmoTranslateTransform").activeSelf);
-            Assert.False(MenuItem(texts.Remove).interactable);
-            Click(GameObject.Find("Popup"));
-            Click(MenuItem(texts.Lock).gameObject);
-            Assert.True(Gizmo("GizmoTranslateTransform").activeSelf);
-
-            // Its Remove takes the accessory off; undo brings it back.
-            Click(MenuItem(texts.Remove).gameObject);
-            Assert.Empty(edit.AccessoryEditor.Instances);
-            Undo(edit);
-            RunFramesWhile(() => edit.AccessoryEditor.Instances.Count == 0);
+            job(main, edit);
         }));
     }
+
+    [Fact]
+    public void ANewAccessoryIsMovedByItsGizmoLockedAndRemovedFromItsMenu() => WithANewCatEar((main, edit) =>
+    {
+        var accessory = edit.AccessoryEditor.SelectedInstance;
+        // E shows the rotate gizmo instead of the translate one, W the translate one again.
+        var gizmos = GameObject.Find("UI3DTransform").transform;
+        GameObject Gizmo(string name) => gizmos.Find(name).gameObject;
+        Press(KeyCode.E);
+        Assert.True(Gizmo("GizmoRotateTransform").activeSelf && !Gizmo("GizmoTranslateTransform").activeSelf);
+        Press(KeyCode.W);
+        Assert.True(Gizmo("GizmoTranslateTransform").activeSelf && !Gizmo("GizmoRotateTransform").activeSelf);
+
+        // A drag of its x arrow to the right, as the 3D event system sends it (the camera looks down -z), moves the part origin along -x.
+        var camera = main.GlobalBus.EditAvatarCameraPosition.GetComponentInChildren<Camera>(true);
+        var viewport = new Vector2(800, 900);
+        EventSystem3D.PointerInfo At(float x) => new EventSystem3D.PointerInfo(EventSystem3D.GetViewProjectionMatrix(camera, viewport), viewport,
+            new Vector2(400 + x, 450), default, camera.transform.position, camera.transform.rotation, null);
+        var arrow = Gizmo("GizmoTranslateTransform").GetComponentsInChildren<GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
+        var before = accessory.PartOriginGlobalPosition;
+        arrow.OnPointerDown3D(At(0), out _);
+        arrow.OnBeginDrag3D(At(5));
+        arrow.OnDrag3D(At(50));
+        arrow.OnEndDrag3D(At(50));
+        arrow.OnPointerUp3D(At(50));
+        WaitForModel(edit);
+        Assert.True(accessory.PartOriginGlobalPosition.x < before.x - 0.1f);
+
+        // The item menu's Lock hides the gizmo and makes its Remove inert; Lock again unlocks it.
+        var texts = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorToolPanel;
+        Click(MenuItem(texts.Lock).gameObject);
+        Assert.False(Gizmo("GizmoTranslateTransform").activeSelf);
+        Assert.False(MenuItem(texts.Remove).interactable);
+        Click(GameObject.Find("Popup"));
+        Click(MenuItem(texts.Lock).gameObject);
+        Assert.True(Gizmo("GizmoTranslateTransform").activeSelf);
+
+        // Its Remove takes the accessory off; undo brings it back.
+        Click(MenuItem(texts.Remove).gameObject);
+        Assert.Empty(edit.AccessoryEditor.Instances);
+        Undo(edit);
+        RunFramesWhile(() => edit.AccessoryEditor.Instances.Count == 0);
+    });
+
+    [Fact]
+    public void ANewAccessorysColourPopupOpensAndAColourChosenThereIsItsColour() => WithANewCatEar((main, edit) =>
+    {
+        // The property panel's colour selector: its preview button, which shows the colour, opens the colour popup.
+        var preview = GameObject.Find("AccessoryPropertyPanel").GetComponentsInChildren<Transform>().First(t => t.name == "PresetColorSelectorItemTransform")
+            .GetComponentInChildren<UnityEngine.UI.Button>();
+        var before = preview.GetComponent<UnityEngine.UI.Image>().color;
+        Click(preview.gameObject);
+        var popup = GameObject.Find("PopupColorGroupEditorScreen");
+        Assert.NotNull(popup);
+        // A press in the picker's saturation-value square (117 wide), 40 up and right of its centre, gives the accessory that
+        // saturation and value in its hue (the preview shows its colour), and the popup stays open.
+        var square = popup.GetComponentsInChildren<Transform>().First(t => t.name == "SingleColorCircleTransform").GetChild(1);
+        square.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current) { position = square.TransformPoint(new Vector3(40, 40)) });
+        Engine.RunFrame(0.016f);
+        Color.RGBToHSV(before, out var hue, out _, out _);
+        static Vector3 Rgb(Color color) => new Vector3(color.r, color.g, color.b);
+        Assert.True((Rgb(preview.GetComponent<UnityEngine.UI.Image>().color) - Rgb(Color.HSVToRGB(hue, 40 / 117f + 0.5f, 40 / 117f + 0.5f))).magnitude < 0.01f);
+        Assert.NotNull(GameObject.Find("PopupColorGroupEditorScreen"));
+    });
 }

@@ -66,7 +66,8 @@ namespace Mux.Markup
             if (_source is INotifyCollectionChanged oldSource) oldSource.CollectionChanged -= OnSourceChanged;
             _source = source;
             if (_source is INotifyCollectionChanged newSource) newSource.CollectionChanged += OnSourceChanged;
-            Reset();
+            // A new source of the elements already shown (a list read again) keeps the items made for them.
+            if (_source == null || !GetList().Select(item => item.Source).SequenceEqual(_source.Cast<object>())) Reset();
         }
 
         public void ChangeTemplate(DataTemplate template)

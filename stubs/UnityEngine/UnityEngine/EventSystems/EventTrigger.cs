@@ -32,6 +32,7 @@ namespace UnityEngine.EventSystems
             foreach (var entry in triggers.ToArray())
                 if (entry.eventID == id) entry.callback?.Invoke(eventData);
         }
+        public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
         public virtual void OnPointerClick(PointerEventData eventData) => Execute(EventTriggerType.PointerClick, eventData);
         public virtual void OnSelect(BaseEventData eventData) => Execute(EventTriggerType.Select, eventData);
         public virtual void OnDeselect(BaseEventData eventData) => Execute(EventTriggerType.Deselect, eventData);
