@@ -70,11 +70,13 @@ public class StudioAccessoryEditTests
         Click(MenuItem(texts.Lock).gameObject);
         Assert.True(Gizmo("GizmoTranslateTransform").activeSelf);
 
-        // Its Remove takes the accessory off; undo brings it back.
+        // Its Remove takes the accessory off; undo brings it back, and Delete takes it off again.
         Click(MenuItem(texts.Remove).gameObject);
         Assert.Empty(edit.AccessoryEditor.Instances);
         Undo(edit);
         RunFramesWhile(() => edit.AccessoryEditor.Instances.Count == 0);
+        Press(KeyCode.Delete);
+        Assert.Empty(edit.AccessoryEditor.Instances);
     });
 
     [Fact]
