@@ -681,6 +681,13 @@ public class StudioJobTests
             Undo(edit);
             OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
             Assert.Equal(0.4f, Stiffness());
+            // The selected group's remove button (on this second visit) removes it, throwing nothing.
+            screen = GameObject.Find("AccessoryBoneEditorScreenTransform");
+            Click(Row(0));
+            NothingThrown(() => Click(Labelled<UnityEngine.UI.Button>(screen,
+                MilaBex.UI.Messages.Messages.Current.V1.Studio.HairEditor.BoneEditor.Property.ViewModel.BoneGroupPropertyViewModel.RemoveHairFromBoneGroupCommand)));
+            WaitForModel(edit);
+            Assert.DoesNotContain(main.GlobalBus.ModelOrigin.GetComponentsInChildren<VRM.VRMSpringBone>(), bone => bone.m_comment == "Hair");
         });
     }
 
@@ -898,19 +905,20 @@ public class StudioJobTests
         });
     }
 
+    // Keys pressed for a frame, as the engine's input reads them.
+    internal static void Press(params KeyCode[] keys)
+    {
+        foreach (var key in keys) Input.SetKey(key, true);
+        Engine.RunFrame(0.016f);
+        foreach (var key in keys) Input.SetKey(key, false);
+        Engine.RunFrame(0.016f);
+    }
+
     [Fact]
     public void KeysTurnTheEditCameraAndDuplicateTheSelectedAccessory()
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
-        // Keys pressed for a frame, as the engine's input reads them.
-        static void Press(params KeyCode[] keys)
-        {
-            foreach (var key in keys) Input.SetKey(key, true);
-            Engine.RunFrame(0.016f);
-            foreach (var key in keys) Input.SetKey(key, false);
-            Engine.RunFrame(0.016f);
-        }
         BindingLogStaysEmpty(() =>
         {
             // Keypad 7 turns the edit camera to look down from the top.
