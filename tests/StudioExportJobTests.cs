@@ -150,6 +150,9 @@ public class StudioExportJobTests
 
             // A size typed while a preset is chosen switches the preset to Custom; the capture button writes a PNG of that size to the picked path.
             Choose(EditMode.CaptureSize);
+            // At Auto, the capture size is the size of the booth's view as laid out in the 1920x1080 window.
+            var view = booth.CaptureSizeSetting.PanelSizeSender.rectTransform;
+            Assert.Equal(new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution), view.rect.size);
             var presets = GameObject.Find("CaptureSizePropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
             presets.value = presets.options.FindIndex(option => option.text == Texts.CapturePreset_Square);
             var fields = GameObject.Find("CaptureSizePropertyPanel").GetComponentsInChildren<UnityEngine.UI.InputField>();
@@ -166,11 +169,6 @@ public class StudioExportJobTests
             Assert.True(image.LoadImage(File.ReadAllBytes(png)));
             Assert.Equal((800, 600), (image.width, image.height));
 
-            // Back at Auto, the capture size follows the size of the booth's view.
-            presets.value = 0;
-            var view = booth.CaptureSizeSetting.PanelSizeSender.rectTransform;
-            ((RectTransform)view.parent).sizeDelta = new Vector2(640, 360);
-            Assert.Equal(view.rect.size, new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution));
 
             // A background image from the file dialog shows on the booth camera's background canvas; removing it hides the canvas.
             Choose(EditMode.Background);

@@ -765,13 +765,11 @@ public class StudioJobTests
             RunFramesWhile(() => !Pixels().SequenceEqual(painted));
 
             // A drag on the model in the 3D view, as the event system hands it to the view's camera controller, paints the layer
-            // under it with the brush. The stand-in's window has no size, so the view is given one; zoomed in and turned to the
-            // model's left with a right-drag, the camera sees the left brow's side (the brows' front ends have no texture area,
-            // and the left brow holds their shared texture). The editor's updates after the model's and the view's wait 0.5 s and
-            // 0.2 s of real time; then its draw target has the view's viewport.
+            // under it with the brush. Zoomed in and turned to the model's left with a right-drag, the camera sees the left brow's
+            // side (the brows' front ends have no texture area, and the left brow holds their shared texture). The editor's
+            // updates after the model's and the view's wait 0.5 s and 0.2 s of real time; then its draw target has the view's viewport.
             PickTool("Brush");
             var view = screenObject.GetComponentInChildren<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>();
-            ((RectTransform)view.transform).sizeDelta = new Vector2(800, 900);
             view.OnScroll(new PointerEventData(null) { scrollDelta = Vector2.up * 90 });
             var pointer = new PointerEventData(null) { button = PointerEventData.InputButton.Right };
             Input.mousePosition = Vector2.zero;

@@ -398,9 +398,9 @@ namespace Mux.Markup
         public static readonly BindableProperty ChildForceExpandHeightProperty = CreateBindableBodyProperty<bool>(
             nameof(ChildForceExpandHeight), typeof(HorizontalOrVerticalLayoutGroup<T>), (body, value) => body.childForceExpandHeight = value, true);
         public static readonly BindableProperty ChildControlWidthProperty = CreateBindableBodyProperty<bool>(
-            nameof(ChildControlWidth), typeof(HorizontalOrVerticalLayoutGroup<T>), (body, value) => body.childControlWidth = value);
+            nameof(ChildControlWidth), typeof(HorizontalOrVerticalLayoutGroup<T>), (body, value) => body.childControlWidth = value, true);
         public static readonly BindableProperty ChildControlHeightProperty = CreateBindableBodyProperty<bool>(
-            nameof(ChildControlHeight), typeof(HorizontalOrVerticalLayoutGroup<T>), (body, value) => body.childControlHeight = value);
+            nameof(ChildControlHeight), typeof(HorizontalOrVerticalLayoutGroup<T>), (body, value) => body.childControlHeight = value, true);
 
         public float Spacing { get => (float)GetValue(SpacingProperty); set => SetValue(SpacingProperty, value); }
         public bool ChildForceExpandWidth { get => (bool)GetValue(ChildForceExpandWidthProperty); set => SetValue(ChildForceExpandWidthProperty, value); }

@@ -52,17 +52,16 @@ namespace UnityEngine
             }
         }
 
+        // A screen-space root canvas is sized by the screen, whatever its parent (a RectTransform that no canvas holds, too).
         private Rect ParentRect()
         {
-            if (parent is RectTransform p) return p.rect;
+            var canvas = GetComponent<Canvas>();
+            if (canvas == null || canvas.renderMode == RenderMode.WorldSpace || !canvas.isRootCanvas)
+                return parent is RectTransform p ? p.rect : default;
             if (!_driving)
             {
-                var canvas = GetComponent<Canvas>();
-                if (canvas != null && canvas.renderMode != RenderMode.WorldSpace)
-                {
-                    _driving = true;
-                    try { canvas.DriveRoot(this); } finally { _driving = false; }
-                }
+                _driving = true;
+                try { canvas.DriveRoot(this); } finally { _driving = false; }
             }
             return default;
         }
