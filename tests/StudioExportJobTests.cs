@@ -95,7 +95,7 @@ public class StudioExportJobTests
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
             // The edit window's photo booth button (EditorWindow.xaml: the ☰ button, the editor tabs, this button).
-            Click(GameObject.Find("EditorWindow").transform.GetChild(2).gameObject);
+            Click(EditWindow().GetChild(2).gameObject);
             Engine.Run(3, 0.016f);
             var screen = Assert.IsType<MilaBex.Studio.PhotoBoothScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
             var booth = (PhotoBoothViewModel)screen.ObsoleteLegacyPhotoBoothViewModel;

@@ -47,12 +47,15 @@ public class StudioJobTests
         return (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
     }
 
+    // The edit screen's window (under the edit screen's view; the scene's root object is named EditorWindow too).
+    internal static Transform EditWindow() => GameObject.Find("EditRootScreenTransform/EditorWindow").transform;
+
     // The edit screen's window's ☰ and share buttons (its first and fourth children's): a click opens its menu, whose item of the given text is clicked.
     internal const int Hamburger = 0, Share = 3;
     internal static MilaBex.UI.Messages.GUI.AvatarEditor.EditorWindowViewModel.EditorWindowViewModel MenuTexts => MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.EditorWindowViewModel;
     internal static void ClickMenuItem(int button, string text)
     {
-        var window = GameObject.Find("EditorWindow").transform;
+        var window = EditWindow();
         Click(window.GetChild(button).GetComponent<UnityEngine.UI.Button>().gameObject);
         Click(window.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(item => item.name.EndsWith(": " + text)).gameObject);
     }
@@ -84,7 +87,7 @@ public class StudioJobTests
     // Clicks the edit window's navigation tab of an editor (the tabs stand in EditMode's order).
     internal static void OpenEditor(MilaBex.Studio.EditRootScreen.ViewModel edit, MilaBex.Studio.EditRootScreen.EditMode mode)
     {
-        Click(GameObject.Find("EditorWindow").GetComponentsInChildren<UnityEngine.UI.Toggle>().Where(tab => tab.name.StartsWith("NavigationTab")).ElementAt((int)mode).gameObject);
+        Click(EditWindow().GetComponentsInChildren<UnityEngine.UI.Toggle>().Where(tab => tab.name.StartsWith("NavigationTab")).ElementAt((int)mode).gameObject);
         Assert.Equal(mode, edit.EditMode);
     }
 
@@ -722,6 +725,18 @@ public class StudioJobTests
             Click(Wells().Last());
             Assert.Equal(wellColor, editor.BrushColor);
 
+            // Either Alt held starts the colour pick, through the eyedropper button that it finds in the window's 2D layer; its release stops it.
+            var eyedropper = MilaBex.UI.Component.EyeDropperControl.GetEyeDropperControl();
+            NothingThrown(() =>
+            {
+                Input.SetKey(KeyCode.LeftAlt, true);
+                Engine.RunFrame(0.016f);
+                Assert.True(eyedropper.IsActive);
+                Input.SetKey(KeyCode.LeftAlt, false);
+                Engine.RunFrame(0.016f);
+            });
+            Assert.False(eyedropper.IsActive);
+
             // A short mouse stroke through the canvas's centre (the bitmap's), through the canvas's pointer handlers, as the event system calls them.
             var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
             void Stroke()
@@ -831,7 +846,7 @@ public class StudioJobTests
             BindingLogStaysEmpty(() =>
             {
                 // Of the editors' panels, only the active editor's (the face editor's, where a new character starts) is active.
-                var window = GameObject.Find("EditorWindow").transform;
+                var window = EditWindow();
                 Assert.Equal(new[] { "FaceEditorPanel" }, Enumerable.Range(0, window.childCount).Select(window.GetChild)
                     .Where(child => child.name.EndsWith("EditorPanel") && child.gameObject.activeSelf).Select(child => child.name));
                 // The ☰ button opens the ☰ menu's six items, the share button the share menu's three; a click outside (on the popup layer) closes a menu.

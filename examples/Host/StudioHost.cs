@@ -33,7 +33,8 @@ static class StudioHost
         Component editor = null;
         Engine.Start(() =>
         {
-            editor = new GameObject("AvatarEditor").AddComponent(studio.GetType("VRoidStudio.GUI.AvatarEditor.AvatarEditor", true));
+            // The window's root object, whose path the code finds its UI by (EditorWindow/MainTransform/UIRoot/2DUIRoot).
+            editor = new GameObject("EditorWindow").AddComponent(studio.GetType("VRoidStudio.GUI.AvatarEditor.AvatarEditor", true));
             // The edit screens' camera position moves the avatar camera that it sits on (it finds the camera on its object).
             var avatarCamera = Host.AvatarCamera(resources);
             Host.Set(editor, "avatarCamera", avatarCamera);
@@ -58,6 +59,11 @@ static class StudioHost
             Host.Child("PhotoBoothCoroutineExecutor", photoBooth).AddComponent(studio.GetType("VRoidStudio.PhotoBooth.PhotoBoothCoroutineExecutor", true));
             Host.Child("PUMAOptimizationPreviewAvatar", photoBooth).AddComponent(studio.GetType("VRoidStudio.Application.PUMA.VRoidStudioPUMAOptimizationPreviewAvatar", true));
             Host.Child("FaceCaptureCamera", new GameObject("ExportDialog").transform).AddComponent<Camera>().gameObject.SetActive(false);
+            // The alert that the 3D print's export shows when its file is over the size limit.
+            var alertCanvas = Host.Child("AlertDialogCanvas", new GameObject("AlertDialog").transform);
+            alertCanvas.AddComponent<Canvas>();
+            var alert = Host.Child("AlertDialog", alertCanvas.transform);
+            Host.Set(alert.AddComponent(studio.GetType("VRoidStudio.GUI.AvatarEditor.AlertDialog.AlertDialogController", true)), "alertMessage", alert.AddComponent<UnityEngine.UI.Text>());
             new GameObject("Directional light").AddComponent<Light>();
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
         }, studio);
