@@ -238,7 +238,9 @@ namespace MilaBex.Studio.EditRootScreen
             _editMode = EditMode.FaceEditor;
             _activeFeature = FaceEditor;
 
+            // Ctrl+S (Cmd+S on macOS, where Command counts as Ctrl) saves as the ☰ menu's Save does.
             ShortcutHandler = new ShortcutHandler(CreateBaseShortcutHandlerEditMode())
+                .Bind(new HotKeyDown(ModifierPattern.CtrlStrict, KeyCode.S), () => Save())
                 .Bind(AccessoryShortcutHandler())
                 .Bind(GizmoModeShortcutHelper.CreateGizmoModeShortcutHandler(AccessoryEditor));
 

@@ -1,0 +1,54 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using static Frames;
+using static StudioJobTests;
+
+/// <summary>The studio's keys and menus in the window that the host's scene holds, through the views that the main window places.</summary>
+[Collection("ModelGraph")]
+public class StudioHostSceneTests
+{
+    [Fact]
+    public void CtrlSOnTheEditScreenSavesAsTheMenusSaveDoes()
+    {
+        var main = StartStudio();
+        NewCharacter(main);
+        // A new character's first save asks for a path in the system's save dialog.
+        var path = Path.Combine(TempDirectory(), "character.vroid");
+        FileDialog_SetAnswer(path);
+        NothingThrown(() => BindingLogStaysEmpty(() =>
+        {
+            Input.SetKey(KeyCode.LeftControl, true);
+            Input.SetKey(KeyCode.S, true);
+            Engine.RunFrame(0.016f);
+            Input.SetKey(KeyCode.LeftControl, false);
+            Input.SetKey(KeyCode.S, false);
+            RunFramesWhile(() => !File.Exists(path) || main.ActionHandler.IsUnSaved);
+        }));
+        FileDialog_SetAnswer(null);
+    }
+
+    [Fact]
+    public void TheAccountMenuClosesOnAnItemAndOnAClickOutside()
+    {
+        var main = StartStudio();
+        Engine.RunFrame(0.016f);
+        Agree(Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen));
+        NothingThrown(() => BindingLogStaysEmpty(() =>
+        {
+            // The start screen's account icon opens its menu; its Help item, and a click outside (on the popup layer), close it.
+            var icon = GameObject.Find("AccountIconTransform");
+            MilaBex.UI.Component.ContextMenuItem[] Items() => icon.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>();
+            var help = MilaBex.UI.Messages.Messages.Current.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.Help;
+            Click(icon.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            Click(Items().Single(item => item.name.EndsWith(": " + help)).gameObject);
+            Assert.Empty(Items());
+            Click(icon.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            Assert.NotEmpty(Items());
+            Click(GameObject.Find("Popup"));
+            Assert.Empty(Items());
+        }));
+    }
+}
