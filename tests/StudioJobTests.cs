@@ -722,6 +722,8 @@ public class StudioJobTests
             Click(Wells().Single(well => well.name == "AddColorWellTransform"));
             Assert.Equal(screen.ColorPalette.ColorCollection.Count, Wells().Length);
             editor.BrushColor = Color.red;
+            // Each well shows its own colour, not the brush's.
+            Assert.Equal(wellColor, Wells().Last().GetComponent<UnityEngine.UI.Image>().color);
             Click(Wells().Last());
             Assert.Equal(wellColor, editor.BrushColor);
 
