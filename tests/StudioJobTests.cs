@@ -671,17 +671,20 @@ public class StudioJobTests
         }
         Assert.Equal(Export("ExportLayer"), Export("ExportGuide"));
 
-        // The first texture's add-layer button adds an empty layer to its list, which the edit screen's undo takes back (the list
-        // shows it once the editor's update after a change, 0.5 s of real time later, has run).
+        // The first texture's add-layer button adds an empty layer to its list, first, and selected; the edit screen's undo takes
+        // it back (the list shows it once the editor's update after a change, 0.5 s of real time later, has run).
         var texture = screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "TextureEditorTexturePanel");
-        int Layers()
+        string[] Layers()
         {
             var settled = DateTime.UtcNow.AddSeconds(1);
             RunFramesWhile(() => DateTime.UtcNow < settled);
-            return texture.GetComponentsInChildren<Transform>().Count(t => t.name == "TextureEditorTextureLayer");
+            return texture.GetComponentsInChildren<Transform>().Where(t => t.name == "TextureEditorTextureLayer").Select(t => t.GetComponentInChildren<UnityEngine.UI.Text>().text).ToArray();
         }
-        EntersHistoryAndUndoes(edit, Layers,
-            () => Click(texture.GetComponentInChildren<UnityEngine.UI.Button>().gameObject));
+        EntersHistoryAndUndoes(edit, Layers, () =>
+        {
+            Click(texture.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            Assert.Equal(screen.TextureEditor.SelectedLayer.TranslatedDisplayName, Layers()[0]);
+        });
         LeaveTextureEditor(main, screen);
 
         // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside the base hair.

@@ -58,6 +58,9 @@ namespace Mux.Markup
 
         protected virtual void DestroyMuxInMainThread() { }
 
+        // The object that this node made its own (a transform's), if any.
+        internal virtual UnityEngine.Transform OwnTransform => null;
+
         internal void AddToInMainThreadInternal(GameObject gameObject) => AddToInMainThread(gameObject);
         internal void AwakeInMainThreadInternal() => AwakeInMainThread();
         internal void DestroyMuxInMainThreadInternal() => DestroyMuxInMainThread();

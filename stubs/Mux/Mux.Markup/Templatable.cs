@@ -174,8 +174,32 @@ namespace Mux.Markup
             Forms.Context.Send(state =>
             {
                 foreach (var item in items) item.Content.AddToInMainThreadInternal(gameObject);
+                Order();
                 foreach (var item in items) item.Content.AwakeInMainThreadInternal();
             }, null);
+        }
+
+        public override void MoveListRange(int from, int to, int count)
+        {
+            base.MoveListRange(from, to, count);
+            if (_gameObject() != null) Forms.Context.Send(state => Order(), null);
+        }
+
+        // The items' objects stand in the list's order, from where the first of them stands among their siblings.
+        private void Order()
+        {
+            var parent = _gameObject().transform;
+            var objects = _list.Select(item => item.Content.OwnTransform).Where(own => own != null && own.parent == parent).ToArray();
+            if (objects.Length == 0) return;
+            var start = objects.Min(SiblingIndex);
+            for (var i = 0; i < objects.Length; i++) objects[i].SetSiblingIndex(start + i);
+        }
+
+        private static int SiblingIndex(UnityEngine.Transform own)
+        {
+            for (var i = 0; i < own.parent.childCount; i++)
+                if (own.parent.GetChild(i) == own) return i;
+            return -1;
         }
 
         public override void RemoveListRange(int index, int count)

@@ -77,6 +77,8 @@ namespace Mux.Markup
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
 
+        internal override UnityEngine.Transform OwnTransform => Body;
+
         /// <summary>A new child GameObject under the given one carries this transform and its nodes.</summary>
         protected override void AddToInMainThread(GameObject gameObject)
         {
