@@ -47,12 +47,15 @@ public class StudioJobTests
         return (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
     }
 
+    // The edit screen's window (under the edit screen's view; the scene's root object is named EditorWindow too).
+    internal static Transform EditWindow() => GameObject.Find("EditRootScreenTransform/EditorWindow").transform;
+
     // The edit screen's window's ☰ and share buttons (its first and fourth children's): a click opens its menu, whose item of the given text is clicked.
     internal const int Hamburger = 0, Share = 3;
     internal static MilaBex.UI.Messages.GUI.AvatarEditor.EditorWindowViewModel.EditorWindowViewModel MenuTexts => MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.EditorWindowViewModel;
     internal static void ClickMenuItem(int button, string text)
     {
-        var window = GameObject.Find("EditorWindow").transform;
+        var window = EditWindow();
         Click(window.GetChild(button).GetComponent<UnityEngine.UI.Button>().gameObject);
         Click(window.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(item => item.name.EndsWith(": " + text)).gameObject);
     }
@@ -84,7 +87,7 @@ public class StudioJobTests
     // Clicks the edit window's navigation tab of an editor (the tabs stand in EditMode's order).
     internal static void OpenEditor(MilaBex.Studio.EditRootScreen.ViewModel edit, MilaBex.Studio.EditRootScreen.EditMode mode)
     {
-        Click(GameObject.Find("EditorWindow").GetComponentsInChildren<UnityEngine.UI.Toggle>().Where(tab => tab.name.StartsWith("NavigationTab")).ElementAt((int)mode).gameObject);
+        Click(EditWindow().GetComponentsInChildren<UnityEngine.UI.Toggle>().Where(tab => tab.name.StartsWith("NavigationTab")).ElementAt((int)mode).gameObject);
         Assert.Equal(mode, edit.EditMode);
     }
 
@@ -718,17 +721,20 @@ public class StudioJobTests
         }
         Assert.Equal(Export("ExportLayer"), Export("ExportGuide"));
 
-        // The first texture's add-layer button adds an empty layer to its list, which the edit screen's undo takes back (the list
-        // shows it once the editor's update after a change, 0.5 s of real time later, has run).
+        // The first texture's add-layer button adds an empty layer to its list, first, and selected; the edit screen's undo takes
+        // it back (the list shows it once the editor's update after a change, 0.5 s of real time later, has run).
         var texture = screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "TextureEditorTexturePanel");
-        int Layers()
+        string[] Layers()
         {
             var settled = DateTime.UtcNow.AddSeconds(1);
             RunFramesWhile(() => DateTime.UtcNow < settled);
-            return texture.GetComponentsInChildren<Transform>().Count(t => t.name == "TextureEditorTextureLayer");
+            return texture.GetComponentsInChildren<Transform>().Where(t => t.name == "TextureEditorTextureLayer").Select(t => t.GetComponentInChildren<UnityEngine.UI.Text>().text).ToArray();
         }
-        EntersHistoryAndUndoes(edit, Layers,
-            () => Click(texture.GetComponentInChildren<UnityEngine.UI.Button>().gameObject));
+        EntersHistoryAndUndoes(edit, Layers, () =>
+        {
+            Click(texture.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            Assert.Equal(screen.TextureEditor.SelectedLayer.TranslatedDisplayName, Layers()[0]);
+        });
         LeaveTextureEditor(main, screen);
 
         // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside the base hair.
@@ -769,8 +775,22 @@ public class StudioJobTests
             Click(Wells().Single(well => well.name == "AddColorWellTransform"));
             Assert.Equal(screen.ColorPalette.ColorCollection.Count, Wells().Length);
             editor.BrushColor = Color.red;
+            // Each well shows its own colour, not the brush's.
+            Assert.Equal(wellColor, Wells().Last().GetComponent<UnityEngine.UI.Image>().color);
             Click(Wells().Last());
             Assert.Equal(wellColor, editor.BrushColor);
+
+            // Either Alt held starts the colour pick, through the eyedropper button that it finds in the window's 2D layer; its release stops it.
+            var eyedropper = MilaBex.UI.Component.EyeDropperControl.GetEyeDropperControl();
+            NothingThrown(() =>
+            {
+                Input.SetKey(KeyCode.LeftAlt, true);
+                Engine.RunFrame(0.016f);
+                Assert.True(eyedropper.IsActive);
+                Input.SetKey(KeyCode.LeftAlt, false);
+                Engine.RunFrame(0.016f);
+            });
+            Assert.False(eyedropper.IsActive);
 
             // A short mouse stroke through the canvas's centre (the bitmap's), through the canvas's pointer handlers, as the event system calls them.
             var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
@@ -815,13 +835,11 @@ public class StudioJobTests
             RunFramesWhile(() => !Pixels().SequenceEqual(painted));
 
             // A drag on the model in the 3D view, as the event system hands it to the view's camera controller, paints the layer
-            // under it with the brush. The stand-in's window has no size, so the view is given one; zoomed in and turned to the
-            // model's left with a right-drag, the camera sees the left brow's side (the brows' front ends have no texture area,
-            // and the left brow holds their shared texture). The editor's updates after the model's and the view's wait 0.5 s and
-            // 0.2 s of real time; then its draw target has the view's viewport.
+            // under it with the brush. Zoomed in and turned to the model's left with a right-drag, the camera sees the left brow's
+            // side (the brows' front ends have no texture area, and the left brow holds their shared texture). The editor's
+            // updates after the model's and the view's wait 0.5 s and 0.2 s of real time; then its draw target has the view's viewport.
             PickTool("Brush");
             var view = screenObject.GetComponentInChildren<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>();
-            ((RectTransform)view.transform).sizeDelta = new Vector2(800, 900);
             view.OnScroll(new PointerEventData(null) { scrollDelta = Vector2.up * 90 });
             var pointer = new PointerEventData(null) { button = PointerEventData.InputButton.Right };
             Input.mousePosition = Vector2.zero;
@@ -883,7 +901,7 @@ public class StudioJobTests
             BindingLogStaysEmpty(() =>
             {
                 // Of the editors' panels, only the active editor's (the face editor's, where a new character starts) is active.
-                var window = GameObject.Find("EditorWindow").transform;
+                var window = EditWindow();
                 Assert.Equal(new[] { "FaceEditorPanel" }, Enumerable.Range(0, window.childCount).Select(window.GetChild)
                     .Where(child => child.name.EndsWith("EditorPanel") && child.gameObject.activeSelf).Select(child => child.name));
                 // The ☰ button opens the ☰ menu's six items, the share button the share menu's three; a click outside (on the popup layer) closes a menu.
