@@ -205,7 +205,7 @@ public class StudioJobTests
     }
 
     // The hair editor panel's own buttons: design, bone, material (texture).
-    private static UnityEngine.UI.Button HairPanelButton(int index)
+    internal static UnityEngine.UI.Button HairPanelButton(int index)
     {
         var panel = GameObject.Find("HairEditorPanel").transform;
         return panel.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == panel).ElementAt(index);
@@ -465,7 +465,7 @@ public class StudioJobTests
     private static GameObject FaceTextureButton() => GameObject.Find("FacePropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject;
 
     // Clicks the button of a dialog that the main window shows, by its text.
-    private static void ClickDialogButton(string dialog, string text)
+    internal static void ClickDialogButton(string dialog, string text)
     {
         RunFramesWhile(() => GameObject.Find(dialog) == null);
         Click(Labelled<UnityEngine.UI.Button>(GameObject.Find(dialog), text));
@@ -510,7 +510,7 @@ public class StudioJobTests
 
     // The cat ear added, then a copy of it by the accessory tool panel's Add button, which its item in the accessory list selects:
     // the copy is read as shipped, with its hair group, which the migration of the first one's load dropped (see README).
-    private static void AddCatEarCopy(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
+    internal static void AddCatEarCopy(MainViewModel main, MilaBex.Studio.EditRootScreen.ViewModel edit)
     {
         AddCatEar(main, edit);
         var tools = GameObject.Find("AccessoryEditorToolPanel");
@@ -521,16 +521,16 @@ public class StudioJobTests
     }
 
     // The placed component (a button, a toggle) under the given object whose text (its own or a child's) is the given one.
-    private static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
+    internal static GameObject Labelled<T>(GameObject view, string text) where T : Component =>
         view.GetComponentsInChildren<T>().Single(component => component.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
 
     // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
-    private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
+    internal static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
         GameObject.Find("AccessoryPropertyPanel").GetComponentsInChildren<UnityEngine.UI.Button>(true)
             .SkipWhile(button => button.GetComponent<UnityEngine.UI.Text>()?.text != MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.Common.Customize).ToArray();
 
     // Clicks a button that pushes a screen, and lets the main window load the screen's views.
-    private static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
+    internal static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
     {
         Click(button.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is T));

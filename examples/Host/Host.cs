@@ -64,6 +64,8 @@ static class Host
             foreach (var field in typeof(BindableResources).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
                 if (field.FieldType == typeof(Texture2D)) field.SetValue(resources, Placeholder(field.Name.EndsWith("BrushTexture")));
                 else if (field.FieldType == typeof(Material)) field.SetValue(resources, new Material(Shader.Find("UI/Default")));
+            // The control points' size (a handle's scale per unit of its distance from the camera): about a sixtieth of a view's height.
+            Set(resources, "_controlPointSize", 0.02f);
             // The base-select dialog's thumbnails.
             foreach (var field in new[] { "_baseAvatarFemaleThumbnail", "_baseAvatarMaleThumbnail" })
                 Set(resources, field, Sprite.Create(new Texture2D(8, 8, TextureFormat.RGBA32, false), new Rect(0, 0, 8, 8), new Vector2(0.5f, 0.5f)));

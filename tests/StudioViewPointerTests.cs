@@ -1,0 +1,116 @@
+using System.Linq;
+using MilaBex.Studio;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using Xunit;
+using static Frames;
+using static StudioJobTests;
+
+/// <summary>The hair and accessory design and bone screens' 3D views: each shows its camera's picture and takes the pointer.</summary>
+[Collection("ModelGraph")]
+public class StudioViewPointerTests
+{
+    // The 3D view that a screen places (its camera view controller, of type T), which shows the texture of the camera that
+    // it made of the avatar camera; that camera and the view's corners.
+    private static (MonoBehaviour view, Camera camera, Vector3[] corners) View<T>(MainViewModel main, string screen) where T : MonoBehaviour
+    {
+        var view = GameObject.Find(screen).GetComponentInChildren<T>();
+        ((RectTransform)view.transform).sizeDelta = new Vector2(800, 900); // size: until the root canvas lands
+        Engine.RunFrame(0.016f);
+        var camera = main.GlobalBus.Common3D.AvatarCamera.Body.InstantiatedCameras.Keys.Single().PrimaryCamera;
+        Assert.NotNull(camera.targetTexture);
+        Assert.Same(camera.targetTexture, view.GetComponent<UnityEngine.UI.RawImage>().texture);
+        var corners = new Vector3[4];
+        ((RectTransform)view.transform).GetWorldCorners(corners);
+        return (view, camera, corners);
+    }
+
+    // Where the view shows the collider's mesh nearest its middle: the centre of the triangle, of those whose centre the camera
+    // sees first along its ray, that the view shows nearest the mesh's mean point.
+    private static Vector2 Over((MonoBehaviour view, Camera camera, Vector3[] corners) v, MeshCollider collider)
+    {
+        var size = (Vector2)(v.corners[2] - v.corners[0]);
+        Vector2 OnView(Vector3 p) => (Vector2)v.corners[0] + Vector2.Scale(v.camera.WorldToViewportPoint(p), size);
+        bool Seen(Vector2 at) => Physics.RaycastAll(v.camera.ViewportPointToRay((at - (Vector2)v.corners[0]) / size), float.PositiveInfinity)
+            .OrderByDescending(hit => hit.transform.GetComponent<MilaBex.UI.Component.EventSystem3DColliderProperty>()?.priority ?? 0).ThenBy(hit => hit.distance).FirstOrDefault().collider == collider;
+        var (vertices, triangles) = (collider.sharedMesh.vertices.Select(collider.transform.TransformPoint).ToArray(), collider.sharedMesh.triangles);
+        var middle = OnView(vertices.Aggregate(Vector3.zero, (sum, p) => sum + p) / vertices.Length);
+        return Enumerable.Range(0, triangles.Length / 3).Select(i => OnView((vertices[triangles[i * 3]] + vertices[triangles[i * 3 + 1]] + vertices[triangles[i * 3 + 2]]) / 3))
+            .Where(Seen).OrderBy(at => (at - middle).sqrMagnitude).First();
+    }
+
+    // Pointer events as the host's input module sends them to the view's handlers (which the stand-in's handler interfaces do not
+    // name): the pointer enters at the path's start and presses the button there, moves along the path (the view follows the
+    // mouse, a frame a point), is released and leaves.
+    private static void Drag(dynamic view, PointerEventData.InputButton button, params Vector2[] path)
+    {
+        var data = new PointerEventData(EventSystem.current) { button = button };
+        Input.mousePosition = data.position = path[0];
+        view.OnPointerEnter(data);
+        view.OnPointerDown(data);
+        foreach (var point in path.Skip(1))
+        {
+            Input.mousePosition = data.position = point;
+            Engine.RunFrame(0.016f);
+        }
+        view.OnPointerUp(data);
+        view.OnPointerExit(data);
+        Engine.RunFrame(0.016f);
+    }
+
+    private static MeshCollider Collider(string name) => GameObject.Find("UI3DTransform").GetComponentsInChildren<MeshCollider>().First(collider => collider.name == name);
+
+    [Fact]
+    public void HairAndAccessoryScreensViewsShowTheCameraAndTakeThePointer()
+    {
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        NothingThrown(() => BindingLogStaysEmpty(() =>
+        {
+            // The accessory design screen opens on the cat ear copy's hair group. Zoomed in with a scroll (the guide's handles keep
+            // their size on the view), a click on one of its strands selects the strand.
+            AddCatEarCopy(main, edit);
+            var accessory = OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]).DesignEditor;
+            var group = Assert.IsAssignableFrom<MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel.HairGroupNodeViewModel>(accessory.SelectedItem);
+            var v = View<MilaBex.UI.Component.AvatarCameraViewController>(main, "AccessoryDesignEditorScreenTransform");
+            ((dynamic)v.view).OnScroll(new PointerEventData(EventSystem.current) { scrollDelta = Vector2.up * 36 });
+            Engine.RunFrame(0.016f);
+            Drag(v.view, PointerEventData.InputButton.Left, Over(v, Collider("PickableHairTransform")));
+            var strand = Assert.IsAssignableFrom<MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel.HairStrandNodeViewModel>(accessory.SelectedItem);
+            Assert.Equal(group.HairGroupPath, strand.HairStrandPath.HairGroupPath);
+            StudioExportJobTests.Back("AccessoryDesignEditorScreenTransform");
+            // The accessory bone screen's view shows the camera too.
+            OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
+            View<MilaBex.UI.Component.CameraViewController>(main, "AccessoryBoneEditorScreenTransform");
+            StudioExportJobTests.Back("AccessoryBoneEditorScreenTransform");
+
+            // On the hair bone screen a right-drag of 90 pixels turns the camera by 90 degrees.
+            OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
+            OpenScreen<MilaBex.Studio.HairBoneEditorScreen.ViewModel>(main, HairPanelButton(1));
+            v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairBoneEditorScreenTransform");
+            var camera = main.GlobalBus.Common3D.AvatarCamera.Transform;
+            var yaw = camera.rotation.eulerAngles.y;
+            Drag(v.view, PointerEventData.InputButton.Right, new Vector2(400, -450), new Vector2(490, -450));
+            Assert.Equal(90, (camera.rotation.eulerAngles.y - yaw + 360) % 360, 1);
+            StudioExportJobTests.Back("HairBoneEditorScreenTransform");
+            ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
+            RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
+
+            // On the hair design screen, with a new brush hair group chosen in the tool panel's list and the view's brush tool, a
+            // drag over the head's guide adds a strand to the group.
+            var design = OpenScreen<MilaBex.Studio.HairDesignEditorScreen.ViewModel>(main, HairPanelButton(0)).DesignEditor;
+            var screen = GameObject.Find("HairDesignEditorScreenTransform");
+            WaitForModel(edit);
+            Click(Labelled<UnityEngine.UI.Button>(screen, MilaBex.UI.Messages.Messages.Current.V1.Studio.HairDesignEditorScreen.ViewModel.AddBrushGuide));
+            RunFramesWhile(() => design.HairGroups.Count == 0);
+            Click(Labelled<UnityEngine.UI.Button>(GameObject.Find("HairDesignEditorToolPanel"), design.HairGroups.Single().TranslatedDisplayName));
+            Click(Labelled<UnityEngine.UI.Button>(screen, design.AvatarEditorCommonToolsDictionary["Brush"]));
+            v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairDesignEditorScreenTransform");
+            var at = Over(v, Collider("BodyTransform"));
+            Drag(v.view, PointerEventData.InputButton.Left, Enumerable.Range(-4, 9).Select(y => at + new Vector2(0, y)).ToArray());
+            WaitForModel(edit);
+            Assert.Single(design.HairGroups.Single().Children);
+        }));
+    }
+}
