@@ -16,7 +16,6 @@ public class StudioViewPointerTests
     private static (MonoBehaviour view, Camera camera, Vector3[] corners) View<T>(MainViewModel main, string screen) where T : MonoBehaviour
     {
         var view = GameObject.Find(screen).GetComponentInChildren<T>();
-        ((RectTransform)view.transform).sizeDelta = new Vector2(800, 900); // size: until the root canvas lands
         Engine.RunFrame(0.016f);
         var camera = main.GlobalBus.Common3D.AvatarCamera.Body.InstantiatedCameras.Keys.Single().PrimaryCamera;
         Assert.NotNull(camera.targetTexture);
@@ -91,7 +90,8 @@ public class StudioViewPointerTests
             v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairBoneEditorScreenTransform");
             var camera = main.GlobalBus.Common3D.AvatarCamera.Transform;
             var yaw = camera.rotation.eulerAngles.y;
-            Drag(v.view, PointerEventData.InputButton.Right, new Vector2(400, -450), new Vector2(490, -450));
+            var from = (Vector2)v.corners[0] + new Vector2(400, 450);
+            Drag(v.view, PointerEventData.InputButton.Right, from, from + new Vector2(90, 0));
             Assert.Equal(90, (camera.rotation.eulerAngles.y - yaw + 360) % 360, 1);
             StudioExportJobTests.Back("HairBoneEditorScreenTransform");
             ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);

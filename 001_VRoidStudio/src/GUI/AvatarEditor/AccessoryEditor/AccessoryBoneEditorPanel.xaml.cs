@@ -9,6 +9,7 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
         public AccessoryBoneEditorPanel()
         {
             this.InitializeComponent();
+            PlaceViewInCenterPanel<AccessoryBoneEditorViewPanel>();
         }
 
         void CreateHairBoneGroup()

@@ -7,6 +7,7 @@ public sealed partial class AccessoryDesignEditorPanel : Panel
     public AccessoryDesignEditorPanel()
     {
         InitializeComponent();
+        PlaceViewInCenterPanel<AccessoryDesignEditorViewPanel>();
     }
 } // AccessoryDesignEditorPanel
 }

@@ -7,6 +7,7 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor {
         /// </summary>
         public HairBoneEditorPanel() {
             InitializeComponent();
+            PlaceViewInCenterPanel<HairBoneEditorViewPanel>();
         }
     }
 }

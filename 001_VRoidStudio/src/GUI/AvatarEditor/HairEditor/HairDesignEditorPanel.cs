@@ -7,6 +7,7 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor {
         /// </summary>
         public HairDesignEditorPanel() {
             InitializeComponent();
+            PlaceViewInCenterPanel<HairDesignEditorViewPanel>();
         }
     }
 }
