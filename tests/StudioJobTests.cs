@@ -231,7 +231,7 @@ public class StudioJobTests
     }
 
     // The hair editor panel's own buttons: design, bone, material (texture).
-    private static UnityEngine.UI.Button HairPanelButton(int index)
+    internal static UnityEngine.UI.Button HairPanelButton(int index)
     {
         var panel = GameObject.Find("HairEditorPanel").transform;
         return panel.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == panel).ElementAt(index);
@@ -511,7 +511,7 @@ public class StudioJobTests
     private static GameObject FaceTextureButton() => GameObject.Find("FacePropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject;
 
     // Clicks the button of a dialog that the main window shows, by its text.
-    private static void ClickDialogButton(string dialog, string text)
+    internal static void ClickDialogButton(string dialog, string text)
     {
         RunFramesWhile(() => GameObject.Find(dialog) == null);
         Click(Labelled<UnityEngine.UI.Button>(GameObject.Find(dialog), text));
@@ -571,12 +571,12 @@ public class StudioJobTests
         view.GetComponentsInChildren<T>().Single(component => component.GetComponentInChildren<UnityEngine.UI.Text>()?.text == text).gameObject;
 
     // The buttons of the accessory property panel that the edit screen's view places, from its Customize button on (Customize, Edit bone).
-    private static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
+    internal static UnityEngine.UI.Button[] AccessoryPropertyPanelButtons() =>
         GameObject.Find("AccessoryPropertyPanel").GetComponentsInChildren<UnityEngine.UI.Button>(true)
             .SkipWhile(button => button.GetComponent<UnityEngine.UI.Text>()?.text != MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.Common.Customize).ToArray();
 
     // Clicks a button that pushes a screen, and lets the main window load the screen's views.
-    private static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
+    internal static T OpenScreen<T>(MainViewModel main, UnityEngine.UI.Button button) where T : MilaBex.UI.ScreenViewModelBase
     {
         Click(button.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is T));
