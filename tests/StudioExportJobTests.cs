@@ -168,7 +168,10 @@ public class StudioExportJobTests
             var image = new Texture2D(1, 1);
             Assert.True(image.LoadImage(File.ReadAllBytes(png)));
             Assert.Equal((800, 600), (image.width, image.height));
-
+            // The panel took the custom size's aspect; back at Auto, it stretches again and the capture size follows the view.
+            Assert.Equal(800f / 600f, view.rect.width / view.rect.height, 3);
+            presets.value = 0;
+            Assert.Equal(new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution), ((RectTransform)view.parent).rect.size);
 
             // A background image from the file dialog shows on the booth camera's background canvas; removing it hides the canvas.
             Choose(EditMode.Background);

@@ -492,6 +492,9 @@ namespace Mux.Markup
     {
         public static readonly BindableProperty AspectRatioProperty = CreateBindableBodyProperty<float>(
             nameof(AspectRatio), typeof(AspectRatioFitter), (body, value) => body.aspectRatio = value, 1f);
+        public static readonly BindableProperty AspectModeProperty = CreateBindableBodyProperty<UnityEngine.UI.AspectRatioFitter.AspectMode>(
+            nameof(AspectMode), typeof(AspectRatioFitter), (body, value) => body.aspectMode = value);
+        public UnityEngine.UI.AspectRatioFitter.AspectMode AspectMode { get => (UnityEngine.UI.AspectRatioFitter.AspectMode)GetValue(AspectModeProperty); set => SetValue(AspectModeProperty, value); }
         public float AspectRatio { get => (float)GetValue(AspectRatioProperty); set => SetValue(AspectRatioProperty, value); }
     }
 

@@ -193,6 +193,7 @@ namespace UnityEngine.UI
         [SerializeField] private AspectMode _aspectMode;
         [SerializeField] private float _aspectRatio = 1f;
         public float aspectRatio { get => _aspectRatio; set { if (_aspectRatio != value) { _aspectRatio = value; SetDirty(); } } }
+        public AspectMode aspectMode { get => _aspectMode; set { if (_aspectMode != value) { _aspectMode = value; SetDirty(); } } }
         private RectTransform rectTransform => transform as RectTransform;
 
         protected override void OnEnable() { base.OnEnable(); SetDirty(); }
