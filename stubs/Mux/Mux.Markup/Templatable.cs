@@ -192,15 +192,8 @@ namespace Mux.Markup
             var parent = _gameObject().transform;
             var objects = _list.Select(item => item.Content.OwnTransform).Where(own => own != null && own.parent == parent).ToArray();
             if (objects.Length == 0) return;
-            var start = objects.Min(SiblingIndex);
+            var start = objects.Min(own => own.GetSiblingIndex());
             for (var i = 0; i < objects.Length; i++) objects[i].SetSiblingIndex(start + i);
-        }
-
-        private static int SiblingIndex(UnityEngine.Transform own)
-        {
-            for (var i = 0; i < own.parent.childCount; i++)
-                if (own.parent.GetChild(i) == own) return i;
-            return -1;
         }
 
         public override void RemoveListRange(int index, int count)

@@ -89,6 +89,7 @@ namespace UnityEngine
             }
             return t;
         }
+        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentField == null) return;
