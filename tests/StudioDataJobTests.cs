@@ -1,8 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.StandIn;
 using Xunit;
 using static Frames;
 using static StudioJobTests;
@@ -27,17 +25,7 @@ public class StudioDataJobTests
             var context = edit.CurrentFile.Engine.Context;
             byte[] Pixels() => context.ExecuteSyncQuery(new CyveZo.Editing.Query.GetRasterLayerContentQuery(screen.TextureEditor.SelectedLayer.Path)).rgbaBytes;
             var before = Pixels();
-            // A mouse stroke across the canvas's centre, through its pointer handlers as the event system calls them.
-            var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
-            var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left, position = canvas.transform.TransformPoint(new Vector3(-0.1f, 0f)) };
-            canvas.OnPointerDown(data);
-            for (var x = -1; x <= 2; x++)
-            {
-                data.position = canvas.transform.TransformPoint(new Vector3(x * 0.1f, 0f));
-                canvas.OnDrag(data);
-            }
-            canvas.OnPointerUp(data);
-            Engine.RunFrame(0.016f);
+            StrokeCanvas(screenObject);
             Assert.NotEqual(before, Pixels());
             // Its Back (an accessory's editing saves no custom item) returns to the edit screen.
             Click(screenObject.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);

@@ -20,11 +20,7 @@ public class StudioHostSceneTests
         FileDialog_SetAnswer(path);
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
-            Input.SetKey(KeyCode.LeftControl, true);
-            Input.SetKey(KeyCode.S, true);
-            Engine.RunFrame(0.016f);
-            Input.SetKey(KeyCode.LeftControl, false);
-            Input.SetKey(KeyCode.S, false);
+            Press(KeyCode.LeftControl, KeyCode.S);
             RunFramesWhile(() => !File.Exists(path) || main.ActionHandler.IsUnSaved);
         }));
         FileDialog_SetAnswer(null);

@@ -747,6 +747,25 @@ public class StudioJobTests
         LeaveTextureEditor(main, opened.screen);
     }
 
+    // A short mouse stroke through the texture editor's canvas's centre (the bitmap's), through the canvas's pointer handlers, as
+    // the event system calls them.
+    internal static void StrokeCanvas(GameObject screenObject)
+    {
+        var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
+        var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
+        // With no camera (the screen-space canvas), a world point's screen position is its x and y.
+        Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
+        data.position = At(-0.2f);
+        canvas.OnPointerDown(data);
+        for (var x = -1; x <= 2; x++)
+        {
+            data.position = At(x * 0.1f);
+            canvas.OnDrag(data);
+        }
+        canvas.OnPointerUp(data);
+        Engine.RunFrame(0.016f);
+    }
+
     [Fact]
     public void TextureEditorStrokesOnTheCanvasAndTheModelPaintTheLayerTheEraserClearsItAndUndoGivesItBack()
     {
@@ -792,23 +811,7 @@ public class StudioJobTests
             });
             Assert.False(eyedropper.IsActive);
 
-            // A short mouse stroke through the canvas's centre (the bitmap's), through the canvas's pointer handlers, as the event system calls them.
-            var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
-            void Stroke()
-            {
-                var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
-                // With no camera (the screen-space canvas), a world point's screen position is its x and y.
-                Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
-                data.position = At(-0.2f);
-                canvas.OnPointerDown(data);
-                for (var x = -1; x <= 2; x++)
-                {
-                    data.position = At(x * 0.1f);
-                    canvas.OnDrag(data);
-                }
-                canvas.OnPointerUp(data);
-                Engine.RunFrame(0.016f);
-            }
+            void Stroke() => StrokeCanvas(screenObject);
             var size = context.DrawContext.Target.bitmapSize;
             var before = Pixels();
 
