@@ -40,12 +40,28 @@ static class Frames
     }
 
     // Clicks an object as the event system does: its pointer-click handlers take a left click (none on an inactive
-    // object, and a non-interactable button ignores it); then a frame runs.
-    public static void Click(GameObject target)
+    // object, and a non-interactable button ignores it); then a frame runs. A pointer must reach it (AssertOnScreen),
+    // but in the first-commit rows that the first commit gives no size (README), where onScreen is false.
+    public static void Click(GameObject target, bool onScreen = true)
     {
+        if (onScreen) AssertOnScreen(target);
         Assert.True(UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current),
             UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler), target.name + " takes no click");
         Engine.RunFrame(0.016f);
+    }
+
+    // Asserts that a pointer can reach the object: its laid-out rect has a non-zero size and lies inside the screen.
+    public static void AssertOnScreen(GameObject target)
+    {
+        var path = target.name;
+        for (var t = target.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+        var corners = new Vector3[4];
+        Assert.True(target.transform is RectTransform, path + " has no rect");
+        ((RectTransform)target.transform).GetWorldCorners(corners);
+        Vector2 min = corners[0], max = corners[2];
+        Assert.True(max.x - min.x >= 1f && max.y - min.y >= 1f, $"{path} is {max.x - min.x}x{max.y - min.y}");
+        Assert.True(min.x >= -0.5f && min.y >= -0.5f && max.x <= Screen.width + 0.5f && max.y <= Screen.height + 0.5f,
+            $"{path} lies at ({min.x}, {min.y})-({max.x}, {max.y}), outside the {Screen.width}x{Screen.height} screen");
     }
 
     public static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Tests", Path.GetRandomFileName())).FullName;
