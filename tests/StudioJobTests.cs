@@ -112,6 +112,7 @@ public class StudioJobTests
     private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name, bool redo = false)
     {
         var slider = PlacedSlider(edit, editor, presets, categoryName, name);
+        AssertOnScreen(slider.gameObject);
         static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
         string Read()
         {
@@ -590,6 +591,7 @@ public class StudioJobTests
     {
         var row = view.GetComponentsInChildren<Transform>().Single(t => t.name == name && t.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(label));
         var field = row.GetComponentInChildren<UnityEngine.UI.InputField>();
+        AssertOnScreen(field.gameObject);
         EventSystem.current.SetSelectedGameObject(field.gameObject);
         field.text = text;
         EventSystem.current.SetSelectedGameObject(null);
