@@ -127,6 +127,10 @@ public class TransferableToolJobTests
             Click(Showing("FittingPanelTransform", MilaBex.UI.Messages.Messages.Current.Tools.Transferable.Scripts.View.FittingPanelTransform.LoadWoman));
             // The placed preview shows the model once the variant's groups are loaded.
             RunFramesWhile(() => GameObject.Find("ModelOrigin").GetComponentsInChildren<SkinnedMeshRenderer>().Length == 0);
+            // Its camera renders into a texture of the view's laid-out size.
+            var preview = GameObject.Find("FittingPanelTransform").GetComponentInChildren<MilaBex.UI.Component.CameraViewController>();
+            AssertOnScreen(preview.gameObject);
+            Assert.Equal(((RectTransform)preview.transform).rect.size, new Vector2(preview.TargetTexture.width, preview.TargetTexture.height));
             Assert.Null(Listed("TransferableInstanceTransform", "顔/チーク - Blush"));
 
             Click(Listed("TransferableTemplateTransform", "顔/チーク - Blush").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
