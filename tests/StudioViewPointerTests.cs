@@ -98,7 +98,7 @@ public class StudioViewPointerTests
             RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);
 
             // On the hair design screen, with a new brush hair group chosen in the tool panel's list and the view's brush tool, a
-            // drag over the head's guide adds a strand to the group.
+            // drag over the head's guide adds a strand to the group, and so does each next drag 12 px beside the last (the guide wraps the head).
             var design = OpenScreen<MilaBex.Studio.HairDesignEditorScreen.ViewModel>(main, HairPanelButton(0)).DesignEditor;
             var screen = GameObject.Find("HairDesignEditorScreenTransform");
             WaitForModel(edit);
@@ -107,10 +107,14 @@ public class StudioViewPointerTests
             Click(Labelled<UnityEngine.UI.Button>(GameObject.Find("HairDesignEditorToolPanel"), design.HairGroups.Single().TranslatedDisplayName));
             Click(Labelled<UnityEngine.UI.Button>(screen, design.AvatarEditorCommonToolsDictionary["Brush"]));
             v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairDesignEditorScreenTransform");
+            AssertOnScreen(v.view.gameObject);
             var at = Over(v, Collider("BodyTransform"));
-            Drag(v.view, PointerEventData.InputButton.Left, Enumerable.Range(-4, 9).Select(y => at + new Vector2(0, y)).ToArray());
-            WaitForModel(edit);
-            Assert.Single(design.HairGroups.Single().Children);
+            for (var strands = 1; strands <= 3; strands++, at -= new Vector2(12, 0))
+            {
+                Drag(v.view, PointerEventData.InputButton.Left, Enumerable.Range(-4, 9).Select(y => at + new Vector2(0, y)).ToArray());
+                WaitForModel(edit);
+                Assert.Equal(strands, design.HairGroups.Single().Children.Count);
+            }
         }));
     }
 }

@@ -65,12 +65,12 @@ namespace MilaBex.Studio.Engine
             // Takes the guide origin from the "J_Bip_C_Head" bone by the legacy calculation.
             var guideOriginLocalToWorldMatrix = HairBaseTransformUtil.GetGuideOriginLocalToWorldLegacy(_model.Skeleton, "J_Bip_C_Head");
 
-            // Only the scale part of the head-centre matrix is kept; translation and rotation are
-            // discarded.
-            MatrixUtil.DecomposeTRS(HairBaseTransformUtil.GetHeadCenterLocalToWorldLegacy(_model.Skeleton), out _, out _, out var headSize);
+            // Only the translation part of the head-centre matrix is kept (the head centre, which the guide's rays aim at);
+            // rotation and scale are discarded.
+            MatrixUtil.DecomposeTRS(HairBaseTransformUtil.GetHeadCenterLocalToWorldLegacy(_model.Skeleton), out var headCenterPosition, out _, out _);
             // If EditModelTransform is null, the octree is built from a null mesh.
             var headColliderOctree = new OctreeMeshCollider<ResolvedBoneId>(EditModelTransform?.DangerouslyGetSkinnedHairGuideReferenceMesh());
-            return new GuideUtil.Reference(headRadius, guideOriginLocalToWorldMatrix, headSize, headColliderOctree);
+            return new GuideUtil.Reference(headRadius, guideOriginLocalToWorldMatrix, headCenterPosition, headColliderOctree);
         }
 
         internal HairBoneGenerationUtil.ParameterGenerationInfo GetParameterGenerationInfo()
