@@ -754,6 +754,7 @@ public class StudioJobTests
     internal static void StrokeCanvas(GameObject screenObject)
     {
         var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
+        AssertOnScreen(canvas.gameObject);
         var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
         // With no camera (the screen-space canvas), a world point's screen position is its x and y.
         Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
@@ -785,6 +786,7 @@ public class StudioJobTests
             // The brush config's size slider (the one showing the brush size, 20), moved to 40, sets the brush size.
             var brushConfig = GameObject.Find("BrushConfigPanel");
             var sizeSlider = brushConfig.GetComponentsInChildren<UnityEngine.UI.Slider>().Single(slider => slider.value == editor.BrushRadius);
+            AssertOnScreen(sizeSlider.gameObject);
             sizeSlider.value = 40;
             Assert.Equal(40, editor.BrushRadius);
 
@@ -801,18 +803,6 @@ public class StudioJobTests
             Click(Wells().Last());
             Assert.Equal(wellColor, editor.BrushColor);
 
-            // Either Alt held starts the colour pick, through the eyedropper button that it finds in the window's 2D layer; its release stops it.
-            var eyedropper = MilaBex.UI.Component.EyeDropperControl.GetEyeDropperControl();
-            NothingThrown(() =>
-            {
-                Input.SetKey(KeyCode.LeftAlt, true);
-                Engine.RunFrame(0.016f);
-                Assert.True(eyedropper.IsActive);
-                Input.SetKey(KeyCode.LeftAlt, false);
-                Engine.RunFrame(0.016f);
-            });
-            Assert.False(eyedropper.IsActive);
-
             void Stroke() => StrokeCanvas(screenObject);
             var size = context.DrawContext.Target.bitmapSize;
             var before = Pixels();
@@ -827,6 +817,27 @@ public class StudioJobTests
             Assert.Equal((Color32)wellColor, new Color32(painted[centre * 4], painted[centre * 4 + 1], painted[centre * 4 + 2], painted[centre * 4 + 3]));
             Assert.All(changed, i => Assert.True(Math.Abs(i % size.x - size.x / 2) <= 22 && Math.Abs(i / size.x - size.y / 2) <= 22));
             Assert.Equal(40, changed.Max(i => i / size.x) - changed.Min(i => i / size.x) + 1);
+
+            // Either Alt held starts the colour pick, through the eyedropper button that it finds first in the window's 2D layer, the
+            // brush picker's: a click on the stroke gives the brush the screen's colour under the pointer (the stand-in's screen read
+            // is black), and no colour row of the layer panel (the materials' colours) takes it. Alt's release ends the pick.
+            var rows = editor.ActiveSubCategory.Sections.OfType<MilaBex.Studio.TextureEditor.TopCategory.ViewModel.TopCategoryViewModel>().SelectMany(section => section.ChildSections)
+                .OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.ColorGroupViewModel>().SelectMany(group => group.Parameters).OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.ColorViewModelBase>().ToArray();
+            var rowColors = rows.Select(row => row.Color).ToArray();
+            var eyedropper = MilaBex.UI.Component.EyeDropperControl.GetEyeDropperControl();
+            Input.mousePosition = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>().transform.position;
+            NothingThrown(() =>
+            {
+                Input.SetKey(KeyCode.LeftAlt, true);
+                Engine.RunFrame(0.016f);
+                Assert.True(eyedropper.IsActive);
+                Press(KeyCode.Mouse0);
+                Input.SetKey(KeyCode.LeftAlt, false);
+                Engine.RunFrame(0.016f);
+            });
+            Assert.False(eyedropper.IsActive);
+            Assert.Equal(Color.black, editor.BrushColor);
+            Assert.Equal(rowColors, rows.Select(row => row.Color));
 
             // The eraser, picked with the view's tool button, clears them; undo gives the stroke back.
             void PickTool(string label) => Click(screenObject.GetComponentsInChildren<UnityEngine.UI.Button>()
@@ -845,6 +856,7 @@ public class StudioJobTests
             // updates after the model's and the view's wait 0.5 s and 0.2 s of real time; then its draw target has the view's viewport.
             PickTool("Brush");
             var view = screenObject.GetComponentInChildren<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>();
+            AssertOnScreen(view.gameObject);
             view.OnScroll(new PointerEventData(null) { scrollDelta = Vector2.up * 90 });
             var pointer = new PointerEventData(null) { button = PointerEventData.InputButton.Right };
             Input.mousePosition = Vector2.zero;
@@ -886,6 +898,16 @@ public class StudioJobTests
             Engine.RunFrame(0.016f);
             Assert.True(collider.Raycast(view.ScreenToWorld(at).Value, out var under, 10));
             Assert.Contains((int)(under.textureCoord.y * size.y) * size.x + (int)(under.textureCoord.x * size.x), Changed(painted, Pixels()));
+
+            // A colour row's swatch opens the colour popup beside it, whose colour code sets the row's colour.
+            Click(screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "PopupColorSelector").gameObject);
+            var code = GameObject.Find("PopupColorSelectorScreen").GetComponentInChildren<UnityEngine.UI.InputField>();
+            AssertOnScreen(code.gameObject);
+            EventSystem.current.SetSelectedGameObject(code.gameObject);
+            code.text = "FF0000";
+            EventSystem.current.SetSelectedGameObject(null);
+            Engine.RunFrame(0.016f);
+            Assert.Equal(Color.red, rows[0].Color);
             LeaveTextureEditor(main, screen);
         });
     }
