@@ -282,7 +282,22 @@ public class StudioExportJobTests
             Click(GameObject.Find("PhotoBoothViewPanel").transform.GetChild(3).gameObject);
             var path = Path.Combine(TempDirectory(), "print.fvp");
             FileDialog_SetAnswer(path);
-            Click(Labelled("Print3DPropertyPanel", Texts.Export).transform.parent.gameObject);
+            var export = Labelled("Print3DPropertyPanel", Texts.Export).transform.parent.gameObject;
+
+            // Over the size limit (lowered here from its 130 MB), the export writes no file and shows the size alert, whose OK button
+            // closes it.
+            var limit = typeof(VRoidStudio.PhotoBooth.Print3D).GetField("_fvpFileSizeMax", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            var sizeMax = limit.GetValue(null);
+            limit.SetValue(null, 0);
+            Click(export);
+            var alert = GameObject.Find("/AlertDialog/AlertDialogCanvas/AlertDialog");
+            RunFramesWhile(() => alert.GetComponent<UnityEngine.UI.Text>().text != Texts.Print3DFileSizeOver || main.ProgressProviderViewModel.IsLocking);
+            limit.SetValue(null, sizeMax);
+            Assert.False(File.Exists(path));
+            Click(alert.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            Assert.False(alert.activeInHierarchy);
+
+            Click(export);
             RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
             FileDialog_SetAnswer(null);
 
