@@ -182,8 +182,9 @@ public class StudioJobTests
     [Fact]
     public void LookEditorSlidersShowTheModelsValuesEnterHistoryAndUndoAndRedo()
     {
-        var edit = NewCharacter(StartStudio());
-        BindingLogStaysEmpty(() =>
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        NothingThrown(() => BindingLogStaysEmpty(() =>
         {
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.GeneralEditor);
             Assert.True(edit.IsGeneralEditorActive);
@@ -200,11 +201,17 @@ public class StudioJobTests
             // The eye-excursion field shows its value beside its slider, the undone one too.
             EntersHistoryAndUndoes(edit, () => general.EyeExcursionEditor.HorizontalInner, () => eyes.value = 20f);
             Assert.Contains(eyes.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == general.EyeExcursionEditor.HorizontalInner.ToString("F3"));
-            // The outline panel's first set (the hair's) shows its slider once its header is clicked open.
+            // The outline panel's first set (the hair's) shows its slider once its header is clicked open; the width reaches the hair's
+            // material on the model.
+            Material[] Materials() { WaitForModel(edit); return main.GlobalBus.ModelOrigin.GetComponentsInChildren<Renderer>(true).SelectMany(renderer => renderer.sharedMaterials).ToArray(); }
             var sets = Open(messages.OutlineParameterMode, "GeneralEditorOutlineParameterPanel");
             Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
             var outline = sets.GetComponentInChildren<UnityEngine.UI.Slider>();
-            EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () => outline.value = 0.5f);
+            EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () =>
+            {
+                outline.value = 0.5f;
+                Assert.Equal(0.5f, Materials().First(material => material.name.Contains("_HairBack_")).GetFloat("_OutlineWidth"));
+            });
             // The rim light, spring bone and shading panels' sliders show the model's values (rim percentages, spring amplitudes of 100,
             // the face's shading shift below 0) and write none back; the face's shift, once its set is opened, moved below 0 comes
             // back exactly with the ☰ menu's Undo and its Redo.
@@ -228,7 +235,13 @@ public class StudioJobTests
             ClickMenuItem(Hamburger, MenuTexts.Redo);
             RunFramesWhile(() => !edit.GetCanUndo());
             Assert.Equal((-0.5f, -0.5f), (face.ShadingShift, shift.value));
-        });
+            // The face's material on the model takes the shift, and so does its MToon material in the exported VRM.
+            Assert.Equal(-0.5f, Materials().First(material => material.name.Contains("_Face_")).GetFloat("_ShadeShift"));
+            ClickMenuItem(Share, MenuTexts.MoveToVRMExport);
+            var vrm = StudioExportJobTests.Glb(StudioExportJobTests.Export(main, Path.Combine(TempDirectory(), "look.vrm")), out _);
+            Assert.Contains(vrm.GetProperty("extensions").GetProperty("VRM").GetProperty("materialProperties").EnumerateArray(),
+                material => material.GetProperty("name").GetString().Contains("_Face_") && material.GetProperty("floatProperties").GetProperty("_ShadeShift").GetSingle() == -0.5f);
+        }));
     }
 
     // The hair editor panel's own buttons: design, bone, material (texture).
