@@ -182,8 +182,9 @@ public class StudioJobTests
     [Fact]
     public void LookEditorSlidersShowTheModelsValuesEnterHistoryAndUndoAndRedo()
     {
-        var edit = NewCharacter(StartStudio());
-        BindingLogStaysEmpty(() =>
+        var main = StartStudio();
+        var edit = NewCharacter(main);
+        NothingThrown(() => BindingLogStaysEmpty(() =>
         {
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.GeneralEditor);
             Assert.True(edit.IsGeneralEditorActive);
@@ -200,11 +201,17 @@ public class StudioJobTests
             // The eye-excursion field shows its value beside its slider, the undone one too.
             EntersHistoryAndUndoes(edit, () => general.EyeExcursionEditor.HorizontalInner, () => eyes.value = 20f);
             Assert.Contains(eyes.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == general.EyeExcursionEditor.HorizontalInner.ToString("F3"));
-            // The outline panel's first set (the hair's) shows its slider once its header is clicked open.
+            // The outline panel's first set (the hair's) shows its slider once its header is clicked open; the width reaches the hair's
+            // material on the model.
+            Material[] Materials() { WaitForModel(edit); return main.GlobalBus.ModelOrigin.GetComponentsInChildren<Renderer>(true).SelectMany(renderer => renderer.sharedMaterials).ToArray(); }
             var sets = Open(messages.OutlineParameterMode, "GeneralEditorOutlineParameterPanel");
             Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
             var outline = sets.GetComponentInChildren<UnityEngine.UI.Slider>();
-            EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () => outline.value = 0.5f);
+            EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () =>
+            {
+                outline.value = 0.5f;
+                Assert.Equal(0.5f, Materials().First(material => material.name.Contains("_HairBack_")).GetFloat("_OutlineWidth"));
+            });
             // The rim light, spring bone and shading panels' sliders show the model's values (rim percentages, spring amplitudes of 100,
             // the face's shading shift below 0) and write none back; the face's shift, once its set is opened, moved below 0 comes
             // back exactly with the ☰ menu's Undo and its Redo.
@@ -228,7 +235,13 @@ public class StudioJobTests
             ClickMenuItem(Hamburger, MenuTexts.Redo);
             RunFramesWhile(() => !edit.GetCanUndo());
             Assert.Equal((-0.5f, -0.5f), (face.ShadingShift, shift.value));
-        });
+            // The face's material on the model takes the shift, and so does its MToon material in the exported VRM.
+            Assert.Equal(-0.5f, Materials().First(material => material.name.Contains("_Face_")).GetFloat("_ShadeShift"));
+            ClickMenuItem(Share, MenuTexts.MoveToVRMExport);
+            var vrm = StudioExportJobTests.Glb(StudioExportJobTests.Export(main, Path.Combine(TempDirectory(), "look.vrm")), out _);
+            Assert.Contains(vrm.GetProperty("extensions").GetProperty("VRM").GetProperty("materialProperties").EnumerateArray(),
+                material => material.GetProperty("name").GetString().Contains("_Face_") && material.GetProperty("floatProperties").GetProperty("_ShadeShift").GetSingle() == -0.5f);
+        }));
     }
 
     // The hair editor panel's own buttons: design, bone, material (texture).
@@ -754,6 +767,7 @@ public class StudioJobTests
     internal static void StrokeCanvas(GameObject screenObject)
     {
         var canvas = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>();
+        AssertOnScreen(canvas.gameObject);
         var data = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
         // With no camera (the screen-space canvas), a world point's screen position is its x and y.
         Vector2 At(float x) => canvas.transform.TransformPoint(new Vector3(x, 0f));
@@ -785,6 +799,7 @@ public class StudioJobTests
             // The brush config's size slider (the one showing the brush size, 20), moved to 40, sets the brush size.
             var brushConfig = GameObject.Find("BrushConfigPanel");
             var sizeSlider = brushConfig.GetComponentsInChildren<UnityEngine.UI.Slider>().Single(slider => slider.value == editor.BrushRadius);
+            AssertOnScreen(sizeSlider.gameObject);
             sizeSlider.value = 40;
             Assert.Equal(40, editor.BrushRadius);
 
@@ -801,18 +816,6 @@ public class StudioJobTests
             Click(Wells().Last());
             Assert.Equal(wellColor, editor.BrushColor);
 
-            // Either Alt held starts the colour pick, through the eyedropper button that it finds in the window's 2D layer; its release stops it.
-            var eyedropper = MilaBex.UI.Component.EyeDropperControl.GetEyeDropperControl();
-            NothingThrown(() =>
-            {
-                Input.SetKey(KeyCode.LeftAlt, true);
-                Engine.RunFrame(0.016f);
-                Assert.True(eyedropper.IsActive);
-                Input.SetKey(KeyCode.LeftAlt, false);
-                Engine.RunFrame(0.016f);
-            });
-            Assert.False(eyedropper.IsActive);
-
             void Stroke() => StrokeCanvas(screenObject);
             var size = context.DrawContext.Target.bitmapSize;
             var before = Pixels();
@@ -827,6 +830,27 @@ public class StudioJobTests
             Assert.Equal((Color32)wellColor, new Color32(painted[centre * 4], painted[centre * 4 + 1], painted[centre * 4 + 2], painted[centre * 4 + 3]));
             Assert.All(changed, i => Assert.True(Math.Abs(i % size.x - size.x / 2) <= 22 && Math.Abs(i / size.x - size.y / 2) <= 22));
             Assert.Equal(40, changed.Max(i => i / size.x) - changed.Min(i => i / size.x) + 1);
+
+            // Either Alt held starts the colour pick, through the eyedropper button that it finds first in the window's 2D layer, the
+            // brush picker's: a click on the stroke gives the brush the screen's colour under the pointer (the stand-in's screen read
+            // is black), and no colour row of the layer panel (the materials' colours) takes it. Alt's release ends the pick.
+            var rows = editor.ActiveSubCategory.Sections.OfType<MilaBex.Studio.TextureEditor.TopCategory.ViewModel.TopCategoryViewModel>().SelectMany(section => section.ChildSections)
+                .OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.ColorGroupViewModel>().SelectMany(group => group.Parameters).OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.ColorViewModelBase>().ToArray();
+            var rowColors = rows.Select(row => row.Color).ToArray();
+            var eyedropper = MilaBex.UI.Component.EyeDropperControl.GetEyeDropperControl();
+            Input.mousePosition = screenObject.GetComponentInChildren<MilaBex.Studio.TextureEditor.DrawCanvas.Component.DrawCanvas>().transform.position;
+            NothingThrown(() =>
+            {
+                Input.SetKey(KeyCode.LeftAlt, true);
+                Engine.RunFrame(0.016f);
+                Assert.True(eyedropper.IsActive);
+                Press(KeyCode.Mouse0);
+                Input.SetKey(KeyCode.LeftAlt, false);
+                Engine.RunFrame(0.016f);
+            });
+            Assert.False(eyedropper.IsActive);
+            Assert.Equal(Color.black, editor.BrushColor);
+            Assert.Equal(rowColors, rows.Select(row => row.Color));
 
             // The eraser, picked with the view's tool button, clears them; undo gives the stroke back.
             void PickTool(string label) => Click(screenObject.GetComponentsInChildren<UnityEngine.UI.Button>()
@@ -845,6 +869,7 @@ public class StudioJobTests
             // updates after the model's and the view's wait 0.5 s and 0.2 s of real time; then its draw target has the view's viewport.
             PickTool("Brush");
             var view = screenObject.GetComponentInChildren<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>();
+            AssertOnScreen(view.gameObject);
             view.OnScroll(new PointerEventData(null) { scrollDelta = Vector2.up * 90 });
             var pointer = new PointerEventData(null) { button = PointerEventData.InputButton.Right };
             Input.mousePosition = Vector2.zero;
@@ -886,6 +911,16 @@ public class StudioJobTests
             Engine.RunFrame(0.016f);
             Assert.True(collider.Raycast(view.ScreenToWorld(at).Value, out var under, 10));
             Assert.Contains((int)(under.textureCoord.y * size.y) * size.x + (int)(under.textureCoord.x * size.x), Changed(painted, Pixels()));
+
+            // A colour row's swatch opens the colour popup beside it, whose colour code sets the row's colour.
+            Click(screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "PopupColorSelector").gameObject);
+            var code = GameObject.Find("PopupColorSelectorScreen").GetComponentInChildren<UnityEngine.UI.InputField>();
+            AssertOnScreen(code.gameObject);
+            EventSystem.current.SetSelectedGameObject(code.gameObject);
+            code.text = "FF0000";
+            EventSystem.current.SetSelectedGameObject(null);
+            Engine.RunFrame(0.016f);
+            Assert.Equal(Color.red, rows[0].Color);
             LeaveTextureEditor(main, screen);
         });
     }
