@@ -231,12 +231,9 @@ public class StudioJobTests
         });
     }
 
-    // The hair editor panel's own buttons: design, bone, material (texture).
-    internal static UnityEngine.UI.Button HairPanelButton(int index)
-    {
-        var panel = GameObject.Find("HairEditorPanel").transform;
-        return panel.GetComponentsInChildren<UnityEngine.UI.Button>().Where(button => button.transform.parent == panel).ElementAt(index);
-    }
+    // The hair editor panel's own buttons in its right pane (the panel's third child): design, bone, material (texture).
+    internal static UnityEngine.UI.Button HairPanelButton(int index) =>
+        GameObject.Find("HairEditorPanel").transform.GetChild(2).GetComponentsInChildren<UnityEngine.UI.Button>().ElementAt(index);
 
     [Fact]
     public void HairDesignAndBoneEditorActionsEnterHistoryAndUndo()

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -187,18 +186,6 @@ namespace VRoidStudio.GUI.AvatarEditor
             {
                 rightPanelContainer.ActiveSelf = false;
             }
-        }
-
-        /// <summary>
-        /// Moves the view of type T that the markup placed among this panel's own children (beside
-        /// the three panes, with no width of its own) into the center pane, as the photo booth's
-        /// panel places its view there.
-        /// </summary>
-        protected void PlaceViewInCenterPanel<T>() where T : RectTransform
-        {
-            var view = this.OfType<T>().Single();
-            Remove(view);
-            CenterPanel.Add(view);
         }
 
         private void OnBeginLeftSplitterDrag(BaseEventData data)

@@ -10,6 +10,9 @@ namespace VRoidStudio.GUI.AvatarEditor.BodyEditor
 		public BodyEditorPanel()
 		{
 			InitializeComponent();
+			// The tools left and the properties right, as the photo booth's panel places its own.
+			LeftPanel.Add(new BodyEditorToolPanel());
+			RightPanel.Add(new BodyPropertyPanel());
 		}
 
 		private void __InitComponentRuntime()

@@ -9,6 +9,9 @@ namespace VRoidStudio.GUI.AvatarEditor.ClothingEditor
         public ClothingEditorPanel()
         {
             InitializeComponent();
+            // The tools left and the properties right, as the photo booth's panel places its own.
+            LeftPanel.Add(new ClothingEditorToolPanel());
+            RightPanel.Add(new ClothingPresetPropertyPanel());
         }
     }
 }

@@ -7,6 +7,9 @@ namespace VRoidStudio.GUI.AvatarEditor.FaceEditor
 		public FaceEditorPanel()
 		{
 			InitializeComponent();
+			// The tools left and the properties right, as the photo booth's panel places its own.
+			LeftPanel.Add(new FaceEditorToolPanel());
+			RightPanel.Add(new FacePropertyPanel());
 		}
 		
 		/// <summary>

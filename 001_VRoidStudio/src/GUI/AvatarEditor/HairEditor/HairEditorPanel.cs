@@ -11,6 +11,15 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor
         public HairEditorPanel()
         {
             InitializeComponent();
+            // The presets left and, right, one above the other, the buttons that open the design, bone and material editors.
+            LeftPanel.Add(new HairPresetEditorToolPanel());
+            RightPanel.Add(new Mux.Markup.VerticalLayoutGroup());
+            foreach (System.Action onClick in new System.Action[] { OnEditDesignButtonClicked, OnEditBoneButtonClicked, OnEditMaterialButtonClicked })
+            {
+                var button = new Mux.Markup.Button();
+                button.OnClick += onClick;
+                RightPanel.Add(new Mux.Markup.RectTransform { button });
+            }
         }
 
 
