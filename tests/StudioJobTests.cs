@@ -99,20 +99,21 @@ public class StudioJobTests
     }
 
     // On an editor's tab ("Face", "Body"), a click on a category: the slider of the row that the property panel places for the
-    // named parameter.
+    // named parameter, which a pointer reaches.
     private static UnityEngine.UI.Slider PlacedSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name)
     {
         OpenEditor(edit, Enum.Parse<MilaBex.Studio.EditRootScreen.EditMode>(editor + "Editor"));
         ClickCategory(editor + "EditorToolPanel", presets, presets.Categories.Children.First(c => c.Name.EndsWith(categoryName)));
-        return GameObject.Find(editor + "PropertyPanel").GetComponentsInChildren<RectTransform>().First(row => row.name == "SingleParameterTransform" && row.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(name))
+        var slider = GameObject.Find(editor + "PropertyPanel").GetComponentsInChildren<RectTransform>().First(row => row.name == "SingleParameterTransform" && row.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(name))
             .GetComponentInChildren<UnityEngine.UI.Slider>();
+        AssertOnScreen(slider.gameObject);
+        return slider;
     }
 
     // A placed slider moved as a drag does: it moves the model's bones. The ☰ menu's Redo (if asked) moves them again.
     private static void MoveSlider(MilaBex.Studio.EditRootScreen.ViewModel edit, string editor, BasePresetsSelectorViewModel presets, string categoryName, string name, bool redo = false)
     {
         var slider = PlacedSlider(edit, editor, presets, categoryName, name);
-        AssertOnScreen(slider.gameObject);
         static string Pose(CyveZo.Common.Types.ResolvedBone bone) => bone.Transform.GetLocalToWorld() + string.Concat(bone.Children.Values.Select(Pose));
         string Read()
         {
@@ -168,6 +169,7 @@ public class StudioJobTests
                 Assert.Equal(100, face.GetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex("Fcl_ALL_Joy")));
                 return deltas;
             }
+            AssertOnScreen(fang.gameObject);
             EntersHistoryAndUndoes(edit, Joy, () => fang.value = 50);
         });
     }
@@ -197,6 +199,7 @@ public class StudioJobTests
             }
             var general = edit.GeneralEditor;
             var eyes = Open(messages.EyeExcursionMode, "GeneralEditorEyeExcursionPanel").GetComponentInChildren<UnityEngine.UI.Slider>();
+            AssertOnScreen(eyes.gameObject);
             // The eye-excursion field shows its value beside its slider, the undone one too.
             EntersHistoryAndUndoes(edit, () => general.EyeExcursionEditor.HorizontalInner, () => eyes.value = 20f);
             Assert.Contains(eyes.transform.parent.GetComponentsInChildren<UnityEngine.UI.Text>(), text => text.text == general.EyeExcursionEditor.HorizontalInner.ToString("F3"));
@@ -204,6 +207,7 @@ public class StudioJobTests
             var sets = Open(messages.OutlineParameterMode, "GeneralEditorOutlineParameterPanel");
             Click(sets.GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
             var outline = sets.GetComponentInChildren<UnityEngine.UI.Slider>();
+            AssertOnScreen(outline.gameObject);
             EntersHistoryAndUndoes(edit, () => general.OutlineParameterEditor.HairParameterSet.OutlineWidth, () => outline.value = 0.5f);
             // The rim light, spring bone and shading panels' sliders show the model's values (rim percentages, spring amplitudes of 100,
             // the face's shading shift below 0) and write none back; the face's shift, once its set is opened, moved below 0 comes
@@ -223,6 +227,7 @@ public class StudioJobTests
                 face.NormalSmoothing, face.ShadingShift, face.ShadingToony, shading.BodyParameterSet.ShadingShift, shading.BodyParameterSet.ShadingToony);
             Click(shadingPanel.GetComponentsInChildren<UnityEngine.UI.Toggle>()[1].gameObject);
             var shift = shadingPanel.GetComponentsInChildren<UnityEngine.UI.Slider>()[1];
+            AssertOnScreen(shift.gameObject);
             EntersHistoryAndUndoes(edit, () => face.ShadingShift, () => shift.value = -0.5f);
             Assert.Equal(face.ShadingShift, shift.value);
             ClickMenuItem(Hamburger, MenuTexts.Redo);
