@@ -29,6 +29,7 @@ public class StudioAccessoryEditTests
         var edit = NewCharacter(main);
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
+            WaitForModel(edit); // the new character shown (an accessory's gizmo reads its place once the avatar is built)
             AddCatEar(main, edit);
             job(main, edit);
         }));
@@ -46,20 +47,41 @@ public class StudioAccessoryEditTests
         Press(KeyCode.W);
         Assert.True(Gizmo("GizmoTranslateTransform").activeSelf && !Gizmo("GizmoRotateTransform").activeSelf);
 
-        // A drag of its x arrow to the right, as the 3D event system sends it (the camera looks down -z), moves the part origin along -x.
+        // A drag of its x arrow to the right, as the 3D event system sends it (the camera looks down -z), moves the part origin along -x;
+        // the gizmo (which stands at the part origin) and the ear's vertices (world space, through its skin) move with it, and ☰ Undo
+        // puts all three back.
         var camera = main.GlobalBus.EditAvatarCameraPosition.GetComponentInChildren<Camera>(true);
         var viewport = new Vector2(800, 900);
         EventSystem3D.PointerInfo At(float x) => new EventSystem3D.PointerInfo(EventSystem3D.GetViewProjectionMatrix(camera, viewport), viewport,
             new Vector2(400 + x, 450), default, camera.transform.position, camera.transform.rotation, null);
         var arrow = Gizmo("GizmoTranslateTransform").GetComponentsInChildren<GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
-        var before = accessory.PartOriginGlobalPosition;
+        Vector3[] Ear()
+        {
+            var ear = GameObject.Find("/CurrentModelOrigin/N00_Accessory_CatEar").GetComponent<SkinnedMeshRenderer>();
+            var mesh = new Mesh();
+            ear.BakeMesh(mesh, true);
+            return mesh.vertices.Select(ear.transform.TransformPoint).ToArray();
+        }
+        var (before, ear) = (accessory.PartOriginGlobalPosition, Ear());
+        void AllMovedBy(Vector3 offset)
+        {
+            Assert.True((Gizmo("GizmoTranslateTransform").transform.GetChild(0).position - before - offset).magnitude < 1e-4f);
+            Assert.All(Ear().Zip(ear), v => Assert.True((v.First - v.Second - offset).magnitude < 1e-4f));
+        }
+        AllMovedBy(Vector3.zero);
         arrow.OnPointerDown3D(At(0), out _);
         arrow.OnBeginDrag3D(At(5));
         arrow.OnDrag3D(At(50));
         arrow.OnEndDrag3D(At(50));
         arrow.OnPointerUp3D(At(50));
         WaitForModel(edit);
-        Assert.True(accessory.PartOriginGlobalPosition.x < before.x - 0.1f);
+        var moved = accessory.PartOriginGlobalPosition - before;
+        Assert.True(moved.x < -0.1f && Mathf.Abs(moved.y) + Mathf.Abs(moved.z) < 1e-4f);
+        AllMovedBy(moved);
+        Undo(edit);
+        WaitForModel(edit);
+        Assert.Equal(before, accessory.PartOriginGlobalPosition);
+        AllMovedBy(Vector3.zero);
 
         // The item menu's Lock hides the gizmo and makes its Remove inert; Lock again unlocks it.
         var texts = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.AccessoryEditor.AccessoryEditorToolPanel;
@@ -73,6 +95,7 @@ public class StudioAccessoryEditTests
         // Its Remove takes the accessory off; undo brings it back, and Delete takes it off again.
         Click(MenuItem(texts.Remove).gameObject);
         Assert.Empty(edit.AccessoryEditor.Instances);
+        Assert.DoesNotContain(gizmos.Cast<Transform>(), gizmo => gizmo.gameObject.activeSelf);
         Undo(edit);
         RunFramesWhile(() => edit.AccessoryEditor.Instances.Count == 0);
         Press(KeyCode.Delete);

@@ -295,9 +295,12 @@ static class Program
         for (var i = 0; i < 3; i++)
             AddMaterial($"N00/N00_000_Hair_0{i}_HAIR.material", Color.white, hairTexture, flat, black);
 
-        // The accessory's part group preset (an animal ear): a box on the head with a part origin there, not in the recipe.
+        // The accessory's part group preset (an animal ear): a box on the head with a part origin there, not in the recipe. The box is
+        // weighted to the part origin's bone (bound where the origin puts it), to which UnresolvedMesh.FromUnityMesh binds an imported
+        // accessory's mesh, so that it moves with its part origin.
+        World[PartOrigin.partOriginBoneId.Value] = World["J_Adj_C_FaceTop"];
         var ear = new MeshBuilder();
-        ear.Box("J_Adj_C_FaceTop", "J_Adj_C_FaceTop", 0.03f, 0.03f, 0.06f);
+        ear.Box(PartOrigin.partOriginBoneId.Value, PartOrigin.partOriginBoneId.Value, 0.03f, 0.03f, 0.06f);
         var earPart = AddPart("N00_Accessory_CatEar", "N00/N00_Accessory_CatEar", "M_N00_Accessory_CatEar", ear, "SubmeshKey.N00_Accessory_CatEar_00_HAIR", "MergeKey.Part.N00.CatEar",
             new[] { "Accessory" }, new string[0], AddMaterial("N00/N00_Accessory_CatEar/N00_Accessory_CatEar_00_HAIR.material", Color.white, hairTexture, flat, black),
             new PartOrigin(new UnresolvedBoneId("J_Bip_C_Head"), new Transform(World["J_Adj_C_FaceTop"] - World["J_Bip_C_Head"], Quaternion.identity, Vector3.one)));
