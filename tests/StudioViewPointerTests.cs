@@ -58,6 +58,33 @@ public class StudioViewPointerTests
         Engine.RunFrame(0.016f);
     }
 
+    // A right-drag of 90 pixels over the view turns the avatar camera by 90 degrees.
+    private static void RightDragTurns90((MonoBehaviour view, Camera camera, Vector3[] corners) v, Transform avatarCamera)
+    {
+        var yaw = avatarCamera.rotation.eulerAngles.y;
+        var from = (Vector2)v.corners[0] + new Vector2(400, 450);
+        Drag(v.view, PointerEventData.InputButton.Right, from, from + new Vector2(90, 0));
+        Assert.Equal(90, (avatarCamera.rotation.eulerAngles.y - yaw + 360) % 360, 1);
+    }
+
+    // The settings dialog's preview quality of the given text, chosen from the edit screen window's settings button; a click on
+    // the backdrop closes the dialog. The view's texture is the view's size, scaled (to the same aspect) to at most the quality's pixels.
+    private static void ChoosePreviewQuality(string quality)
+    {
+        Click(EditWindow().GetChild(4).GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+        var dialog = GameObject.Find("SettingDialogTransform");
+        Click(Labelled<UnityEngine.UI.Toggle>(dialog, quality));
+        Click(GameObject.Find("DialogContainerTransform").transform.GetChild(0).gameObject);
+        Assert.Null(GameObject.Find("SettingDialogTransform"));
+    }
+
+    private static void TextureFits((MonoBehaviour view, Camera camera, Vector3[] corners) v, int pixels)
+    {
+        var size = (Vector2)(v.corners[2] - v.corners[0]);
+        size *= Mathf.Min(1, (float)System.Math.Sqrt(pixels / (size.x * size.y)));
+        Assert.Equal((Mathf.RoundToInt(size.x), Mathf.RoundToInt(size.y)), (v.camera.targetTexture.width, v.camera.targetTexture.height));
+    }
+
     private static MeshCollider Collider(string name) => GameObject.Find("UI3DTransform").GetComponentsInChildren<MeshCollider>().First(collider => collider.name == name);
 
     [Fact]
@@ -67,32 +94,39 @@ public class StudioViewPointerTests
         var edit = NewCharacter(main);
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
-            // The accessory design screen opens on the cat ear copy's hair group. Zoomed in with a scroll (the guide's handles keep
-            // their size on the view), a click on one of its strands selects the strand.
+            // The accessory design screen opens on the cat ear copy's hair group; at the Normal preview quality its view's texture is
+            // scaled down to 1024² pixels. Zoomed in with a scroll (the guide's handles keep their size on the view), a click on one
+            // of its strands selects the strand.
             AddCatEarCopy(main, edit);
+            var texts = MilaBex.UI.Messages.Messages.Current.V1.Studio.Dialog.ViewModel.PreviewQualitySettingViewModel;
+            ChoosePreviewQuality(texts.Normal);
             var accessory = OpenScreen<MilaBex.Studio.AccessoryDesignEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[0]).DesignEditor;
             var group = Assert.IsAssignableFrom<MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel.HairGroupNodeViewModel>(accessory.SelectedItem);
-            var v = View<MilaBex.UI.Component.AvatarCameraViewController>(main, "AccessoryDesignEditorScreenTransform");
+            var v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "AccessoryDesignEditorScreenTransform");
+            TextureFits(v, 1024 * 1024);
+            Assert.True(v.camera.targetTexture.width < v.corners[2].x - v.corners[0].x);
             ((dynamic)v.view).OnScroll(new PointerEventData(EventSystem.current) { scrollDelta = Vector2.up * 36 });
             Engine.RunFrame(0.016f);
             Drag(v.view, PointerEventData.InputButton.Left, Over(v, Collider("PickableHairTransform")));
             var strand = Assert.IsAssignableFrom<MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel.HairStrandNodeViewModel>(accessory.SelectedItem);
             Assert.Equal(group.HairGroupPath, strand.HairStrandPath.HairGroupPath);
             StudioExportJobTests.Back("AccessoryDesignEditorScreenTransform");
-            // The accessory bone screen's view shows the camera too.
-            OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]);
-            View<MilaBex.UI.Component.CameraViewController>(main, "AccessoryBoneEditorScreenTransform");
+            // At the High quality the accessory bone screen's view's texture may have 2048² pixels. A click on the copy's strand goes
+            // to the 3D event system, which picks the strand in the bone editor, and a right-drag turns the camera.
+            ChoosePreviewQuality(texts.High);
+            var bones = OpenScreen<MilaBex.Studio.AccessoryBoneEditorScreen.ViewModel>(main, AccessoryPropertyPanelButtons()[1]).BoneEditor;
+            v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "AccessoryBoneEditorScreenTransform");
+            TextureFits(v, 2048 * 2048);
+            Drag(v.view, PointerEventData.InputButton.Left, Over(v, Collider("PickableHairTransform")));
+            Assert.Single(bones.SelectedUngroupedHairStrands);
+            RightDragTurns90(v, main.GlobalBus.Common3D.AvatarCamera.Transform);
             StudioExportJobTests.Back("AccessoryBoneEditorScreenTransform");
 
             // On the hair bone screen a right-drag of 90 pixels turns the camera by 90 degrees.
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
             OpenScreen<MilaBex.Studio.HairBoneEditorScreen.ViewModel>(main, HairPanelButton(1));
-            v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairBoneEditorScreenTransform");
-            var camera = main.GlobalBus.Common3D.AvatarCamera.Transform;
-            var yaw = camera.rotation.eulerAngles.y;
-            var from = (Vector2)v.corners[0] + new Vector2(400, 450);
-            Drag(v.view, PointerEventData.InputButton.Right, from, from + new Vector2(90, 0));
-            Assert.Equal(90, (camera.rotation.eulerAngles.y - yaw + 360) % 360, 1);
+            RightDragTurns90(View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairBoneEditorScreenTransform"),
+                main.GlobalBus.Common3D.AvatarCamera.Transform);
             StudioExportJobTests.Back("HairBoneEditorScreenTransform");
             ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
             RunFramesWhile(() => main.GlobalBus.ScreenNavigation.ActiveScreen != edit);

@@ -43,14 +43,6 @@ namespace MilaBex.Studio
             }
         }
 
-        /// <summary>
-        /// Makes the render textures of the views that show the avatar camera through a
-        /// CameraTargetTextureProvider (the accessory design and bone screens'), as the tool's
-        /// main view model does.
-        /// </summary>
-        public CameraTargetTextureProvider CameraTargetTextureProvider { get; } =
-            new CameraTargetTextureProvider(maxNumPixels: 2048 * 2048);
-
         private MultipleRenderTextureCamera _avatarCamera;
         private EventSystem3D _eventSystem3d;
         private Texture _texture;

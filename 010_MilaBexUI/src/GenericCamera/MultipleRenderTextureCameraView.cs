@@ -1,7 +1,7 @@
 namespace MilaBex.UI.GenericCamera {
 	/// <summary>
-	/// Shows what a camera of a MultipleRenderTextureCamera renders, as CameraView does.
+	/// Shows what the avatar camera renders and takes the pointer over it, as AvatarView does.
 	/// </summary>
-	public sealed class MultipleRenderTextureCameraView : CameraView<Component.CameraViewController> {
+	public sealed class MultipleRenderTextureCameraView : AvatarView {
 	}
 }

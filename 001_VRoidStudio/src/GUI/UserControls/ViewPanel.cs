@@ -45,5 +45,18 @@ namespace VRoidStudio.GUI.UserControls {
 		public ViewPanel () {
 			InitializeComponent ();
 		}
+
+		/// <summary>
+		/// The GenericCamera views (the accessory design and bone screens') show a ViewPanel of their camera and event system.
+		/// </summary>
+		[RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
+		static void MakeGenericCameraViews () {
+			MilaBex.UI.GenericCamera.AvatarView.CreateView = view => {
+				var panel = new ViewPanel ();
+				panel.SetBinding (SourceCameraProperty, new Binding (nameof (view.Camera), source: view));
+				panel.SetBinding (EventSystem3DProperty, new Binding (nameof (view.EventSystem3D), source: view));
+				return panel;
+			};
+		}
 	}
 }
