@@ -11,8 +11,8 @@ using static StudioJobTests;
 [Collection("ModelGraph")]
 public class StudioViewPointerTests
 {
-    // The 3D view that a screen places (its camera view controller, of type T), which shows the texture of the camera that
-    // it made of the avatar camera; that camera and the view's corners.
+    // The 3D view that a screen places (its camera view controller, of type T), where a pointer reaches it, which shows the texture
+    // of the camera that it made of the avatar camera; that camera and the view's corners.
     private static (MonoBehaviour view, Camera camera, Vector3[] corners) View<T>(MainViewModel main, string screen) where T : MonoBehaviour
     {
         var view = GameObject.Find(screen).GetComponentInChildren<T>();
@@ -20,6 +20,7 @@ public class StudioViewPointerTests
         var camera = main.GlobalBus.Common3D.AvatarCamera.Body.InstantiatedCameras.Keys.Single().PrimaryCamera;
         Assert.NotNull(camera.targetTexture);
         Assert.Same(camera.targetTexture, view.GetComponent<UnityEngine.UI.RawImage>().texture);
+        AssertOnScreen(view.gameObject);
         var corners = new Vector3[4];
         ((RectTransform)view.transform).GetWorldCorners(corners);
         return (view, camera, corners);
@@ -67,13 +68,14 @@ public class StudioViewPointerTests
         Assert.Equal(90, (avatarCamera.rotation.eulerAngles.y - yaw + 360) % 360, 1);
     }
 
-    // The settings dialog's preview quality of the given text, chosen from the edit screen window's settings button; a click on
-    // the backdrop closes the dialog. The view's texture is the view's size, scaled (to the same aspect) to at most the quality's pixels.
+    // The settings dialog's preview quality of the given text (in a first-commit row without a size), chosen from the edit screen
+    // window's settings button; a click on the backdrop closes the dialog. The view's texture is the view's size, scaled (to the
+    // same aspect) to at most the quality's pixels.
     private static void ChoosePreviewQuality(string quality)
     {
         Click(EditWindow().GetChild(4).GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
         var dialog = GameObject.Find("SettingDialogTransform");
-        Click(Labelled<UnityEngine.UI.Toggle>(dialog, quality));
+        Click(Labelled<UnityEngine.UI.Toggle>(dialog, quality), onScreen: false);
         Click(GameObject.Find("DialogContainerTransform").transform.GetChild(0).gameObject);
         Assert.Null(GameObject.Find("SettingDialogTransform"));
     }
