@@ -40,13 +40,16 @@ static class Frames
     }
 
     // Clicks an object as the event system does: its pointer-click handlers take a left click (none on an inactive
-    // object, and a non-interactable button ignores it); then a frame runs. A pointer must reach it (AssertOnScreen),
-    // but in the first-commit rows that the first commit gives no size (README), where onScreen is false.
+    // object, and a non-interactable button ignores it) with the pointer at its rect's centre; then a frame runs. A pointer
+    // must reach it (AssertOnScreen), but in the first-commit rows that the first commit gives no size (README), where onScreen is false.
     public static void Click(GameObject target, bool onScreen = true)
     {
         if (onScreen) AssertOnScreen(target);
-        Assert.True(UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current),
-            UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler), target.name + " takes no click");
+        var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+        var corners = new Vector3[4];
+        (target.transform as RectTransform)?.GetWorldCorners(corners);
+        Input.mousePosition = data.position = (corners[0] + corners[2]) / 2;
+        Assert.True(UnityEngine.EventSystems.ExecuteEvents.Execute(target, data, UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler), target.name + " takes no click");
         Engine.RunFrame(0.016f);
     }
 

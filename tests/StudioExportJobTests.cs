@@ -111,7 +111,8 @@ public class StudioExportJobTests
                 Assert.Equal(panel + "PropertyPanel", GameObject.Find("PhotoBoothScreenTransform").GetComponentsInChildren<Transform>().Single(t => t.name.EndsWith("PropertyPanel")).name);
             }
 
-            // The pose panel's dropdown lists the pose modes; two items of its animation list play each its own state.
+            // The pose panel's dropdown lists the pose modes; two items of its animation list (a first-commit list that gives its
+            // items no size, README) play each its own state.
             Choose(EditMode.Pose);
             var modes = GameObject.Find("PosePropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
             Assert.Equal(PhotoBoothViewModel.PoseModeList.Select(item => item.TranslatedDisplayName), modes.options.Select(option => option.text));
@@ -120,11 +121,12 @@ public class StudioExportJobTests
             var states = new List<int> { State() };
             foreach (var item in GameObject.Find("Animation").GetComponentsInChildren<UnityEngine.UI.Toggle>().Skip(1).Take(2))
             {
-                Click(item.gameObject);
+                Click(item.gameObject, onScreen: false);
                 states.Add(State());
             }
             Assert.Equal(3, states.Distinct().Count());
             // Choosing manual posing shows the pose panel, whose dropdowns list the poses and each hand's poses.
+            AssertOnScreen(modes.gameObject);
             modes.value = (int)PoseMode.ManualPose;
             Engine.RunFrame(0.016f);
             Assert.Null(GameObject.Find("Animation"));
@@ -133,6 +135,7 @@ public class StudioExportJobTests
                 poses.Select(dropdown => dropdown.options.Count));
             // Its pose dropdown's choice plays that pose.
             var manual = State();
+            AssertOnScreen(poses[0].gameObject);
             poses[0].value = 1;
             Assert.NotEqual(manual, State());
 
@@ -154,6 +157,7 @@ public class StudioExportJobTests
             var view = booth.CaptureSizeSetting.PanelSizeSender.rectTransform;
             Assert.Equal(new Vector2(booth.CaptureSizeSetting.HorizontalResolution, booth.CaptureSizeSetting.VerticalResolution), view.rect.size);
             var presets = GameObject.Find("CaptureSizePropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
+            AssertOnScreen(presets.gameObject);
             presets.value = presets.options.FindIndex(option => option.text == Texts.CapturePreset_Square);
             var fields = GameObject.Find("CaptureSizePropertyPanel").GetComponentsInChildren<UnityEngine.UI.InputField>();
             Type(fields[0], "800");
@@ -246,6 +250,7 @@ public class StudioExportJobTests
 
             // Shrunk textures, chosen in the panel's texture quality dropdown: each image at half its size.
             var quality = GameObject.Find("ExportPropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
+            AssertOnScreen(quality.gameObject);
             quality.value = quality.options.FindIndex(option => option.text.EndsWith(".Shrinked"));
             Assert.Equal(ImageSizes(first).Select(size => (size.Item1 / 2, size.Item2 / 2)), ImageSizes(Export(main, Path.Combine(directory, "second.vrm"))));
 
