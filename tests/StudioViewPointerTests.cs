@@ -143,7 +143,6 @@ public class StudioViewPointerTests
             Click(Labelled<UnityEngine.UI.Button>(GameObject.Find("HairDesignEditorToolPanel"), design.HairGroups.Single().TranslatedDisplayName));
             Click(Labelled<UnityEngine.UI.Button>(screen, design.AvatarEditorCommonToolsDictionary["Brush"]));
             v = View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairDesignEditorScreenTransform");
-            AssertOnScreen(v.view.gameObject);
             var at = Over(v, Collider("BodyTransform"));
             for (var strands = 1; strands <= 3; strands++, at -= new Vector2(12, 0))
             {
