@@ -21,8 +21,7 @@ namespace VRoidStudio.GUI.AvatarEditor.AccessoryEditor
             LeftPanel.Add(new Mux.Markup.RectTransform { create, new Mux.Markup.Text { [Mux.Markup.Text.ContentProperty] = new Binding("BoneEditor.Dictionary[CreateHairBoneGroupCommand]") } });
             LeftPanel.Add(new LayerGroupsTransform { [LayerGroupsTransform.GroupsProperty] = new Binding("BoneEditor.UngroupedHairGroups") });
             CenterPanel.Add(new AccessoryBoneEditorViewPanel());
-            RightPanel.Add(new Mux.Markup.RectTransform { ItemTemplate = new HairEditor.Property.PropertyDataTemplateSelector(),
-                [Mux.Markup.RectTransform.ItemsSourceProperty] = new Binding("BoneEditor._Properties") });
+            RightPanel.Add(HairEditor.Property.PropertyDataTemplateSelector.PropertyList("BoneEditor._Properties"));
         }
 
         void CreateHairBoneGroup()

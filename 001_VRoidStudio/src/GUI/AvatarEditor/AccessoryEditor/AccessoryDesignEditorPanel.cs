@@ -10,8 +10,7 @@ public sealed partial class AccessoryDesignEditorPanel : Panel
         // The view (with its tools) in the centre and the selected item's properties right, as the photo booth's panel places
         // its own; the left pane, with nothing of its own, is hidden as the booth hides it.
         CenterPanel.Add(new AccessoryDesignEditorViewPanel());
-        RightPanel.Add(new Mux.Markup.RectTransform { ItemTemplate = new HairEditor.Property.PropertyDataTemplateSelector(),
-            [Mux.Markup.RectTransform.ItemsSourceProperty] = new Xamarin.Forms.Binding("DesignEditor._Properties") });
+        RightPanel.Add(HairEditor.Property.PropertyDataTemplateSelector.PropertyList("DesignEditor._Properties"));
     }
 } // AccessoryDesignEditorPanel
 }

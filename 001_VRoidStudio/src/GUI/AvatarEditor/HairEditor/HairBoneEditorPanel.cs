@@ -10,8 +10,7 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor {
             // The tools left, the view in the centre and the selected item's properties right, as the photo booth's panel places its own.
             LeftPanel.Add(new HairBoneEditorToolPanel());
             CenterPanel.Add(new HairBoneEditorViewPanel());
-            RightPanel.Add(new Mux.Markup.RectTransform { ItemTemplate = new Property.PropertyDataTemplateSelector(),
-                [Mux.Markup.RectTransform.ItemsSourceProperty] = new Xamarin.Forms.Binding("BoneEditor._Properties") });
+            RightPanel.Add(Property.PropertyDataTemplateSelector.PropertyList("BoneEditor._Properties"));
         }
     }
 }

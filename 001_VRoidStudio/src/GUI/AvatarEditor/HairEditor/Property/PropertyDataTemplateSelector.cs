@@ -15,6 +15,16 @@ namespace VRoidStudio.GUI.AvatarEditor.HairEditor.Property
         private readonly DataTemplate _boneEditorTemplate = new DataTemplate(typeof(BoneEditorPropertyPanel));
 
         /// <summary>
+        /// A list of the properties at the binding path, each shown in the panel that this selector
+        /// picks (the right pane of the hair and accessory design and bone editors).
+        /// </summary>
+        public static Mux.Markup.RectTransform PropertyList(string path) => new Mux.Markup.RectTransform
+        {
+            ItemTemplate = new PropertyDataTemplateSelector(),
+            [Mux.Markup.RectTransform.ItemsSourceProperty] = new Binding(path)
+        };
+
+        /// <summary>
         /// Any other item, including null, throws, so a new view model kind needs a case here.
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
