@@ -111,8 +111,12 @@ public class StudioExportJobTests
                 Assert.Equal(panel + "PropertyPanel", GameObject.Find("PhotoBoothScreenTransform").GetComponentsInChildren<Transform>().Single(t => t.name.EndsWith("PropertyPanel")).name);
             }
 
-            // The pose panel's dropdown lists the pose modes; two items of its animation list (a first-commit list that gives its
-            // items no size, README) play each its own state.
+            // The post-effect panel's first row: its anti-aliasing toggle turns on the booth camera's MSAA.
+            Choose(EditMode.PostEffect);
+            Click(GameObject.Find("PostEffectPropertyPanel").GetComponentInChildren<UnityEngine.UI.Toggle>().gameObject);
+            Assert.True(booth.PhotoBoothCamera.allowMSAA);
+
+            // The pose panel's dropdown lists the pose modes; two items of its animation list play each its own state.
             Choose(EditMode.Pose);
             var modes = GameObject.Find("PosePropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();
             Assert.Equal(PhotoBoothViewModel.PoseModeList.Select(item => item.TranslatedDisplayName), modes.options.Select(option => option.text));
@@ -121,7 +125,7 @@ public class StudioExportJobTests
             var states = new List<int> { State() };
             foreach (var item in GameObject.Find("Animation").GetComponentsInChildren<UnityEngine.UI.Toggle>().Skip(1).Take(2))
             {
-                Click(item.gameObject, onScreen: false);
+                Click(item.gameObject);
                 states.Add(State());
             }
             Assert.Equal(3, states.Distinct().Count());
@@ -139,12 +143,22 @@ public class StudioExportJobTests
             poses[0].value = 1;
             Assert.NotEqual(manual, State());
 
-            // An expression's slider sets its shape on the face.
+            // An expression's slider sets its shape on the face. The automatic blink closes an eye only as far as ALL Joy leaves
+            // open (at Joy 40, to 60), and ALL Angry doesn't change that.
             Choose(EditMode.Expression);
-            var joy = booth.BlendShapeCategories.SelectMany(category => category.BlendShapeSet).First(shape => shape.Key == "Fcl_ALL_Joy");
-            Labelled("BlendShapePropertyPanel", joy.TranslatedName).GetComponent<UnityEngine.UI.Slider>().value = 100;
             var face = model.transform.Find("Face").GetComponent<SkinnedMeshRenderer>();
-            Assert.Equal(100, face.GetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex("Fcl_ALL_Joy")));
+            float Weight(string key) => face.GetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex(key));
+            foreach (var (key, value) in new[] { ("Fcl_ALL_Joy", 40), ("Fcl_ALL_Angry", 100) })
+            {
+                var name = booth.BlendShapeCategories.SelectMany(category => category.BlendShapeSet).First(shape => shape.Key == key).TranslatedName;
+                var slider = Labelled("BlendShapePropertyPanel", name).GetComponent<UnityEngine.UI.Slider>();
+                AssertOnScreen(slider.gameObject);
+                slider.value = value;
+                Assert.Equal(value, Weight(key));
+                RunFramesWhile(() => Weight("Fcl_EYE_Close_L") > 0);
+                RunFramesWhile(() => Weight("Fcl_EYE_Close_L") < 59.99f);
+                Assert.Equal(60, Weight("Fcl_EYE_Close_L"), 2);
+            }
 
             // Scrolling over the booth's view zooms its camera.
             var camera = booth.PhotoBoothCamera.transform.position;

@@ -469,7 +469,7 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
         public static readonly int JoyBlendShapeCategory = 0;
         public static readonly int EyeBlendShapeCategory = 2;
 
-        public static readonly int JoyBlendShapeCategory_Joy = 3;
+        public static readonly int JoyBlendShapeCategory_Joy = 4;
         public static readonly int EyeBlendShapeCategory_Both = 0;
         public static readonly int EyeBlendShapeCategory_Right = 1;
         public static readonly int EyeBlendShapeCategory_Left = 2;
