@@ -47,13 +47,10 @@ public class StudioAccessoryEditTests
         Press(KeyCode.W);
         Assert.True(Gizmo("GizmoTranslateTransform").activeSelf && !Gizmo("GizmoRotateTransform").activeSelf);
 
-        // A drag of its x arrow to the right, as the 3D event system sends it (the camera looks down -z), moves the part origin along -x;
+        // On the editor's view (the camera looks down -z), a left-drag from its x arrow to the right moves the part origin along -x;
         // the gizmo (which stands at the part origin) and the ear's vertices (world space, through its skin) move with it, and ☰ Undo
         // puts all three back.
-        var camera = main.GlobalBus.EditAvatarCameraPosition.GetComponentInChildren<Camera>(true);
-        var viewport = new Vector2(800, 900);
-        EventSystem3D.PointerInfo At(float x) => new EventSystem3D.PointerInfo(EventSystem3D.GetViewProjectionMatrix(camera, viewport), viewport,
-            new Vector2(400 + x, 450), default, camera.transform.position, camera.transform.rotation, null);
+        var view = StudioViewPointerTests.View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "AccessoryEditorPanel");
         var arrow = Gizmo("GizmoTranslateTransform").GetComponentsInChildren<GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
         Vector3[] Ear()
         {
@@ -69,11 +66,8 @@ public class StudioAccessoryEditTests
             Assert.All(Ear().Zip(ear), v => Assert.True((v.First - v.Second - offset).magnitude < 1e-4f));
         }
         AllMovedBy(Vector3.zero);
-        arrow.OnPointerDown3D(At(0), out _);
-        arrow.OnBeginDrag3D(At(5));
-        arrow.OnDrag3D(At(50));
-        arrow.OnEndDrag3D(At(50));
-        arrow.OnPointerUp3D(At(50));
+        var at = StudioViewPointerTests.Over(view, arrow.GetComponent<MeshCollider>());
+        StudioViewPointerTests.Drag(view.view, PointerEventData.InputButton.Left, at, at + new Vector2(5, 0), at + new Vector2(50, 0));
         WaitForModel(edit);
         var moved = accessory.PartOriginGlobalPosition - before;
         Assert.True(moved.x < -0.1f && Mathf.Abs(moved.y) + Mathf.Abs(moved.z) < 1e-4f);

@@ -13,7 +13,7 @@ public class StudioViewPointerTests
 {
     // The 3D view that a screen places (its camera view controller, of type T), where a pointer reaches it, which shows the texture
     // of the camera that it made of the avatar camera; that camera and the view's corners.
-    private static (MonoBehaviour view, Camera camera, Vector3[] corners) View<T>(MainViewModel main, string screen) where T : MonoBehaviour
+    internal static (MonoBehaviour view, Camera camera, Vector3[] corners) View<T>(MainViewModel main, string screen) where T : MonoBehaviour
     {
         var view = GameObject.Find(screen).GetComponentInChildren<T>();
         Engine.RunFrame(0.016f);
@@ -28,7 +28,7 @@ public class StudioViewPointerTests
 
     // Where the view shows the collider's mesh nearest its middle: the centre of the triangle, of those whose centre the camera
     // sees first along its ray, that the view shows nearest the mesh's mean point.
-    private static Vector2 Over((MonoBehaviour view, Camera camera, Vector3[] corners) v, MeshCollider collider)
+    internal static Vector2 Over((MonoBehaviour view, Camera camera, Vector3[] corners) v, MeshCollider collider)
     {
         var size = (Vector2)(v.corners[2] - v.corners[0]);
         Vector2 OnView(Vector3 p) => (Vector2)v.corners[0] + Vector2.Scale(v.camera.WorldToViewportPoint(p), size);
@@ -43,7 +43,7 @@ public class StudioViewPointerTests
     // Pointer events as the host's input module sends them to the view's handlers (which the stand-in's handler interfaces do not
     // name): the pointer enters at the path's start and presses the button there, moves along the path (the view follows the
     // mouse, a frame a point), is released and leaves.
-    private static void Drag(dynamic view, PointerEventData.InputButton button, params Vector2[] path)
+    internal static void Drag(dynamic view, PointerEventData.InputButton button, params Vector2[] path)
     {
         var data = new PointerEventData(EventSystem.current) { button = button };
         Input.mousePosition = data.position = path[0];
@@ -150,6 +150,18 @@ public class StudioViewPointerTests
                 WaitForModel(edit);
                 Assert.Equal(strands, design.HairGroups.Single().Children.Count);
             }
+            // With the Select tool and the Translate gizmo, a drag from the guide's x arrow to the right moves the guide (the gizmo
+            // stands at its origin) along x, to the right on the view.
+            Click(Labelled<UnityEngine.UI.Button>(screen, design.AvatarEditorCommonToolsDictionary["Select"]));
+            Click(Labelled<UnityEngine.UI.Button>(screen, design.AvatarEditorCommonGizmosDictionary["Translate"]));
+            var arrow = GameObject.Find("UI3DTransform").GetComponentsInChildren<MilaBex.UI.Component.GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
+            var (gizmo, origin) = (arrow.transform.parent, arrow.transform.parent.position);
+            at = Over(v, arrow.GetComponent<MeshCollider>());
+            Drag(v.view, PointerEventData.InputButton.Left, at, at + new Vector2(5, 0), at + new Vector2(50, 0));
+            WaitForModel(edit);
+            var moved = gizmo.position - origin;
+            Assert.True(Mathf.Abs(moved.x) > 0.05f && Mathf.Abs(moved.y) + Mathf.Abs(moved.z) < 1e-4f);
+            Assert.True(v.camera.WorldToViewportPoint(gizmo.position).x > v.camera.WorldToViewportPoint(origin).x);
         }));
     }
 }

@@ -69,6 +69,20 @@ static class Host
             // The base-select dialog's thumbnails.
             foreach (var field in new[] { "_baseAvatarFemaleThumbnail", "_baseAvatarMaleThumbnail" })
                 Set(resources, field, Sprite.Create(new Texture2D(8, 8, TextureFormat.RGBA32, false), new Rect(0, 0, 8, 8), new Vector2(0.5f, 0.5f)));
+            // The gizmos' parts, in their own units (a part's rotation turns +z to its axis or the xz plane to its ring's): an arrow
+            // of length 1 along +z, the scale's shaft to its knob at 0.875, a ring of radius 1 in the xz plane, a unit square plane
+            // in that plane, a unit box for the sphere; the hit meshes are the drawn shapes with a thicker shaft or ring.
+            Set(resources, "_arrowMesh", Arrow(0.02f, 0.8f, 1f, 0.08f));
+            Set(resources, "_arrowHitMesh", Arrow(0.08f, 0.8f, 1f, 0.1f));
+            Set(resources, "_scaleMesh", Arrow(0.02f, 0.8f, 0.95f, 0.15f));
+            Set(resources, "_scaleHitMesh", Arrow(0.08f, 0.8f, 0.95f, 0.15f));
+            Set(resources, "_rotateMesh", Ring(0.02f));
+            Set(resources, "_rotateHitMesh", Ring(0.08f));
+            Set(resources, "_sphereMesh", Boxes(Matrix4x4.identity));
+            Set(resources, "_scaleCenterMesh", Boxes(Matrix4x4.Scale(Vector3.one * 0.15f)));
+            var plane = Boxes(Matrix4x4.Scale(new Vector3(1, 0.01f, 1)));
+            Set(resources, "_unitPlaneMesh", plane);
+            Set(resources, "_unitPlaneHitMesh", plane);
         }
         UnityEngine.Resources.Register("BindableResources", resources);
         RegisterPluginMaterials();
@@ -82,6 +96,28 @@ static class Host
         if (opaque) texture.SetPixels(Enumerable.Repeat(Color.white, 64).ToArray());
         return texture;
     }
+
+    // One mesh of unit boxes (centred on the origin), each placed by its matrix; every face looks out, so a ray hits it from any side.
+    static Mesh Boxes(params Matrix4x4[] boxes)
+    {
+        var faces = new[] { 0, 4, 2, 2, 4, 6, 1, 3, 5, 3, 7, 5, 0, 1, 4, 1, 5, 4, 2, 6, 3, 3, 6, 7, 0, 2, 1, 1, 2, 3, 4, 5, 6, 5, 7, 6 };
+        var mesh = new Mesh
+        {
+            vertices = boxes.SelectMany(box => Enumerable.Range(0, 8).Select(i => box.MultiplyPoint3x4(new Vector3(i & 1, i >> 1 & 1, i >> 2) - Vector3.one / 2))).ToArray(),
+            triangles = Enumerable.Range(0, boxes.Length).SelectMany(box => faces.Select(corner => box * 8 + corner)).ToArray(),
+        };
+        mesh.RecalculateNormals();
+        return mesh;
+    }
+
+    // A shaft of the given width along +z from the origin to a head (a wider box) between headStart and headEnd.
+    static Mesh Arrow(float shaft, float headStart, float headEnd, float head) => Boxes(
+        Matrix4x4.TRS(new Vector3(0, 0, headStart / 2), Quaternion.identity, new Vector3(shaft, shaft, headStart)),
+        Matrix4x4.TRS(new Vector3(0, 0, (headStart + headEnd) / 2), Quaternion.identity, new Vector3(head, head, headEnd - headStart)));
+
+    // A ring of radius 1 around the y axis: 32 boxes of the given width, end to end.
+    static Mesh Ring(float width) => Boxes(Enumerable.Range(0, 32).Select(i => Matrix4x4.Rotate(Quaternion.Euler(0, i * 360f / 32, 0))
+        * Matrix4x4.TRS(Vector3.forward, Quaternion.identity, new Vector3(2 * Mathf.PI / 32, width, width))).ToArray());
 
     // A scene object under a parent (null: at the scene's root).
     public static GameObject Child(string name, Transform parent)

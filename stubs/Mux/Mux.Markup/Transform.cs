@@ -33,8 +33,9 @@ namespace Mux.Markup
         public static readonly BindableProperty IsVisibleProperty = CreateBindableBodyProperty<bool>(
             nameof(IsVisible), typeof(Transform<T>), SetActive, true);
 
+        // Unset (-1), a transform's object keeps the layer that it took from its parent's.
         public static readonly BindableProperty LayerProperty = CreateBindableBodyProperty<int>(
-            nameof(Layer), typeof(Transform<T>), (body, value) => body.gameObject.layer = value);
+            nameof(Layer), typeof(Transform<T>), (body, value) => { if (value >= 0) body.gameObject.layer = value; }, -1);
 
         public static readonly BindableProperty LocalPositionProperty = CreateBindableBodyProperty<Vector3>(
             nameof(LocalPosition), typeof(Transform<T>), (body, value) => body.localPosition = value);
@@ -82,7 +83,7 @@ namespace Mux.Markup
         /// <summary>A new child GameObject under the given one carries this transform and its nodes.</summary>
         protected override void AddToInMainThread(GameObject gameObject)
         {
-            var own = new GameObject(Name ?? GetType().Name);
+            var own = new GameObject(Name ?? GetType().Name) { layer = gameObject.layer };
             T body = own.GetComponent<T>();
             if (body == null) body = own.AddComponent<T>();
             body.SetParent(gameObject.transform, false);
