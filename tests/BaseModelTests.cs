@@ -18,8 +18,8 @@ using Model = CyveZo.Common.SpecificTypes.Model;
 [Collection("ModelGraph")]
 public class BaseModelTests
 {
-    // As the model updater does: build the graph, render it and build the avatar; the rendered state's skeleton beside it.
-    private static (UnityAvatarBuilder, CyveZo.Common.Types.ResolvedSkeleton) BuildAvatar(Context context, ShaderLibrary library)
+    // As the model updater does: build the graph, render it and build the avatar; the rendered state's skeleton and the graph beside it.
+    private static (UnityAvatarBuilder, CyveZo.Common.Types.ResolvedSkeleton, Graph) BuildAvatar(Context context, ShaderLibrary library)
     {
         var graph = new Graph();
         var build = new GraphBuilder(context.RestorationInfo, null, 100).Build(graph, context.ActiveModel, context.GetImageOverrides(), true, false);
@@ -28,7 +28,7 @@ public class BaseModelTests
         var builder = new UnityAvatarBuilder(library, new GameObject("Model").transform);
         var avatar = new AvatarContext(builder) { State = ProjectRenderingUtil.Render(graph, null) };
         avatar.Build(true);
-        return (builder, avatar.State.GetSkeleton());
+        return (builder, avatar.State.GetSkeleton(), graph);
     }
 
     [Fact]
@@ -61,11 +61,26 @@ public class BaseModelTests
 
         // The built avatar holds every bone of the rendered skeleton where the skeleton puts it.
         Host.RegisterPluginMaterials();
-        var (built, skeleton) = BuildAvatar(context, Host.LoadShaderLibrary());
+        var (built, skeleton, graph) = BuildAvatar(context, Host.LoadShaderLibrary());
         Assert.All(skeleton.AllBones, bone =>
         {
             Assert.True(skeleton.TryGetLocalToWorld(bone.Id, out var world));
             Assert.True((new CyveZo.Common.Types.TransformMatrix(world).Position - built.GetBoneTransformMatrix(bone.Id.Value).Value.Position).magnitude < 1e-4f, bone.Id.Value);
         });
+
+        // The face's expressions as the program's mesh views hand a mesh to the engine (SkinningUtil.Transform; here turned, moved
+        // and scaled), with a copy of a moving one whose deltas turn the normals and tangents over (the shipped deltas are zero): the
+        // shipped ones keep zero normal and tangent deltas, and the copy's turn the transformed normals and tangents over.
+        var face = graph.PartSetCollection.Get(graph.ActivePartSetId).PartInstanceIds.Select(graph.PartInstanceCollection.Get)
+            .Select(part => graph.GetResolvedMeshBody(part.MeshId, part.TransferableId)).First(mesh => mesh.BlendShapes.Length > 0).ToUnresolved();
+        var turning = face.BlendShapes.First(shape => shape.Frames[0].DeltaVertices.Any(d => d != Vector3.zero)).CloneDeep();
+        turning.Frames[0].DeltaNormals = face.Normals.Select(n => -2 * n).ToArray();
+        turning.Frames[0].DeltaTangents = face.Tangents.Select(t => -2 * (Vector3)t).ToArray();
+        face.BlendShapes = face.BlendShapes.Append(turning).ToArray();
+        var turned = CyveZo.Common.Algorithm.SkinningUtil.Transform(face, Matrix4x4.TRS(Vector3.up, Quaternion.Euler(0, 90, 0), Vector3.one * 2));
+        Assert.All(turned.BlendShapes.SkipLast(1).SelectMany(shape => shape.Frames[0].DeltaNormals.Concat(shape.Frames[0].DeltaTangents)), d => Assert.Equal(Vector3.zero, d));
+        var frame = turned.BlendShapes.Last().Frames[0];
+        Assert.All(Enumerable.Range(0, face.Vertices.Length), i => Assert.True(
+            (frame.DeltaNormals[i] + 2 * turned.Normals[i]).magnitude + (frame.DeltaTangents[i] + 2 * (Vector3)turned.Tangents[i]).magnitude < 1e-4f));
     }
 }

@@ -57,8 +57,8 @@ namespace CyveZo.Plugin
         private Matrix4x4[] lastFringePoseMatrices = null;
 
         /// <summary>
-        /// The mask texture is sampled into a per-vertex buffer once. After that only the intensity
-        /// is applied.
+        /// The mask texture is sampled into a per-vertex buffer once per buffer. After that only the
+        /// intensity is applied.
         /// </summary>
         private bool shouldUpdateNormalSmoothingTextureBufferCache = true;
         /// <summary>
@@ -287,6 +287,7 @@ namespace CyveZo.Plugin
                     !this.buffer.IsSameShape(dynamicBlendShapeCompatKeys, blendShapeSynthesizeResult))
             {
                 this.buffer = new Buffer(vertexCount, fringeCount, body_uncached, dynamicBlendShapeCompatKeys, blendShapeSynthesizeResult);
+                this.shouldUpdateNormalSmoothingTextureBufferCache = true;
             }
 
             // Morph targets are applied before skinning so that they act in bind space.
@@ -328,8 +329,8 @@ namespace CyveZo.Plugin
             // An intensity of zero or less leaves the recalculated normals unsmoothed.
             if (normalSmoothingMaskTexture != null && normalSmoothingIntensity > 0f)
             {
-                // The mask buffer is filled only once per instance. It is not refilled when the
-                // buffer is replaced, so it depends on vertex count and UV staying the same.
+                // The mask buffer is filled once for each new buffer, so it depends on UV staying
+                // the same while the buffer is kept.
                 if (this.shouldUpdateNormalSmoothingTextureBufferCache)
                 {
                     NormalSmoothingUtil.CreateNormalSmoothingMaskTextureBuffer(body_skinnedBlendShaped, this.buffer.normalSmoothingTextureBufferCache, normalSmoothingMaskTexture);

@@ -165,7 +165,7 @@ namespace CyveZo.Common.Algorithm
             var transformedDeltaTangents = new Vector3[numVertices];
             for (int i = 0; i < numVertices; i++)
             {
-                transformedDeltaTangents[i] = new Vector3(transformedTangents[i].x, transformedTangents[i].y, transformedTangents[i].z) - new Vector3(transformedTangents[i].x, transformedTangents[i].y, transformedTangents[i].z);
+                transformedDeltaTangents[i] = new Vector3(transformedTangents[i].x, transformedTangents[i].y, transformedTangents[i].z) - new Vector3(skinnedTangents[i].x, skinnedTangents[i].y, skinnedTangents[i].z);
             }
 
             var transformedFrame = new BlendShapeFrame
@@ -892,8 +892,10 @@ namespace CyveZo.Common.Algorithm
             var deltaTangents = blendShapeFrame.DeltaTangents;
             for (int i = 0; i < numVertices; ++i)
             {
-                // deltaVertices must be at least as long as vertices.
+                // The three delta arrays must be at least as long as vertices.
                 resultVertices[i] = vertices[i] + deltaVertices[i];
+                resultNormals[i] = normals[i] + deltaNormals[i];
+                resultTangents[i] = tangents[i] + (Vector4)deltaTangents[i];
             }
         }
     }
