@@ -45,16 +45,22 @@ public class StudioHostSceneTests
             Assert.NotEmpty(Items());
             Click(GameObject.Find("Popup"));
             Assert.Empty(Items());
-            // Its Settings item opens the settings dialog, whose theme rows switch the colours to dark and back; a click on the
-            // dialog's backdrop closes it.
+            // Its Settings item opens the settings dialog. In each pair of its theme, language and preview quality rows a click on
+            // either toggle turns the other off (the theme's switch the colours to dark and back); a click on the dialog's backdrop
+            // closes it.
             var settings = MilaBex.UI.Messages.Messages.Current.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.Settings;
             Click(icon.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
             Click(Items().Single(item => item.name.EndsWith(": " + settings)).gameObject);
-            var theme = GameObject.Find("ThemeSettingTransform").GetComponentsInChildren<UnityEngine.UI.Toggle>();
-            Click(theme[1].gameObject);
-            Assert.Equal(MilaBex.UI.ColorScheme.Dark, main.ColorSet.Scheme);
-            Click(theme[0].gameObject);
-            Assert.Equal(MilaBex.UI.ColorScheme.Light, main.ColorSet.Scheme);
+            foreach (var view in new[] { "ThemeSettingTransform", "LanguageSettingTransform", "PreviewQualitySettingTransform" })
+            {
+                var pair = GameObject.Find(view).GetComponentsInChildren<UnityEngine.UI.Toggle>();
+                foreach (var (on, off) in new[] { (pair[1], pair[0]), (pair[0], pair[1]) })
+                {
+                    Click(on.gameObject);
+                    Assert.True(on.isOn && !off.isOn, view);
+                    if (view == "ThemeSettingTransform") Assert.Equal(on == pair[1] ? MilaBex.UI.ColorScheme.Dark : MilaBex.UI.ColorScheme.Light, main.ColorSet.Scheme);
+                }
+            }
             Click(GameObject.Find("FadeBackdropTransform"));
             Assert.Null(main.DialogProviderViewModel.Dialog);
         }));

@@ -68,14 +68,13 @@ public class StudioViewPointerTests
         Assert.Equal(90, (avatarCamera.rotation.eulerAngles.y - yaw + 360) % 360, 1);
     }
 
-    // The settings dialog's preview quality of the given text (in a first-commit row without a size), chosen from the edit screen
-    // window's settings button; a click on the backdrop closes the dialog. The view's texture is the view's size, scaled (to the
-    // same aspect) to at most the quality's pixels.
+    // The settings dialog's preview quality of the given text, chosen from the edit screen window's settings button; a click on the
+    // backdrop closes the dialog. The view's texture is the view's size, scaled (to the same aspect) to at most the quality's pixels.
     private static void ChoosePreviewQuality(string quality)
     {
         Click(EditWindow().GetChild(4).GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
         var dialog = GameObject.Find("SettingDialogTransform");
-        Click(Labelled<UnityEngine.UI.Toggle>(dialog, quality), onScreen: false);
+        Click(Labelled<UnityEngine.UI.Toggle>(dialog, quality));
         Click(GameObject.Find("DialogContainerTransform").transform.GetChild(0).gameObject);
         Assert.Null(GameObject.Find("SettingDialogTransform"));
     }

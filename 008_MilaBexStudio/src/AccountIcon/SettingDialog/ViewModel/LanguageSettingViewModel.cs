@@ -57,9 +57,6 @@ namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel
         {
         }
 
-        /// <summary>
-        /// Raises the change only for IsJa, so a view bound to IsEn may keep showing its old state.
-        /// </summary>
         public void SetLanguageJa()
         {
             IsJa = true;
@@ -89,6 +86,8 @@ namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel
                     Messages.CurrentCrowdinLanguageCode = _languageModeMap[LanguageMode.Ja];
                     break;
             }
+            OnPropertyChanged(nameof(IsJa));
+            OnPropertyChanged(nameof(IsEn));
         }
     }
 }

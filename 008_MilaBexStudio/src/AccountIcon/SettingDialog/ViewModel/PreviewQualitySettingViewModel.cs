@@ -60,9 +60,6 @@ namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel
             _common3DViewModel = common3DViewModel;
         }
 
-        /// <summary>
-        /// Only IsHigh is reported changed, so a view bound to IsNormal may not refresh.
-        /// </summary>
         public void SetHighQuality()
         {
             IsHigh = true;
@@ -96,6 +93,8 @@ namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel
                     _common3DViewModel.AvatarCamera.OnRenderTextureUpdate?.Invoke();
                     break;
             }
+            OnPropertyChanged(nameof(IsHigh));
+            OnPropertyChanged(nameof(IsNormal));
         }
     }
 }

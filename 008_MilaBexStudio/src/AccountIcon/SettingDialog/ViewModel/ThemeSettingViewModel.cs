@@ -43,9 +43,6 @@ namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel
             }
         }
 
-        /// <summary>
-        /// Notifies only IsLight, so a view bound to IsDark may show its previous state.
-        /// </summary>
         public void SetLightTheme()
         {
             IsLight = true;
@@ -79,6 +76,8 @@ namespace MilaBex.Studio.AccountIcon.SettingDialog.ViewModel
                     ColorSet.Scheme = ColorScheme.Light;
                     break;
             }
+            OnPropertyChanged(nameof(IsLight));
+            OnPropertyChanged(nameof(IsDark));
         }
     }
 }
