@@ -171,6 +171,23 @@ public class StudioJobTests
             }
             AssertOnScreen(fang.gameObject);
             EntersHistoryAndUndoes(edit, Joy, () => fang.value = 50);
+            // A side pane's splitter dragged far (to its drag handlers, as the event system sends them) widens that pane until the
+            // centre pane and the other side pane keep their MinWidth of 296 each: the left one, then the right one.
+            var splitters = GameObject.Find("FaceEditorPanel").GetComponentsInChildren<EventTrigger>().Where(trigger => trigger.name == "Splitter").ToArray();
+            var centre = (RectTransform)splitters[0].transform.parent;
+            var corners = new Vector3[4];
+            foreach (var (splitter, by, left) in new[] { (splitters[0], 3000, 1328), (splitters[1], -3000, 296) })
+            {
+                AssertOnScreen(splitter.gameObject);
+                ((RectTransform)splitter.transform).GetWorldCorners(corners);
+                var data = new PointerEventData(EventSystem.current) { position = (corners[0] + corners[2]) / 2 };
+                splitter.OnBeginDrag(data);
+                data.position += new Vector2(by, 0);
+                splitter.OnDrag(data);
+                Engine.RunFrame(0.016f);
+                centre.GetWorldCorners(corners);
+                Assert.Equal((left, 296f), (corners[0].x, corners[2].x - corners[0].x));
+            }
         });
     }
 
@@ -289,13 +306,16 @@ public class StudioJobTests
             Undo(edit);
             RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
             Assert.Equal(strands, bones.UngroupedHairGroups.Single().Children.Count);
-            // Made again, the bone group's row in the panel's list of bone groups (its first list) selects it, and the panel draws its
-            // property rows: a stiffness typed there reaches the model's spring bone and, from the edit screen, the exported file's.
+            // Made again from the hair group row's check box, which checks all its strands, the bone group takes them all. Its row in
+            // the panel's list of bone groups (its first list) selects it, and the panel draws its property rows: a stiffness typed
+            // there reaches the model's spring bone and, from the edit screen, the exported file's.
             GameObject Row(int list, int row) => tools.GetComponentsInChildren<Transform>().Where(t => t.name == "LayerGroupsTransform").ElementAt(list)
                 .GetComponentsInChildren<Transform>().Where(t => t.name == "GroupTransform").ElementAt(row).GetComponentInChildren<MilaBex.UI.Component.PointerEventEmitter>().gameObject;
-            Click(Row(1, 1));
+            Click(Row(1, 0).GetComponentsInChildren<Transform>().Single(t => t.name == "GroupCheckBoxTransform").gameObject);
+            Assert.All(bones.UngroupedHairGroups.Single().Children, strand => Assert.True(strand.IsChecked));
             Click(tools.GetComponentsInChildren<UnityEngine.UI.Button>().First().gameObject);
             RunFramesWhile(() => bones.GroupedBoneGroups.Count == 0);
+            Assert.Empty(bones.UngroupedHairGroups);
             Click(Row(0, 0));
             Assert.Same(bones.GroupedBoneGroups.Single(), bones.SelectedGroupedItem);
             var boneScreen = GameObject.Find("HairBoneEditorScreenTransform");

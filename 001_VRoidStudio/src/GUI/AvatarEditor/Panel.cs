@@ -233,12 +233,12 @@ namespace VRoidStudio.GUI.AvatarEditor
             float remainingWidth = Body.rect.width - MinWidth - targetWidth;
 
             // If there isn't room for three minimum widths, the target takes everything except the
-            // center's MinWidth and the other panel is capped at MinWidth. Example: body 1000
-            // gives the target 704 and leaves 296.
+            // center's MinWidth and the other panel's, which is capped at MinWidth. Example: body
+            // 1000 gives the target 408 and leaves 296 each.
             if (remainingWidth < MinWidth)
             {
                 remainingWidth = MinWidth;
-                target.PreferredWidth = Body.rect.width - MinWidth;
+                target.PreferredWidth = Body.rect.width - MinWidth - MinWidth;
             }
             else
             {
