@@ -77,7 +77,7 @@ public class StudioExportJobTests
     }
 
     // Typing into a placed text field: a click, the text, and the end of the edit.
-    private static void Type(UnityEngine.UI.InputField field, string text)
+    internal static void Type(UnityEngine.UI.InputField field, string text)
     {
         Click(field.gameObject);
         field.text = text;

@@ -34,13 +34,18 @@ public class StudioHostSceneTests
         Agree(Assert.IsType<MilaBex.Studio.StartScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen));
         NothingThrown(() => BindingLogStaysEmpty(() =>
         {
-            // The start screen's account icon opens its menu; its Help item, and a click outside (on the popup layer), close it.
+            // The start screen's account icon opens its menu, whose account row shows; its Help and For beginners items, and a click
+            // outside (on the popup layer), close it.
             var icon = GameObject.Find("AccountIconTransform");
             MilaBex.UI.Component.ContextMenuItem[] Items() => icon.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>();
             var help = MilaBex.UI.Messages.Messages.Current.V1.Studio.AccountIcon.ViewModel.AccountMenuItemDataSources.Help;
-            Click(icon.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
-            Click(Items().Single(item => item.name.EndsWith(": " + help)).gameObject);
-            Assert.Empty(Items());
+            foreach (var text in new[] { help, MilaBex.UI.Messages.Messages.Current.V1.Studio.StartScreen.TutorialSelectDialog.ForBeginners })
+            {
+                Click(icon.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+                AssertOnScreen(icon.GetComponentsInChildren<Transform>().Single(t => t.name == "AccountFieldTransform").gameObject);
+                Click(Items().Single(item => item.name.EndsWith(": " + text)).gameObject);
+                Assert.Empty(Items());
+            }
             Click(icon.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
             Assert.NotEmpty(Items());
             Click(GameObject.Find("Popup"));

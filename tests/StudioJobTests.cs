@@ -342,6 +342,21 @@ public class StudioJobTests
         Click(duplicate.gameObject);
         Assert.Equal(2, Directory.GetFiles(Path.GetDirectoryName(path)).Length);
         Assert.Equal(2, list.GetComponentsInChildren<Transform>().Count(t => t.name == "ModelSelectItemTransform"));
+        // The copy's (the first item's) Rename asks for a name: one that no file may have brings an error, whose OK closes it; a good one renames the file and the item.
+        var copy = list.GetComponentsInChildren<Transform>().First(t => t.name == "ModelSelectItemTransform");
+        void Rename(string name)
+        {
+            Click(copy.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
+            Click(list.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith("Rename")).gameObject);
+            StudioExportJobTests.Type(GameObject.Find("RenameDialogTransform").GetComponentInChildren<UnityEngine.UI.InputField>(), name);
+            ClickDialogButton("RenameDialogTransform", MilaBex.UI.Messages.Messages.Current.Common.OK);
+        }
+        Rename("a/b");
+        ClickDialogButton("ErrorDialogTransform", MilaBex.UI.Messages.Messages.Current.Common.OK);
+        Assert.Null(main.DialogProviderViewModel.Dialog);
+        Rename("renamed");
+        Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(path), "renamed.vroid")));
+        Assert.Equal("renamed", copy.GetComponentInChildren<UnityEngine.UI.Text>().text);
         Click(item.gameObject);
         RunFramesWhile(() => !(main.GlobalBus.ScreenNavigation.ActiveScreen is MilaBex.Studio.EditRootScreen.ViewModel));
         var opened = (MilaBex.Studio.EditRootScreen.ViewModel)main.GlobalBus.ScreenNavigation.ActiveScreen;
@@ -961,6 +976,20 @@ public class StudioJobTests
                 // Hub upload first asks to sign in (the sign-in stand-in is signed out); the VRM and 3D-print exports are entered in StudioExportJobTests.
                 ClickMenuItem(Share, texts.MoveToMilaBexHubUpload);
                 Assert.IsType<MilaBex.Studio.HubConnection.LoginDialog.ViewModel.LoginDialogViewModel>(main.DialogProviderViewModel.Dialog);
+                // Login asks for the browser sign-in's code, which Paste takes from the clipboard and OK sends; the stand-in accepts
+                // none, so a retry dialog asks, whose Retry asks for a code again and whose Cancel ends the sign-in.
+                var hub = MilaBex.UI.Messages.Messages.Current.V1.Studio.HubConnection;
+                var common = MilaBex.UI.Messages.Messages.Current.Common;
+                ClickDialogButton("LoginDialogTransform", hub.LoginDialog.ViewModel.LoginDialogViewModel.Login);
+                GUIUtility.systemCopyBuffer = "code";
+                foreach (var retry in new[] { common.TransmissionRetry, common.Cancel })
+                {
+                    ClickDialogButton("AuthorizationCodeInputDialogTransform", hub.AuthorizationCodeInputDialog.Paste);
+                    ClickDialogButton("AuthorizationCodeInputDialogTransform", common.OK);
+                    RunFramesWhile(() => !(main.DialogProviderViewModel.Dialog is MilaBex.Studio.HubConnection.RequestRetryDialog.ViewModel.RequestRetryDialogViewModel));
+                    ClickDialogButton("RequestRetryDialogTransform", retry);
+                }
+                Assert.Null(main.DialogProviderViewModel.Dialog);
             });
         });
     }

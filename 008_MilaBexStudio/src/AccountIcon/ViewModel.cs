@@ -191,9 +191,8 @@ namespace MilaBex.Studio.AccountIcon
 
         private void OpenForBeginners()
         {
-            // Unlike the other entries, this one does not invoke the close callback, so the menu
-            // stays open.
             Application.OpenURL(Messages.Current.V1.Studio.StartScreen.TutorialSelectDialog.UrlForBeginners);
+            _onCloseAccountMenu?.Invoke();
         }
 
         private void OpenForBetaUsers()

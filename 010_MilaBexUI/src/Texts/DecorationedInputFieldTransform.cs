@@ -4,7 +4,7 @@ namespace MilaBex.UI.Texts
 {
     /// <summary>
     /// An input field with its decorations (focus ring, placeholder, character count): the text field
-    /// view, edited two-way through Text and kept within CharacterLimit characters.
+    /// view, whose size it takes, edited two-way through Text and kept within CharacterLimit characters.
     /// </summary>
     public sealed class DecorationedInputFieldTransform : Mux.Markup.RectTransform
     {
@@ -27,6 +27,7 @@ namespace MilaBex.UI.Texts
             field.SetBinding(View.TextFieldTransform.PlaceholderProperty, new Binding(nameof(Placeholder), source: this));
             field.SetBinding(View.TextFieldTransform.TextProperty, new Binding(nameof(Text), BindingMode.TwoWay, source: this));
             field.SetBinding(View.TextFieldTransform.CharacterLimitProperty, new Binding(nameof(CharacterLimit), source: this));
+            Add(new Mux.Markup.VerticalLayoutGroup());
             Add(field);
         }
     }

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace MilaBex.UI.Widgets
 {
-    /// <summary>A flat button showing Text in the bold font; while interactable, a click raises Click.</summary>
+    /// <summary>A flat button showing Text in the bold font, sized to it with padding; while interactable, a click raises Click.</summary>
     public sealed class FlatButtonTransform : Mux.Markup.RectTransform
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(
@@ -23,6 +23,7 @@ namespace MilaBex.UI.Widgets
             button.SetBinding(Mux.Markup.Button.InteractableProperty, new Binding(nameof(IsInteractable), source: this));
             button.Click += () => Click?.Invoke();
             Add(button);
+            Add(new Mux.Markup.HorizontalLayoutGroup { PaddingLeft = 16, PaddingRight = 16, PaddingTop = 8, PaddingBottom = 8 });
             var label = new Mux.Markup.RectTransform();
             var text = new Mux.Markup.Text();
             text.SetBinding(Mux.Markup.Text.ContentProperty, new Binding(nameof(Text), source: this));
