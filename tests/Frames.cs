@@ -41,10 +41,10 @@ static class Frames
 
     // Clicks an object as the event system does: its pointer-click handlers take a left click (none on an inactive
     // object, and a non-interactable button ignores it) with the pointer at its rect's centre; then a frame runs. A pointer
-    // must reach it (AssertOnScreen), but in the first-commit rows that the first commit gives no size (README), where onScreen is false.
-    public static void Click(GameObject target, bool onScreen = true)
+    // must reach it (AssertOnScreen).
+    public static void Click(GameObject target)
     {
-        if (onScreen) AssertOnScreen(target);
+        AssertOnScreen(target);
         var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
         var corners = new Vector3[4];
         (target.transform as RectTransform)?.GetWorldCorners(corners);

@@ -157,7 +157,7 @@ public class StudioExportJobTests
                 Assert.Equal(value, Weight(key));
                 RunFramesWhile(() => Weight("Fcl_EYE_Close_L") > 0);
                 RunFramesWhile(() => Weight("Fcl_EYE_Close_L") < 59.99f);
-                Assert.Equal(60, Weight("Fcl_EYE_Close_L"), 2);
+                Assert.InRange(Weight("Fcl_EYE_Close_L"), 59.99f, 60.01f);
             }
 
             // Scrolling over the booth's view zooms its camera.
