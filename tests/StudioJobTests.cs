@@ -270,6 +270,24 @@ public class StudioJobTests
             // The tool panel's add button adds a brush hair group to the new character's hair item (once the model shows); undo takes it back.
             WaitForModel(edit);
             EntersHistoryAndUndoes(edit, () => design.DesignEditor.HairGroups.Count, () => Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBrushGuide)));
+            // Added again and picked in the tool panel's hair list, a value typed into its property rows (one of the group's parameters,
+            // one of its hair's position offsets) shows again as it was after an undo; a last undo takes the group back.
+            Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBrushGuide));
+            RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
+            Click(GameObject.Find("HairDesignEditorToolPanel").GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
+            foreach (var label in new[] { "TextureWidthScale", "PositionOffsetX" })
+            {
+                string Shown() => screen.GetComponentsInChildren<Transform>().Single(t => t.name == "FloatPropertyItem" && t.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(label))
+                    .GetComponentInChildren<UnityEngine.UI.InputField>().text;
+                var old = Shown();
+                Type(screen, "FloatPropertyItem", label, "0.5");
+                Assert.NotEqual(old, Shown());
+                Undo(edit);
+                WaitForModel(edit);
+                Assert.Equal(old, Shown());
+            }
+            Undo(edit);
+            RunFramesWhile(() => edit.GetCanUndo());
             // A procedural hair group, whose strands the bone editor groups below.
             Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBangsHair));
             RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
@@ -716,8 +734,13 @@ public class StudioJobTests
     {
         var main = StartStudio();
         var edit = NewCharacter(main);
+        // On the face skin's category, whose texture is not edited yet, the face editor allows a bake of its colours (so the texture
+        // editor asks first whether to apply them).
+        var presets = edit.FaceEditor.PresetsSelector;
+        ClickCategory("FaceEditorToolPanel", presets, presets.Categories.Children.First(c => c.TransferableGroupType == "TransferableGroupType.N00.Level1.FaceSkin"));
+        Assert.True(edit.FaceEditor.CanBakeColorToTexture);
         (MilaBex.Studio.TextureEditorScreen.ViewModel screen, GameObject screenObject) opened = default;
-        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main, edit, FaceTextureButton(), false));
+        BindingLogStaysEmpty(() => opened = OpenTextureEditor(main, edit, FaceTextureButton(), true));
         var (screen, screenObject) = opened;
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
@@ -738,8 +761,9 @@ public class StudioJobTests
         }
         Assert.Equal(Export("ExportLayer"), Export("ExportGuide"));
 
-        // The first texture's add-layer button adds an empty layer to its list, first, and selected; the edit screen's undo takes
-        // it back (the list shows it once the editor's update after a change, 0.5 s of real time later, has run).
+        // The first texture's add-layer button adds an empty layer to its list, first, and selected, and the texture counts as
+        // edited: the face editor no longer allows a bake. The edit screen's undo takes the layer back (the list shows it once the
+        // editor's update after a change, 0.5 s of real time later, has run).
         var texture = screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "TextureEditorTexturePanel");
         string[] Layers()
         {
@@ -751,17 +775,44 @@ public class StudioJobTests
         {
             Click(texture.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
             Assert.Equal(screen.TextureEditor.SelectedLayer.TranslatedDisplayName, Layers()[0]);
+            Assert.False(edit.FaceEditor.CanBakeColorToTexture);
         });
         LeaveTextureEditor(main, screen);
 
-        // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside the base hair.
+        // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside
+        // the base hair. A click on the material (the list's first item) shows its sections, the alpha-mask tab's click none (the
+        // hair has no alpha mask), the main tab's the material's again.
         BindingLogStaysEmpty(() =>
         {
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
-            opened = OpenTextureEditor(main, edit, HairPanelButton(2).gameObject, false);
+            (screen, _) = OpenTextureEditor(main, edit, HairPanelButton(2).gameObject, false);
+            var panel = GameObject.Find("TextureEditorLayerPanel");
+            string Sections() => string.Join(",", panel.GetComponentsInChildren<UnityEngine.UI.Text>().Where(t => t.name.EndsWith("Section")).Select(t => t.text));
+            var baseHair = Sections();
+            Click(panel.transform.GetChild(0).GetChild(0).gameObject);
+            Assert.IsType<MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel>(screen.TextureEditor.SelectedCategory);
+            var material = Sections();
+            Assert.NotEqual(baseHair, material);
+            void Tab(int index) => Click(Labelled<UnityEngine.UI.Toggle>(panel, screen.TextureEditor.SubCategories[index].TranslatedDisplayName));
+            Tab(1);
+            Assert.Equal("", Sections());
+            Tab(0);
+            Assert.Equal(material, Sections());
+            // A change of the material's rows enters the history, and undo gives back what the row shows: its normal map weight and
+            // its outline colour (the third colour row, set through its popup). The legacy colour changer's colours, whose check is
+            // the material's disable flag, have no row on screen (the first commit's sub-group row lists no children): their check
+            // is set through their view model.
+            var weight = panel.GetComponentInChildren<UnityEngine.UI.Slider>();
+            AssertOnScreen(weight.gameObject);
+            EntersHistoryAndUndoes(edit, () => weight.value, () => weight.value = 0.7f);
+            var outline = panel.GetComponentsInChildren<Transform>().Where(t => t.name == "PopupColorSelector").ElementAt(2).gameObject;
+            EntersHistoryAndUndoes(edit, () => outline.GetComponent<UnityEngine.UI.Graphic>().color, () => SetColorCode(outline, "3366CC"));
+            var legacy = screen.TextureEditor.ActiveSubCategory.Sections.OfType<MilaBex.Studio.TextureEditor.TopCategory.ViewModel.TopCategoryViewModel>().SelectMany(section => section.ChildSections)
+                .OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.ColorGroupViewModel>().SelectMany(group => group.Parameters).OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.SubGroupViewModel>()
+                .Single().Children.OfType<MilaBex.Studio.TextureEditor.Color.ViewModel.MaterialColorViewModel>().First();
+            EntersHistoryAndUndoes(edit, () => legacy.IsChecked, () => legacy.IsChecked = !legacy.IsChecked);
         });
-        Assert.Contains(opened.screen.TextureEditor.Categories, category => category is MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel);
-        LeaveTextureEditor(main, opened.screen);
+        LeaveTextureEditor(main, screen);
     }
 
     // A short mouse stroke through the texture editor's canvas's centre (the bitmap's), through the canvas's pointer handlers, as
@@ -781,6 +832,18 @@ public class StudioJobTests
             canvas.OnDrag(data);
         }
         canvas.OnPointerUp(data);
+        Engine.RunFrame(0.016f);
+    }
+
+    // A colour row's swatch opens the colour popup beside it, whose colour code field takes the code.
+    private static void SetColorCode(GameObject swatch, string code)
+    {
+        Click(swatch);
+        var field = swatch.GetComponentInChildren<UnityEngine.UI.InputField>();
+        AssertOnScreen(field.gameObject);
+        EventSystem.current.SetSelectedGameObject(field.gameObject);
+        field.text = code;
+        EventSystem.current.SetSelectedGameObject(null);
         Engine.RunFrame(0.016f);
     }
 
@@ -915,13 +978,7 @@ public class StudioJobTests
             Assert.Contains((int)(under.textureCoord.y * size.y) * size.x + (int)(under.textureCoord.x * size.x), Changed(painted, Pixels()));
 
             // A colour row's swatch opens the colour popup beside it, whose colour code sets the row's colour.
-            Click(screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "PopupColorSelector").gameObject);
-            var code = GameObject.Find("PopupColorSelectorScreen").GetComponentInChildren<UnityEngine.UI.InputField>();
-            AssertOnScreen(code.gameObject);
-            EventSystem.current.SetSelectedGameObject(code.gameObject);
-            code.text = "FF0000";
-            EventSystem.current.SetSelectedGameObject(null);
-            Engine.RunFrame(0.016f);
+            SetColorCode(screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "PopupColorSelector").gameObject, "FF0000");
             Assert.Equal(Color.red, rows[0].Color);
             LeaveTextureEditor(main, screen);
         });

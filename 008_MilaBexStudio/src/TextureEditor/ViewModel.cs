@@ -1119,7 +1119,7 @@ namespace MilaBex.Studio.TextureEditor
                             .ToArray();
 
                     this.IsTemplateMode = false;
-                    this.ShowCategoryList = false;
+                    this.ShowCategoryList = true;
                     break;
                 }
                 case EditRootScreen.EditMode.ClothingEditor:

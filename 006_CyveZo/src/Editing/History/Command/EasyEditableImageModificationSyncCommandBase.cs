@@ -48,6 +48,7 @@ namespace CyveZo.Editing.History.Command
             // The model gets a further copy, so later drawing on the image cannot change the redo
             // snapshot.
             e.RootLayerGroup = _newLayerGroup.CloneSpecificDeep();
+            e.IsEdited = true;
 
             // Runs after the model is updated, so the live draw target is rebuilt from the same
             // state the model now holds.
@@ -108,7 +109,7 @@ namespace CyveZo.Editing.History.Command
 
             var e = model.GetEditableImage(_path);
             e.RootLayerGroup = _oldLayerGroup.CloneSpecificDeep();
-            // The image is flagged as edited on both undo and redo.
+            // The image is flagged as edited on execution, undo and redo alike.
             e.IsEdited = true;
 
             model.MarkTransferableUpdatedSinceLastRevision(_path.TransferableId);

@@ -40,8 +40,10 @@ namespace CyveZo.Editing.History.Command
             
             model.SetBrushHairGroup(hairGroupPath, memento.hairGroup.CloneSpecificDeep());
 
-            // Undo sends only the general update, without the content events roll forward sends.
+            // Undo sends the group's attribute event too, as the procedural group's does, so panels
+            // showing its values reload them.
             eventNotifier.NotifyNeedsUpdate(false);
+            eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairGroupAttributes);
         }
 
         protected override bool RollForwardSync(RestorationInfo restorationInfo, AssetUpdateInfo updateInfo, Model model,

@@ -48,6 +48,7 @@ namespace CyveZo.Editing.History.Command
 
             // 「更新したよ」を通知
             eventNotifier.NotifyNeedsUpdate(false, false);
+            eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairGroupAttributes);
         }
 
         /// <summary>

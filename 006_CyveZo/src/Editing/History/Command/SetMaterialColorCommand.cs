@@ -33,7 +33,22 @@ namespace CyveZo.Editing.History.Command
                 throw new InvalidOperationException();
             }
 
+            string materialId = model.BaseCollection.Global.HairMaterials[materialPath.SharedHairMaterialId].BodyMaterialId;
+            var colorOverrideParameter = model.BaseCollection.Common.Materials[materialId].ColorOverrideParameters[parameterKey];
+            if (memento.value.HasValue)
+            {
+                model.BaseCollection.Common.Colors[colorOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value = memento.value.Value;
+            }
+            else
+            {
+                // The override that the redo linked goes again, with its new color and flag.
+                colorOverrideParameter.SetDefault();
+                model.BaseCollection.Common.RemoveColor(memento.newColor.Id);
+                model.BaseCollection.Common.RemoveBool(memento.newDisableFlag.Id);
+            }
+
             eventNotifier.NotifyNeedsUpdate(false);
+            eventNotifier.NotifyBaseContentUpdated();
         }
 
         protected override bool RollForwardSync

@@ -32,7 +32,12 @@ namespace CyveZo.Editing.History.Command
                 throw new InvalidOperationException();
             }
 
+            string materialId = model.BaseCollection.Global.HairMaterials[materialPath.SharedHairMaterialId].BodyMaterialId;
+            var colorOverrideParameter = model.BaseCollection.Common.Materials[materialId].ColorOverrideParameters[parameterKey];
+            model.BaseCollection.Common.Bools[colorOverrideParameter.OverrideWithDisableFlag.DisableValueId].Value = memento.value;
+
             eventNotifier.NotifyNeedsUpdate(false);
+            eventNotifier.NotifyBaseContentUpdated();
         }
 
         protected override bool RollForwardSync

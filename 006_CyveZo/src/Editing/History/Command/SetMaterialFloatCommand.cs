@@ -29,7 +29,12 @@ namespace CyveZo.Editing.History.Command
                 throw new InvalidOperationException();
             }
 
+            string materialId = model.BaseCollection.Global.HairMaterials[materialPath.SharedHairMaterialId].BodyMaterialId;
+            var colorOverrideParameter = model.BaseCollection.Common.Materials[materialId].FloatOverrideParameters[parameterKey];
+            model.BaseCollection.Common.Floats[colorOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value = memento.value;
+
             eventNotifier.NotifyNeedsUpdate(false);
+            eventNotifier.NotifyBaseContentUpdated();
         }
 
         protected override bool RollForwardSync
