@@ -658,7 +658,12 @@ public class StudioJobTests
     private static void Type(GameObject view, string name, string label, string text)
     {
         var row = view.GetComponentsInChildren<Transform>().Single(t => t.name == name && t.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith(label));
-        var field = row.GetComponentInChildren<UnityEngine.UI.InputField>();
+        Type(row.GetComponentInChildren<UnityEngine.UI.InputField>(), text);
+    }
+
+    // A placed field is selected, takes the text and is left.
+    private static void Type(UnityEngine.UI.InputField field, string text)
+    {
         AssertOnScreen(field.gameObject);
         EventSystem.current.SetSelectedGameObject(field.gameObject);
         field.text = text;
@@ -874,12 +879,7 @@ public class StudioJobTests
     private static void SetColorCode(GameObject swatch, string code)
     {
         Click(swatch);
-        var field = swatch.GetComponentInChildren<UnityEngine.UI.InputField>();
-        AssertOnScreen(field.gameObject);
-        EventSystem.current.SetSelectedGameObject(field.gameObject);
-        field.text = code;
-        EventSystem.current.SetSelectedGameObject(null);
-        Engine.RunFrame(0.016f);
+        Type(swatch.GetComponentInChildren<UnityEngine.UI.InputField>(), code);
     }
 
     [Fact]
