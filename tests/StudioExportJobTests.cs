@@ -286,6 +286,9 @@ public class StudioExportJobTests
     public void Print3DExportWritesTheBodyAndFacialExpressionModelsItNames()
     {
         var main = StartStudio();
+        // The 3D print's size alert starts hidden.
+        var alert = GameObject.Find("/AlertDialog/AlertDialogCanvas").transform.Find("AlertDialog").gameObject;
+        Assert.False(alert.activeSelf);
         var edit = NewCharacterWithMovedSlider(main, out _);
         NothingThrown(() =>
         {
@@ -303,18 +306,21 @@ public class StudioExportJobTests
             FileDialog_SetAnswer(path);
             var export = Labelled("Print3DPropertyPanel", Texts.Export).transform.parent.gameObject;
 
-            // Over the size limit (lowered here from its 130 MB), the export writes no file and shows the size alert, whose OK button
-            // closes it.
+            // Over the size limit (lowered here from its 130 MB), each export writes no file and shows the size alert, whose OK
+            // button closes it.
             var limit = typeof(VRoidStudio.PhotoBooth.Print3D).GetField("_fvpFileSizeMax", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             var sizeMax = limit.GetValue(null);
             limit.SetValue(null, 0);
-            Click(export);
-            var alert = GameObject.Find("/AlertDialog/AlertDialogCanvas/AlertDialog");
-            RunFramesWhile(() => alert.GetComponent<UnityEngine.UI.Text>().text != Texts.Print3DFileSizeOver || main.ProgressProviderViewModel.IsLocking);
+            for (var i = 0; i < 2; i++)
+            {
+                Click(export);
+                RunFramesWhile(() => alert.GetComponent<UnityEngine.UI.Text>().text != Texts.Print3DFileSizeOver || main.ProgressProviderViewModel.IsLocking);
+                Assert.True(alert.activeInHierarchy);
+                Assert.False(File.Exists(path));
+                Click(alert.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+                Assert.False(alert.activeInHierarchy);
+            }
             limit.SetValue(null, sizeMax);
-            Assert.False(File.Exists(path));
-            Click(alert.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
-            Assert.False(alert.activeInHierarchy);
 
             Click(export);
             RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);

@@ -60,8 +60,7 @@ static class StudioHost
             Host.Child("PUMAOptimizationPreviewAvatar", photoBooth).AddComponent(studio.GetType("VRoidStudio.Application.PUMA.VRoidStudioPUMAOptimizationPreviewAvatar", true));
             Host.Child("FaceCaptureCamera", new GameObject("ExportDialog").transform).AddComponent<Camera>().gameObject.SetActive(false);
             // The alert that the 3D print's export shows when its file is over the size limit: its message and its OK button, whose
-            // click calls the controller's OnClickOkButton (which hides it). It starts active: the export finds it by GameObject.Find,
-            // which finds active objects only (the code finds the objects that it hides by Transform.Find under an active one).
+            // click calls the controller's OnClickOkButton (which hides it). It starts hidden; the export finds it under its canvas.
             var alertCanvas = Host.Child("AlertDialogCanvas", new GameObject("AlertDialog").transform);
             alertCanvas.AddComponent<Canvas>();
             var alert = Host.Child("AlertDialog", alertCanvas.transform);
@@ -71,6 +70,7 @@ static class StudioHost
             ok.AddComponent<UnityEngine.UI.Image>();
             ok.AddComponent<UnityEngine.UI.Button>().onClick.AddListener((UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), alertController, "OnClickOkButton"));
             Host.Child("Text", ok.transform).AddComponent<UnityEngine.UI.Text>().text = "OK";
+            alert.SetActive(false);
             new GameObject("Directional light").AddComponent<Light>();
             new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
         }, studio);

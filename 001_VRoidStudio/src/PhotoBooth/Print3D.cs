@@ -234,7 +234,7 @@ namespace VRoidStudio.PhotoBooth {
 
             var fileInfo            = new FileInfo(tmpPath);
             if ( fileInfo.Length > _fvpFileSizeMax ) {
-                GameObject.Find("/AlertDialog/AlertDialogCanvas/AlertDialog").GetComponent<AlertDialogController>().Show(Messages.Current.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.Print3DFileSizeOver);
+                GameObject.Find("/AlertDialog/AlertDialogCanvas").transform.Find("AlertDialog").GetComponent<AlertDialogController>().Show(Messages.Current.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.Print3DFileSizeOver);
                 // The old file at the export path was already deleted above, so an oversized
                 // result leaves nothing there.
                 if ( File.Exists(tmpPath) ) { File.Delete(tmpPath); }
