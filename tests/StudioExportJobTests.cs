@@ -159,6 +159,13 @@ public class StudioExportJobTests
                 RunFramesWhile(() => Weight("Fcl_EYE_Close_L") < 59.99f);
                 Assert.InRange(Weight("Fcl_EYE_Close_L"), 59.99f, 60.01f);
             }
+            // The closed eyes move the face's iris boxes (its vertices on the eye bones) and nothing else: the face baked now, and
+            // again with the eyes open.
+            Vector3[] Baked() { var baked = new Mesh(); face.BakeMesh(baked); return baked.vertices; }
+            var closed = Baked();
+            foreach (var key in new[] { "Fcl_EYE_Close_L", "Fcl_EYE_Close_R" }) face.SetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex(key), 0);
+            var iris = face.sharedMesh.boneWeights.Select((weight, i) => (face.bones[weight.boneIndex0].name, i)).Where(p => p.name.EndsWith("_FaceEye")).Select(p => p.i);
+            Assert.Equal(iris, Baked().Select((v, i) => (v, i)).Where(p => (p.v - closed[p.i]).magnitude > 1e-4f).Select(p => p.i));
 
             // Scrolling over the booth's view zooms its camera.
             var camera = booth.PhotoBoothCamera.transform.position;

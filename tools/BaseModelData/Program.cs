@@ -245,8 +245,9 @@ static class Program
         var bodyGroup = AddPartGroup("N00/N00_000_00_Body.partgroup", bodyPart, "MergeKey.PartGroup.N00.Body", CyveZo.Protobuf.PartSubCategory.Body);
 
         // Face (the object "Face"): a head box and a nose box on the nose bone, and an ear part of two boxes; each face blend shape
-        // of the worn face groups widens the head, the ears' one widens the ears, and the facial expressions' shapes that the
-        // photo booth's blink and expression choice set move the irises.
+        // of the worn face groups widens the head, the ears' one widens the ears, and the base shapes of which the model makes the
+        // facial expressions' shapes that the photo booth's blink and expression choice set (Fcl_EYE_Close, _L, _R from
+        // N00.Eye.Close, CloseL, CloseR; Fcl_ALL_Joy from the chosen base's Eye.Joy, BlendShapeSynthesisParameters.SetupFace) move the irises.
         var face = new MeshBuilder();
         face.Box("J_Bip_C_Head", "J_Adj_C_FaceTop", 0.16f, 0.18f);
         face.Box("J_Adj_C_Nose", "J_Adj_C_Nose", 0.02f, 0.03f, 0.03f);
@@ -268,8 +269,8 @@ static class Program
         foreach (var key in faceKeys) face.BlendShape(key, v => new Vector3(v.x * 0.15f, 0, 0));
         var eyeFront = new Vector3(0, 0, 0.02f);
         bool NearEye(Vector3 v, string eye) => (v - World[eye] - eyeFront * 1.25f).magnitude < 0.02f;
-        foreach (var (key, left, right) in new[] { ("Fcl_EYE_Close", true, true), ("Fcl_EYE_Close_L", true, false), ("Fcl_EYE_Close_R", false, true), ("Fcl_ALL_Joy", true, true) })
-            face.BlendShape(key, v => left && NearEye(v, "J_Adj_L_FaceEye") || right && NearEye(v, "J_Adj_R_FaceEye") ? new Vector3(0, -0.005f, 0) : Vector3.zero);
+        foreach (var (key, left, right) in new[] { ("N00.Eye.Close", true, true), ("N00.Eye.CloseL", true, false), ("N00.Eye.CloseR", false, true), ("F00.Eye.Joy", true, true), ("M00.Eye.Joy", true, true) })
+            face.BlendShape("BlendShape.N00_Face." + key, v => left && NearEye(v, "J_Adj_L_FaceEye") || right && NearEye(v, "J_Adj_R_FaceEye") ? new Vector3(0, -0.005f, 0) : Vector3.zero);
         var faceSkin = AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN.texture", new Color32(255, 230, 215, 255), "MergeKey.Texture.N00_Face_Skin");
         var faceNormal = AddTexture("N00/N00_Face/T_N00_000_00_Face_00_SKIN_nml.texture", new Color32(128, 128, 255, 255), "MergeKey.Texture.N00_Face_Skin_nml", TextureUsage.Normal);
         var faceMaterial = AddMaterial("N00/N00_Face/N00_Face/N00_000_00_Face_00_SKIN.material", Color.white, faceSkin, faceNormal, black);
