@@ -474,6 +474,16 @@ public class StudioJobTests
             Click(UnwornPresetItem("ClothingEditorToolPanel"));
             RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || context.NeedsUpdate);
             var (screen, screenObject) = OpenTextureEditor(main, edit, GameObject.Find("ClothingPresetPropertyPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject, false);
+            // In its template mode the tights' overlay and alpha mask fill a sub-category tab each: the alpha-mask tab's click shows
+            // the mask's template, the main tab's the overlay's again.
+            var panel = GameObject.Find("TextureEditorLayerPanel");
+            string Templates() => string.Join(",", panel.GetComponentsInChildren<Transform>().Where(t => t.name == "ClothingTemplateSection").Select(t => t.GetComponentInChildren<UnityEngine.UI.Text>().text));
+            void Tab(int index) => Click(Labelled<UnityEngine.UI.Toggle>(panel, screen.TextureEditor.SubCategories[index].TranslatedDisplayName));
+            Assert.Equal("Common.Editable.SkinOverlay", Templates());
+            Tab(1);
+            Assert.Equal("Common.Editable.SkinAlphaMask", Templates());
+            Tab(0);
+            Assert.Equal("Common.Editable.SkinOverlay", Templates());
             Click(screenObject.GetComponentsInChildren<Transform>().First(t => t.name == "TextureEditorTexturePanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
             // Its Back asks which categories to keep as custom items, the changed tights checked (and marked so): saved as a new item.
             Click(screenObject.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
@@ -820,8 +830,8 @@ public class StudioJobTests
         LeaveTextureEditor(main, screen);
 
         // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside
-        // the base hair. A click on the material (the list's first item) shows its sections, the alpha-mask tab's click none (the
-        // hair has no alpha mask), the main tab's the material's again.
+        // the base hair. A click on the material (the list's first item) shows its sections; no sub-category tab shows (they show in
+        // the clothing editor's template mode alone).
         BindingLogStaysEmpty(() =>
         {
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
@@ -831,13 +841,8 @@ public class StudioJobTests
             var baseHair = Sections();
             Click(panel.transform.GetChild(0).GetChild(0).gameObject);
             Assert.IsType<MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel>(screen.TextureEditor.SelectedCategory);
-            var material = Sections();
-            Assert.NotEqual(baseHair, material);
-            void Tab(int index) => Click(Labelled<UnityEngine.UI.Toggle>(panel, screen.TextureEditor.SubCategories[index].TranslatedDisplayName));
-            Tab(1);
-            Assert.Equal("", Sections());
-            Tab(0);
-            Assert.Equal(material, Sections());
+            Assert.NotEqual(baseHair, Sections());
+            Assert.DoesNotContain(panel.GetComponentsInChildren<UnityEngine.UI.Text>(), text => screen.TextureEditor.SubCategories.Any(tab => tab.TranslatedDisplayName == text.text));
             // A change of the material's rows enters the history, and undo gives back what the row shows: its normal map weight and
             // its outline colour (the third colour row, set through its popup). The legacy colour changer's colours, whose check is
             // the material's disable flag, have no row on screen (the first commit's sub-group row lists no children): their check

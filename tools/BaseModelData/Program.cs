@@ -371,8 +371,8 @@ static class Program
             // One accessory item: cat ears on the animal-ear preset, holding a hair group for the accessory's design and bone screens.
             LiteralAction.Create(new (string, IInputData)[] { ("CatEar", new SingleTextureInputData(Png(skin))) }, WithHair(Generators.catEarTransferableGroupDef), "Accessory/N00/AnimalEar",
                 new AttachmentInputDataConvertArgs(CatEarPreset, Generators.catEarTransferableGroupDef.TransferableGroupType, Generators.catEarAttachmentDefinition)),
-            // One clothing item: tights, as the socks folder makes them from a body overlay image alone (no character file).
-            LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], null, Png(new Color32(40, 40, 50, 255)))) },
+            // One clothing item: tights, as the socks folder makes them from a body overlay image and a skin alpha mask (no character file).
+            LiteralAction.Create(new (string, IInputData)[] { ("Tights", new ClothingBetaVRoidFileInputData(new CyveZo.Common.VRoidFileModelData.Beta.BetaVRoidFile[0], Png(new Color32(255, 255, 255, 255)), Png(new Color32(40, 40, 50, 255)))) },
                 Generators.socksTransferableGroupDef, "Clothing/Socks/N00", new LayeredClothingInputDataConvertArgs("@@@PLACEHOLDER_SOCKS@@@", Generators.socksTransferableGroupDef)),
         };
         foreach (var action in actions) action.Iterate(context, batch);
