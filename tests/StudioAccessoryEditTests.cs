@@ -52,6 +52,8 @@ public class StudioAccessoryEditTests
         // puts all three back.
         var view = StudioViewPointerTests.View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "AccessoryEditorPanel");
         var arrow = Gizmo("GizmoTranslateTransform").GetComponentsInChildren<GizmoEventEmitter>().Single(part => part.Constraint == MilaBex.UI.View.GizmoConstraint.X);
+        // The gizmo is drawn at its BaseSize (0.07 of its meshes' size, about the ear's): its base transform's scale.
+        Assert.True((Gizmo("GizmoTranslateTransform").transform.GetChild(0).lossyScale - Vector3.one * 0.07f).magnitude < 1e-6f);
         Vector3[] Ear()
         {
             var ear = GameObject.Find("/CurrentModelOrigin/N00_Accessory_CatEar").GetComponent<SkinnedMeshRenderer>();

@@ -324,11 +324,18 @@ public class StudioJobTests
             Undo(edit);
             RunFramesWhile(() => bones.GroupedBoneGroups.Count != 0);
             Assert.Equal(strands, bones.UngroupedHairGroups.Single().Children.Count);
+            // The hair group row's visibility button hides its strands (the model drops their renderers); a second click shows them.
+            GameObject Row(int list, int row) => tools.GetComponentsInChildren<Transform>().Where(t => t.name == "LayerGroupsTransform").ElementAt(list)
+                .GetComponentsInChildren<Transform>().Where(t => t.name == "GroupTransform").ElementAt(row).GetComponentInChildren<MilaBex.UI.Component.PointerEventEmitter>().gameObject;
+            foreach (var drawn in new[] { 0, strands })
+            {
+                Click(Row(1, 0).GetComponentsInChildren<Transform>().Single(t => t.name == "VisibilityButtonTransform").gameObject);
+                WaitForModel(edit);
+                Assert.Equal(drawn, main.GlobalBus.ModelOrigin.GetComponentsInChildren<Renderer>().Count(r => r.name.StartsWith("HairStrand")));
+            }
             // Made again from the hair group row's check box, which checks all its strands, the bone group takes them all. Its row in
             // the panel's list of bone groups (its first list) selects it, and the panel draws its property rows: a stiffness typed
             // there reaches the model's spring bone and, from the edit screen, the exported file's.
-            GameObject Row(int list, int row) => tools.GetComponentsInChildren<Transform>().Where(t => t.name == "LayerGroupsTransform").ElementAt(list)
-                .GetComponentsInChildren<Transform>().Where(t => t.name == "GroupTransform").ElementAt(row).GetComponentInChildren<MilaBex.UI.Component.PointerEventEmitter>().gameObject;
             Click(Row(1, 0).GetComponentsInChildren<Transform>().Single(t => t.name == "GroupCheckBoxTransform").gameObject);
             Assert.All(bones.UngroupedHairGroups.Single().Children, strand => Assert.True(strand.IsChecked));
             Click(tools.GetComponentsInChildren<UnityEngine.UI.Button>().First().gameObject);

@@ -206,7 +206,8 @@ namespace MilaBex.UI.View
         }
 
         public static readonly BindableProperty BaseSizeProperty =
-            BindableProperty.Create(nameof(BaseSize), typeof(float), typeof(GizmoTransformBase), 1f);
+            BindableProperty.Create(nameof(BaseSize), typeof(float), typeof(GizmoTransformBase), 1f,
+                propertyChanged: (bindable, oldValue, newValue) => ((GizmoTransformBase) bindable)._baseTransform.LocalScale = Vector3.one * (float) newValue);
 
         public WeakReference<IGizmoEventListener> WeakGizmoEventListener =>
             (WeakReference<IGizmoEventListener>) GetValue(WeakGizmoEventListenerProperty);
