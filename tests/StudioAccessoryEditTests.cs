@@ -99,13 +99,19 @@ public class StudioAccessoryEditTests
     [Fact]
     public void ANewAccessorysColourPopupOpensAndAColourChosenThereIsItsColour() => WithANewCatEar((main, edit) =>
     {
-        // The property panel's colour selector: its preview button, which shows the colour, opens the colour popup.
+        // The property panel's colour selector: its preview button, which shows the colour, opens the colour popup beside it,
+        // hanging from its top edge, with the picker's controls (its buttons, hue ring and saturation-value square) on screen.
         var preview = GameObject.Find("AccessoryPropertyPanel").GetComponentsInChildren<Transform>().First(t => t.name == "PresetColorSelectorItemTransform")
             .GetComponentInChildren<UnityEngine.UI.Button>();
-        var before = preview.GetComponent<UnityEngine.UI.Image>().color;
+        static Color Shown(Component preview) => preview.GetComponent<UnityEngine.UI.Image>().color;
+        var before = Shown(preview);
         Click(preview.gameObject);
         var popup = GameObject.Find("PopupColorGroupEditorScreen");
-        Assert.NotNull(popup);
+        Vector3[] Corners(Component c) { var corners = new Vector3[4]; ((RectTransform)c.transform).GetWorldCorners(corners); return corners; }
+        var (swatch, box) = (Corners(preview), Corners(popup.transform));
+        Assert.Equal((swatch[0].x, swatch[2].y), (box[2].x, box[2].y));
+        foreach (var control in popup.GetComponentsInChildren<UnityEngine.UI.Button>().Select(b => b.gameObject).Concat(popup.GetComponentsInChildren<EventTrigger>().Select(t => t.gameObject)))
+            AssertOnScreen(control);
         // A press in the picker's saturation-value square (117 wide), 40 up and right of its centre, gives the accessory that
         // saturation and value in its hue (the preview shows its colour), and the popup stays open.
         var square = popup.GetComponentsInChildren<Transform>().First(t => t.name == "SingleColorCircleTransform").GetChild(1);
@@ -113,7 +119,20 @@ public class StudioAccessoryEditTests
         Engine.RunFrame(0.016f);
         Color.RGBToHSV(before, out var hue, out _, out _);
         static Vector3 Rgb(Color color) => new Vector3(color.r, color.g, color.b);
-        Assert.True((Rgb(preview.GetComponent<UnityEngine.UI.Image>().color) - Rgb(Color.HSVToRGB(hue, 40 / 117f + 0.5f, 40 / 117f + 0.5f))).magnitude < 0.01f);
+        var chosen = Shown(preview);
+        Assert.True((Rgb(chosen) - Rgb(Color.HSVToRGB(hue, 40 / 117f + 0.5f, 40 / 117f + 0.5f))).magnitude < 0.01f);
         Assert.NotNull(GameObject.Find("PopupColorGroupEditorScreen"));
+
+        // A click beside the popup closes it; the press is one undo step, and opening and closing the popup again records
+        // nothing: the colour stays and the ☰ menu's Redo gives the chosen colour back.
+        Click(GameObject.Find("Popup"));
+        Assert.Null(GameObject.Find("PopupColorGroupEditorScreen"));
+        Undo(edit);
+        Assert.Equal(before, Shown(preview));
+        Click(preview.gameObject);
+        Click(GameObject.Find("Popup"));
+        Assert.Equal(before, Shown(preview));
+        ClickMenuItem(Hamburger, MenuTexts.Redo);
+        Assert.Equal(chosen, Shown(preview));
     });
 }

@@ -29,7 +29,7 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
         public Color Color
         {
             get => _colorAccessor.Get(_engine);
-            set => _colorAccessor.Set(_engine, value);
+            set { if (value != Color) _colorAccessor.Set(_engine, value); }
         }
 
         public ColorItem(BindableResources resources, Engine.Model engine, string translationKey, Model.IColorAccessor colorAccessor)
