@@ -799,6 +799,8 @@ public class StudioJobTests
         (MilaBex.Studio.TextureEditorScreen.ViewModel screen, GameObject screenObject) opened = default;
         BindingLogStaysEmpty(() => opened = OpenTextureEditor(main, edit, FaceTextureButton(), true));
         var (screen, screenObject) = opened;
+        // No sub-category tab is on screen (they show in the clothing editor's template mode alone).
+        Assert.DoesNotContain(GameObject.Find("TextureEditorLayerPanel").GetComponentsInChildren<UnityEngine.UI.Text>(), text => screen.TextureEditor.SubCategories.Any(tab => tab.TranslatedDisplayName == text.text));
         // The top category's sections show their textures' layers.
         Assert.Contains(screenObject.GetComponentsInChildren<RectTransform>(true), t => t.name == "TextureEditorTextureLayer");
         // A layer's menu (its right-click) exports the texture's UV guide: a PNG of the size of the layer's own export.
@@ -837,8 +839,7 @@ public class StudioJobTests
         LeaveTextureEditor(main, screen);
 
         // From the hair editor panel's material button, its category list holds the hair's materials (shown by their colour) beside
-        // the base hair. A click on the material (the list's first item) shows its sections; no sub-category tab shows (they show in
-        // the clothing editor's template mode alone).
+        // the base hair. A click on the material (the list's first item) shows its sections.
         BindingLogStaysEmpty(() =>
         {
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.HairEditor);
@@ -849,7 +850,6 @@ public class StudioJobTests
             Click(panel.transform.GetChild(0).GetChild(0).gameObject);
             Assert.IsType<MilaBex.Studio.TextureEditor.Category.ViewModel.HairMaterialCategoryViewModel>(screen.TextureEditor.SelectedCategory);
             Assert.NotEqual(baseHair, Sections());
-            Assert.DoesNotContain(panel.GetComponentsInChildren<UnityEngine.UI.Text>(), text => screen.TextureEditor.SubCategories.Any(tab => tab.TranslatedDisplayName == text.text));
             // A change of the material's rows enters the history, and undo gives back what the row shows: its normal map weight and
             // its outline colour (the third colour row, set through its popup). The legacy colour changer's colours, whose check is
             // the material's disable flag, have no row on screen (the first commit's sub-group row lists no children): their check
