@@ -46,8 +46,7 @@ static class Frames
     {
         AssertOnScreen(target);
         var data = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-        var corners = new Vector3[4];
-        (target.transform as RectTransform)?.GetWorldCorners(corners);
+        var corners = Corners(target.transform);
         Input.mousePosition = data.position = (corners[0] + corners[2]) / 2;
         Assert.True(UnityEngine.EventSystems.ExecuteEvents.Execute(target, data, UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler), target.name + " takes no click");
         Engine.RunFrame(0.016f);
@@ -58,13 +57,20 @@ static class Frames
     {
         var path = target.name;
         for (var t = target.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
-        var corners = new Vector3[4];
         Assert.True(target.transform is RectTransform, path + " has no rect");
-        ((RectTransform)target.transform).GetWorldCorners(corners);
+        var corners = Corners(target.transform);
         Vector2 min = corners[0], max = corners[2];
         Assert.True(max.x - min.x >= 1f && max.y - min.y >= 1f, $"{path} is {max.x - min.x}x{max.y - min.y}");
         Assert.True(min.x >= -0.5f && min.y >= -0.5f && max.x <= Screen.width + 0.5f && max.y <= Screen.height + 0.5f,
             $"{path} lies at ({min.x}, {min.y})-({max.x}, {max.y}), outside the {Screen.width}x{Screen.height} screen");
+    }
+
+    // A laid-out rect's corners on the screen: bottom left, top left, top right, bottom right.
+    public static Vector3[] Corners(Transform rect)
+    {
+        var corners = new Vector3[4];
+        ((RectTransform)rect).GetWorldCorners(corners);
+        return corners;
     }
 
     public static string TempDirectory() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "Tests", Path.GetRandomFileName())).FullName;

@@ -109,8 +109,7 @@ public class StudioAccessoryEditTests
         var before = Shown(preview);
         Click(preview.gameObject);
         var popup = GameObject.Find("PopupColorGroupEditorScreen");
-        Vector3[] Corners(Component c) { var corners = new Vector3[4]; ((RectTransform)c.transform).GetWorldCorners(corners); return corners; }
-        var (swatch, box) = (Corners(preview), Corners(popup.transform));
+        var (swatch, box) = (Corners(preview.transform), Corners(popup.transform));
         Assert.Equal((swatch[0].x, swatch[2].y), (box[2].x, box[2].y));
         foreach (var control in popup.GetComponentsInChildren<UnityEngine.UI.Button>().Select(b => b.gameObject).Concat(popup.GetComponentsInChildren<EventTrigger>().Select(t => t.gameObject)))
             AssertOnScreen(control);

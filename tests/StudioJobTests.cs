@@ -175,17 +175,16 @@ public class StudioJobTests
             // centre pane and the other side pane keep their MinWidth of 296 each: the left one, then the right one.
             var splitters = GameObject.Find("FaceEditorPanel").GetComponentsInChildren<EventTrigger>().Where(trigger => trigger.name == "Splitter").ToArray();
             var centre = (RectTransform)splitters[0].transform.parent;
-            var corners = new Vector3[4];
             foreach (var (splitter, by, left) in new[] { (splitters[0], 3000, 1328), (splitters[1], -3000, 296) })
             {
                 AssertOnScreen(splitter.gameObject);
-                ((RectTransform)splitter.transform).GetWorldCorners(corners);
+                var corners = Corners(splitter.transform);
                 var data = new PointerEventData(EventSystem.current) { position = (corners[0] + corners[2]) / 2 };
                 splitter.OnBeginDrag(data);
                 data.position += new Vector2(by, 0);
                 splitter.OnDrag(data);
                 Engine.RunFrame(0.016f);
-                centre.GetWorldCorners(corners);
+                corners = Corners(centre);
                 Assert.Equal((left, 296f), (corners[0].x, corners[2].x - corners[0].x));
             }
         });
@@ -995,8 +994,7 @@ public class StudioJobTests
                 || context.DrawContext.Target.Info3dGenerated.ViewportSize.x != editor.ViewportSize.x);
             // The drag runs up through the centre of the largest textured triangle of the brows that the camera sees, placed on
             // the view by the projection and viewport that the view gave the editor.
-            var corners = new Vector3[4];
-            ((RectTransform)view.transform).GetWorldCorners(corners);
+            var corners = Corners(view.transform);
             Vector2 OnView(Vector3 p)
             {
                 var clip = editor.VPMatrix * new Vector4(p.x, p.y, p.z, 1);

@@ -21,9 +21,7 @@ public class StudioViewPointerTests
         Assert.NotNull(camera.targetTexture);
         Assert.Same(camera.targetTexture, view.GetComponent<UnityEngine.UI.RawImage>().texture);
         AssertOnScreen(view.gameObject);
-        var corners = new Vector3[4];
-        ((RectTransform)view.transform).GetWorldCorners(corners);
-        return (view, camera, corners);
+        return (view, camera, Corners(view.transform));
     }
 
     // Where the view shows the collider's mesh nearest its middle: the centre of the triangle, of those whose centre the camera
