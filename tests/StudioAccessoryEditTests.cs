@@ -113,18 +113,23 @@ public class StudioAccessoryEditTests
         Assert.Equal((swatch[0].x, swatch[2].y), (box[2].x, box[2].y));
         foreach (var control in popup.GetComponentsInChildren<UnityEngine.UI.Button>().Select(b => b.gameObject).Concat(popup.GetComponentsInChildren<EventTrigger>().Select(t => t.gameObject)))
             AssertOnScreen(control);
-        // A press in the picker's saturation-value square (117 wide), 40 up and right of its centre, gives the accessory that
-        // saturation and value in its hue (the preview shows its colour), and the popup stays open.
-        var square = popup.GetComponentsInChildren<Transform>().First(t => t.name == "SingleColorCircleTransform").GetChild(1);
+        // A press on the picker's hue ring (214 wide) at 6 o'clock gives the accessory hue 0.5, its grip on the ring below its
+        // centre; then a press in its saturation-value square (117 wide), 40 up and right of its centre, gives the accessory that
+        // saturation and value in that hue (the preview shows its colour), and the popup stays open.
+        var picker = popup.GetComponentsInChildren<Transform>().First(t => t.name == "SingleColorCircleTransform");
+        var (ring, square) = (picker.GetChild(0), picker.GetChild(1));
+        ring.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current) { position = ring.TransformPoint(new Vector3(0, -100)) });
+        Engine.RunFrame(0.016f);
+        Color.RGBToHSV(Shown(preview), out var hue, out _, out _);
+        Assert.True(Mathf.Abs(hue - 0.5f) < 0.01f && (ring.GetChild(0).localPosition - new Vector3(0, -95.11f)).magnitude < 0.01f);
         square.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData(EventSystem.current) { position = square.TransformPoint(new Vector3(40, 40)) });
         Engine.RunFrame(0.016f);
-        Color.RGBToHSV(before, out var hue, out _, out _);
         static Vector3 Rgb(Color color) => new Vector3(color.r, color.g, color.b);
         var chosen = Shown(preview);
         Assert.True((Rgb(chosen) - Rgb(Color.HSVToRGB(hue, 40 / 117f + 0.5f, 40 / 117f + 0.5f))).magnitude < 0.01f);
         Assert.NotNull(GameObject.Find("PopupColorGroupEditorScreen"));
 
-        // A click beside the popup closes it; the press is one undo step, and opening and closing the popup again records
+        // A click beside the popup closes it; the presses are one undo step, and opening and closing the popup again records
         // nothing: the colour stays and the ☰ menu's Redo gives the chosen colour back.
         Click(GameObject.Find("Popup"));
         Assert.Null(GameObject.Find("PopupColorGroupEditorScreen"));
