@@ -49,6 +49,14 @@ public class StudioExportJobTests
         return JsonDocument.Parse(new ReadOnlyMemory<byte>(bytes, 20, length)).RootElement;
     }
 
+    // The shipped face mesh's submesh keys in its submesh order, each as the name of its material (the key's last part).
+    private static string[] FaceSubmeshMaterials(MilaBex.Studio.EditRootScreen.ViewModel edit)
+    {
+        var storage = edit.CurrentFile.Engine.Context.RestorationInfo.AssetStorage;
+        return storage.GetAsset<CyveZo.Common.AssetTypes.MeshAsset, CyveZo.Protobuf.Mesh>(storage.AssetCatalog.GetAssetByName("N00/N00_Face/N00_Face/M_N00_000_00_Face.mesh").id)
+            .Mesh.Submeshes.Select(submesh => submesh.SubmeshKey.Substring("SubmeshKey.".Length)).ToArray();
+    }
+
     private static JsonElement Meta(JsonElement gltf) => gltf.GetProperty("extensions").GetProperty("VRM").GetProperty("meta");
 
     // The size of each image but the thumbnail, read from its PNG header.
@@ -147,6 +155,8 @@ public class StudioExportJobTests
             // open (at Joy 40, to 60), and ALL Angry doesn't change that.
             Choose(EditMode.Expression);
             var face = model.transform.Find("Face").GetComponent<SkinnedMeshRenderer>();
+            // Each of the face's material slots holds its submesh's material.
+            Assert.Equal(FaceSubmeshMaterials(edit), face.sharedMaterials.Select(material => material.name));
             float Weight(string key) => face.GetBlendShapeWeight(face.sharedMesh.GetBlendShapeIndex(key));
             foreach (var (key, value) in new[] { ("Fcl_ALL_Joy", 40), ("Fcl_ALL_Angry", 100) })
             {
@@ -268,6 +278,14 @@ public class StudioExportJobTests
             Assert.Equal(("Title", "Author"), (Meta(gltf).GetProperty("title").GetString(), Meta(gltf).GetProperty("author").GetString()));
             var hips = gltf.GetProperty("nodes").EnumerateArray().Single(node => node.GetProperty("name").GetString() == "J_Bip_C_Hips");
             Assert.True(hips.GetProperty("translation")[1].GetSingle() > hipsHeight);
+            // The face mesh's primitives (one for each of its submeshes, or for several whose materials the packer merged as equal,
+            // then the ears') carry their submeshes' materials: the head's first, the others in submesh order.
+            var face = gltf.GetProperty("meshes")[gltf.GetProperty("nodes").EnumerateArray().Single(node => node.GetProperty("name").GetString() == "Face").GetProperty("mesh").GetInt32()];
+            var submeshMaterials = FaceSubmeshMaterials(edit).Select(name => name + " (Instance)").ToArray();
+            var materials = face.GetProperty("primitives").EnumerateArray().Select(primitive => gltf.GetProperty("materials")[primitive.GetProperty("material").GetInt32()].GetProperty("name").GetString())
+                .TakeWhile(submeshMaterials.Contains).ToArray();
+            Assert.Equal(submeshMaterials[0], materials[0]);
+            Assert.Equal(submeshMaterials.Intersect(materials), materials);
 
             // Shrunk textures, chosen in the panel's texture quality dropdown: each image at half its size.
             var quality = GameObject.Find("ExportPropertyPanel").GetComponentInChildren<UnityEngine.UI.Dropdown>();

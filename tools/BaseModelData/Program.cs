@@ -325,7 +325,7 @@ static class Program
         return Add<Part, CyveZo.Protobuf.Part>($"{folder}/{name}.part", "part", new Part
         {
             ResourceName = $"{folder}/{name}.part", Name = Localized(name), PartGroupCompatibilityIds = new string[0], PartCategories = categories,
-            MeshId = meshId, MaterialIds = moreMaterials.Append((submeshKey, materialId)).ToDictionary(m => m.Item1, m => m.Item2), AdditionalSkeletonIds = new string[0],
+            MeshId = meshId, MaterialIds = moreMaterials.Prepend((submeshKey, materialId)).ToDictionary(m => m.Item1, m => m.Item2), AdditionalSkeletonIds = new string[0],
             SerializedAttachmentDelegateIds = new string[0], BlendShapeValueSetId = valueSetId, MeshOverrideKey = "", MergeKey = mergeKey, ObjectName = objectName ?? name,
             OriginalPartOrigin = origin,
         });
