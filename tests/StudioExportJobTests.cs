@@ -84,14 +84,6 @@ public class StudioExportJobTests
         Engine.Run(3, 0.016f);
     }
 
-    // Typing into a placed text field: a click, the text, and the end of the edit.
-    internal static void Type(UnityEngine.UI.InputField field, string text)
-    {
-        Click(field.gameObject);
-        field.text = text;
-        field.DeactivateInputField();
-    }
-
     private static MilaBex.UI.Messages.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.PhotoBoothViewModel Texts =>
         MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel;
 

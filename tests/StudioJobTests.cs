@@ -392,7 +392,7 @@ public class StudioJobTests
         {
             Click(copy.GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
             Click(list.GetComponentsInChildren<MilaBex.UI.Component.ContextMenuItem>().Single(menuItem => menuItem.name.EndsWith("Rename")).gameObject);
-            StudioExportJobTests.Type(GameObject.Find("RenameDialogTransform").GetComponentInChildren<UnityEngine.UI.InputField>(), name);
+            Type(GameObject.Find("RenameDialogTransform").GetComponentInChildren<UnityEngine.UI.InputField>(), name);
             ClickDialogButton("RenameDialogTransform", MilaBex.UI.Messages.Messages.Current.Common.OK);
         }
         Rename("a/b");
@@ -678,7 +678,7 @@ public class StudioJobTests
     }
 
     // A placed field is selected, takes the text and is left.
-    private static void Type(UnityEngine.UI.InputField field, string text)
+    internal static void Type(UnityEngine.UI.InputField field, string text)
     {
         AssertOnScreen(field.gameObject);
         EventSystem.current.SetSelectedGameObject(field.gameObject);
