@@ -296,8 +296,13 @@ namespace VRoidStudio.Application.ModelReconstruction
             {
                 var newMesh = new Mesh();
                 newMesh.vertices = mesh.vertices.Select(x => meshTransform.MultiplyPoint(x)).ToArray();
-                newMesh.normals = mesh.normals;
-                newMesh.tangents = mesh.tangents;
+                var normalTransform = meshTransform.inverse.transpose;
+                newMesh.normals = mesh.normals.Select(x => normalTransform.MultiplyVector(x).normalized).ToArray();
+                newMesh.tangents = mesh.tangents.Select(x =>
+                {
+                    var t = meshTransform.MultiplyVector(x).normalized;
+                    return new Vector4(t.x, t.y, t.z, x.w);
+                }).ToArray();
                 newMesh.colors = mesh.colors;
                 newMesh.uv = mesh.uv;
                 newMesh.uv2 = mesh.uv2;
