@@ -30,6 +30,7 @@ namespace VRoidStudio
 			this.controlPoints = (Vector3[])other.controlPoints.Clone();
 			this.curvePoints = new List<Vector3>(other.curvePoints);
 			this.length = other.length;
+			this.metaCurvePoints = other.metaCurvePoints != null ? new List<Vector3>(other.metaCurvePoints) : null;
 		}
 
 		/// <summary>
