@@ -177,13 +177,13 @@ internal sealed class CurveEditor : RectTransform {
                     // or removals that would leave fewer than two, are rejected in
                     // CanRemoveControlPoint.
                     if (pointerEventData.button == PointerEventData.InputButton.Right) {  
+                        this.capturedControlPoint = null;  
                         this.RemoveControlPoint(controlPoint);  
                         return;  
                     }  
                     this.capturedControlPoint = controlPoint;  
-                    // Pressing an existing handle raises EndValueChange right away. OnPointerUp
-                    // raises it again on release.
-                    OnEndValueChange();  
+                    // Pressing an existing handle only captures it. OnPointerUp raises
+                    // EndValueChange on release.
                     return;  
                 }  
             }  
@@ -211,6 +211,7 @@ internal sealed class CurveEditor : RectTransform {
         this.DrawCurve();  
     }  
     private void MoveControlPoint(ControlPoint controlPoint, Vector2 pos) {  
+        if (controlPoint == null) return;  
         // This checks the captured point's isFixed flag, not the flag of the controlPoint
         // argument. The two are the same object when called from OnDrag.
         if (capturedControlPoint.isFixed) {  
@@ -260,6 +261,8 @@ internal sealed class CurveEditor : RectTransform {
         // 一つ前の制御点の位置  
         Vector2 pos1 = this.Curve.Interpolate(0.0f);  
         Vector2 pos2 = this.Curve.Interpolate(0.0f);  
+        // The two start equal, so the first slope is 0/0 (NaN) and so are the first pair's
+        // intersections; IsOutOfRange counts NaN as out of range, so that pair falls back to pos1.
         // 一つ前の曲線の接線法線  
         Vector2 normal1 = Vector2.zero;  
         Vector2 normal2;  
@@ -353,9 +356,10 @@ internal sealed class CurveEditor : RectTransform {
     /// </summary>
     private static Vector2 Intersect(float s, float i, float t, float j) => new Vector2(j - i, j * s - i * t) / (s - t);  
     /// <summary>
-    /// True when a lies strictly outside the range between b and c, whichever of the two is larger.
+    /// True when a lies strictly outside the range between b and c, whichever of the two is larger,
+    /// or is NaN.
     /// </summary>
-    private static bool IsOutOfRange(float a, float b, float c) => (a < b && a < c) || (b < a && c < a);  
+    private static bool IsOutOfRange(float a, float b, float c) => float.IsNaN(a) || (a < b && a < c) || (b < a && c < a);  
     private bool CanRemoveControlPoint(ControlPoint target) {  
         // At least two handles must remain, and fixed end handles can never be removed.
         return this.controlPoints.Count > 2 && !target.isFixed;  
