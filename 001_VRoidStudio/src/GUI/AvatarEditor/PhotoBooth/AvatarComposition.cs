@@ -27,7 +27,7 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
             // it once.
             var materialSet = new HashSet<Material>();
             // スキンメッシュレンダラーの方は、表情がシェイプキー違うし単純に加算
-            foreach (var trans in avatar.GetComponentsInChildren<Transform>())
+            foreach (var trans in avatar.GetComponentsInChildren<Transform>(true))
             {
                 CountSkinnedMeshRendererPolygon(trans.GetComponent<SkinnedMeshRenderer>(), comp, materialSet);
             }
