@@ -82,6 +82,10 @@ namespace VRoidStudio.GUI.AvatarEditor.PhotoBooth
             // A null context has no mode to show and nothing to subscribe to.
             if(BindingContext != null)
             {
+                if(content != null)
+                {
+                    content.ActiveSelf=false;
+                }
                 SetContent();
                 ((PhotoBoothViewModel)BindingContext).PropertyChanged+=onBindingContextPropertyChanged;
             }
