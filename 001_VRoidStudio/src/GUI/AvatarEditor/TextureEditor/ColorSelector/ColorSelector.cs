@@ -128,7 +128,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
             RectTransformUtility.ScreenPointToLocalPointInRectangle(transform, ptrEvent.position, ptrEvent.pressEventCamera, out var localPos);
             // Dividing by the rect size scales the local point by width and height; clamping then
             // keeps presses outside the square at the nearest edge.
-            localPos = localPos / transform.rect.size;
+            localPos = (localPos - transform.rect.min) / transform.rect.size;
             localPos = Vector2.Min(Vector2.Max(localPos, Vector2.zero), Vector2.one);
             ViewModel.SetSaturationValue(localPos.x, localPos.y);
         }
