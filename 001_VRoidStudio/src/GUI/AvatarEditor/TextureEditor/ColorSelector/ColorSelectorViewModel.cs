@@ -197,6 +197,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
                 UpdatePreviewColor();
                 UpdatePreviewColorHex();
                 UpdateCurrentHueVividColor();
+                UpdateSliderBackgroundColor();
                 UpdateSlider();
 
                 Updated?.Invoke(model);
@@ -345,6 +346,7 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
             UpdatePreviewColorHex();
             OnPropertyChanged(nameof(Saturation));
             OnPropertyChanged(nameof(Value));
+            UpdateSliderBackgroundColor();
             UpdateSlider();
 
             Updated?.Invoke(model);
