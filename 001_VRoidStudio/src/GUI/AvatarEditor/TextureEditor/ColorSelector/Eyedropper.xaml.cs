@@ -36,9 +36,9 @@ namespace VRoidStudio.GUI.AvatarEditor.TextureEditor.ColorSelector
                 return;
             }
 
-            // The layer pushed here is popped only in CleanUpEyedropper, which runs on cancel. A
-            // successful pick does not pop it or remove the listeners, so they are added again on
-            // the next call.
+            // The layer pushed here is popped in CleanUpEyedropper, which also removes the
+            // listeners. It runs on cancel, which the control also raises right after a
+            // successful pick.
             PopupProvider.PushLayer(null);
 
             // スポイトの生成と初期化
