@@ -41,8 +41,8 @@ namespace VRoidStudio.GUI.AvatarEditor
             nameof(Interactable), typeof(bool), typeof(ToolPicker<T>), true, BindingMode.OneWay, propertyChanged: OnInteractableChanged);
 
         /// <summary>
-        /// Interactable, ActiveValue and ToolTip changes all re-run the icon color logic so the
-        /// icon tint stays in sync with state.
+        /// Interactable, ActiveValue, Value and ToolTip changes all re-run the icon color logic so
+        /// the icon tint stays in sync with state.
         /// </summary>
         private static void OnInteractableChanged(BindableObject sender, object oldValue, object newValue)
         {
@@ -78,7 +78,7 @@ namespace VRoidStudio.GUI.AvatarEditor
         }
 
         public static readonly BindableProperty ValueProperty = BindableProperty.Create(
-            nameof(Value), typeof(T), typeof(ToolPicker<T>));
+            nameof(Value), typeof(T), typeof(ToolPicker<T>), propertyChanged: OnActiveValueChanged);
 
         public T Value
         {
