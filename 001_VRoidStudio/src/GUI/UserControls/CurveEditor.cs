@@ -150,6 +150,9 @@ namespace VRoidStudio.GUI.UserControls {
 		}
 
 		private void OnDrag(BaseEventData data) {
+			if (capturedControlPoint == null) {
+				return;
+			}
 			var eventData = (PointerEventData) data;
 			var target = (UnityEngine.RectTransform) controlPointArea.Body;
 			RectTransformUtility.ScreenPointToLocalPointInRectangle(target, eventData.position, eventData.pressEventCamera, out Vector2 pos);
@@ -168,13 +171,12 @@ namespace VRoidStudio.GUI.UserControls {
 				foreach (var point in controlPoints) {
 					if (point.Body == current) {
 						if (eventData.button == PointerEventData.InputButton.Right) {
+							capturedControlPoint = null;
 							RemoveControlPoint(point);
 							return;
 						}
 						capturedControlPoint = point;
-						// End fires right away on capturing an existing handle; pointer-up fires
-						// it again.
-						OnEndValueChange();
+						// End fires on pointer-up after the handle has been dragged.
 						return;
 					}
 				}
