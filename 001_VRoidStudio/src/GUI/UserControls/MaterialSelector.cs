@@ -26,7 +26,8 @@ namespace VRoidStudio.GUI.UserControls
             propertyName: "IncludeTag",
             returnType: typeof(string),
             declaringType: typeof(MaterialSelector),
-            defaultBindingMode: BindingMode.OneWay
+            defaultBindingMode: BindingMode.OneWay,
+            propertyChanged: (sender, oldTag, newTag) => ((MaterialSelector)sender).UpdateShownMaterials()
         );
         public static readonly BindableProperty ShownMaterialsProperty = BindableProperty.Create(
             propertyName: "ShownMaterials",
@@ -111,7 +112,7 @@ namespace VRoidStudio.GUI.UserControls
                 ShownMaterials = null;
                 return;
             }
-            // A change to IncludeTag alone does not call this method, so a new tag shows only at
+            // A change to IncludeTag also calls this method, so a new tag shows at once, as does
             // the next MaterialSet change or update.
             if (IncludeTag == null || IncludeTag == "")
             {
