@@ -250,12 +250,15 @@ namespace VRoidStudio.Geometry
 			for (var i = 0; i < selected_array.Length; i++)
 			{
 				selected_array[i].LeftFace = face;
-				// The return value is ignored, so a failed splice leaves the face loop unchanged
-				// without any error.
-				MakeAdjacent(selected_array[i], selected_array[(i + 1) % selected_array.Length]);
+				// A failed splice means a non-manifold vertex and is reported as an error.
+				if (!MakeAdjacent(selected_array[i], selected_array[(i + 1) % selected_array.Length]))
+				{
+					throw new Exception($"Non-manifold vertex: no free gap to splice the face loop.");
+				}
 			}
 
 			faces.AddLast(face);
+			prepared = false;
 			face.Id = faces.Count - 1;
 			return face;
 		}
@@ -326,8 +329,8 @@ namespace VRoidStudio.Geometry
 			to_rotate.Prev = to_prev;
 
 			// remove link-ed list and dictionary
-			edgeTable.Remove((edge.First.Id, edge.Second.Id));
-			edgeTable.Remove((edge.Second.Id, edge.First.Id));
+			edgeTable.Remove((from_vertex.Id, to_vertex.Id));
+			edgeTable.Remove((to_vertex.Id, from_vertex.Id));
 			halfEdges.Remove(edge.First);
 			halfEdges.Remove(edge.Second);
 			edges.Remove(edge);
@@ -360,8 +363,8 @@ namespace VRoidStudio.Geometry
 		}
 
 		/// <summary>
-		/// Face preparation runs once per mesh; the flag is never reset here, so faces added or
-		/// vertices moved afterwards are not re-prepared.
+		/// Face preparation runs once until faces are added or vertex positions are set, which
+		/// reset the flag so the faces are prepared again.
 		/// </summary>
 		private void PrepareFaces()
 		{
@@ -494,6 +497,8 @@ namespace VRoidStudio.Geometry
 				v.Position = vs[index];
 				index++;
 			}
+
+			prepared = false;
 		}
 
 		public UnityEngine.Mesh ToUnityMesh()
@@ -505,9 +510,11 @@ namespace VRoidStudio.Geometry
 			var vertexMap = new Dictionary<int, int>();
 
 			var vertexArray = new Vector3[vertices.Count];
+			var uvArray = new Vector2[vertices.Count];
 			foreach (var (v_, i_) in vertices.Select((v_, i_) => (v_, i_)))
 			{
 				vertexArray[i_] = v_.Position;
+				uvArray[i_] = v_.TexCoord;
 				vertexMap.Add(v_.Id, i_);
 			}
 
@@ -524,6 +531,7 @@ namespace VRoidStudio.Geometry
 			var mesh = new UnityEngine.Mesh
 			{
 				vertices = vertexArray,
+				uv = uvArray,
 				triangles = triangleIndices.ToArray()
 			};
 
