@@ -26,7 +26,7 @@ namespace VRoidStudio.HairEditor
             {
                 CreateKnobs(js.Count);
                 // A chain of n joints has n - 1 links; for one joint this asks for none.
-                CreateLinks(js.Count - 1);
+                CreateLinks(Math.Max(0, js.Count - 1));
             }
             joints = new List<Vector3>(js);
             diameter = 2 * r;
