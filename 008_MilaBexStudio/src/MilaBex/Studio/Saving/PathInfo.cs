@@ -157,9 +157,10 @@ namespace MilaBex.Studio.Saving
 		{
 			if (avatarId == null)
 			{
-				// isSampleAvatarId is left as it was on this branch, so a sample flag from an
-				// earlier setup carries over to a new avatar.
+				// isSampleAvatarId is cleared on this branch too, so a sample flag from an
+				// earlier setup does not carry over to a new avatar.
 				isTemporaryAvatarId = true;
+				isSampleAvatarId = false;
 				this.avatarId = GetTempAvatarId();
 			}
 			else
