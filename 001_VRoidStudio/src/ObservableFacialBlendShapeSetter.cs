@@ -87,7 +87,7 @@ namespace VRoidStudio
             }
 
 
-            smr.SetBlendShapeWeight(blendShapeIndex, blendShapeWeight);
+            smr.SetBlendShapeWeight(blendShapeIndex, CalcWeight(blendShapeWeight, isInverted));
         }
 
         void SetCurrentValue(float val)
