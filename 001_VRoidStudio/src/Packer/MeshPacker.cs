@@ -8,7 +8,7 @@ namespace VRoidStudio.Packer
 	{
 		/// <summary>
 		/// With no renderers given, only the renderer on gameObject itself is merged. The first
-		/// renderer supplies the root bone and bind poses.
+		/// renderer supplies the root bone.
 		/// </summary>
 		public static GameObject MergeMeshes(GameObject gameObject, SkinnedMeshRenderer[] mergeSkinnedMeshRenderers = null)
 		{
@@ -74,8 +74,7 @@ namespace VRoidStudio.Packer
 				return false;
 			}
 
-			// Bone arrays must match element by element, because all vertices share the first
-			// renderer's bones and bind poses.
+			// Bone arrays must match element by element within a bucket.
 			if (!a.smr.bones.SequenceEqual(b.smr.bones))
 			{
 				return false;
@@ -106,9 +105,32 @@ namespace VRoidStudio.Packer
 			go.transform.parent = gameObject.transform.parent;
 
 			var smr = go.AddComponent<SkinnedMeshRenderer>();
-			// The bones come from the first bucket's renderer only. This relies on CanMerge having
-			// matched bone arrays within each bucket.
-			var mergedBones = new List<Transform>(subMeshBuckets[0][0].smr.bones);
+			// The bones of all renderers are combined; each (bone, bind pose) pair appears once,
+			// and every mesh gets a map from its bone indices to the combined ones.
+			var mergedBones = new List<Transform>();
+			var mergedBindposes = new List<Matrix4x4>();
+			var boneIndexMaps = new List<int[]>();
+			foreach (var m in meshes)
+			{
+				var bones = m.smr.bones;
+				var bindposes = m.Mesh.bindposes;
+				var map = new int[bones.Length];
+				for (var b = 0; b < bones.Length; b++)
+				{
+					var k = 0;
+					while (k < mergedBones.Count && !(mergedBones[k] == bones[b] && mergedBindposes[k] == bindposes[b]))
+					{
+						k++;
+					}
+					if (k == mergedBones.Count)
+					{
+						mergedBones.Add(bones[b]);
+						mergedBindposes.Add(bindposes[b]);
+					}
+					map[b] = k;
+				}
+				boneIndexMaps.Add(map);
+			}
 			smr.bones = mergedBones.ToArray();
 			smr.materials = subMeshBuckets.Select(subMeshes => subMeshes[0].Material).ToArray();
 
@@ -117,7 +139,7 @@ namespace VRoidStudio.Packer
 				name = go.name + " (merged)",
 				subMeshCount = subMeshBuckets.Count
 			};
-			mesh.bindposes = meshes[0].Mesh.bindposes;
+			mesh.bindposes = mergedBindposes.ToArray();
 			smr.sharedMesh = mesh;
 
 			// The vertices of every mesh are appended in order, so each mesh's vertex block starts
@@ -147,7 +169,13 @@ namespace VRoidStudio.Packer
 					attrVertices.Add(vertices[j]);
 					attrNormals.Add(normals[j]);
 					attrUvs.Add(uvs[j]);
-					attrBoneWeights.Add(bws[j]);
+					var bw = bws[j];
+					var boneMap = boneIndexMaps[i];
+					bw.boneIndex0 = boneMap[bw.boneIndex0];
+					bw.boneIndex1 = boneMap[bw.boneIndex1];
+					bw.boneIndex2 = boneMap[bw.boneIndex2];
+					bw.boneIndex3 = boneMap[bw.boneIndex3];
+					attrBoneWeights.Add(bw);
 
 					// This maps a source (mesh, vertex) pair to its index in the merged mesh.
 					// Triangles and blend shapes are remapped through it below.
@@ -155,6 +183,10 @@ namespace VRoidStudio.Packer
 				}
 			}
 
+			if (attrVertices.Count > 65535)
+			{
+				mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
+			}
 			mesh.SetVertices(attrVertices);
 			mesh.SetNormals(attrNormals);
 			mesh.SetUVs(0, attrUvs);

@@ -25,6 +25,8 @@ namespace UnityEngine
         public Mesh() { }
 
         public bool isReadable { get; private set; } = true;
+        /// <summary>Kept as set; indices are held as ints whatever the format.</summary>
+        public UnityEngine.Rendering.IndexFormat indexFormat { get; set; }
         public Bounds bounds { get; set; }
         public int vertexCount => _vertices.Length;
 
