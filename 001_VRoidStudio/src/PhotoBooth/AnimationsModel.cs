@@ -302,15 +302,16 @@ namespace VRoidStudio.PhotoBooth
         public void OnEditorWindowModeLeave()
         {
             _isInit = false;
-            // Destroy is deferred to the end of the frame. The coroutine host is destroyed as
-            // well, which stops thumbnail generation before it can use the disposed
-            // ObjectToTexture.
+            // Destroy is deferred to the end of the frame. The coroutine host is deactivated
+            // first and then destroyed, which stops thumbnail generation at once, before it can
+            // use the disposed ObjectToTexture.
             UnityEngine.Object.Destroy(_clonePumaObject);
             // The handler exists only if InitAnimationPreviewer ran, so leaving the mode without
             // entering it is allowed. Together with the null-conditional Dispose below, this
             // handles that case.
             if (_coroutineHandler != null)
             {
+                _coroutineHandler.gameObject.SetActive(false);
                 UnityEngine.Object.Destroy(_coroutineHandler.gameObject);
             }
             _objectToTexture?.Dispose();
