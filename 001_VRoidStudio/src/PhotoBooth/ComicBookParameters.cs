@@ -65,8 +65,8 @@ namespace VRoidStudio.PhotoBooth
     }
 
     /// <summary>
-    /// Any zero or negative radius disables Kuwahara and any positive one enables it, even when
-    /// Enable is false.
+    /// Any zero or negative radius disables Kuwahara and any positive one enables it, but only
+    /// while Enable is true.
     /// </summary>
     public int Oil
     {
@@ -79,7 +79,7 @@ namespace VRoidStudio.PhotoBooth
           }
           else
           {
-              kuwahara.enabled = true;
+              kuwahara.enabled = enable;
           }
           kuwahara.Radius = value;
           OnPropertyChanged("Oil");
