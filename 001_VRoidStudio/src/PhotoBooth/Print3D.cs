@@ -213,12 +213,7 @@ namespace VRoidStudio.PhotoBooth {
             UnityEngine.Object.DestroyImmediate(faceGO);
             reductionGO.active = true;
 
-            //書き出し先に既に同じファイル名のものがあったら削除する
             string exportPath = _fvpPath + ".fvp";
-
-            if ( File.Exists(exportPath) ) {
-                File.Delete(exportPath);
-            }
 
             // The archive is built in the cache directory first, so an oversized file never
             // reaches the export path.
@@ -235,10 +230,14 @@ namespace VRoidStudio.PhotoBooth {
             var fileInfo            = new FileInfo(tmpPath);
             if ( fileInfo.Length > _fvpFileSizeMax ) {
                 GameObject.Find("/AlertDialog/AlertDialogCanvas").transform.Find("AlertDialog").GetComponent<AlertDialogController>().Show(Messages.Current.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.Print3DFileSizeOver);
-                // The old file at the export path was already deleted above, so an oversized
-                // result leaves nothing there.
+                // The old file at the export path is kept when the result is oversized.
                 if ( File.Exists(tmpPath) ) { File.Delete(tmpPath); }
                 return;
+            }
+
+            //書き出し先に既に同じファイル名のものがあったら削除する
+            if ( File.Exists(tmpPath) && File.Exists(exportPath) ) {
+                File.Delete(exportPath);
             }
 
             if ( File.Exists(tmpPath) ) File.Move(tmpPath, exportPath);
