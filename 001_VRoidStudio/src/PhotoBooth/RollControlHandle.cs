@@ -353,6 +353,10 @@ namespace VRoidStudio.PhotoBooth
         private Vector3 Format180AngleForRollHandle(Vector3 localPoint, Vector3 eulerAngles)
         {
             var dot = Vector3.Dot(Vector3.up, localPoint);
+            if (eulerAngles.x > 180.0f)
+            {
+                eulerAngles.x -= 360.0f;
+            }
             if (dot < 0)
             {
                 if (eulerAngles.x > 0)
