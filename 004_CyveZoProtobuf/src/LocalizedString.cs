@@ -197,7 +197,9 @@ namespace CyveZo.Protobuf {
         }
       }
       // Map merge overwrites entries with matching keys and keeps the keys found only here.
-      translatedString_.Add(other.translatedString_);
+      foreach (var entry in other.translatedString_) {
+        translatedString_[entry.Key] = entry.Value;
+      }
       if (other.FallbackString.Length != 0) {
         FallbackString = other.FallbackString;
       }
