@@ -419,7 +419,9 @@ public sealed class Part : pb::IMessage<Part> {
       MeshId = other.MeshId;
     }
     // A key already present in the map takes the value from other.
-    materialIds_.Add(other.materialIds_);
+    foreach (var entry in other.materialIds_) {
+      materialIds_[entry.Key] = entry.Value;
+    }
     additionalSkeletonIds_.Add(other.additionalSkeletonIds_);
     attachmentIds_.Add(other.attachmentIds_);
     if (other.BlendShapeValueSetId.Length != 0) {
