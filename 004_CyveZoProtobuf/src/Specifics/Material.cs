@@ -459,11 +459,11 @@ public sealed class Material : pb::IMessage<Material> {
       ShaderKeywordsOverride.MergeFrom(other.ShaderKeywordsOverride);
     }
     // Keys already present here take the value from the other message.
-    colorOverrideParameters_.Add(other.colorOverrideParameters_);
-    floatOverrideParameters_.Add(other.floatOverrideParameters_);
-    matrixOverrideParameters_.Add(other.matrixOverrideParameters_);
-    textureOverrideParameters_.Add(other.textureOverrideParameters_);
-    vectorOverrideParameters_.Add(other.vectorOverrideParameters_);
+    foreach (var entry in other.colorOverrideParameters_) colorOverrideParameters_[entry.Key] = entry.Value;
+    foreach (var entry in other.floatOverrideParameters_) floatOverrideParameters_[entry.Key] = entry.Value;
+    foreach (var entry in other.matrixOverrideParameters_) matrixOverrideParameters_[entry.Key] = entry.Value;
+    foreach (var entry in other.textureOverrideParameters_) textureOverrideParameters_[entry.Key] = entry.Value;
+    foreach (var entry in other.vectorOverrideParameters_) vectorOverrideParameters_[entry.Key] = entry.Value;
     _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
   }
 
