@@ -745,7 +745,7 @@ namespace CyveZo.UVConversion
             var x = floatWidth * uvCoord.x;
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 1.0f, 0.0f, floatWidth));
-            var minY = Mathf.CeilToInt(Mathf.Clamp(y - 1.0f, 0.0f, floatHeight));
+            var minY = Mathf.FloorToInt(Mathf.Clamp(y - 1.0f, 0.0f, floatHeight));
             var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 1.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 1.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
@@ -783,7 +783,7 @@ namespace CyveZo.UVConversion
             var x = floatWidth * uvCoord.x;
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 1.0f, 0.0f, floatWidth));
-            var minY = Mathf.CeilToInt(Mathf.Clamp(y - 1.0f, 0.0f, floatHeight));
+            var minY = Mathf.FloorToInt(Mathf.Clamp(y - 1.0f, 0.0f, floatHeight));
             var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 1.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 1.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
@@ -823,7 +823,7 @@ namespace CyveZo.UVConversion
             var x = floatWidth * uvCoord.x;
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 2.0f, 0.0f, floatWidth));
-            var minY = Mathf.CeilToInt(Mathf.Clamp(y - 2.0f, 0.0f, floatHeight));
+            var minY = Mathf.FloorToInt(Mathf.Clamp(y - 2.0f, 0.0f, floatHeight));
             var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 2.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 2.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
@@ -859,7 +859,7 @@ namespace CyveZo.UVConversion
             var x = floatWidth * uvCoord.x;
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 3.0f, 0.0f, floatWidth));
-            var minY = Mathf.CeilToInt(Mathf.Clamp(y - 3.0f, 0.0f, floatHeight));
+            var minY = Mathf.FloorToInt(Mathf.Clamp(y - 3.0f, 0.0f, floatHeight));
             var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 3.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 3.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
@@ -895,7 +895,7 @@ namespace CyveZo.UVConversion
             var x = floatWidth * uvCoord.x;
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 2.0f, 0.0f, floatWidth));
-            var minY = Mathf.CeilToInt(Mathf.Clamp(y - 2.0f, 0.0f, floatHeight));
+            var minY = Mathf.FloorToInt(Mathf.Clamp(y - 2.0f, 0.0f, floatHeight));
             var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 2.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 2.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
