@@ -179,6 +179,11 @@ public sealed class AssetBundleDownloader
         {
             return false;
         }
+        // Names made only of dots would resolve to the current or parent directory.
+        if (name.All(ch => ch == '.'))
+        {
+            return false;
+        }
 
         return true;
     }
