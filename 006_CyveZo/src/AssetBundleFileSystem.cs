@@ -211,7 +211,16 @@ public sealed class AssetBundleFileSystem : IReadOnlyFileSystem, IDisposable
     ~AssetBundleFileSystem()
     {
         // Finalizers run on the GC thread, so the release is posted to the captured context, with
-        // an error logged for the missing Dispose.
+        // an error logged for the missing Dispose. Without a captured context it runs here.
+        if (assetBundle == null)
+        {
+            return;
+        }
+        if (synchronizationContext == null)
+        {
+            DecrementAssetBundleReferenceCountWithErrorReporting(assetBundle);
+            return;
+        }
         synchronizationContext.Post(
             DecrementAssetBundleReferenceCountWithErrorReporting,
             assetBundle);
