@@ -661,12 +661,13 @@ namespace CyveZo.AssetStorage
                 }
                 foreach (var kv in idToEntryMap)
                 {
-                    inherit.idToEntryMap.Add(kv.Key, kv.Value);
+                    inherit.idToEntryMap[kv.Key] = kv.Value;
                 }
                 foreach (var kv in nameToEntryMap)
                 {
-                    inherit.nameToEntryMap.Add(kv.Key, kv.Value);
+                    inherit.nameToEntryMap[kv.Key] = kv.Value;
                 }
+                Clear();
             }
 
             /// <summary>
