@@ -70,10 +70,13 @@ namespace CyveZo.AssetStorage
 				Resources.UnloadAsset(asset);
 				return texture as T;
 			}
-            // Other objects are instantiated before unloading, so the caller never holds the
-            // shared resource itself.
+            // Other objects are instantiated, so the caller never holds the shared resource itself;
+            // UnloadAsset refuses GameObjects and components, so only other assets are unloaded.
             var instantiated = GameObject.Instantiate<T>(asset);
-            Resources.UnloadAsset(asset);
+            if (!(asset is GameObject) && !(asset is Component))
+            {
+                Resources.UnloadAsset(asset);
+            }
 			return instantiated;
 		}
 
