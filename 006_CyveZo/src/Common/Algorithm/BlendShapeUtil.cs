@@ -284,9 +284,9 @@ namespace CyveZo.Common.Algorithm
         }
 
         /// <summary>
-        /// Keeps the last frame in Frames whose weight exceeds the requested weight. If none does,
+        /// Keeps the first frame in Frames whose weight exceeds the requested weight. If none does,
         /// the final frame is used. Null is returned only when Frames is empty. For frames weighted
-        /// 50 and 100, weight 30 picks 100, and weight 120 falls back to 100.
+        /// 50 and 100, weight 30 picks 50, and weight 120 falls back to 100.
         /// </summary>
         private static CyveZo.Common.Types.BlendShapeFrame FindBlendShapeFrame(BlendShape blendShape, float weight)
         {
@@ -296,6 +296,7 @@ namespace CyveZo.Common.Algorithm
                 if (weight < entry.Weight)
                 {
                     blendShapeFrame = entry;
+                    break;
                 }
             }
 
