@@ -14,8 +14,8 @@ namespace CyveZo.Common.Algorithm
             BrushHairHairParameterSet hairHairParameterSet)
         {
             Vector2 deoffsetedUv = uv;
-            deoffsetedUv.x -= hairHairParameterSet.PositionOffsetX ?? 0f + hairGroupHairParameterSet.PositionOffsetX;
-            deoffsetedUv.y -= hairHairParameterSet.PositionOffsetY ?? 0f + hairGroupHairParameterSet.PositionOffsetY;
+            deoffsetedUv.x -= (hairHairParameterSet.PositionOffsetX ?? 0f) + hairGroupHairParameterSet.PositionOffsetX;
+            deoffsetedUv.y -= (hairHairParameterSet.PositionOffsetY ?? 0f) + hairGroupHairParameterSet.PositionOffsetY;
             return deoffsetedUv;
         }
     }
