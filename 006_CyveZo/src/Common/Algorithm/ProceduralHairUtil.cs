@@ -146,6 +146,7 @@ namespace CyveZo.Common.Algorithm
                         ParameterSet = newItem ? HairDefaultUtil.ProceduralHairParameterSet() : hairsInGroup[i].ParameterSet,
                         ControlPoints = prl
                     };
+                    product2.ParameterSet.HairParameterSet.WidthScale = product;
                     hairGroup.Add(product2);
                 }
                 d += product / (radius * 2 * Mathf.PI) * 360;
