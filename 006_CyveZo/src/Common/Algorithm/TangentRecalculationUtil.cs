@@ -208,9 +208,11 @@ namespace CyveZo.Common.Algorithm
                     var t1 = w2.y - w1.y;
                     var t2 = w3.y - w1.y;
 
-                    // When a triangle's UVs are collinear, this determinant is zero. rInverse then
-                    // becomes infinite, and every sum it touches turns non-finite.
-                    var rInverse = 1.0f / (s1 * t2 - s2 * t1);
+                    // When a triangle's UVs are collinear, this determinant is zero. Such a
+                    // triangle has no defined UV directions, so it adds nothing to the sums.
+                    var det = s1 * t2 - s2 * t1;
+                    if (det == 0.0f) { i += 3; continue; }
+                    var rInverse = 1.0f / det;
 
                     // sdir and tdir are the directions in which u and v increase across the
                     // triangle. Example: positions (0,0,0),(1,0,0),(0,1,0) with UVs
