@@ -29,7 +29,7 @@ namespace CyveZo.Common.AssetTypes
             // Always creates a condition, even when the message leaves it out, so later code sees
             // a non-null Condition.
             Condition = new MeshOverrideCondition();
-            Condition.FromProtobuf(schemaVersion, serialized.Condition);
+            Condition.FromProtobuf(schemaVersion, serialized.Condition ?? new Protobuf.MeshOverrideCondition());
             MeshId = serialized.MeshId;
         }
 
