@@ -23,6 +23,8 @@ namespace CyveZo.Common.AssetTypes
                 && texture.Usage != TextureUsage.Normal)
             {
                 tmpTexture.name = texture.ObjectName;
+                tmpTexture.wrapModeU = ToUnity(texture.WrapModeU);
+                tmpTexture.wrapModeV = ToUnity(texture.WrapModeV);
                 return tmpTexture;
             }
 
@@ -50,8 +52,7 @@ namespace CyveZo.Common.AssetTypes
             };
             texture2D.SetPixels32(actualTangentSpaceColors);
             texture2D.Apply();
-            // Wrap modes are applied only on the rebuilt path, and the early return leaves the
-            // decoder's defaults.
+            // Wrap modes are taken from the asset here, as on the early return.
             texture2D.wrapModeU = ToUnity(texture.WrapModeU);
             texture2D.wrapModeV = ToUnity(texture.WrapModeV);
             return texture2D;
