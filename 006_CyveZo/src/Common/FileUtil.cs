@@ -137,14 +137,17 @@ namespace CyveZo.Common
 		public static void RemoveDirectoriesWithPatternRecursive(string destinationPath, string pattern) {
 			var directoryPaths = Directory.GetDirectories(destinationPath, pattern, System.IO.SearchOption.AllDirectories);
 			foreach (var path in directoryPaths) {
-				Directory.Delete(path, true);
+				if (Directory.Exists(path)) {
+					Directory.Delete(path, true);
+				}
 			}
 		}
 
 		public static void RenameDirectoriesWithPatternRecursive(string destinationPath, string pattern, string newName) {
-			// Matches are listed before any move, so a parent renamed first makes its child paths
-			// stale, and the later Move fails.
+			// Matches are listed before any move, so they are renamed deepest first to keep the
+			// listed paths of their parents valid.
 			var directoryPaths = Directory.GetDirectories(destinationPath, pattern, System.IO.SearchOption.AllDirectories);
+			Array.Sort(directoryPaths, (a, b) => b.Length.CompareTo(a.Length));
 			foreach (var directoryPath in directoryPaths) {
 				var parentPath = Path.GetDirectoryName(directoryPath);
 				if (parentPath == null) {
