@@ -23,7 +23,7 @@ namespace CyveZo.Common.SpecificTypes {
 
     public EmbeddedImage CloneSpecificDeep() {
       return new EmbeddedImage {
-        BlobIds = this.BlobIds,
+        BlobIds = new Dictionary<int, string>(this.BlobIds),
       };
     }
 
