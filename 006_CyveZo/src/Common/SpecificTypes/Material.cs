@@ -270,33 +270,34 @@ namespace CyveZo.Common.SpecificTypes
                 Value = materialOverrideInitialValue.normalMapWeight
             });
 
-            // The disable flags all start as false, so every override begins switched on.
+            // The disable flags start from the requested initial values, so each override begins
+            // switched on or off as asked.
             common.AddBool(new CyveZo.Common.SpecificTypes.Bool
             {
                 Id = colorDisableFlagId,
                 Name = new LocalizedString(),
-                Value = false
+                Value = materialOverrideInitialValue.colorDisabled
             });
 
             common.AddBool(new CyveZo.Common.SpecificTypes.Bool
             {
                 Id = shadeColorDisableFlagId,
                 Name = new LocalizedString(),
-                Value = false
+                Value = materialOverrideInitialValue.shadeColorDisabled
             });
 
             common.AddBool(new CyveZo.Common.SpecificTypes.Bool
             {
                 Id = emissionColorDisableFlagId,
                 Name = new LocalizedString(),
-                Value = false
+                Value = materialOverrideInitialValue.emissionColorDisabled
             });
 
             common.AddBool(new CyveZo.Common.SpecificTypes.Bool
             {
                 Id = normalMapWeightDisableFlagId,
                 Name = new LocalizedString(),
-                Value = false
+                Value = materialOverrideInitialValue.normalMapWeightDisabled
             });
 
             // Entries are put in first so the lookups below find them; an existing entry under the
