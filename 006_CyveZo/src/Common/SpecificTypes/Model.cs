@@ -898,7 +898,7 @@ public sealed class Model
     public List<Transferable> CloneAndGetAllTransferablesInTransferableGroup(string transferableGroupId) {
         // Every collected id must be present in Transferables, or the indexer throws.
         return GetAllTransferableIdsInTransferableGroup(transferableGroupId)
-                .Select(transferableId => Transferables[transferableId])
+                .Select(transferableId => Transferables[transferableId].CloneSpecificDeep())
                 .ToList();
     }
 
