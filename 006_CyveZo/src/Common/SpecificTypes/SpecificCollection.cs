@@ -99,13 +99,12 @@ namespace CyveZo.Common.SpecificTypes
 					}
 					return TransferableGroupParameterInfo.CreateBlendShapeTransform(element, blendShapeFloat?.Value ?? 0f);
 				case CyveZo.Common.TransferableTypes.TransferableGroupEditableElementType.Color:
-					// A missing color also logs, but colorOut then stays null and reading its
-					// Value throws.
+					// A missing color also logs, and the default color value is used.
 					Color colorOut = null;
 					if (!Common.Colors.TryGetValue(element.ColorElement.ColorId, out colorOut)) {
 						Debug.LogWarningFormat("Parameter does not exist: {0}", element.ColorElement.ColorId);
 					}
-					return TransferableGroupParameterInfo.CreateColor(element, colorOut.Value);
+					return TransferableGroupParameterInfo.CreateColor(element, colorOut != null ? colorOut.Value : default);
 				default:
 					throw new InvalidOperationException($"elementType: {element.Type} not supported");
 			}
