@@ -61,16 +61,16 @@ namespace CyveZo.Common.SpecificTypes
 
         #region IProtobufConvertibleObject<Texture>
         /// <summary>
-        /// Modifiers are cloned one by one, so editing the clone's list or entries leaves this
-        /// texture untouched; the other references are shared.
+        /// Modifiers and element infos are cloned, so editing the clone's list, entries or infos
+        /// leaves this texture untouched; the other references are shared.
         /// </summary>
         public Texture CloneSpecificDeep()
         {
             return new Texture()
             {
                 Id = this.Id,
-                SharedElementInfo = this.SharedElementInfo,
-                TransferElementInfo = this.TransferElementInfo,
+                SharedElementInfo = this.SharedElementInfo?.CloneSpecificDeep(),
+                TransferElementInfo = this.TransferElementInfo?.CloneSpecificDeep(),
                 ObjectNameOverride = this.ObjectNameOverride,
                 NameOverride = this.NameOverride,
                 ImageIdOverride = this.ImageIdOverride,
