@@ -278,8 +278,12 @@ namespace CyveZo.Common.SpecificTypes
                         sourceCommon, destinationCommon, sourceBlob, destinationBlob);
                     break;
 
-                // SkinGradationMapOverlayModifier has no case here, so duplicating that kind ends
-                // in this throw.
+                case TextureModifierType.SkinGradationMapOverlayModifier:
+                    result.skinGradationMapOverlayModifier = this.skinGradationMapOverlayModifier.DuplicateDeepAux(
+                        sourceCommon, destinationCommon, sourceBlob, destinationBlob);
+                    break;
+
+                // A Type outside the six known kinds ends in this throw.
                 default:
                     throw new InvalidOperationException();
             }

@@ -390,6 +390,36 @@ namespace CyveZo.Common.SpecificTypes
                 this.SkinColorDisableFlagId);
         }
 
+        /// <summary>
+        /// The band colours, the overlay image and the flag are duplicated into the destination
+        /// document, and their new Ids are used in their place.
+        /// </summary>
+        internal SkinGradationMapOverlayModifier DuplicateDeepAux(Common sourceCommon, Common destinationCommon,
+            Blob sourceBlob, Blob destinationBlob)
+        {
+            return new SkinGradationMapOverlayModifier(
+                new StrengthColorPair
+                {
+                    ColorId = sourceCommon.DuplicateColorDeep(destinationCommon, sourceBlob, destinationBlob,
+                        this.Shadow.ColorId).Id
+                },
+                new StrengthColorPair
+                {
+                    ColorId = sourceCommon.DuplicateColorDeep(destinationCommon, sourceBlob, destinationBlob,
+                        this.Main.ColorId).Id
+                },
+                new StrengthColorPair
+                {
+                    ColorId = sourceCommon.DuplicateColorDeep(destinationCommon, sourceBlob, destinationBlob,
+                        this.Highlight.ColorId).Id
+                },
+                sourceCommon.DuplicateImageDeep(destinationCommon, sourceBlob, destinationBlob, this.OverlayImageId).Id,
+                this.SkinColorDisableFlagId == null
+                    ? null
+                    : sourceCommon.DuplicateBoolDeep(destinationCommon, sourceBlob, destinationBlob,
+                        this.SkinColorDisableFlagId).Id);
+        }
+
         public Protobuf.Specifics.SkinGradationMapOverlayModifier ToProtobuf()
         {
             return new Protobuf.Specifics.SkinGradationMapOverlayModifier()
