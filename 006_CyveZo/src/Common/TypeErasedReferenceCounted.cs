@@ -45,8 +45,9 @@ namespace CyveZo.Common
             }
 
             // The context is captured on the creating thread so the finalizer can post deletion
-            // back to it. If Current was null there, the Post in the finalizer would throw.
-            synchronizationContext = SynchronizationContext.Current;
+            // back to it. If Current was null there, a default context is used, which posts to
+            // the thread pool.
+            synchronizationContext = SynchronizationContext.Current ?? new SynchronizationContext();
             referenceCount = 1;
             this.body = body;
             bodyType = body.GetType();
