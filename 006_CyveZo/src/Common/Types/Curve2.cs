@@ -174,11 +174,13 @@ namespace CyveZo.Common.Types
 
                     if (j == 0)
                     {
+                        float dLen = (i == 0) ? 0 : (last - dp).magnitude;
                         last = dp;
-                        // The start of every segment is always added with d = 0, even when it lies
-                        // at the same spot as the last kept sample. Samples with d = 0 are skipped
-                        // for length but can still be hit by Interpolate.
-                        TempList.Add(new CurvePoint { position = dp, d = 0 });
+                        // The start of every segment is always added, with d measured from the last
+                        // kept sample (0 for the first segment), even when it lies at the same spot.
+                        // Samples with d = 0 add nothing to length.
+                        length += dLen;
+                        TempList.Add(new CurvePoint { position = dp, d = dLen });
                     }
                     else
                     {
