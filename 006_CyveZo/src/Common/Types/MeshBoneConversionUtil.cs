@@ -60,8 +60,8 @@ namespace CyveZo.Common.Types
         /// <returns>変換後（行・列詰め後）のボーンウェイト一覧</returns>
         private static BoneWeight[] TranslateBoneWeights(BoneWeight[] boneWeights, int[] referencedBoneIndices)
         {
-            // Empty or all-zero weights leave the index list empty, and Max() then throws
-            // InvalidOperationException.
+            // Empty or all-zero weights leave the index list empty, which gives an empty
+            // lookup table.
             int[] invReferencedBoneIndices = GetInvReferencedBoneIndices(referencedBoneIndices);
             return boneWeights.Select(boneWeight => TranslateBoneWeight(boneWeight, invReferencedBoneIndices)).ToArray();
         }
@@ -83,7 +83,7 @@ namespace CyveZo.Common.Types
         {
             // Sized by the largest referenced index, so unreferenced bones above it get no slot;
             // lookups only ever use referenced indices.
-            int referencedBoneCount = referencedBoneIndices.Max() + 1;
+            int referencedBoneCount = referencedBoneIndices.DefaultIfEmpty(-1).Max() + 1;
             int[] invReferencedBoneIndices = new int[referencedBoneCount];
             for (int i = 0; i < referencedBoneCount; ++i)
             {
