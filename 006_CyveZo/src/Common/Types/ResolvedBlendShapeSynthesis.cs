@@ -108,8 +108,16 @@ namespace CyveZo.Common.Types
 
 		public override int GetHashCode()
 		{
-			// Hashes the list reference, not its contents.
-			return _synthesizedKeys.GetHashCode();
+			// Hashes the list contents in order.
+			unchecked
+			{
+				int hash = 17;
+				foreach (var synthesizedKey in _synthesizedKeys)
+				{
+					hash = hash * 31 + (synthesizedKey?.GetHashCode() ?? 0);
+				}
+				return hash;
+			}
 		}
 
 		#endregion
