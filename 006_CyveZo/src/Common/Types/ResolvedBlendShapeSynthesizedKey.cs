@@ -146,8 +146,8 @@ namespace CyveZo.Common.Types
 		{
 			unchecked
 			{
-				// Uses the list reference, so equal contents can still hash differently.
-				int hashCode = _baseSources.GetHashCode();
+				// Uses the source count, so equal contents always hash the same.
+				int hashCode = _baseSources.Count;
 				hashCode = (hashCode * 397) ^ CompatKey.GetHashCode();
 				hashCode = (hashCode * 397) ^ PhysicalKey.GetHashCode();
 				return hashCode;
