@@ -77,9 +77,9 @@ namespace CyveZo.Common.Types
             // The distinct query is lazy and runs again for each attribute. Normals, Tangents, UV
             // and BoneWeights must be at least as long as Vertices, or the indexing throws.
             var newVertices = newIndicesDistinct.Select(x => this.Vertices[x]).ToArray();
-            var newNormals = newIndicesDistinct.Select(x => this.Normals[x]).ToArray();
-            var newTangents = newIndicesDistinct.Select(x => this.Tangents[x]).ToArray();
-            var newUv = newIndicesDistinct.Select(x => this.UV[x]).ToArray();
+            var newNormals = this.Normals == null ? null : newIndicesDistinct.Select(x => this.Normals[x]).ToArray();
+            var newTangents = this.Tangents == null ? null : newIndicesDistinct.Select(x => this.Tangents[x]).ToArray();
+            var newUv = this.UV == null ? null : newIndicesDistinct.Select(x => this.UV[x]).ToArray();
             var newBoneWeights = newIndicesDistinct.Select(x => this.BoneWeights[x]).ToArray();
 
             var oldIndicesAsDictKey = newIndicesDistinct;
