@@ -36,12 +36,12 @@ namespace CyveZo.Common.Types
         }
 
         /// <summary>
-        /// Throws when ParentBoneName is null, so only a skeleton that carries a parent bone name
+        /// Throws when ParentBoneName is set, so only a skeleton without a parent bone name
         /// gets converted; the result has no parent name.
         /// </summary>
         public ResolvedSkeleton ToResolvedNonAdditional()
         {
-            if (ParentBoneName == null)
+            if (ParentBoneName != null)
             {
                 throw new InvalidOperationException("UnresolvedSkeleton with ParentBoneName cannot be converted to ResolvedSkeleton");
             }
@@ -52,24 +52,24 @@ namespace CyveZo.Common.Types
         }
 
         /// <summary>
-        /// Returns false whenever either side has a null ParentBoneName, so a skeleton without one
-        /// is not even equal to itself.
+        /// Returns false when only one side has a null ParentBoneName; two skeletons without one
+        /// are compared by their bone trees.
         /// </summary>
         public bool Equals(UnresolvedSkeleton other)
         {
-            if (ParentBoneName == null)
+            if (other == null)
             {
                 return false;
             }
-            if (other?.ParentBoneName == null)
+            if ((ParentBoneName == null) != (other.ParentBoneName == null))
             {
                 return false;
             }
-            if (ParentBoneName.Value != other.ParentBoneName.Value)
+            if (ParentBoneName != null && ParentBoneName.Value != other.ParentBoneName.Value)
             {
                 return false;
             }
-            if (ParentBoneName.IsAdditional != other.ParentBoneName.IsAdditional)
+            if (ParentBoneName != null && ParentBoneName.IsAdditional != other.ParentBoneName.IsAdditional)
             {
                 return false;
             }
