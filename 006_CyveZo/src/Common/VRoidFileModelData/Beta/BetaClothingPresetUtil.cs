@@ -10,8 +10,7 @@ namespace CyveZo.Common.VRoidFileModelData.Beta
     {
         /// <summary>
         /// The two 000 presets map to a recipe without the "_01" suffix, while every other preset
-        /// uses "_01". M00_004 has no case and falls to the default throw, as does any value
-        /// outside the enum.
+        /// uses "_01". Any value outside the enum falls to the default throw.
         /// </summary>
         internal static string GetRecipeId(BetaClothingPreset preset)
         {
@@ -30,6 +29,7 @@ namespace CyveZo.Common.VRoidFileModelData.Beta
                 case BetaClothingPreset.M00_001: return "Recipes/M00_001_01.sharedrecipe";
                 case BetaClothingPreset.M00_002: return "Recipes/M00_002_01.sharedrecipe";
                 case BetaClothingPreset.M00_003: return "Recipes/M00_003_01.sharedrecipe";
+                case BetaClothingPreset.M00_004: return "Recipes/M00_004_01.sharedrecipe";
                 case BetaClothingPreset.M00_005: return "Recipes/M00_005_01.sharedrecipe";
                 case BetaClothingPreset.M00_006: return "Recipes/M00_006_01.sharedrecipe";
                 case BetaClothingPreset.M00_007: return "Recipes/M00_007_01.sharedrecipe";
