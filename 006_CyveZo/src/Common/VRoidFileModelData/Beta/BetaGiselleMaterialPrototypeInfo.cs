@@ -354,7 +354,7 @@ namespace CyveZo.Common.VRoidFileModelData.Beta
                         diffuseTextureId: "Giselle/Textures/F00_003_Body_00",
                         uvGuideTextureId: "Giselle/UVGuides/F00_003_Body_00_uv",
                         matcapTextureId: "/Matcaps/Matcap_Rim",
-                        editors: new[] {"ClothingEditor"}
+                        editors: new[] {"BodyEditor"}
                     )
                 },
                 {
