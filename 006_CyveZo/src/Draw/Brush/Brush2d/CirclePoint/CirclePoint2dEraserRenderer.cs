@@ -78,9 +78,7 @@ namespace CyveZo.Draw.Brush.Brush2d.CirclePoint
 
                 var opacityParam = param.opacity;
 
-                // The eraser uses the stroke's base radius for every point, unlike the pen, which
-                // reads each point's own Radius.
-                var radius = param.strokeParam.Radius;
+                // Like the pen, the eraser reads each point's own Radius.
                 var hardness = param.hardness;
 
                 // Points are applied in order, each one reading the pixels the previous point
@@ -89,6 +87,7 @@ namespace CyveZo.Draw.Brush.Brush2d.CirclePoint
                 {
                     var point = points[j];
                     var pointPos = point.Position;
+                    var radius = point.Radius;
 
                     for (var i = 0; i < tileSize.y; ++i)
                     {
