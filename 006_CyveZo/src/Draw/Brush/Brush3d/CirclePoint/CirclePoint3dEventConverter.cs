@@ -19,7 +19,7 @@ namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
                     pointerEvent.position,
                     pointerEvent.direction,
                     radius,
-                    param.DynamicRadius ? pointerEvent.pressure : 1f);
+                    param.DynamicOpacity ? pointerEvent.pressure : 1f);
         }
     }
 }
