@@ -100,7 +100,7 @@ namespace CyveZo.Draw.Brush.Brush3d
             {
                 // Starts the parameter past the segment start by the distance still owed since the
                 // last point.
-                st=interval - (prevPointerEvent.position - lastGeneratedPoint.Value.position).magnitude / (segmentLength);
+                st=(interval - (prevPointerEvent.position - lastGeneratedPoint.Value.position).magnitude) / (segmentLength);
             }
 
             // At most 1000 candidates per segment limit the work when the interval is tiny
@@ -133,7 +133,7 @@ namespace CyveZo.Draw.Brush.Brush3d
                 if(this.lastGeneratedPoint!=null)
                 {
                     // lastGeneratedPoint,prevPointerPos と、lastGeneratedPoint,candidateの方向が違う
-                    if(Vector2.Dot(candidate.position-this.lastGeneratedPoint.Value.position,secondPointerEvent.position-prevPointerEvent.position) <= 0.0f)
+                    if(Vector3.Dot(candidate.position-this.lastGeneratedPoint.Value.position,secondPointerEvent.position-prevPointerEvent.position) <= 0.0f)
                     {
                         continue;
                     }
