@@ -82,7 +82,8 @@ namespace CyveZo.Draw.Brush.Brush3d.ShapePoint
                         Vector4 blend = ProcessPixel(fragInfo, origColor, param.opacity);
                         
                         tile[row * dataNumCols + col] = new PixelType(
-                            (byte)(blend.x * 255), (byte)(blend.y * 255), (byte)(blend.z * 255), (byte)(blend.w * 255));
+                            (byte)Mathf.RoundToInt(blend.x * 255), (byte)Mathf.RoundToInt(blend.y * 255),
+                            (byte)Mathf.RoundToInt(blend.z * 255), (byte)Mathf.RoundToInt(blend.w * 255));
                     }
                 }
             }
@@ -125,9 +126,10 @@ namespace CyveZo.Draw.Brush.Brush3d.ShapePoint
                     // direction.
                     if (x >= depth_eps || -x >= radius) continue;
                     
-                    // Brush frame built from world up; a direction parallel to up gives a zero
-                    // vector here and a degenerate frame.
+                    // Brush frame built from world up; a direction parallel to up falls back to
+                    // world forward.
                     Vector3 o0 = Vector3.Cross(Vector3.up, point.Direction).normalized;
+                    if (o0 == Vector3.zero) o0 = Vector3.Cross(Vector3.forward, point.Direction).normalized;
                     Vector3 o1 = Vector3.Cross(o0, point.Direction).normalized;
 
                     Vector3 xo = o * x;
