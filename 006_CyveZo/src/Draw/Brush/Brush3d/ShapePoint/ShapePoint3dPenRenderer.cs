@@ -157,8 +157,8 @@ namespace CyveZo.Draw.Brush.Brush3d.ShapePoint
                     for (var col = 0; col < cols; col++)
                     {
                         var p = tile[row * cols + col];
-                        // Bytes are scaled to 0..1 here. The write-back truncates instead of
-                        // rounding, so a texel that is not hit can still drift down by one step.
+                        // Bytes are scaled to 0..1 here. The write-back rounds to the nearest
+                        // byte, so a texel that is not hit keeps its value.
                         var origColor = new Vector4(p.r * (1f / 255f), p.g * (1f / 255f), p.b * (1f / 255f), p.a * (1f / 255f));
 
                         var x = left + col;
@@ -170,10 +170,10 @@ namespace CyveZo.Draw.Brush.Brush3d.ShapePoint
                         var pixel = ProcessPixel(fragInfo, origColor, blendColor, param.opacity);
 
                         tile[row * cols + col] = new PixelType(
-                                (byte)(pixel.x * 255f),
-                                (byte)(pixel.y * 255f),
-                                (byte)(pixel.z * 255f),
-                                (byte)(pixel.w * 255f));
+                                (byte)(pixel.x * 255f + 0.5f),
+                                (byte)(pixel.y * 255f + 0.5f),
+                                (byte)(pixel.z * 255f + 0.5f),
+                                (byte)(pixel.w * 255f + 0.5f));
                     }
                 }
             }
@@ -211,8 +211,10 @@ namespace CyveZo.Draw.Brush.Brush3d.ShapePoint
                     if (dvn >= depth_eps || -dvn >= r) continue;
 
                     // The basis is built around world up. If the direction is parallel to up, the
-                    // cross product is zero and both axes become zero.
+                    // basis is built around world forward instead.
                     var right = Vector3.Cross(Vector3.up, point.Direction).normalized; // [-1, 1]
+                    if (right == Vector3.zero)
+                        right = Vector3.Cross(Vector3.forward, point.Direction).normalized;
                     var forward = Vector3.Cross(right, point.Direction).normalized; // [-1, 1]
 
                     var depthV = N * dvn;
