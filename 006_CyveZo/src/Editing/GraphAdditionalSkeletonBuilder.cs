@@ -74,11 +74,11 @@ namespace CyveZo.Editing
 				UnresolvedSkeleton contract = partOrigin.ToUnresolvedSkeleton();
 				BuildSkeleton( graph, restorationInfo, graphBuilders, accessedCacheLists, id, transferableId, contract, result );
 			}
-			// Named skeletons use the dictionary key directly as the cache id, so the same key in
-			// two collections maps to one graph entry.
+			// Named skeletons are keyed by the transferable id plus the dictionary key, so the same
+			// key in two collections maps to separate graph entries.
 			foreach ( KeyValuePair< string, UnresolvedSkeleton > pair in additionalSkeleton.Skeletons )
 			{
-				string id           = pair.Key;
+				string id           = transferableId + "-Named-" + pair.Key;
 				UnresolvedSkeleton contract = pair.Value;
 				BuildSkeleton( graph, restorationInfo, graphBuilders, accessedCacheLists, id, transferableId, contract, result );
 			}
