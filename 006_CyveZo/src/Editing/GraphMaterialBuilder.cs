@@ -95,23 +95,21 @@ namespace CyveZo.Editing
 
             DefaultCacheItem defaultCacheItem;
 
-            // A cached default item returns early and is never rebuilt, unlike specific items.
-            // Merge overrides passed on later calls are therefore not applied to it.
-            if (cache.TryGetDefaultItem(accessedCacheList, assetId, out defaultCacheItem))
+            // Setup runs on cache hits too, as for specific items; the built-id set is what
+            // prevents a second build in the same pass.
+            if (!cache.TryGetDefaultItem(accessedCacheList, assetId, out defaultCacheItem))
             {
-                return;
+                var graphId = GenerateGraphId();
+                var asset = LoadAssetWithId(restorationInfo, assetId);
+
+                defaultCacheItem = new DefaultCacheItem(assetId, asset, graphId);
+
+                cache.AddDefaultItem(accessedCacheList, defaultCacheItem);
+
+                CreateNodeWithId(graph, graphId);
             }
 
-            var graphId = GenerateGraphId();
-            var asset = LoadAssetWithId(restorationInfo, assetId);
-
-            defaultCacheItem = new DefaultCacheItem(assetId, asset, graphId);
-
-            cache.AddDefaultItem(accessedCacheList, defaultCacheItem);
-
-            CreateNodeWithId(graph, graphId);
-
-            SetupNode(graph, restorationInfo, graphBuilders, accessedCacheLists, global, graphId, defaultCacheItem.Asset, null, mergeSpecifics, partSubCategory);
+            SetupNode(graph, restorationInfo, graphBuilders, accessedCacheLists, global, defaultCacheItem.GraphId, defaultCacheItem.Asset, null, mergeSpecifics, partSubCategory);
         }
 
         public MaterialId EnsureAndGetSpecificGraphId(
