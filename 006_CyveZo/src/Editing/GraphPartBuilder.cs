@@ -486,7 +486,7 @@ namespace CyveZo.Editing
 										}
 
 										if (!otherPart.MaterialOverrides
-											.TryGetValue(slotName, out var otherMaterialOverride))
+											.TryGetValue(mergeMaterialOverrideEntry.Key, out var otherMaterialOverride))
 										{
 											continue;
 										}
