@@ -103,7 +103,8 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
                             destinationTransferableGroup.EditableElements.Remove(element.Key);
                         }
                     }
-                    // Undo does not rebuild the parent table, in contrast to roll-forward.
+                    // The parent table was already rebuilt by UnsafeManuallyRemoveTransferables,
+                    // after the entry was removed.
                     model.MarkTransferableGroupUpdatedSinceLastRevision(destinationTransferableGroup.Header.Id);
                 }
 
