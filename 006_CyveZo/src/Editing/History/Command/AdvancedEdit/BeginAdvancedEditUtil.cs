@@ -378,9 +378,9 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 					// alpha and the tint alpha are 0.
 					var invAlpha = Mathf.Max(pa + ul + lu, 0.003921569f);
 
-					var dr = (pr * pa + rr * ul * ar * lu) / invAlpha;
-					var dg = (pg * pa + gg * ul * ag * lu) / invAlpha;
-					var db = (pb * pa + bb * ul * ab * lu) / invAlpha;
+					var dr = (pr * pa + rr * ul + ar * lu) / invAlpha;
+					var dg = (pg * pa + gg * ul + ag * lu) / invAlpha;
+					var db = (pb * pa + bb * ul + ab * lu) / invAlpha;
 
 					destination[index + 0] = (byte)(dr * 255);
 					destination[index + 1] = (byte)(dg * 255);
