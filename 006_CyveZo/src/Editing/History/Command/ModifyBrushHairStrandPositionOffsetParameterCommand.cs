@@ -48,6 +48,7 @@ namespace CyveZo.Editing.History.Command
 
             // 更新を通知
             eventNotifier.NotifyNeedsUpdate(false, false);
+            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, new[] { hairStrandPath }));
         }
 
         /// <summary>
