@@ -35,6 +35,8 @@ namespace CyveZo.Editing.History.Command
       model.SetProceduralHairGroup(hairGroupPath, memento.hairGroup.CloneSpecificDeep());
       eventNotifier.NotifyNeedsUpdate(false, false);
       eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairGroupAttributes);
+      eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairGroupChildren);
+      eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(hairGroupPath));
     }
 
     protected override bool RollForwardSync(RestorationInfo restorationInfo, AssetUpdateInfo updateInfo, Model model, IEventNotifier eventNotifier)
