@@ -100,7 +100,7 @@ namespace CyveZo.Editing.History.Command
             {
                 return false;
             }
-            if (GetType() != other.GetType())
+            if (GetType() != other.GetType() || transferableGroupId != other.transferableGroupId)
             {
                 return false;
             }
