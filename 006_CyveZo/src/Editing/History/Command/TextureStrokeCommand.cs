@@ -204,6 +204,8 @@ namespace CyveZo.Editing.History.Command
 
             if (!isFinished)
             {
+                lastJobHandle.Complete();
+
                 TiledBitmap<PixelType> tiledBitmap = GetTiledBitmap(context);
 
                 isFinished = true;
