@@ -488,10 +488,10 @@ namespace CyveZo.Editing.History
         private void PushToUndoStackIfHadEffectWithFlush(AnyCommand<ContextType, ModelType> command,
             ContextType context, ModelType model, Context.IEventNotifier eventNotifier)
         {
-            // A command with no effect is neither flushed nor recorded, and it is not disposed
-            // here.
+            // A command with no effect is neither flushed nor recorded; it is disposed here.
             if (!command.HadEffect)
             {
+                command.Dispose();
                 return;
             }
 
