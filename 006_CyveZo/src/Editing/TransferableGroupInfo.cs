@@ -81,18 +81,18 @@ namespace CyveZo.Editing
         }
 
         /// <summary>
-        /// Throws NullReferenceException if any of the hashed strings is null, even though Equals
+        /// A null string among the hashed fields contributes zero, in line with Equals, which
         /// accepts null fields.
         /// </summary>
         public override int GetHashCode()
         {
             return
-                this.Id.GetHashCode() ^
-                this.Type.GetHashCode() ^
-                this.ResourceName.GetHashCode() ^
-                this.OriginalResourceName.GetHashCode() ^
-                this.OriginalId.GetHashCode() ^
-                this.Revision.GetHashCode() ^
+                (this.Id?.GetHashCode() ?? 0) ^
+                (this.Type?.GetHashCode() ?? 0) ^
+                (this.ResourceName?.GetHashCode() ?? 0) ^
+                (this.OriginalResourceName?.GetHashCode() ?? 0) ^
+                (this.OriginalId?.GetHashCode() ?? 0) ^
+                (this.Revision?.GetHashCode() ?? 0) ^
                 this.UpdatedSinceLastRevision.GetHashCode()
                 ;
         }
