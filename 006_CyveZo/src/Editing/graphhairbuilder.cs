@@ -699,7 +699,8 @@ namespace CyveZo.Editing
 
             // A shared material id that is no longer present in the global materials is replaced
             // by the default hair material, so a deleted material does not break the build.
-            if (!global.HairMaterials.ContainsKey(hairMaterialReference.SharedHairMaterialId))
+            if (hairMaterialReference.Type == HairMaterialReferenceType.SharedHairMaterial &&
+                !global.HairMaterials.ContainsKey(hairMaterialReference.SharedHairMaterialId))
             {
                 hairMaterialReference =
                     HairMaterialReference.CreateSharedHairMaterial(
@@ -766,10 +767,10 @@ namespace CyveZo.Editing
             );
 
             SpecificCacheItem guideCacheItem;
-            // The strand is looked up in the guide list; on a miss the plugin, its procedural mesh
+            // The strand is looked up in the hair list; on a miss the plugin, its procedural mesh
             // and the part are all created together and stored in one cache item, so cleanup can
             // remove all three.
-            if (!this.cache.TryGetSpecificItem(accessedCacheLists.AccessedGuideCacheList, namespacedSpecificHairId,
+            if (!this.cache.TryGetSpecificItem(accessedCacheLists.AccessedHairCacheList, namespacedSpecificHairId,
                 out guideCacheItem))
             {
                 var hairishPlugin = new HairPluginImplementation();
@@ -834,7 +835,7 @@ namespace CyveZo.Editing
                 guideCacheItem.HairPluginInstance = specificPluginInstance;
                 // The cache item keeps the plugin implementation and instance so that later calls
                 // can change the parameter without searching the graph.
-                this.cache.AddSpecificItem(accessedCacheLists.AccessedGuideCacheList, guideCacheItem);
+                this.cache.AddSpecificItem(accessedCacheLists.AccessedHairCacheList, guideCacheItem);
             }
 
             // 型やマテリアルが切り替わった時にプラグインを更新するように
