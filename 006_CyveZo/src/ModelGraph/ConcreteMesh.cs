@@ -53,7 +53,10 @@ namespace CyveZo.ModelGraph
         {
             // Freeing does not change Revision; only a restore counts as a change.
             this.RestorationState = RestorationState.Freed;
-            this.MeshBody = null;
+            if (this.MeshAssetId != null)
+            {
+                this.MeshBody = null;
+            }
         }
 
         public void RestoreResourcesAsync(RestorationInfo info)
@@ -64,9 +67,12 @@ namespace CyveZo.ModelGraph
 
         public void RestoreResourcesSync(RestorationInfo info)
         {
-            // A mesh built from a body has a null MeshAssetId, so restoring it after a free asks
-            // storage for a null id.
-            this.MeshBody = info.AssetStorage.GetAsset<MeshAsset, CyveZo.Protobuf.Mesh>(this.MeshAssetId).Mesh;
+            // A mesh built from a body has a null MeshAssetId and keeps its body across a free,
+            // so it is not loaded from storage.
+            if (this.MeshAssetId != null)
+            {
+                this.MeshBody = info.AssetStorage.GetAsset<MeshAsset, CyveZo.Protobuf.Mesh>(this.MeshAssetId).Mesh;
+            }
             this.RestorationState = RestorationState.Restored;
 
             // Each restore bumps Revision and flags dependents, because the reloaded body is a new
