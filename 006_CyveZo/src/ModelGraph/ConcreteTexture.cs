@@ -83,7 +83,7 @@ namespace CyveZo.ModelGraph
 
             // Only asset-backed textures can be reloaded, so only they give up their image when
             // freed; a directly supplied texture stays alive until Dispose.
-            if (AssetId != null)
+            if (AssetId != null && fixedTexture != null)
             {
                 //TextureBody.DecrementReferenceCount() はfixedTexture=null前に行われる
                 TextureBody.DecrementReferenceCount();
