@@ -299,8 +299,7 @@ namespace CyveZo.ModelGraph
         /// <returns></returns>
         public List<ResolvedMesh> GetSkinnedBodyMesh()
         {
-            // The name reads as excluded, but the check below keeps only parts that have this
-            // category.
+            // Parts that have this category are skipped by the check below.
             var exceptCategory = new PartCategory("HairGuideReference");
 
             var resolvedRenderingSkeleton = ProjectRenderingUtil.RenderSkeleton(this);
@@ -315,7 +314,7 @@ namespace CyveZo.ModelGraph
                 var part = this.PartInstanceCollection.Get(partId);
 
                 if (part.IsDummyPart) { continue; }
-                if (!part.PartCategories.Contains(exceptCategory)) { continue; }
+                if (part.PartCategories.Contains(exceptCategory)) { continue; }
 
                 // Each part mesh is loaded synchronously and baked into the rendering pose of the
                 // current skeleton.
