@@ -148,8 +148,7 @@ public sealed class ObjectSet
 		TextureId oldVal;
 		if( textures.TryGetValue( key, out oldVal ) && ( texture == oldVal ) ) return;
 		textures[key] = texture;
-		// Unlike the other setters, a texture change raises the revision but leaves
-		// NeedsUpdateDependents as it was.
+		NeedsUpdateDependents = true;
 		++Revision;
 	}
 
