@@ -463,6 +463,11 @@ namespace CyveZo.ModelIR.Optimizer.Utils
 
                 var srcMesh = meshes[srcMeshIndex];
                 var boneNames = srcMesh.BoneNames;
+                if (srcMesh.BoneWeights == null || srcVertexIndex >= srcMesh.BoneWeights.Length)
+                {
+                    continue;
+                }
+
                 var boneWeight = srcMesh.BoneWeights[srcVertexIndex];
 
                 CollectSkinnedBonesAux(boneNames, boneWeight, boneSetResult);
@@ -603,19 +608,19 @@ namespace CyveZo.ModelIR.Optimizer.Utils
 
             var newIndices = new int[4];
 
-            newIndices[0] = boneToIndexDictionary[boneNames[oldBoneWeight.boneIndex0]];
+            newIndices[0] = LookupBoneIndex(boneToIndexDictionary, boneNames[oldBoneWeight.boneIndex0]);
             // Weights are summed per new bone index, so two old bones that collapse onto one
             // ancestor merge. Example: 0.5 and 0.3 on two dropped bones both mapped to index 2
             // give table[2] = 0.8.
             uniquedWeightTable[newIndices[0]] += oldBoneWeight.weight0;
 
-            newIndices[1] = boneToIndexDictionary[boneNames[oldBoneWeight.boneIndex1]];
+            newIndices[1] = LookupBoneIndex(boneToIndexDictionary, boneNames[oldBoneWeight.boneIndex1]);
             uniquedWeightTable[newIndices[1]] += oldBoneWeight.weight1;
 
-            newIndices[2] = boneToIndexDictionary[boneNames[oldBoneWeight.boneIndex2]];
+            newIndices[2] = LookupBoneIndex(boneToIndexDictionary, boneNames[oldBoneWeight.boneIndex2]);
             uniquedWeightTable[newIndices[2]] += oldBoneWeight.weight2;
 
-            newIndices[3] = boneToIndexDictionary[boneNames[oldBoneWeight.boneIndex3]];
+            newIndices[3] = LookupBoneIndex(boneToIndexDictionary, boneNames[oldBoneWeight.boneIndex3]);
             uniquedWeightTable[newIndices[3]] += oldBoneWeight.weight3;
 
             // Distinct keeps first-occurrence order. This leaves at most four slots, and the slots
@@ -658,6 +663,14 @@ namespace CyveZo.ModelIR.Optimizer.Utils
             dstBoneWeight.weight3 /= sumOfWeights;
 
             return dstBoneWeight;
+        }
+
+        // A bone absent from the table carries no positive weight, so its slot can share index 0.
+        private static int LookupBoneIndex(
+            Dictionary<ResolvedBoneId, int> boneToIndexDictionary,
+            ResolvedBoneId bone)
+        {
+            return boneToIndexDictionary.TryGetValue(bone, out var index) ? index : 0;
         }
 
         private static List<IMaterialState> CollectMaterialStates(
