@@ -89,8 +89,8 @@ namespace CyveZo.Plugin
 		{
 			var baseTextureId = this.baseTextureInput.Reference as TextureId;
 
-			// A missing or wrong-typed input is only logged and execution continues with a null
-			// id; what GetTexture does with null is left to the project.
+			// A missing or wrong-typed input is logged and the update is skipped without touching
+			// the output.
 			if (baseTextureId == null)
 			{
 				if (this.baseTextureInput.Reference != null)
@@ -101,6 +101,8 @@ namespace CyveZo.Plugin
 				{
 					UnityEngine.Debug.LogWarning("No input for TextureOverlayPlugin");
 				}
+
+				return false;
 			}
 
 			var baseTextureWrapper = args.Project.GetTexture(baseTextureId);
