@@ -104,6 +104,8 @@ namespace CyveZo.Plugin
 				{
 					UnityEngine.Debug.LogWarning("No input for TextureOverlayPlugin");
 				}
+
+				return false;
 			}
 
 			var baseTextureWrapper = args.Project.GetTexture(baseTextureId);
@@ -138,6 +140,8 @@ namespace CyveZo.Plugin
 				{
 					UnityEngine.Debug.LogWarning("No input for TextureOverlayPlugin");
 				}
+
+				return false;
 			}
 
 			var blendTextureWrapper = args.Project.GetTexture(blendTextureId);
