@@ -105,7 +105,7 @@ namespace CyveZo.Plugin
             material.SetColor("_BaseColor", Params.baseColor);
             material.SetTexture("_MainTex", inputTexture.TextureBody.Body);
             material.SetFloat("_CompressionRatio", Params.compression);
-            material.SetFloat("_Strength", 0.0f);
+            material.SetFloat("_Strength", Params.strength);
             material.SetMatrix("_TextureTransform", uvTransform);
             // Renders the input through the material straight into the shared render texture,
             // overwriting its previous contents.
