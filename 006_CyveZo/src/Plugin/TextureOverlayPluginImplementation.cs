@@ -90,8 +90,8 @@ namespace CyveZo.Plugin
 
         public bool Update(PluginImplementationArgs args, bool sync)
         {
-            // A missing or wrong-typed input is only logged; the lookup below still runs with a
-            // null id.
+            // A missing or wrong-typed input is logged and the update returns false without
+            // looking up any texture.
             var baseTextureId = baseTextureInput.Reference as TextureId;
             if (baseTextureId == null)
             {
@@ -103,6 +103,7 @@ namespace CyveZo.Plugin
                 {
                     Debug.LogWarning("No input for TextureOverlayPlugin");
                 }
+                return false;
             }
 
             var blendTextureId = blendTextureInput.Reference as TextureId;
@@ -116,6 +117,7 @@ namespace CyveZo.Plugin
                 {
                     Debug.LogWarning("No input for TextureOverlayPlugin");
                 }
+                return false;
             }
 
             var baseTextureW = args.Project.GetTexture(baseTextureId);
