@@ -483,7 +483,7 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
             // total gizmo rotation to the same starting value instead of adding up per event.
             if (_initialRotation == null)
             {
-                _initialRotation = partOrigin.Transform.Rotation;
+                _initialRotation = parentLocalToWorld.rotation * partOrigin.Transform.Rotation;
             }
             var position = partOrigin.Transform.Position;
             // Order matters: the gizmo's world rotation acts on the starting rotation, and the
@@ -552,8 +552,9 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
                 MatrixUtil.DecomposeTRS(parentLocalToWorld * localToWorld, out var translation, out var rotation, out var scale);
                 PartOriginGlobalPosition = translation;
             }
-            // Only the gizmo for the current mode is changed; the others keep their state.
-            UpdatePartOriginGizmoVisibility(enabled && _accessoryEditor.IsFeatureActive);
+            // Only the gizmo for the current mode is changed; the others keep their state. While the
+            // gizmos are hidden (mode None, which keeps _gizmoMode for unlocking) it stays hidden.
+            UpdatePartOriginGizmoVisibility(enabled && _isEditable && _accessoryEditor.IsFeatureActive);
         }
 
         private void UpdatePartOriginGizmoVisibility(bool enabled)
