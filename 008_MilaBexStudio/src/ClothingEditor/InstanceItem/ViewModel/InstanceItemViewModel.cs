@@ -272,7 +272,15 @@ namespace MilaBex.Studio.ClothingEditor.InstanceItem.ViewModel
             ResolvedBoneId boneID = null;
 
             if (bone.HasValue)
-                boneID = avatar.HumanBoneMap[bone.Value.ToHumanName()];
+            {
+                if (!avatar.HumanBoneMap.TryGetValue(bone.Value.ToHumanName(), out var mappedBoneId))
+                {
+                    Debug.LogWarning($"Bone {bone.Value} is not mapped on the current avatar");
+                    return;
+                }
+
+                boneID = mappedBoneId;
+            }
             var command = new SetPartOriginParentCommand(transferableGroupInfo.Id, boneID);
             _engine.Context.ExecuteSyncCommand(command);
         }
