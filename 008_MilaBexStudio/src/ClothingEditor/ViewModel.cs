@@ -134,8 +134,7 @@ namespace MilaBex.Studio.ClothingEditor
             PresetsSelector = presetsSelectorViewModel;
             PresetsSelector.SelectedCategoryUpdate += OnSelectedCategoryUpdate;
 
-            // Templates are built only here, so they follow the category selected at construction
-            // time.
+            // Templates are built here and rebuilt whenever the selected category changes.
             ResetTemplates();
             UpdateInstances();
 
@@ -147,6 +146,7 @@ namespace MilaBex.Studio.ClothingEditor
             OnPropertyChanged(nameof(CanEnterTextureEditor));
             OnPropertyChanged(nameof(CanBakeColorToTexture));
 
+            ResetTemplates();
             UpdateInstances();
             OnPropertyChanged(nameof(IsRightPanelActive));
         }
