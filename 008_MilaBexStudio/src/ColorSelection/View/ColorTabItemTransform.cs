@@ -43,6 +43,12 @@ namespace MilaBex.Studio.ColorSelection.View
             transform.UpdateTextColor();
         }
 
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            UpdateTextColor();
+        }
+
         /// <summary>
         /// The tab counts as active when the shared ActiveItem is the very object this tab is bound
         /// to (reference comparison via the object cast), not an equal one.
