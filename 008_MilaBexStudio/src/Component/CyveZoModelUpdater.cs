@@ -141,7 +141,11 @@ namespace MilaBex.Studio.Component
             this.Deinitialize();
 
             this._context = null;
-            this._modelOrigin = null;
+            if (this._modelOrigin != null)
+            {
+                Destroy(this._modelOrigin.gameObject);
+                this.InitializeModelOrigin();
+            }
             this._shaderLibrary = null;
             this._buildModifier = null;
             this._enablePeriodicalAutoUpdate = false;
