@@ -21,10 +21,10 @@ namespace MilaBex.Studio.Dialog.ViewModel
                 // The old dialog's handler is cleared first, so a late button press on it cannot
                 // dismiss the new one. Its DismissCallback still runs, even when it is being
                 // replaced rather than closed.
-                if (this._dialog != null)
+                var oldDialog = this._dialog;
+                if (oldDialog != null)
                 {
-                    this._dialog.SetDismissHandlerByProvider(null);
-                    this._dialog.InvokeDismissCallbackByProvider();
+                    oldDialog.SetDismissHandlerByProvider(null);
                 }
 
                 _dialog = value;
@@ -35,6 +35,11 @@ namespace MilaBex.Studio.Dialog.ViewModel
                 }
                 OnPropertyChanged(nameof(Dialog));
                 OnPropertyChanged(nameof(Dialogs));
+
+                if (oldDialog != null)
+                {
+                    oldDialog.InvokeDismissCallbackByProvider();
+                }
             }
         }
 
