@@ -16,9 +16,9 @@ namespace MilaBex.Studio.ExpressionParameter
 		internal ExpressionParameterCategoryViewModel(BindableResources resources, GlobalBus globalBus, ExpressionParameterCategory model, Model engine) : base(resources)
 		{
 			_model = model;
-			// This Select is lazy, so each enumeration of ParameterParts builds new part view
-			// models, and their parameter view models register new engine listeners.
-			ParameterParts = model.ParameterParts.Select(m => new ExpressionParameterPartViewModel(resources, globalBus, m, engine));
+			// The part view models are built once here, so each enumeration of ParameterParts
+			// returns the same instances that the view is bound to.
+			ParameterParts = model.ParameterParts.Select(m => new ExpressionParameterPartViewModel(resources, globalBus, m, engine)).ToList();
 		}
 
 		protected override void OnUpdateLanguage()
