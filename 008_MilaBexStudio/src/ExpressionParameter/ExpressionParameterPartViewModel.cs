@@ -14,9 +14,9 @@ namespace MilaBex.Studio.ExpressionParameter
 		internal ExpressionParameterPartViewModel(BindableResources resources, GlobalBus globalBus, ExpressionParameterPart model, Model engine) : base(resources)
 		{
 			_model = model;
-			// Like ParameterParts, this projection is lazy and creates fresh view models, each
-			// registering an engine listener, on every enumeration.
-			Parameters = model.Parameters.Select(m => new ExpressionParameterViewModel(resources, globalBus, m, engine));
+			// This projection is materialised once, so the same view models, each
+			// registering an engine listener, are returned on every enumeration.
+			Parameters = model.Parameters.Select(m => new ExpressionParameterViewModel(resources, globalBus, m, engine)).ToList();
 		}
 
 		protected override void OnUpdateLanguage()
