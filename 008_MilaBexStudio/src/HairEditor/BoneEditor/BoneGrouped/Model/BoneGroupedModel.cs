@@ -74,6 +74,7 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.Model
 			if (_hairEditor.TransferableId == null)
 			{
 				Debug.LogWarning("Selected TransferableId is null");
+				_listUpdatedListeners.ForEachSafe(listener => listener.OnListUpdated());
 				return;
 			}
 
