@@ -478,6 +478,11 @@ namespace MilaBex.Studio.HairEditor.BoneEditor
 
 		public void SetAxisHint()
 		{
+			if (_selectedGroupedItem == null)
+			{
+				return;
+			}
+
 			var hairStrands = SelectedGroupedHairStrands();
 			var parameterGenerationInfo = _engineViewModel.GetParameterGenerationInfo();
 
