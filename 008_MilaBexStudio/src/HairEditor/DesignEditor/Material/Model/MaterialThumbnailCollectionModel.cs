@@ -71,11 +71,11 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Material.Model
                 var result = _engine.Context.ExecuteSyncQuery(new GetHairMaterialQuery(materialPath));
 
                 // Top categories are flattened one level so a colour group nested inside a
-                // category is found too; the last colour group wins. Last throws if no section is
+                // category is found too; the last colour group wins. Null if no section is
                 // a colour group at all.
                 var colorGroup = result.sections
                     .SelectMany<ISection, ISection>(s => s is TopCategory category ? category.childSections : new[] {s})
-                    .Last(s => s is ColorGroup) as ColorGroup;
+                    .LastOrDefault(s => s is ColorGroup) as ColorGroup;
 
                 if (colorGroup == null)
                     continue;
