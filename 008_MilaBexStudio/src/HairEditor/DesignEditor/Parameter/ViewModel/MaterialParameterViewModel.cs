@@ -34,12 +34,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
         private readonly Action<SharedHairMaterialPath> _duplicator;
 
         private ObservableCollection<MaterialNodeViewModel> _materialNodes;
+        private ReadOnlyObservableCollection<MaterialNodeViewModel> _materialNodesView;
 
         /// <summary>
-        /// Each read wraps the same backing list in a new read-only view, so all views see the same
+        /// A single read-only view wraps the backing list, so every read sees the same
         /// changes.
         /// </summary>
-        public ReadOnlyObservableCollection<MaterialNodeViewModel> MaterialNodes => new ReadOnlyObservableCollection<MaterialNodeViewModel>(_materialNodes);
+        public ReadOnlyObservableCollection<MaterialNodeViewModel> MaterialNodes => _materialNodesView ?? (_materialNodesView = new ReadOnlyObservableCollection<MaterialNodeViewModel>(_materialNodes));
 
         /// <summary>
         /// There is no parent material at this level.
