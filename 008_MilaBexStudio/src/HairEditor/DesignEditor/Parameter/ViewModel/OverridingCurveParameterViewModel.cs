@@ -80,7 +80,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
                 // Turning overriding on copies the parent's current value, so the shown curve does
                 // not jump; turning it off writes null to inherit again.
                 if (value)
-                    _setter(_parentGetter());
+                    _setter(new Curve2(_parentGetter()));
                 else
                     _setter(null);
 
