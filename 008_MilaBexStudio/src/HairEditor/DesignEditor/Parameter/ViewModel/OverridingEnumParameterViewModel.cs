@@ -55,6 +55,9 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
                 if (Equals(Value, value)) return;
 
                 _setter(value);
+                OnPropertyChanged(nameof(Value));
+                OnPropertyChanged(nameof(Index));
+                OnPropertyChanged(nameof(IsOverriding));
             }
         }
 
