@@ -28,6 +28,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
         private readonly Action<SharedHairMaterialPath> _duplicator;
 
         private ObservableCollection<MaterialNodeViewModel> _materialNodes;
+        private ReadOnlyObservableCollection<MaterialNodeViewModel> _materialNodesView;
         protected override void OnUpdateLanguage()
         {
             base.OnUpdateLanguage();
@@ -39,10 +40,10 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
         public CurrentFileViewModel CurrentFileViewModel { get; }
 
         /// <summary>
-        /// A new read-only wrapper is returned on each read, but all wrappers view the same node
+        /// A single read-only wrapper is created on first read and reused, viewing the node
         /// collection.
         /// </summary>
-        public ReadOnlyObservableCollection<MaterialNodeViewModel> MaterialNodes => new ReadOnlyObservableCollection<MaterialNodeViewModel>(_materialNodes);
+        public ReadOnlyObservableCollection<MaterialNodeViewModel> MaterialNodes => _materialNodesView ?? (_materialNodesView = new ReadOnlyObservableCollection<MaterialNodeViewModel>(_materialNodes));
 
         public MaterialNodeViewModel ParentMaterial
         {
