@@ -164,12 +164,22 @@ namespace MilaBex.Studio.StartScreen.View
             CloseContextMenu();
         }
 
+        private ViewModel _subscribedViewModel;
+
         protected override void OnBindingContextChanged()
         {
-            // Subscribes on every binding context change and never unsubscribes. Setting the same
-            // ViewModel again adds a second handler, and the menu then opens twice per click.
+            // Unsubscribes from the previous ViewModel before subscribing to the current one, so
+            // only one handler is attached at a time.
             base.OnBindingContextChanged();
-            ((ViewModel)BindingContext).OnClickContextMenu += OnClickContextMenuOpen;
+            if (_subscribedViewModel != null)
+            {
+                _subscribedViewModel.OnClickContextMenu -= OnClickContextMenuOpen;
+            }
+            _subscribedViewModel = (ViewModel)BindingContext;
+            if (_subscribedViewModel != null)
+            {
+                _subscribedViewModel.OnClickContextMenu += OnClickContextMenuOpen;
+            }
         }
 
         /// <summary>
