@@ -1199,6 +1199,12 @@ namespace MilaBex.Studio.TextureEditor
         /// </summary>
         internal override void OnEnterFeature()
         {
+            if (this._subCategories.Count == 0 && this.SelectedCategory != null)
+            {
+                this._subCategories.Add(this._mainSubCategory);
+                this._subCategories.Add(this._alphaMaskSubCategory);
+                this.OnPropertyChanged(nameof(this.ShowSubCategoryTab));
+            }
             this.TrySelectAnyLayer();
             this.UpdateTargetViewport();
             this._delayedResetScreenTransform();
@@ -1217,7 +1223,7 @@ namespace MilaBex.Studio.TextureEditor
             this.SelectedLayer = null;
             this.ActiveMeshOverlay = null;
             this._meshOverlays.Clear();
-            // Sub-categories are removed here, and nothing shown re-adds them on enter. Only
+            // Sub-categories are removed here, and OnEnterFeature re-adds them on enter. Only
             // _mainSubCategory and _alphaMaskSubCategory ever populate this collection.
             this._subCategories.Clear();
             this._engine.RemoveTransferableContentUpdatedEventListener(this);
