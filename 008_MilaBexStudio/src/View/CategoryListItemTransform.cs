@@ -181,7 +181,12 @@ internal sealed class CategoryListItemTransform<T> : RectTransform
 
         // The layout group is added both here and inside the container; each instance is attached
         // to a different parent.
-        Add(_verticalLayoutGroup);
+        Add(new VerticalLayoutGroup
+        {
+            ChildAlignment = _verticalLayoutGroup.ChildAlignment,
+            ChildForceExpandWidth = _verticalLayoutGroup.ChildForceExpandWidth,
+            ChildForceExpandHeight = _verticalLayoutGroup.ChildForceExpandHeight
+        });
         Add(pickerContainer);
     }
     private void AddToolTip(PickerContainerTransform pickerContainer)
