@@ -221,9 +221,9 @@ namespace MilaBex.Studio.View
 
         private void UpdateColor()
         {
-            // Reference comparison after boxing: value-type items never match because each box is
-            // a new object, and a null selection matches an entry with a null context.
-            InternalIsSelected = (object) SelectedItemInList == BindingContext;
+            // Value comparison through object.Equals; a null selection matches an entry with a
+            // null context.
+            InternalIsSelected = object.Equals(SelectedItemInList, BindingContext);
 
             Binding indexColorBinding;
             Binding iconColorBinding;
