@@ -334,8 +334,8 @@ namespace MilaBex.Studio.View
 
 		private static bool TryParseColorHex(string colorHex, out Color color)
 		{
-			// A null string makes IsMatch throw rather than return false.
-			if (!s_hexColorRegex.IsMatch(colorHex))
+			// A null string is rejected first, since IsMatch would throw on it.
+			if (colorHex == null || !s_hexColorRegex.IsMatch(colorHex))
 			{
 				// Callers ignore this colour when the result is false.
 				color = Color.magenta;
