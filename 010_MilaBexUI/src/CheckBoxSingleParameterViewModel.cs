@@ -51,9 +51,9 @@ namespace MilaBex.UI
             get => ModelValue;
             set
             {
-                // Compares against the cached value, so repeated bound writes of the same value
-                // raise no notification.
-                if (!Mathf.Approximately(_value, value))
+                // Compares against the cached value and the model, so repeated bound writes of the
+                // same value raise no notification.
+                if (!Mathf.Approximately(_value, value) || !Mathf.Approximately(ModelValue, value))
                 {
                     _value = value;
                     // The model is written only when it really differs, which avoids setter side
