@@ -419,7 +419,7 @@ namespace MilaBex.UI
                     Colors.Gray70,
                     Colors.Gray60,
                     Colors.Gray50,
-                    Colors.Gray80,
+                    Colors.Gray30,
                     Colors.Gray10,
                     Colors.WhiteFade00,
                     Colors.WhiteFade10,
@@ -678,7 +678,7 @@ namespace MilaBex.UI
         public static readonly Color WhiteFade80 = new Color(1, 1, 1, 0.96f);
         public static readonly Color TextDarkHighEmphasis = new Color(1, 1, 1, 0.98f);
         public static readonly Color TextDarkMediumEmphasis = new Color(1, 1, 1, 0.68f);
-        public static readonly Color TextDarkLowEmphasis = new Color(1, 1, 1, 1.36f);
+        public static readonly Color TextDarkLowEmphasis = new Color(1, 1, 1, 0.36f);
         public static readonly Color TextDarkDisabled = new Color(1, 1, 1, 0.28f);
         public static readonly Color WhiteFade50 = new Color(1, 1, 1, 0.68f);
         public static readonly Color WhiteFade60 = new Color(1, 1, 1, 0.84f);
