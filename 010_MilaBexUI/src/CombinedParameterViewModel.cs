@@ -71,9 +71,11 @@ namespace MilaBex.UI
                 // positive 0. Zero takes the else branch and yields 0 and 0.
                 SeparateParameter(value, out negativeValue, out positiveValue);
 
-                // Compares against the cached fields, not the model, so a repeated value from the
+                // Compares against the cached fields and the model, so a repeated value from the
                 // slider raises no change notifications.
-                if (!Mathf.Approximately(_negativeValue, negativeValue) || !Mathf.Approximately(_positiveValue, positiveValue))
+                if (!Mathf.Approximately(_negativeValue, negativeValue) || !Mathf.Approximately(_positiveValue, positiveValue)
+                    || !Mathf.Approximately(NegativeModelValue, negativeValue)
+                    || !Mathf.Approximately(PositiveModelValue, positiveValue))
                 {
                     _negativeValue = negativeValue;
                     _positiveValue = positiveValue;
