@@ -181,6 +181,11 @@ namespace MilaBex.UI.Component
                     _currentCameraRotateCoroutine = StartCoroutine( CameraOrbitCoroutine( cameraRotationMode, 180 ) );
                     break;
             }
+
+            if ( !_isRunningCameraRotateCoroutine )
+            {
+                _currentCameraRotateCoroutine = null;
+            }
         }
 
         /// <summary>
@@ -265,8 +270,9 @@ namespace MilaBex.UI.Component
                 yield return null;
             }
 
-            // Both guards are cleared only here, when the loop ends or breaks. A coroutine stopped
-            // in OnDestroy never clears them.
+            // Both guards are cleared here, when the loop ends or breaks; a break before the first
+            // yield ends the coroutine inside StartCoroutine, so RotateAxis clears the handle it
+            // stores afterwards. A coroutine stopped in OnDestroy never clears them.
             _currentCameraRotateCoroutine = null;
             _isRunningCameraRotateCoroutine = false;
         }
