@@ -251,16 +251,15 @@ namespace MilaBex.UI.Component
                 willRenderCanvases =
                     () =>
                     {
+                        // remove willRenderCanvases here
+                        Canvas.willRenderCanvases -= willRenderCanvases;
                         _relesables.Add(oldTexture);
-                        // If the component was disabled in the meantime, no Update will run, so
-                        // the queue is flushed right away.
-                        if (!enabled)
+                        // If the component was disabled or destroyed in the meantime, no Update
+                        // will run, so the queue is flushed right away.
+                        if (this == null || !enabled)
                         {
                             CleanupReleasableRenderTextures();
                         }
-
-                        // remove willRenderCanvases here
-                        Canvas.willRenderCanvases -= willRenderCanvases;
                     };
             
                 Canvas.willRenderCanvases += willRenderCanvases;
@@ -306,14 +305,13 @@ namespace MilaBex.UI.Component
                 willRenderCanvases =
                     () =>
                     {
+                        // remove willRenderCanvases here
+                        Canvas.willRenderCanvases -= willRenderCanvases;
                         _relesables.Add(oldTexture);
-                        if (!enabled)
+                        if (this == null || !enabled)
                         {
                             CleanupReleasableRenderTextures();
                         }
-
-                        // remove willRenderCanvases here
-                        Canvas.willRenderCanvases -= willRenderCanvases;
                     };
             
                 Canvas.willRenderCanvases += willRenderCanvases;
