@@ -382,7 +382,7 @@ namespace MilaBex.UI.Component
 
         private void ProcessNotCapturedNotHit(Camera sourceCamera, Vector2 position, Vector2 viewportSize, InputEventType inputEventType)
         {
-            var notCapturedState = (NotCapturedState) _state;
+            var notCapturedState = _state as NotCapturedState;
             var ray = CreateRay(sourceCamera, position, viewportSize);
             var pointerInfo = CreatePointerInfo(sourceCamera, position, viewportSize, ray, null);
 
