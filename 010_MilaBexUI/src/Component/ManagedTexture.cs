@@ -116,20 +116,21 @@ namespace MilaBex.UI.Component
             }
 
             // The old texture stays visible until the new one is ready.
-            Texture oldTexture = _texture;
+            Texture newTexture;
             try
             {
-                _texture = await textureSource.Create();
+                newTexture = await textureSource.Create();
             }
             catch (Exception exception)
             {
                 Debug.LogException(exception);
-                DestroyAndClearTexture(ref oldTexture);
                 DestroyAndClearTexture(ref _texture);
                 InvokeTextureUpdateEvent();
                 return;
             }
 
+            Texture oldTexture = _texture;
+            _texture = newTexture;
             DestroyAndClearTexture(ref oldTexture);
 
             // The component may have been disabled while the await was pending, so the fresh
