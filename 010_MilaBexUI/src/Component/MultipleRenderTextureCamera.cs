@@ -45,6 +45,16 @@ namespace MilaBex.UI.Component
             templateCameraTransform.localScale = Vector3.one;
         }
 
+        private void OnDestroy()
+        {
+            foreach (PropertyChangedEventHandler handler in _instantiatedCameras.Values)
+            {
+                _resources.ColorSet.PropertyChanged -= handler;
+            }
+
+            _instantiatedCameras.Clear();
+        }
+
         internal bool _currentOrthographicStatus;
         internal float _currentOrthographicSize = 5.0f;
 
