@@ -61,6 +61,8 @@ namespace MilaBex.UI.View
             Body.isGray = IsGray;
             Body.interactable = Interactable;
             Body.isDivide = IsDivide;
+            Body.divideTransform = DivideTransform;
+            Body.itemButton = ItemButton;
             Body.onClick = OnClick;
             base.AwakeInMainThread();
         }
