@@ -5,10 +5,10 @@ namespace MilaBex.UI.View
     internal sealed class ExpanderLayoutElement : Mux.Markup.Behaviour<MilaBex.UI.Component.ExpanderLayoutElement>
     {
         /// <summary>
-        /// Unlike most bindable properties this one is an instance field, so each instance creates
-        /// its own registration.
+        /// Like most bindable properties this one is a static field, so it is registered
+        /// once for the type.
         /// </summary>
-        public readonly BindableProperty BiasProperty = CreateBindableBodyProperty(nameof(Bias), typeof(ExpanderLayoutElement), (sender, value) => sender.bias = value, 0f);
+        public static readonly BindableProperty BiasProperty = CreateBindableBodyProperty(nameof(Bias), typeof(ExpanderLayoutElement), (sender, value) => sender.bias = value, 0f);
 
         public float Bias
         {
