@@ -218,7 +218,6 @@ namespace MilaBex.UI.View
                 pivot = 0;
                 anchor = 0;
             }
-            fillScale = 1;
             if (Vertical)
             {
                 // The fill's size along the axis is the stored track length times the scale,
