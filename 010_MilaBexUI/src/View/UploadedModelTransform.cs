@@ -43,10 +43,10 @@ namespace MilaBex.UI.View
         /// </summary>
         public float Text
         {
-            // The getter casts to float while the bindable property is registered as a string with
-            // an empty string as its default.
-            get => (float) GetValue(TextProperty);
-            set => SetValue(TextProperty, value);
+            // The bindable property is registered as a string with an empty string as its default,
+            // so the value is converted to and from float here.
+            get => float.TryParse((string) GetValue(TextProperty), out var result) ? result : 0f;
+            set => SetValue(TextProperty, value.ToString());
         }
 
         /// <summary>
