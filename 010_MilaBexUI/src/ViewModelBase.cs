@@ -26,8 +26,8 @@ namespace MilaBex.UI
         {
             this.Resources = resources;
             // Captured on the constructing thread so the finalizer can post unsubscription back
-            // there; the finalizer assumes this was not null.
-            _synchronizationContext = SynchronizationContext.Current;
+            // there (or to the thread pool when that thread has none); the finalizer assumes this was not null.
+            _synchronizationContext = SynchronizationContext.Current ?? new SynchronizationContext();
             // 他言語化
             this._onLanguageChange = ViewModelBaseWeakHandler.RegisterOnLanguageChange(new WeakReference<ViewModelBase>(this));
         }
