@@ -147,11 +147,12 @@ namespace MilaBex.Tools.Transferable.ViewModel
 
         /// <summary>
         /// async void: exceptions are caught here because nothing awaits this method; a token
-        /// source that is not null means a run is already in progress.
+        /// source that is not null, or IsGenerating still set while a stopped run unwinds, means a
+        /// run is already in progress.
         /// </summary>
         public async void StartGeneration()
         {
-            if (_generationCancellationTokenSource != null)
+            if (_generationCancellationTokenSource != null || _isGenerating)
             {
                 LogMessage("すでに生成を開始しています");
                 return;
