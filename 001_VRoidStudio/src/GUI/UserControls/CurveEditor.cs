@@ -247,7 +247,8 @@ namespace VRoidStudio.GUI.UserControls {
 			UIVertex[] verts = new UIVertex[numVerts];
 
 			// prevPos and curPos start equal, so the first slope s is 0/0, NaN; Approximately(NaN,
-			// t) is false, so the first segment takes the offset-line path.
+			// t) is false, so the first segment takes the offset-line path, whose NaN intersections
+			// IsOutOfRange counts as out of range: the first vertex pair falls back to prevPos.
 			Vector2 prevPos = Curve.Interpolate(0f);
 			Vector2 curPos = Curve.Interpolate(0f);
 			Vector2 prevDir = Vector2.zero;
@@ -338,8 +339,8 @@ namespace VRoidStudio.GUI.UserControls {
 			return new Vector2(j - i, j * s - i * t) / (s - t);
 		}
 		private static bool IsOutOfRange(float a, float b, float c) {
-			// True when a lies strictly outside the range spanned by b and c.
-			return (a < b && a < c) || (b < a && c < a);
+			// True when a lies strictly outside the range spanned by b and c, or is NaN.
+			return float.IsNaN(a) || (a < b && a < c) || (b < a && c < a);
 		}
 		private bool CanRemoveControlPoint(ControlPoint target) {
 			// Fixed points and the last two points are never removed, so DrawCurve always has
