@@ -27,14 +27,14 @@ namespace CyveZo.Common.Types
         }
 
         /// <summary>
-        /// Copies the control points and curve points into new containers, but metaCurvePoints is
-        /// not carried over, so the copy has no meta data.
+        /// Copies the control points, curve points and meta curve points into new containers.
         /// </summary>
         public Curve3(Curve3 other)
         {
             controlPoints = (UnityEngine.Vector3[])other.controlPoints.Clone();
             curvePoints = new List<UnityEngine.Vector3>(other.curvePoints);
             length = other.length;
+            metaCurvePoints = other.metaCurvePoints != null ? new List<UnityEngine.Vector3>(other.metaCurvePoints) : null;
         }
 
         public Curve3(UnityEngine.Vector3[] cps, int maxDivision = 100, float minDistance = 0.02f)
