@@ -341,6 +341,13 @@ public class StudioExportJobTests
 
             Click(export);
             RunFramesWhile(() => !File.Exists(path) || main.ProgressProviderViewModel.IsLocking);
+            // Over the limit again, an export keeps the file that the last one wrote (read below).
+            limit.SetValue(null, 0);
+            Click(export);
+            RunFramesWhile(() => !alert.activeInHierarchy || main.ProgressProviderViewModel.IsLocking);
+            Assert.True(File.Exists(path));
+            Click(alert.GetComponentInChildren<UnityEngine.UI.Button>().gameObject);
+            limit.SetValue(null, sizeMax);
             FileDialog_SetAnswer(null);
 
             // The archive holds the models written at the paths that the export named, and the print data's meta.
