@@ -67,8 +67,8 @@ namespace CyveZo.Plugin
         }
 
         /// <summary>
-        /// Returns false when a texture is still loading in async mode; true once drawn or when
-        /// nothing has changed.
+        /// Returns false when an input is missing or a texture is still loading in async mode;
+        /// true once drawn or when nothing has changed.
         /// </summary>
         public bool Update(PluginImplementationArgs args, bool sync)
         {
@@ -84,6 +84,7 @@ namespace CyveZo.Plugin
                 {
                     Debug.LogWarning("No input for TextureOverlayPlugin");
                 }
+                return false;
             }
             var alphaMaskTextureId = alphaMaskTextureInput.Reference as TextureId;
 
@@ -97,9 +98,9 @@ namespace CyveZo.Plugin
                 {
                     Debug.LogWarning("No input for TextureOverlayPlugin");
                 }
+                return false;
             }
 
-            // Runs even when an id above was null; the warnings do not stop the method.
             var baseTexture = args.Project.GetTexture(baseTextureId);
 
             ITexture baseTextureDereferenced;
