@@ -88,6 +88,8 @@ namespace CyveZo.Plugin
 				{
 					UnityEngine.Debug.LogWarning("No input for TextureOverlayPlugin");
 				}
+
+				return false;
 			}
 
 			var baseTextureWrapper = args.Project.GetTexture(baseTextureId);
