@@ -48,8 +48,7 @@ namespace CyveZo.Plugin
 		{
 			var gradientTextureId = this.gradientTextureInput.Reference as TextureId;
 
-			// A missing or wrong-typed gradient input is only logged; the null id is still passed
-			// to GetTexture.
+			// A missing or wrong-typed gradient input is logged and returns false with no texture.
 			if (gradientTextureId == null)
 			{
 				if (this.gradientTextureInput.Reference != null)
@@ -60,6 +59,10 @@ namespace CyveZo.Plugin
 				{
 					UnityEngine.Debug.LogWarning("No input for TextureOverlayPlugin");
 				}
+
+				needsUpdateDependents = false;
+				texture = null;
+				return false;
 			}
 
 			var gradientTextureWrapper = args.Project.GetTexture(gradientTextureId);
