@@ -76,6 +76,7 @@ namespace CyveZo.Plugin
                     Debug.LogWarning("Invalid type input for MatcapDeformPlugin");
                 else
                     Debug.LogWarning("No input for MatcapDeformPlugin");
+                return false;
             }
 
             RestorableWrapper<ITexture> inputTex = args.Project.GetTexture(inputId);
