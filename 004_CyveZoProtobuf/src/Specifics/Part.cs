@@ -310,8 +310,8 @@ namespace CyveZo.Protobuf.Specifics {
         }
         NameOverride.MergeFrom(other.NameOverride);
       }
-      materialOverrides_.Add(other.materialOverrides_);
-      blendShapeValues_.Add(other.blendShapeValues_);
+      materialOverrides_.MergeFrom(other.materialOverrides_);
+      blendShapeValues_.MergeFrom(other.blendShapeValues_);
       if (other.mergeKey_ != null) {
         // A wrapped string is replaced when the target is absent or the source is non-empty. An
         // empty source never clears an existing value.
