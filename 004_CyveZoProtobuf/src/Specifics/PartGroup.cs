@@ -281,7 +281,7 @@ namespace CyveZo.Protobuf.Specifics {
         }
         NameOverride.MergeFrom(other.NameOverride);
       }
-      partOverrides_.Add(other.partOverrides_);
+      partOverrides_.MergeFrom(other.partOverrides_);
       if (other.mergeKey_ != null) {
         // Once MergeKey is set, an empty source value does not clear it.
         if (mergeKey_ == null || other.MergeKey != "") {
