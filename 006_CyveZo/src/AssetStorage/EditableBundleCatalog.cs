@@ -282,13 +282,13 @@ namespace CyveZo.AssetStorage
 					throw new InvalidOperationException("No inheritance");
 				}
 
-				// Dictionary.Add throws on a name the parent already holds, so a shadowing entry
-				// made by AddOrUpdateEntry stops the apply part way, after earlier entries were
-				// already copied. Entries here are not cleared afterwards.
+				// A shadowing entry made by AddOrUpdateEntry replaces the parent's entry of that
+				// name; this layer is emptied afterwards.
 				foreach (var pair in this.entries)
 				{
-					this.inherit.entries.Add(pair.Key, pair.Value);
+					this.inherit.entries[pair.Key] = pair.Value;
 				}
+				Clear();
 
 				return;
 			}
@@ -572,8 +572,6 @@ namespace CyveZo.AssetStorage
 		/// </summary>
 		public void ApplyToParent()
 		{
-			// Eager entries are applied before lazy ones, so a failure in the lazy step leaves the
-			// eager entries already merged.
 			this.eagerEntryCollection.ApplyToParent();
 			this.lazyEntryCollection.ApplyToParent();
 			return;
