@@ -746,7 +746,7 @@ namespace CyveZo.UVConversion
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 1.0f, 0.0f, floatWidth));
             var minY = Mathf.FloorToInt(Mathf.Clamp(y - 1.0f, 0.0f, floatHeight));
-            var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 1.0f, 0.0f, floatWidth));
+            var maxX = Mathf.CeilToInt(Mathf.Clamp(x + 1.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 1.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
             var sum = new Color(0, 0, 0, 0);
@@ -784,7 +784,7 @@ namespace CyveZo.UVConversion
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 1.0f, 0.0f, floatWidth));
             var minY = Mathf.FloorToInt(Mathf.Clamp(y - 1.0f, 0.0f, floatHeight));
-            var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 1.0f, 0.0f, floatWidth));
+            var maxX = Mathf.CeilToInt(Mathf.Clamp(x + 1.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 1.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
             var sum = new Color(0, 0, 0, 0);
@@ -824,7 +824,7 @@ namespace CyveZo.UVConversion
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 2.0f, 0.0f, floatWidth));
             var minY = Mathf.FloorToInt(Mathf.Clamp(y - 2.0f, 0.0f, floatHeight));
-            var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 2.0f, 0.0f, floatWidth));
+            var maxX = Mathf.CeilToInt(Mathf.Clamp(x + 2.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 2.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
             var sum = new Color(0, 0, 0, 0);
@@ -860,7 +860,7 @@ namespace CyveZo.UVConversion
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 3.0f, 0.0f, floatWidth));
             var minY = Mathf.FloorToInt(Mathf.Clamp(y - 3.0f, 0.0f, floatHeight));
-            var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 3.0f, 0.0f, floatWidth));
+            var maxX = Mathf.CeilToInt(Mathf.Clamp(x + 3.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 3.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
             var sum = new Color(0, 0, 0, 0);
@@ -896,7 +896,7 @@ namespace CyveZo.UVConversion
             var y = floatHeight * uvCoord.y;
             var minX = Mathf.FloorToInt(Mathf.Clamp(x - 2.0f, 0.0f, floatWidth));
             var minY = Mathf.FloorToInt(Mathf.Clamp(y - 2.0f, 0.0f, floatHeight));
-            var maxX = Mathf.FloorToInt(Mathf.Clamp(x + 2.0f, 0.0f, floatWidth));
+            var maxX = Mathf.CeilToInt(Mathf.Clamp(x + 2.0f, 0.0f, floatWidth));
             var maxY = Mathf.CeilToInt(Mathf.Clamp(y + 2.0f, 0.0f, floatHeight));
             var weightSum = 0.0f;
             var sum = new Color(0, 0, 0, 0);
