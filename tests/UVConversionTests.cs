@@ -51,6 +51,27 @@ public class UVConversionTests
     }
 
     [Fact]
+    public void BilinearSamplingBlendsTheNeighbouringRowAndColumn()
+    {
+        var mapping = new Texture2D(2, 2, TextureFormat.RGBAFloat, false, true);
+        // Base positions in pixels: (0.5, 1.25) lies a quarter pixel from the centre of row 1
+        // towards row 0, (0.75, 0.5) a quarter pixel from the centre of column 0 towards column 1.
+        mapping.SetPixels(new[]
+        {
+            new Color(0.5f / 2f, 1f - 1.25f / 2f, 0f, 1f), new Color(0.75f / 2f, 1f - 0.5f / 2f, 0f, 1f),
+            new Color(0f, 0f, 0f, 0f), new Color(0f, 0f, 0f, 0f),
+        });
+        mapping.Apply();
+        var settings = new UVConversionUtil.Settings(0, UVConversionUtil.FilterMethod.Box, UVConversionUtil.FilterMethod.Bilinear, 0);
+
+        var result = UVConversionUtil.Convert(settings, MakeBase(), mapping).GetPixels32();
+
+        // Bilinear weights 0.25 and 0.75 of the two nearest pixels, blended in linear space.
+        AssertClose(new Color(0.25f, 0f, 0.75f).gamma, result[0]);
+        AssertClose(new Color(0.75f, 0.25f, 0f).gamma, result[1]);
+    }
+
+    [Fact]
     public void DilationFillsAnUnmappedPixelFromItsNeighbours()
     {
         var mapping = new Texture2D(2, 2, TextureFormat.RGBAFloat, false, true);
