@@ -160,7 +160,7 @@ namespace CyveZo.Common.Algorithm
         }
 
         /// <summary>
-        /// Keeps the last frame whose weight exceeds the requested one; if there is none, it falls
+        /// Keeps the first frame whose weight exceeds the requested one; if there is none, it falls
         /// back to the final frame. An empty frame list returns null.
         /// </summary>
         private static BlendShapeFrame FindBlendShapeFrame(BlendShape blendShape, float weight)
@@ -171,6 +171,7 @@ namespace CyveZo.Common.Algorithm
                 if (weight < frame.Weight)
                 {
                     result = frame;
+                    break;
                 }
             }
             if (result == null && blendShape.Frames.Length >= 1)
