@@ -153,6 +153,61 @@ public class ModelCoreTests : IDisposable
     }
 
     [Fact]
+    public void MeshOverrideEntryWithoutConditionLoadsAnEmptyCondition()
+    {
+        var entry = new MeshOverrideEntry();
+        entry.FromProtobuf(0, new CyveZo.Protobuf.MeshOverrideEntry { MeshId = "mesh" });
+
+        Assert.Empty(entry.CloneDeep().Condition.PositiveFlags);
+        Assert.Equal(new CyveZo.Protobuf.MeshOverrideCondition(), entry.ToProtobuf().Condition);
+    }
+
+    [Fact]
+    public void MaterialOverridesStartWithTheRequestedDisableFlags()
+    {
+        var common = Common.CreateEmpty();
+        var initial = new CyveZo.Common.SpecificTypes.Material.MaterialOverrideInitialValue(
+            Color.white, Color.gray, Color.black, Color.black, 1f, colorDisabled: true, normalMapWeightDisabled: true);
+
+        new CyveZo.Common.SpecificTypes.Material().SetForOverriding(new ReproductiveRandomIdGenerator(Guid.NewGuid()), common, initial, out var ids);
+
+        Assert.True(common.Bools[ids.colorDisableFlagId].Value);
+        Assert.False(common.Bools[ids.shadeColorDisableFlagId].Value);
+        Assert.False(common.Bools[ids.emissionColorDisableFlagId].Value);
+        Assert.True(common.Bools[ids.normalMapWeightDisableFlagId].Value);
+    }
+
+    [Fact]
+    public void TextureWithSkinGradationMapOverlayIsDuplicatedIntoAnotherDocument()
+    {
+        var ids = new ReproductiveRandomIdGenerator(Guid.NewGuid());
+        var source = Common.CreateEmpty();
+        var sourceBlob = Blob.CreateEmpty();
+        sourceBlob.Blobs["png"] = new byte[] { 1 };
+        var image = Image.CreateEmbeddedImage(new EmbeddedImage { BlobIds = { [100] = "png" } }, ids);
+        source.AddImage(image);
+        string AddColor(Color value)
+        {
+            var color = new CyveZo.Common.SpecificTypes.Color { Id = ids.GetNext(), Value = value };
+            source.AddColor(color);
+            return color.Id;
+        }
+        var flag = new Bool { Id = ids.GetNext(), Value = true };
+        source.AddBool(flag);
+        var overlay = new SkinGradationMapOverlayModifier(new() { ColorId = AddColor(Color.black) }, new() { ColorId = AddColor(Color.gray) },
+            new() { ColorId = AddColor(Color.white) }, image.Id, flag.Id);
+        var texture = new CyveZo.Common.SpecificTypes.Texture { Id = ids.GetNext(), Modifiers = new() { new TextureModifier(ids.GetNext(), 0, null, overlay) } };
+        source.AddTexture(texture);
+
+        var destination = Common.CreateEmpty();
+        var copy = source.DuplicateTextureDeep(destination, sourceBlob, Blob.CreateEmpty(), texture.Id).Modifiers.Single().SkinGradationMapOverlayModifier;
+
+        Assert.Equal(Color.gray, destination.Colors[copy.Main.ColorId].Value);
+        Assert.True(destination.Bools[copy.SkinColorDisableFlagId].Value);
+        Assert.Contains(copy.OverlayImageId, destination.Images.Keys);
+    }
+
+    [Fact]
     public void BrushStrokeOnTiledBitmapChangesThePixelsItCovers()
     {
         SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
