@@ -94,10 +94,10 @@ namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
                         var pixel = ProcessPixel(fragInfo, origColor, param.hardness, param.opacity);
 
                         tile[row * cols + col] = new PixelType(
-                                (byte)(pixel.x * 255f),
-                                (byte)(pixel.y * 255f),
-                                (byte)(pixel.z * 255f),
-                                (byte)(pixel.w * 255f));
+                                (byte)(pixel.x * 255f + 0.5f),
+                                (byte)(pixel.y * 255f + 0.5f),
+                                (byte)(pixel.z * 255f + 0.5f),
+                                (byte)(pixel.w * 255f + 0.5f));
 
                     }
                 }
@@ -136,6 +136,7 @@ namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
                     if (dvn >= depth_eps || -dvn >= r) continue;
 
                     var right = Vector3.Cross(Vector3.up, point.Direction).normalized; // [-1, 1]
+                    if (right.sqrMagnitude < 0.5f) right = Vector3.Cross(Vector3.forward, point.Direction).normalized;
                     var forward = Vector3.Cross(right, point.Direction).normalized; // [-1, 1]
 
                     var depthV = N * dvn;
