@@ -96,10 +96,10 @@ namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
                         var pixel = ProcessPixel(fragInfo, origColor, blendColor, param.hardness, param.opacity);
 
                         tile[row * cols + col] = new PixelType(
-                                (byte)(pixel.x * 255f),
-                                (byte)(pixel.y * 255f),
-                                (byte)(pixel.z * 255f),
-                                (byte)(pixel.w * 255f));
+                                (byte)(pixel.x * 255f + 0.5f),
+                                (byte)(pixel.y * 255f + 0.5f),
+                                (byte)(pixel.z * 255f + 0.5f),
+                                (byte)(pixel.w * 255f + 0.5f));
                     }
                 }
             }
