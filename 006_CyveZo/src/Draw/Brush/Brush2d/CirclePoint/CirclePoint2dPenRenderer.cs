@@ -138,13 +138,13 @@ namespace CyveZo.Draw.Brush.Brush2d.CirclePoint
                             var newPixelGreen = Mathf.Clamp01((tileGreen * tileTransmittance + green * opacity) * newPixelAlphaInv);
                             var newPixelBlue = Mathf.Clamp01((tileBlue * tileTransmittance + blue * opacity) * newPixelAlphaInv);
 
-                            // The byte casts truncate rather than round.
+                            // The byte casts round to the nearest step.
                             var newPixel = new PixelType
                             {
-                                r = (byte)(newPixelRed * 255f),
-                                g = (byte)(newPixelGreen * 255f),
-                                b = (byte)(newPixelBlue * 255f),
-                                a = (byte)(newPixelAlpha * 255f),
+                                r = (byte)(newPixelRed * 255f + 0.5f),
+                                g = (byte)(newPixelGreen * 255f + 0.5f),
+                                b = (byte)(newPixelBlue * 255f + 0.5f),
+                                a = (byte)(newPixelAlpha * 255f + 0.5f),
                             };
 
                             tile[tilePosIndex] = newPixel;
