@@ -130,14 +130,14 @@ namespace CyveZo.Draw.Brush.Brush2d.CirclePoint
                             var newPixelGreen = Mathf.Clamp01(tileGreen * tileTransmittance * newPixelAlphaInv);
                             var newPixelBlue = Mathf.Clamp01(tileBlue * tileTransmittance * newPixelAlphaInv);
 
-                            // The byte casts truncate, so each write can lose up to one step per
-                            // channel.
+                            // The byte casts round to the nearest step, so a pixel the dab does
+                            // not reach keeps its value.
                             var newPixel = new PixelType
                             {
-                                r = (byte)(newPixelRed * 255f),
-                                g = (byte)(newPixelGreen * 255f),
-                                b = (byte)(newPixelBlue * 255f),
-                                a = (byte)(newPixelAlpha * 255f),
+                                r = (byte)(newPixelRed * 255f + 0.5f),
+                                g = (byte)(newPixelGreen * 255f + 0.5f),
+                                b = (byte)(newPixelBlue * 255f + 0.5f),
+                                a = (byte)(newPixelAlpha * 255f + 0.5f),
                             };
 
                             tile[tilePosIndex] = newPixel;
