@@ -220,10 +220,10 @@ namespace CyveZo.Draw.Brush.Brush2d.ShapePoint
                         var k = 1f / Mathf.Max(aMultiplied, 0.001f);
                         var newValue = new PixelType()
                         {
-                            r = (byte)(Mathf.Clamp01(rMultiplied * k) * 255),
-                            g = (byte)(Mathf.Clamp01(gMultiplied * k) * 255),
-                            b = (byte)(Mathf.Clamp01(bMultiplied * k) * 255),
-                            a = (byte)(Mathf.Clamp01(aMultiplied) * 255),
+                            r = (byte)(Mathf.Clamp01(rMultiplied * k) * 255 + 0.5f),
+                            g = (byte)(Mathf.Clamp01(gMultiplied * k) * 255 + 0.5f),
+                            b = (byte)(Mathf.Clamp01(bMultiplied * k) * 255 + 0.5f),
+                            a = (byte)(Mathf.Clamp01(aMultiplied) * 255 + 0.5f),
                         };
                         tile[index] = newValue;
                     }
