@@ -12,6 +12,7 @@ using CyveZo.Common.Types;
 using CyveZo.DataGenerator.AssetStorage;
 using CyveZo.Draw.Brush;
 using CyveZo.Draw.Brush.Brush2d.ShapePoint;
+using CyveZo.Draw.Brush.Brush3d.ShapePoint;
 using CyveZo.Draw.TiledBitmap;
 using CyveZo.Editing;
 using CyveZo.Editing.History.Command;
@@ -238,5 +239,43 @@ public class ModelCoreTests : IDisposable
         Assert.Equal((byte)255, At(20, 8).r);
         Assert.Equal((byte)0, At(8, 20).a);
         Assert.Null(bitmap.GetTileReadOnly(new TileCoord(1, 1)));
+    }
+
+    [Fact]
+    public void BrushStrokeOnAnUpwardFacingSurfaceChangesOnlyThePixelsItCovers()
+    {
+        SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+        var size = new BitmapSize(64, 64);
+        // A quad lying flat, seen from straight above: its normal, which the 3D brush takes as its direction, points up, and the view
+        // maps its x and z onto the 64-pixel viewport.
+        var mesh = new UnresolvedMesh
+        {
+            Vertices = new[] { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(1, 0, 1), new Vector3(0, 0, 1) },
+            Normals = Enumerable.Repeat(Vector3.up, 4).ToArray(),
+            UV = new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) },
+            Submeshes = new[] { new Submesh { SubmeshKey = "quad", MeshTopology = MeshTopology.Triangles, Indices = new[] { 0, 1, 2, 0, 2, 3 } } },
+        };
+        using var target = new DrawContext.TargetData(new EditableImagePath("t", "i"), size, new ActiveLayerGroup(), mesh);
+        target.SetViewport(size, new Matrix4x4(new Vector4(2, 0, 0, 0), Vector4.zero, new Vector4(0, 2, 0, 0), new Vector4(-1, -1, 0, 1)));
+        using var bitmap = new TiledBitmap<PixelType>(new TiledBitmapProperty(size, new TileSize(32, 32)), Revision.FirstModified);
+        // The layer holds a half-transparent colour.
+        var fill = new PixelType(82, 164, 41, 200);
+        var data = bitmap.EnsureAndGetTileWritable(new TileCoord(0, 0), Revision.FirstModified).Data;
+        for (var i = 0; i < data.Length; i++) data[i] = fill;
+        using var brush = new Brush<DrawContext.TargetData, PixelType, ShapePoint3dPenRendererParam, ShapePoint3dRendererStrokeParam, ShapePoint3dRendererPoint>(
+            new ShapePoint3dEventConverter(SizeSpace.UV), new ShapePoint3dPenRenderer(new BitmapSize(3, 3), new[] { 0f, 0f, 0f, 0f, 1f, 0f, 0f, 0f, 0f }));
+        var param = new ShapePoint3dPenRendererParam(Color.red, 4f, 1f, 0.25f, false, false, false, false);
+
+        // The stamp's shape is solid only in its middle; the stroke runs along the quad at z = 0.13 (the viewport's y runs down), texel row 8.
+        foreach (var x in new[] { 8, 14, 20 })
+            brush.AddPointerEvent(target, new PointerEvent(new Vector2(x, 56), x / 100f));
+        brush.Finish();
+        brush.Render(target, bitmap, param, Revision.FirstModified.Next()).Complete();
+
+        // The stroke paints under it, and the rest of the tile keeps its colour.
+        var tile = bitmap.GetTileReadOnly(new TileCoord(0, 0)).Data;
+        PixelType At(int x, int y) => tile[y * 32 + x];
+        Assert.Equal(new PixelType(255, 0, 0, 255), At(14, 8));
+        Assert.Equal(fill, At(14, 20));
     }
 }
