@@ -304,9 +304,18 @@ public class StudioJobTests
             }
             Undo(edit);
             RunFramesWhile(() => edit.GetCanUndo());
-            // A procedural hair group, whose strands the bone editor groups below.
+            // A procedural hair group, whose strands the bone editor groups below. Picked in the tool panel's hair list, a hair count typed
+            // into its property rows regenerates its strands, and undo brings back the group's strand rows.
             Click(Labelled<UnityEngine.UI.Button>(screen, add.AddBangsHair));
             RunFramesWhile(() => design.DesignEditor.HairGroups.Count == 0);
+            Click(GameObject.Find("HairDesignEditorToolPanel").GetComponentsInChildren<UnityEngine.UI.Button>().Last().gameObject);
+            var rows = design.DesignEditor.HairGroups.Single().Children;
+            var count = rows.Count;
+            Type(screen, "IntPropertyItem", "HairCount", (count + 2).ToString());
+            Assert.Equal(count + 2, rows.Count);
+            Undo(edit);
+            WaitForModel(edit);
+            Assert.Equal(count, rows.Count);
             // The screen's back button asks whether to keep the hair as a custom item: quit without saving.
             Click(screen.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.transform.parent == screen.transform).gameObject);
             ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);
