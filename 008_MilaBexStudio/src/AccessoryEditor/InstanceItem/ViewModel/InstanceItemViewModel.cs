@@ -417,9 +417,13 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
             // A bone entry without a human bone sends a null parent id.
             if (humanBodyBone.HasValue)
             {
-                // The indexer throws if the avatar does not map this human bone, unlike the
-                // TryGetValue in UpdateSelectedBoneIndex.
-                resolvedId = avatar.HumanBoneMap[humanBodyBone.Value.ToHumanName()];
+                // A human bone that the avatar does not map is looked up safely, as in
+                // UpdateSelectedBoneIndex, and no command is sent.
+                if (!avatar.HumanBoneMap.TryGetValue(humanBodyBone.Value.ToHumanName(), out resolvedId))
+                {
+                    UnityEngine.Debug.LogWarning($"Bone {humanBodyBone.Value} is not mapped on the current avatar");
+                    return;
+                }
             }
             
             _engine.Context.ExecuteSyncCommand(new SetPartOriginParentCommand(transferableInfo.GroupId, resolvedId));
