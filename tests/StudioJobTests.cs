@@ -485,6 +485,9 @@ public class StudioJobTests
             var context = edit.CurrentFile.Engine.Context;
             OpenEditor(edit, MilaBex.Studio.EditRootScreen.EditMode.ClothingEditor);
             ChoosePreset(edit, "ClothingEditorToolPanel", presets, type);
+            // The tool panel's add button adds the chosen category's template (the tights) too, and undo takes them off again.
+            string Worn() { RunFramesWhile(() => context.IsModifyingEditingModel); return context.GetTransferableGroupIdOfType(type); }
+            EntersHistoryAndUndoes(edit, Worn, () => Click(GameObject.Find("ClothingEditorToolPanel").GetComponentInChildren<UnityEngine.UI.Button>().gameObject));
             // Worn again, their property panel's edit-texture button opens the texture editor, whose first texture gets a layer.
             Click(UnwornPresetItem("ClothingEditorToolPanel"));
             RunFramesWhile(() => GameObject.Find("ClothingPresetPropertyPanel") == null || main.EditModelTransform.IsUpdatingModel || context.NeedsUpdate);
