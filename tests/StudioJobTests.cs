@@ -1114,6 +1114,11 @@ public class StudioJobTests
             Press(KeyCode.Keypad7);
             Engine.Run(60, 0.016f);
             Assert.True(Vector3.Dot(camera.forward, Vector3.down) > 0.99f);
+            // Keypad 8 there turns nothing (the view may not pass the pole), and keypad 1 still turns it to the front.
+            Press(KeyCode.Keypad8);
+            Press(KeyCode.Keypad1);
+            Engine.Run(60, 0.016f);
+            Assert.True(Vector3.Dot(camera.forward, Vector3.back) > 0.99f);
             // Ctrl+D duplicates the accessory editor's selected accessory.
             AddCatEar(main, edit);
             var accessories = edit.AccessoryEditor;
