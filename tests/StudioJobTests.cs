@@ -195,6 +195,10 @@ public class StudioJobTests
     {
         var edit = NewCharacter(StartStudio());
         BindingLogStaysEmpty(() => MoveSlider(edit, "Body", edit.BodyEditor.PresetsSelector, ".WholeBody", ".BustThickness", redo: true));
+        // The slider's fill spans the part of its track that its value (redone to 0.75) covers.
+        var slider = PlacedSlider(edit, "Body", edit.BodyEditor.PresetsSelector, ".WholeBody", ".BustThickness");
+        var track = (RectTransform)slider.transform.GetChild(1);
+        Assert.Equal(0.75f * track.rect.width, ((RectTransform)track.GetChild(0)).rect.width, 3);
     }
 
     [Fact]
