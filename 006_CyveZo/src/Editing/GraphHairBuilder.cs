@@ -766,12 +766,12 @@ namespace CyveZo.Editing
                 specificHairId
             );
 
-            SpecificCacheItem guideCacheItem;
+            SpecificCacheItem hairCacheItem;
             // The strand is looked up in the hair list; on a miss the plugin, its procedural mesh
             // and the part are all created together and stored in one cache item, so cleanup can
             // remove all three.
             if (!this.cache.TryGetSpecificItem(accessedCacheLists.AccessedHairCacheList, namespacedSpecificHairId,
-                out guideCacheItem))
+                out hairCacheItem))
             {
                 var hairishPlugin = new HairPluginImplementation();
 
@@ -806,10 +806,10 @@ namespace CyveZo.Editing
                 var keyedMaterialIds = new KeyedMaterialId[] { };
 
                 guid = System.Guid.NewGuid();
-                var guideGraphId = new ConcretePartId(guid.ToString("N"));
+                var hairGraphId = new ConcretePartId(guid.ToString("N"));
                 // The part starts with no materials; they are filled in below on every call.
-                var guideConcretePart = new ConcretePart(
-                    guideGraphId,
+                var hairConcretePart = new ConcretePart(
+                    hairGraphId,
                     false,
                     new[]
                     {
@@ -822,35 +822,35 @@ namespace CyveZo.Editing
                     new Dictionary<string, float>(),
                     marker,
                     transferableId,
-                    $"HairStrand-{guideGraphId}"
+                    $"HairStrand-{hairGraphId}"
                 );
 
-                graph.PartInstanceCollection.Add(guideConcretePart);
+                graph.PartInstanceCollection.Add(hairConcretePart);
 
-                guideCacheItem = new SpecificCacheItem(namespacedSpecificHairId);
-                guideCacheItem.PartId = guideGraphId;
-                guideCacheItem.PluginInstanceId = pluginInstanceId;
-                guideCacheItem.ProceduralMeshId = proceduralMeshId;
-                guideCacheItem.HairPluginImplementation = hairishPlugin;
-                guideCacheItem.HairPluginInstance = specificPluginInstance;
+                hairCacheItem = new SpecificCacheItem(namespacedSpecificHairId);
+                hairCacheItem.PartId = hairGraphId;
+                hairCacheItem.PluginInstanceId = pluginInstanceId;
+                hairCacheItem.ProceduralMeshId = proceduralMeshId;
+                hairCacheItem.HairPluginImplementation = hairishPlugin;
+                hairCacheItem.HairPluginInstance = specificPluginInstance;
                 // The cache item keeps the plugin implementation and instance so that later calls
                 // can change the parameter without searching the graph.
-                this.cache.AddSpecificItem(accessedCacheLists.AccessedHairCacheList, guideCacheItem);
+                this.cache.AddSpecificItem(accessedCacheLists.AccessedHairCacheList, hairCacheItem);
             }
 
             // 型やマテリアルが切り替わった時にプラグインを更新するように
-            if (!guideCacheItem.HairPluginImplementation.HairishParameter.Equals(
+            if (!hairCacheItem.HairPluginImplementation.HairishParameter.Equals(
                     hairishParameter))
             {
                 // Only a changed parameter marks the plugin for update, so unchanged strands are
                 // not regenerated. On a fresh item the stored parameter is the same one just
                 // passed in, so no extra update is requested.
-                guideCacheItem.HairPluginImplementation.HairishParameter = hairishParameter;
-                guideCacheItem.HairPluginInstance.MarkNeedsUpdate();
+                hairCacheItem.HairPluginImplementation.HairishParameter = hairishParameter;
+                hairCacheItem.HairPluginInstance.MarkNeedsUpdate();
             }
 
             // The part is fetched by the cached id, so this works for both new and reused strands.
-            var concretePart = graph.PartInstanceCollection.Get(guideCacheItem.PartId);
+            var concretePart = graph.PartInstanceCollection.Get(hairCacheItem.PartId);
 
 
             CollectionAssociated<Common.SpecificTypes.Material> specificHairMaterial;
