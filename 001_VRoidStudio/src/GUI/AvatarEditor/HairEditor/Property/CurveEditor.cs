@@ -63,8 +63,8 @@ internal sealed class CurveEditor : RectTransform {
             if (curve.ControlPoints.Length - 2 <= 1) {// 制御点の数が適切でなければ弾く  
                 return;  
             }  
-            foreach (ControlPoint newControlPoint in self.controlPoints) {// 古いControlPointsを消す  
-                newControlPoint.Destroy();  
+            foreach (ControlPoint oldControlPoint in self.controlPoints) {// 古いControlPointsを消す  
+                oldControlPoint.Destroy();  
             }  
             self.controlPoints.Clear();  
             var moved = new Vector2[curve.ControlPoints.Length - 2];  
@@ -102,7 +102,7 @@ internal sealed class CurveEditor : RectTransform {
         this.controlPoints = new List<ControlPoint>();  
         int j = 0;  
         var indices = new int[numIndices];  
-        var deviceController = new MilaBex.UI.View.UIMesh();  
+        var mesh = new MilaBex.UI.View.UIMesh();  
         var dragEventEmitter = new DragEventEmitter();  
         var pointerEventEmitter = new PointerEventEmitter();  
         var eventTriggerEntry1 = new EventTriggerEntry();  
@@ -143,8 +143,8 @@ internal sealed class CurveEditor : RectTransform {
         pointerEventEmitter.OnPointerUp += OnPointerUp;  
         dragEventEmitter.OnDrag += OnDrag;  
         this.stream.Indices = indices;  
-        deviceController.Items.Add((UIMeshItem)this.stream);  
-        this.controlPointArea.Add((Node)deviceController);  
+        mesh.Items.Add((UIMeshItem)this.stream);  
+        this.controlPointArea.Add((Node)mesh);  
         this.controlPointArea.Add(dragEventEmitter);  
         this.controlPointArea.Add(pointerEventEmitter);  
         // The editor is a fixed 108 units tall and stretches to fill the available width.
@@ -243,12 +243,12 @@ internal sealed class CurveEditor : RectTransform {
     private void DrawCurve() {  
         // A curve is only built from two or more handles.
         if (this.controlPoints.Count < 2) return;  
-        var tmpPoints =  
+        var points =  
             from point in this.controlPoints  
             select new Vector2(point.X.Anchor, point.Y.Anchor);  
         // Assigning Curve triggers OnCurveChanged. Because the handle count is unchanged, that
         // step only re-anchors the handles and then calls DrawCurveInner.
-        this.Curve = new Curve2(tmpPoints.ToArray(), numDivisions, width);  
+        this.Curve = new Curve2(points.ToArray(), numDivisions, width);  
     }  
     /// <summary>
     /// The curve is drawn as a strip with half-width `width` on each side. Each vertex is where the
@@ -256,8 +256,8 @@ internal sealed class CurveEditor : RectTransform {
     /// </summary>
     private void DrawCurveInner() {  
         // UIVertexの作成  
-        var eventTrigger1 = new UIVertex() {color = UnityEngine.Color.white};  
-        var indices = new UIVertex[numVerts];  
+        var vertex = new UIVertex() {color = UnityEngine.Color.white};  
+        var verts = new UIVertex[numVerts];  
         // 一つ前の制御点の位置  
         Vector2 pos1 = this.Curve.Interpolate(0.0f);  
         Vector2 pos2 = this.Curve.Interpolate(0.0f);  
@@ -281,45 +281,45 @@ internal sealed class CurveEditor : RectTransform {
             // 現在の直線と次の直線が平行の時は直交座標系で計算  
             if (Mathf.Approximately(slope2, slope3)) {  
                 // 時計回りで四角形を作成  
-                eventTrigger1.position = (Vector3)(pos1 - normal1);  
-                indices[index] = eventTrigger1;  
-                eventTrigger1.position = (Vector3)(pos1 + normal1);  
-                indices[index + 1] = eventTrigger1;  
+                vertex.position = (Vector3)(pos1 - normal1);  
+                verts[index] = vertex;  
+                vertex.position = (Vector3)(pos1 + normal1);  
+                verts[index + 1] = vertex;  
             } else {  
                 // 差が+であれば正の法線に，-であれば負の法線  
-                float num3 = 1f / ((1f / slope3 / slope3) + 1f);  
-                float num4 = 1f - num3;  
-                float num5 = Mathf.Sqrt(num3);  
-                float num6 = Mathf.Sqrt(num4);  
+                float normalXSquared = 1f / ((1f / slope3 / slope3) + 1f);  
+                float normalYSquared = 1f - normalXSquared;  
+                float normalX = Mathf.Sqrt(normalXSquared);  
+                float normalY = Mathf.Sqrt(normalYSquared);  
                 if ((double)slope3 > 0.0) {  
-                    num5 = -num5;  
+                    normalX = -normalX;  
                 }  
-                float num7 = pos1.y - slope3 * pos1.x;  
+                float intercept = pos1.y - slope3 * pos1.x;  
                 // This is the vertical shift of the offset line, width * sqrt(1 + s²). For s = 0
                 // it is 0.01, and for s = 1 it is about 0.01414.
-                float num8 = width * num6 - slope3 * width * num5;  
-                normal2 = new Vector2(width * num5, width * num6);  
-                y4 = num7 - num8;  
-                y5 = num7 + num8;  
-                Vector2 vector2_3 = pos1 - normal1;  
-                Vector2 vector2_4 = pos2 - normal2;  
+                float interceptShift = width * normalY - slope3 * width * normalX;  
+                normal2 = new Vector2(width * normalX, width * normalY);  
+                y4 = intercept - interceptShift;  
+                y5 = intercept + interceptShift;  
+                Vector2 prevLowerPos = pos1 - normal1;  
+                Vector2 lowerPos = pos2 - normal2;  
                 // 角度が大きければ既定の方向  
-                eventTrigger1.position = (Vector3)Intersect(slope2, y1, slope3, y4);  
+                vertex.position = (Vector3)Intersect(slope2, y1, slope3, y4);  
                 // A very sharp turn puts the intersection far away. If its y falls outside the two
                 // offset endpoints, the vertex falls back to the plain offset of the segment
                 // start.
-                if (IsOutOfRange(eventTrigger1.position.y, vector2_3.y, vector2_4.y)) {  
-                    eventTrigger1.position = (Vector3)vector2_3;
+                if (IsOutOfRange(vertex.position.y, prevLowerPos.y, lowerPos.y)) {  
+                    vertex.position = (Vector3)prevLowerPos;
                 }  
-                indices[index] = eventTrigger1;  
-                Vector2 vector2_5 = pos1 + normal1;  
-                Vector2 vector2_6 = pos2 + normal2;  
+                verts[index] = vertex;  
+                Vector2 prevUpperPos = pos1 + normal1;  
+                Vector2 upperPos = pos2 + normal2;  
                 // 角度が大きければ既定の方向  
-                eventTrigger1.position = (Vector3)Intersect(slope2, y2, slope3, y5);  
-                if (IsOutOfRange(eventTrigger1.position.y, vector2_5.y, vector2_6.y)) {  
-                    eventTrigger1.position = (Vector3)vector2_5;
+                vertex.position = (Vector3)Intersect(slope2, y2, slope3, y5);  
+                if (IsOutOfRange(vertex.position.y, prevUpperPos.y, upperPos.y)) {  
+                    vertex.position = (Vector3)prevUpperPos;
                 }  
-                indices[index + 1] = eventTrigger1;  
+                verts[index + 1] = vertex;  
                 // 次の直線が今回の始点となる  
                 pos1 = pos2;  
                 slope2 = slope3;  
@@ -334,21 +334,21 @@ internal sealed class CurveEditor : RectTransform {
         // 最後の半ば重複している点はただの法線なので，半径分移動する必要がない  
         y3 = pos2.y - slope * pos2.x;  
         y4 = y3;  
-        eventTrigger1.position = (Vector3)Intersect(slope2, y1, slope, y3);  
-        indices[198] = eventTrigger1;  
-        eventTrigger1.position = (Vector3)Intersect(slope2, y2, slope, y4);  
-        indices[199] = eventTrigger1;  
+        vertex.position = (Vector3)Intersect(slope2, y1, slope, y3);  
+        verts[198] = vertex;  
+        vertex.position = (Vector3)Intersect(slope2, y2, slope, y4);  
+        verts[199] = vertex;  
         // The background is a dark grey square that covers the whole 0..1 area behind the curve.
-        eventTrigger1.color = new Color32(0x3A, 0x3A, 0x3A, 0xFF);  
-        eventTrigger1.position = new Vector3(0.0f, 0.0f, 0.0f);  
-        indices[200] = eventTrigger1;  
-        eventTrigger1.position = new Vector3(0.0f, 1f, 0.0f);  
-        indices[201] = eventTrigger1;  
-        eventTrigger1.position = new Vector3(1f, 0.0f, 0.0f);  
-        indices[202] = eventTrigger1;  
-        eventTrigger1.position = new Vector3(1f, 1f, 0.0f);  
-        indices[203] = eventTrigger1;  
-        this.stream.Verts = indices;  
+        vertex.color = new Color32(0x3A, 0x3A, 0x3A, 0xFF);  
+        vertex.position = new Vector3(0.0f, 0.0f, 0.0f);  
+        verts[200] = vertex;  
+        vertex.position = new Vector3(0.0f, 1f, 0.0f);  
+        verts[201] = vertex;  
+        vertex.position = new Vector3(1f, 0.0f, 0.0f);  
+        verts[202] = vertex;  
+        vertex.position = new Vector3(1f, 1f, 0.0f);  
+        verts[203] = vertex;  
+        this.stream.Verts = verts;  
     }  
     /// <summary>
     /// Returns the intersection of y = s*x + i and y = t*x + j. The result is undefined when s ==
