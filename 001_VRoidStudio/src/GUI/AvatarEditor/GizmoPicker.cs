@@ -119,7 +119,7 @@ namespace VRoidStudio.GUI.AvatarEditor {
             // Casts the context early so a wrong BindingContext type fails here, before any
             // children are built.
             _ = (ViewModelBase)this.BindingContext;
-            const float button = 40;
+            const float buttonSize = 40;
             // Highlight, press and disabled states darken the background with a 10% black tint;
             // normal and selected states leave it untouched.
             var colors = new ColorBlock { colorMultiplier = 1, normalColor = new Color(1, 1, 1, 1), highlightedColor = new Color(0, 0, 0, 0.1f), pressedColor = new Color(0, 0, 0, 0.1f), selectedColor = new Color(1, 1, 1, 1), disabledColor = new Color(0, 0, 0, 0.1f) };
@@ -157,20 +157,20 @@ namespace VRoidStudio.GUI.AvatarEditor {
                 Y = new Stretch()
             };
             icon.Add(this._icon);
-            var button2 = new MilaBex.UI.View.Picker();
+            var picker = new MilaBex.UI.View.Picker();
             // The blue selected fill is the toggle's check graphic, while the plain gray-white
             // body below is what the colour tint acts on.
-            button2.SetBinding(Mux.Markup.Toggle.GraphicProperty, new Binding("Body", BindingMode.OneWay, source: selectedImageBody));
-            button2.SetBinding(Selectable<UnityEngine.UI.Toggle>.InteractableProperty, "Interactable");
-            button2.SetBinding(Picker.ActiveValueProperty, "ActiveValue");
-            button2.SetBinding(Selectable<UnityEngine.UI.Toggle>.TargetGraphicProperty, new Binding("Body", BindingMode.OneWay, source: imageBody));
-            button2.SetBinding(Picker.ValueProperty, "Value");
-            button2.SetBinding(Picker.DeselectableProperty, "Deselectable");
-            button2.SetBinding(Picker.DeselectValueProperty, "DeselectValue");
-            button2.Colors = colors;
+            picker.SetBinding(Mux.Markup.Toggle.GraphicProperty, new Binding("Body", BindingMode.OneWay, source: selectedImageBody));
+            picker.SetBinding(Selectable<UnityEngine.UI.Toggle>.InteractableProperty, "Interactable");
+            picker.SetBinding(Picker.ActiveValueProperty, "ActiveValue");
+            picker.SetBinding(Selectable<UnityEngine.UI.Toggle>.TargetGraphicProperty, new Binding("Body", BindingMode.OneWay, source: imageBody));
+            picker.SetBinding(Picker.ValueProperty, "Value");
+            picker.SetBinding(Picker.DeselectableProperty, "Deselectable");
+            picker.SetBinding(Picker.DeselectValueProperty, "DeselectValue");
+            picker.Colors = colors;
             // Context is this control, so the short binding paths above bind to this picker's own
             // properties.
-            button2.BindingContext = this;
+            picker.BindingContext = this;
 
             // Hidden until the pointer enters; it sits horizontally centred and hangs below the
             // button's bottom edge.
@@ -189,12 +189,12 @@ namespace VRoidStudio.GUI.AvatarEditor {
             this.Add(selectedImage);
             this.Add(icon);
             this.Add(this._toolTip);
-            this.Add(button2);
+            this.Add(picker);
             this.Add(eventObserver);
             // Reports a 40 by 40 preferred size to the parent layout.
             this.Add(new Mux.Markup.LayoutElement {
-                PreferredWidth = button,
-                PreferredHeight = button
+                PreferredWidth = buttonSize,
+                PreferredHeight = buttonSize
             });
         }
         private void OnPointerEnter(BaseEventData data) {
