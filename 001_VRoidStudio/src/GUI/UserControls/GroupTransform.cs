@@ -166,17 +166,17 @@ namespace VRoidStudio.GUI.UserControls
 
             // Each indent level adds 24 to the previous one: 15, 39, 63 and 87. A context of any
             // other type keeps the PaddingLeft it already had.
-            int padding15 = 15;  // Group
-            int padding32 = 15 + 24;
-            int padding56 = padding32 + 24;  // Group
-            int padding80 = padding56 + 24;  // Hair
+            int level1Padding = 15;  // Group
+            int level2Padding = 15 + 24;
+            int level3Padding = level2Padding + 24;  // Group
+            int level4Padding = level3Padding + 24;  // Hair
 
             Type type = BindingContext?.GetType();
 
             if (type == typeof(ProceduralHairGroupNodeViewModel) ||
                 type == typeof(BrushHairGroupNodeViewModel))
             {
-                PaddingLeft = padding15;
+                PaddingLeft = level1Padding;
             }
             else if (
                 type == typeof(ProceduralHairStrandNodeViewModel) ||
@@ -184,17 +184,17 @@ namespace VRoidStudio.GUI.UserControls
                 type == typeof(BoneGroupNodeViewModel) ||
                 type == typeof(MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairGroupNodeViewModel))
             {
-                PaddingLeft = padding32;
+                PaddingLeft = level2Padding;
             }
             else if (
                 type == typeof(MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel.HairGroupNodeViewModel) ||
                 type == typeof(MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.ViewModel.HairStrandNodeViewModel))
             {
-                PaddingLeft = padding56;
+                PaddingLeft = level3Padding;
             }
             else if (type == typeof(MilaBex.Studio.HairEditor.BoneEditor.BoneGrouped.ViewModel.HairStrandNodeViewModel))
             {
-                PaddingLeft = padding80;
+                PaddingLeft = level4Padding;
             }
 
             INodeViewModel nodeViewModel = BindingContext as INodeViewModel;
