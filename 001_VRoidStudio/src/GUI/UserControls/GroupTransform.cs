@@ -167,7 +167,7 @@ namespace VRoidStudio.GUI.UserControls
             // Each indent level adds 24 to the previous one: 15, 39, 63 and 87. A context of any
             // other type keeps the PaddingLeft it already had.
             int level1Padding = 15;  // Group
-            int level2Padding = 15 + 24;
+            int level2Padding = level1Padding + 24;
             int level3Padding = level2Padding + 24;  // Group
             int level4Padding = level3Padding + 24;  // Hair
 
