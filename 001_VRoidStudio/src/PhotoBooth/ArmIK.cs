@@ -84,22 +84,22 @@ namespace VRoidStudio.PhotoBooth
       this.AlignAllHandReference();
       this._localTipRotationObject = new GameObject(tipBone.ToString() + " local Rotation").transform;
       this.AlignLocalRotationObject();
-      GameObject original = (GameObject) Resources.Load(PoseEditorUtil.ControlPointHandleName);
-      this._handLookAtControlPoint = Object.Instantiate<GameObject>(original).transform;
+      GameObject prefab = (GameObject) Resources.Load(PoseEditorUtil.ControlPointHandleName);
+      this._handLookAtControlPoint = Object.Instantiate<GameObject>(prefab).transform;
       this._handLookAtControlPoint.name = tipBone.ToString() + "LookAtControlPoint";
       this._handLookAtControlPoint.parent = this._localTipRotationObject.transform;
       this.AlignHandLookAtControlPoint();
       LookAtControlPoint lookAt = this._handLookAtControlPoint.gameObject.AddComponent<LookAtControlPoint>();
       lookAt.Initialize(this.TipReference);
-      GameObject gameObject = (GameObject) Resources.Load("Ring");
-      this._rollRing = Object.Instantiate<GameObject>(gameObject, this.HandReferenceForRoll, true).transform;
+      GameObject ringPrefab = (GameObject) Resources.Load("Ring");
+      this._rollRing = Object.Instantiate<GameObject>(ringPrefab, this.HandReferenceForRoll, true).transform;
       this.AlignRollRing();
-      RollControlHandle component = this._rollRing.GetComponent<RollControlHandle>();
-      component.name = tipBone.ToString() + "rollControlHandle";
+      RollControlHandle rollHandle = this._rollRing.GetComponent<RollControlHandle>();
+      rollHandle.name = tipBone.ToString() + "rollControlHandle";
       // The roll ring is limited to -180..180 degrees. Its angle becomes an X-axis twist stored in
       // CurrentLowerArmRotation.
-      component.Initialize(component.name, this.MidReference, -180f, 180f);
-      component.RotationUpdated += (RollControlHandle.PositionUpdateHandler) (sender =>
+      rollHandle.Initialize(rollHandle.name, this.MidReference, -180f, 180f);
+      rollHandle.RotationUpdated += (RollControlHandle.PositionUpdateHandler) (sender =>
       {
         this.Params.CurrentLowerArmRotation = Quaternion.Euler(sender.Params.Current180Angle, 0.0f, 0.0f);
         this._localTipRotationObject.localPosition = Vector3.zero;
@@ -109,7 +109,7 @@ namespace VRoidStudio.PhotoBooth
         lookAt.transform.position = this.TipReference.TransformPoint(this.localLookAtPoint);
         this.AlignHandReferenceForLookAt();
       });
-      component.PointerUpped += (RollControlHandle.PointerUpHandler) (_ => this.AlignAllHandReference());
+      rollHandle.PointerUpped += (RollControlHandle.PointerUpHandler) (_ => this.AlignAllHandReference());
       lookAt.PointerDragged += (ControlPoint.PointerDraggedHandler) (sender => this.UpdateLookAtRotation());
       // The handle position is captured in hand-local space on release, so later rolls can put it
       // back relative to the hand.
@@ -186,9 +186,9 @@ namespace VRoidStudio.PhotoBooth
     {
       // The lower arm direction is taken from the hand back toward the elbow, so the hand rotation
       // is the turn from that line to the look-at handle.
-      Vector3 lhs = this._localTipRotationObject.InverseTransformPoint(this.MidReference.position) * -1f;
-      Vector3 rhs = this._localTipRotationObject.InverseTransformPoint(this._handLookAtControlPoint.transform.position);
-      Quaternion rotation = Quaternion.FromToRotation(lhs, rhs);
+      Vector3 lowerArmDir = this._localTipRotationObject.InverseTransformPoint(this.MidReference.position) * -1f;
+      Vector3 lookAtDir = this._localTipRotationObject.InverseTransformPoint(this._handLookAtControlPoint.transform.position);
+      Quaternion rotation = Quaternion.FromToRotation(lowerArmDir, lookAtDir);
       this.Params.CurrentHandRotation = rotation;
     }
 
@@ -203,8 +203,8 @@ namespace VRoidStudio.PhotoBooth
     {
       this._animator.Update(0.0f);
       // The look-at handle is placed 0.25 units along the hand's forward axis.
-      float num = 0.25f;
-      this._handLookAtControlPoint.position = this.TipReference.position + this.HandForward * num;
+      float lookAtOffset = 0.25f;
+      this._handLookAtControlPoint.position = this.TipReference.position + this.HandForward * lookAtOffset;
     }
 
     private void AlignLocalRotationObject()
@@ -234,9 +234,9 @@ namespace VRoidStudio.PhotoBooth
 
     private void UpdateShoulderRotation()
     {
-      Vector3 rhs = this.NoRotationShoulderObject.InverseTransformPoint(this.MidTarget.position);
-      float currentUpDownAngle = PoseEditorUtil.Format180Angles(Quaternion.FromToRotation(this.InitLocalShoulderForward, rhs).eulerAngles).y;
-      float currentFrontBackAngle = PoseEditorUtil.Format180Angles(Quaternion.FromToRotation(this.InitLocalShoulderForward, rhs).eulerAngles).z;
+      Vector3 localMidTarget = this.NoRotationShoulderObject.InverseTransformPoint(this.MidTarget.position);
+      float currentUpDownAngle = PoseEditorUtil.Format180Angles(Quaternion.FromToRotation(this.InitLocalShoulderForward, localMidTarget).eulerAngles).y;
+      float currentFrontBackAngle = PoseEditorUtil.Format180Angles(Quaternion.FromToRotation(this.InitLocalShoulderForward, localMidTarget).eulerAngles).z;
       // The front/back angle is clamped with the down/up limits and the up/down angle with the
       // front/back limits. The resulting shoulder rotation comes from these clamped values, e.g. a
       // Y of 30 degrees gives 15.
@@ -258,15 +258,15 @@ namespace VRoidStudio.PhotoBooth
       this.MidTarget.position = position;
       // The elbow drag is turned into a rotation about the shoulder, and the hand target and hint
       // are turned by it at their cached distances.
-      Quaternion quaternion1 = Quaternion.FromToRotation(prevMidPosition - this.UpperReference.position, this.MidTarget.position - this.UpperReference.position);
+      Quaternion elbowTurn = Quaternion.FromToRotation(prevMidPosition - this.UpperReference.position, this.MidTarget.position - this.UpperReference.position);
       Vector3 forward = this.HipTransform.forward;
-      Vector3 rhs1 = this.TipTarget.position - this.UpperReference.position;
-      Quaternion quaternion2 = Quaternion.FromToRotation(forward, rhs1);
-      this.TipTarget.position = this.UpperReference.position + quaternion1 * quaternion2 * forward * this.tipDirMagnitude;
+      Vector3 upperToTip = this.TipTarget.position - this.UpperReference.position;
+      Quaternion tipDirRotation = Quaternion.FromToRotation(forward, upperToTip);
+      this.TipTarget.position = this.UpperReference.position + elbowTurn * tipDirRotation * forward * this.tipDirMagnitude;
       this.tipControlPointHandle.position = this.TipReference.position;
-      Vector3 rhs2 = this.MidHint.position - this.UpperReference.position;
-      Quaternion quaternion3 = Quaternion.FromToRotation(forward, rhs2);
-      this.MidHint.position = this.UpperReference.position + quaternion1 * quaternion3 * forward * this.hintDirMagnitude;
+      Vector3 upperToHint = this.MidHint.position - this.UpperReference.position;
+      Quaternion hintDirRotation = Quaternion.FromToRotation(forward, upperToHint);
+      this.MidHint.position = this.UpperReference.position + elbowTurn * hintDirRotation * forward * this.hintDirMagnitude;
       this.midControlPointHandle.position = this.MidReference.position;
       this.UpdateShoulderRotation();
       this.AlignAllHandReference();
@@ -275,31 +275,31 @@ namespace VRoidStudio.PhotoBooth
 
     protected override void MoveTipPart(Vector3 position)
     {
-      Vector3 lhs = this.TipTarget.position;
+      Vector3 prevTipPosition = this.TipTarget.position;
       this.TipTarget.position = position;
       this.AlignControlPointPosition(this.MidReference, this.midControlPointHandle, this.MidTarget);
       this.tipControlPointHandle.position = this.TipReference.position;
-      Vector3 vector3_1 = this.UpperReference.rotation * Vector3.forward;
-      Vector3 from = new Vector3(vector3_1.x, 0.0f, vector3_1.z).normalized;
-      Vector3 vector3_2 = position - this.UpperReference.position;
-      Vector3 v = this.UpperReference.InverseTransformDirection(vector3_2);
-      v.x = 0.0f;
-      Vector3 normalized1 = this.UpperReference.TransformDirection(v).normalized;
-      Vector3 normalized2 = (position - this.MidReference.position).normalized;
+      Vector3 upperForward = this.UpperReference.rotation * Vector3.forward;
+      Vector3 from = new Vector3(upperForward.x, 0.0f, upperForward.z).normalized;
+      Vector3 upperToPosition = position - this.UpperReference.position;
+      Vector3 localUpperToPosition = this.UpperReference.InverseTransformDirection(upperToPosition);
+      localUpperToPosition.x = 0.0f;
+      Vector3 targetDir = this.UpperReference.TransformDirection(localUpperToPosition).normalized;
+      Vector3 midToPositionDir = (position - this.MidReference.position).normalized;
       // This is the angle in degrees between the upper arm's horizontal forward and the target
       // direction with local X removed. The dot product against the up axis gives it a sign.
-      float num1 = Mathf.Acos(Vector3.Dot(from, normalized1)) / 3.14159274f * 180f;
-      float num2 = (double) Vector3.Dot(this.UpperReference.rotation * Vector3.up, normalized2) > 0.0 ? 1f : -1f;
-      float num3 = num1 * num2;
-      double num4 = (double) Vector3.Dot((this.MidReference.rotation * Vector3.up).normalized, normalized2.normalized);
-      bool flag1 = (double) num3 >= (double) this.XRotationMaxAngle && num4 > 0.0;
-      bool flag2 = (double) num3 <= (double) this.XRotationMinAngle && num4 < 0.0;
+      float angle = Mathf.Acos(Vector3.Dot(from, targetDir)) / 3.14159274f * 180f;
+      float sign = (double) Vector3.Dot(this.UpperReference.rotation * Vector3.up, midToPositionDir) > 0.0 ? 1f : -1f;
+      float signedAngle = angle * sign;
+      double midUpDot = (double) Vector3.Dot((this.MidReference.rotation * Vector3.up).normalized, midToPositionDir.normalized);
+      bool pastMaxAngle = (double) signedAngle >= (double) this.XRotationMaxAngle && midUpDot > 0.0;
+      bool pastMinAngle = (double) signedAngle <= (double) this.XRotationMinAngle && midUpDot < 0.0;
       // Past the X rotation limits with the hand moving further out, the hint follows the hand by
       // the same delta so the elbow bends that way. Otherwise the hint snaps to the current elbow.
-      if (flag1 | flag2)
+      if (pastMaxAngle | pastMinAngle)
       {
-        Vector3 vector3_3 = position - lhs;
-        this.MidHint.position += vector3_3;
+        Vector3 tipDelta = position - prevTipPosition;
+        this.MidHint.position += tipDelta;
       }
       else
         this.MidHint.position = this.MidReference.position;
