@@ -288,7 +288,7 @@ namespace VRoidStudio.PhotoBooth
       Vector3 midToPositionDir = (position - this.MidReference.position).normalized;
       // This is the angle in degrees between the upper arm's horizontal forward and the target
       // direction with local X removed. The dot product against the up axis gives it a sign.
-      float angle = Mathf.Acos(Vector3.Dot(from, targetDir)) / 3.14159274f * 180f;
+      float angle = Mathf.Acos(Vector3.Dot(from, targetDir)) / Mathf.PI * 180f;
       float sign = (double) Vector3.Dot(this.UpperReference.rotation * Vector3.up, midToPositionDir) > 0.0 ? 1f : -1f;
       float signedAngle = angle * sign;
       double midUpDot = (double) Vector3.Dot((this.MidReference.rotation * Vector3.up).normalized, midToPositionDir.normalized);
