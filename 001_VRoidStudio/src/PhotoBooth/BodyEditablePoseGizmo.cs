@@ -35,15 +35,15 @@ namespace VRoidStudio.PhotoBooth
       // The offset is scaled per axis by the ratio of the initial positions. For example, a saved
       // initial x of 0.2, a current x of 0.3 and a local initial x of 0.1 gives 0.1 + 0.1 × 0.5 =
       // 0.15.
-      Vector3 vector3 = editablePoseGizmo.CurrentLocalPosition - editablePoseGizmo.InitialLocalPosition;
+      Vector3 offset = editablePoseGizmo.CurrentLocalPosition - editablePoseGizmo.InitialLocalPosition;
       // Near-zero saved axes are left unscaled to avoid dividing by zero.
       if (!Mathf.Approximately(editablePoseGizmo.InitialLocalPosition.x, 0.0f))
-        vector3.x *= this.Params.InitialLocalPosition.x / editablePoseGizmo.InitialLocalPosition.x;
+        offset.x *= this.Params.InitialLocalPosition.x / editablePoseGizmo.InitialLocalPosition.x;
       if (!Mathf.Approximately(editablePoseGizmo.InitialLocalPosition.y, 0.0f))
-        vector3.y *= this.Params.InitialLocalPosition.y / editablePoseGizmo.InitialLocalPosition.y;
+        offset.y *= this.Params.InitialLocalPosition.y / editablePoseGizmo.InitialLocalPosition.y;
       if (!Mathf.Approximately(editablePoseGizmo.InitialLocalPosition.z, 0.0f))
-        vector3.z *= this.Params.InitialLocalPosition.z / editablePoseGizmo.InitialLocalPosition.z;
-      this.Params.CurrentLocalPosition = this.Params.InitialLocalPosition + vector3;
+        offset.z *= this.Params.InitialLocalPosition.z / editablePoseGizmo.InitialLocalPosition.z;
+      this.Params.CurrentLocalPosition = this.Params.InitialLocalPosition + offset;
       this.gizmo.localPosition = this.Params.CurrentLocalPosition;
     }
 
