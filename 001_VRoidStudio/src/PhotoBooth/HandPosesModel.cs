@@ -15,26 +15,26 @@ namespace VRoidStudio.PhotoBooth
     /// </summary>
     private void InitAnimationList()
     {
-      List<HandAnimationListItem> handAnimationListItemList1 = new List<HandAnimationListItem>();
+      List<HandAnimationListItem> leftHandAnimationList = new List<HandAnimationListItem>();
       // The trigger names must match triggers in the animator controller, and list order defines
       // the index used by UpdateLeft/RightHandAnimation.
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandNatural", "L_Natural"));
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGrip", "L_Grip"));
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandOpen", "L_Open"));
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGood", "L_Good"));
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandV", "L_V"));
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGao", "L_Gao"));
-      handAnimationListItemList1.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandIndex", "L_Index"));
-      this.LeftHandAnimationList = handAnimationListItemList1;
-      List<HandAnimationListItem> handAnimationListItemList2 = new List<HandAnimationListItem>();
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandNatural", "R_Natural"));
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGrip", "R_Grip"));
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandOpen", "R_Open"));
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGood", "R_Good"));
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandV", "R_V"));
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGao", "R_Gao"));
-      handAnimationListItemList2.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandIndex", "R_Index"));
-      this.RightHandAnimationList = handAnimationListItemList2;
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandNatural", "L_Natural"));
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGrip", "L_Grip"));
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandOpen", "L_Open"));
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGood", "L_Good"));
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandV", "L_V"));
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGao", "L_Gao"));
+      leftHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandIndex", "L_Index"));
+      this.LeftHandAnimationList = leftHandAnimationList;
+      List<HandAnimationListItem> rightHandAnimationList = new List<HandAnimationListItem>();
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandNatural", "R_Natural"));
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGrip", "R_Grip"));
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandOpen", "R_Open"));
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGood", "R_Good"));
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandV", "R_V"));
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandGao", "R_Gao"));
+      rightHandAnimationList.Add(new HandAnimationListItem("GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.HandIndex", "R_Index"));
+      this.RightHandAnimationList = rightHandAnimationList;
     }
 
     public HandPosesModel(GameObject vrm)
