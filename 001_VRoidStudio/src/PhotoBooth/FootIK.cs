@@ -351,7 +351,7 @@ namespace VRoidStudio.PhotoBooth
 			// stored offset matches this model.
 			UpperReferenceObject.position = UpperReference.position;
 			UpdateTipTargetLocalDirFromUpperRef();
-			Deserialized?.Invoke((SerializedFootIK)Params);
+			Deserialized?.Invoke(Params);
 		}
 	}
 
