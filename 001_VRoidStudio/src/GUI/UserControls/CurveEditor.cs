@@ -154,7 +154,7 @@ namespace VRoidStudio.GUI.UserControls {
 				return;
 			}
 			var eventData = (PointerEventData) data;
-			var target = (UnityEngine.RectTransform) controlPointArea.Body;
+			var target = controlPointArea.Body;
 			RectTransformUtility.ScreenPointToLocalPointInRectangle(target, eventData.position, eventData.pressEventCamera, out Vector2 pos);
 			// Position is normalised to the area's size and clamped to [0,1] on both axes, e.g. a
 			// local point (250, -5) in a 500x60 rect becomes (0.5, 0).
