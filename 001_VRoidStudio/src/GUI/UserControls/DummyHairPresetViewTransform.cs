@@ -104,7 +104,7 @@ namespace VRoidStudio.GUI.UserControls
 		}
 
 		private void __InitComponentRuntime() {
-			((DummyHairPresetViewTransform)(this)).LoadFromXaml(typeof(DummyHairPresetViewTransform));
+			this.LoadFromXaml(typeof(DummyHairPresetViewTransform));
 		}
 	}
 }
