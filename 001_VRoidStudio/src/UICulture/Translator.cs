@@ -13,8 +13,7 @@ namespace VRoidStudio.UICulture
         /// </summary>
         public static string Translate(string key)
         {
-            var translated = MessagesMap.Current[key];
-            return translated;
+            return MessagesMap.Current[key];
         }
 
         /// <summary>
