@@ -53,8 +53,7 @@ internal sealed class VRoidStudioTextureEditorCameraViewController : VRoidStudio
 
             // The world-space corner difference is rounded to whole pixels, e.g. (640.4, 479.6)
             // becomes (640, 480). Only x and y are kept; z is dropped.
-            Vector2Int viewportSize = Vector2Int.RoundToInt(rightUp - leftDown);
-            return viewportSize;
+            return Vector2Int.RoundToInt(rightUp - leftDown);
         }
     }
 
