@@ -241,7 +241,7 @@ namespace VRoidStudio.PhotoBooth
             var maxCount = (int)Mathf.Floor(maxAngle / stepAngle) - minCount;
             // The vertex list holds the centre, the start point, maxCount + 1 step points and the
             // end point, which makes maxCount + 2 fan triangles.
-            var maxCount2 = maxCount + 2;
+            var triangleCount = maxCount + 2;
 
             var positionList = new List<Vector3>();
             positionList.Add(Vector3.zero);
@@ -253,8 +253,8 @@ namespace VRoidStudio.PhotoBooth
             }
             positionList.Add(new Vector3(0f, Mathf.Cos(maxAngle), Mathf.Sin(maxAngle)));
 
-            var triangleList = new int[maxCount2 * 3];
-            for (int i = 0; i < maxCount2; i++) {
+            var triangleList = new int[triangleCount * 3];
+            for (int i = 0; i < triangleCount; i++) {
                 triangleList[i * 3] = 0;
                 triangleList[i * 3 + 1] = i + 1;
                 triangleList[i * 3 + 2] = i + 2;
