@@ -169,7 +169,7 @@ namespace CyveZo.Common.VRoidFileModelData.Beta
                 betaVariable__PartingAngle["_Min"] = new JsonObject(hairishParameter.PartingAngleMin);
                 betaVariable__PartingAngle["_Max"] = new JsonObject(hairishParameter.PartingAngleMax);
                 // PartingAngle stores an integer value, while the other entries store floats.
-                betaVariable__PartingAngle["_Value"] = new JsonObject((int)0);
+                betaVariable__PartingAngle["_Value"] = new JsonObject(0);
                 paramJsonObject["_PartingAngle"] = betaVariable__PartingAngle;
 
                 if (!paramJsonObject.DictionaryTryGetValue("_PartingLength", out var betaVariable__PartingLength))
@@ -237,7 +237,7 @@ namespace CyveZo.Common.VRoidFileModelData.Beta
                         var betaVariable__PartingAngle = paramJsonObject["_PartingAngle"];
                         betaVariable__PartingAngle["_Min"] = new JsonObject(hairishParameter.PartingAngleMin);
                         betaVariable__PartingAngle["_Max"] = new JsonObject(hairishParameter.PartingAngleMax);
-                        betaVariable__PartingAngle["_Value"] = new JsonObject((int)0);
+                        betaVariable__PartingAngle["_Value"] = new JsonObject(0);
                     }
                     {
                         var paramJsonObject = data["Param"];
