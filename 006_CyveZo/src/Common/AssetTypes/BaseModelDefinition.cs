@@ -15,7 +15,7 @@ namespace CyveZo.Common.AssetTypes
             var serialized = new Protobuf.BaseModelDefinition();
             serialized.AssetHeader = new Protobuf.AssetHeader
             {
-                SchemaVersion = 5,
+                SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                 Id = id,
                 ResourceName = ResourceName
             };

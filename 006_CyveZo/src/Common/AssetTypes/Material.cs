@@ -34,7 +34,7 @@ namespace CyveZo.Common.AssetTypes
 
 			props.AssetHeader = new Protobuf.AssetHeader
 			{
-				SchemaVersion = 5,
+				SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
 				Id = id,
 				ResourceName = ResourceName,
 			};

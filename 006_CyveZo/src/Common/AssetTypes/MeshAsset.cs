@@ -23,7 +23,7 @@ namespace CyveZo.Common.AssetTypes
             var mesh = new Protobuf.Mesh();
             mesh.AssetHeader = new Protobuf.AssetHeader
             {
-                SchemaVersion = 5,
+                SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                 Id = id,
                 ResourceName = ResourceName,
             };

@@ -50,7 +50,7 @@ namespace CyveZo.Common.AssetTypes
             var part = new Protobuf.Part();
             part.AssetHeader = new Protobuf.AssetHeader
             {
-                SchemaVersion = 5,
+                SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                 Id = id,
                 ResourceName = ResourceName,
             };

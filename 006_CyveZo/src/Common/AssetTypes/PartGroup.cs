@@ -37,7 +37,7 @@ namespace CyveZo.Common.AssetTypes
             var serialized = new Protobuf.PartGroup();
             serialized.AssetHeader = new Protobuf.AssetHeader
             {
-                SchemaVersion = 5,
+                SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                 Id = id,
                 ResourceName = ResourceName,
             };

@@ -35,7 +35,7 @@ namespace CyveZo.Common.AssetTypes
             {
                 AssetHeader = new Protobuf.AssetHeader
                 {
-                    SchemaVersion = 5,
+                    SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                     Id = id,
                     ResourceName = ResourceName,
                 },

@@ -35,7 +35,7 @@ namespace CyveZo.Common.AssetTypes
             var serialized = new Protobuf.Texture();
             serialized.AssetHeader = new Protobuf.AssetHeader
             {
-                SchemaVersion = 5,
+                SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                 Id = id,
                 ResourceName = ResourceName,
             };

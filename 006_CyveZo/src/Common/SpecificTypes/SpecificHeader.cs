@@ -43,7 +43,7 @@ namespace CyveZo.Common.SpecificTypes
 		{
 			return new Protobuf.Specifics.SpecificHeader
 			{
-				SchemaVersion = 5,
+				SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
 				Id = Id,
 				ResourceName = ResourceName,
 				SpecificFormatVersion = SpecificFormatVersion,

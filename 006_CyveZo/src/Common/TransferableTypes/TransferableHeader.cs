@@ -53,7 +53,7 @@ namespace CyveZo.Common.TransferableTypes
         {
             return new CyveZo.Protobuf.Transferables.TransferableHeader()
             {
-                SchemaVersion = 5,
+                SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                 Id = Id,
                 ResourceName = ResourceName,
                 DisplayName = new LocalizedString(DisplayName),

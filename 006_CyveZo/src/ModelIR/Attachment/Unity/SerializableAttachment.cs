@@ -21,7 +21,7 @@ namespace CyveZo.ModelIR.Attachment.Unity
             {
                 AssetHeader = new AssetHeader
                 {
-                    SchemaVersion = 5,
+                    SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion,
                     Id = id,
                     ResourceName = ResourceName,
                 }
