@@ -25,7 +25,7 @@ namespace CyveZo.Common.SpecificTypes
 			{
 				Id = reproductiveRandomIdGenerator.GetNext(),
 				ResourceName = reproductiveRandomIdGenerator.GetNext(),
-				SpecificFormatVersion = 3,
+				SpecificFormatVersion = SchemaVersionConstants.CurrentSpecificFormatVersion,
 			};
 		}
 
