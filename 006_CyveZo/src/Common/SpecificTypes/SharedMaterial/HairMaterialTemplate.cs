@@ -207,7 +207,7 @@ namespace CyveZo.Common.SpecificTypes.SharedMaterial
 		{
 			var blobId = reproductiveRandomIdGenerator.GetNext();
 			var texture = restorationInfo.AssetStorage.GetAsset<AssetTypes.Texture, Protobuf.Texture>(textureAssetId);
-			var imageId = texture.GetImageId(100);
+			var imageId = texture.GetImageId(TextureQualityLevel.High);
 			var imageBytes = restorationInfo.AssetStorage.GetAssetBytes(imageId);
 
 			// The indexer overwrites on a duplicate key rather than throwing.
