@@ -76,10 +76,9 @@ namespace CyveZo.ModelIR.Builder.Unity.Utils
                     // Revision and index are committed only after a full upload, so a failure
                     // retries on the next build.
                     meshBuildCache.Revision = meshState.Revision;
-                    var result = mesh;
                     meshBuildCache.CurrentMeshIndex = nextMeshIndex;
 
-                    return result;
+                    return mesh;
                 }
                 catch (System.Exception ex)
                 {
@@ -87,8 +86,7 @@ namespace CyveZo.ModelIR.Builder.Unity.Utils
 
                     // On failure the previously current mesh is returned. With one cached mesh it
                     // is the same object, already cleared.
-                    var result = meshBuildCache.CachedMeshes[previousMeshIndex];
-                    return result;
+                    return meshBuildCache.CachedMeshes[previousMeshIndex];
                 }
             }
 
