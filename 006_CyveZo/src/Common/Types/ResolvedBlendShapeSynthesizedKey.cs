@@ -26,8 +26,7 @@ namespace CyveZo.Common.Types
 
 		public ResolvedBlendShapeSynthesizedKey CloneDeep()
 		{
-			var copy = new ResolvedBlendShapeSynthesizedKey(CompatKey, PhysicalKey, _baseSources.Select(baseSource => baseSource.CloneDeep()));
-			return copy;
+			return new ResolvedBlendShapeSynthesizedKey(CompatKey, PhysicalKey, _baseSources.Select(baseSource => baseSource.CloneDeep()));
 		}
 
 		public void ResolveInplace(BlendShapeSynthesis unresolvedBlendShapeSynthesis, BlendShapeSynthesizedKey unresolvedSynthesizedKey)
