@@ -77,8 +77,7 @@ namespace CyveZo.Common.Types
 		{
 			// This copies the references to the bone id and the transform. It is deep only as far
 			// as those objects are never changed in place.
-			var copy = new PartOrigin(parentBoneName, transform);
-			return copy;
+			return new PartOrigin(parentBoneName, transform);
 		}
 
 		/// <summary>
