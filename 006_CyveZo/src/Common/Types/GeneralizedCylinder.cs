@@ -131,9 +131,7 @@ namespace CyveZo.Common.Types
             // UV needs no transform back.
             var normalInModel = this.guideLocalToPartOrigin.MultiplyVector(hintNormal);
 
-            var uv = GeneralizedCylinderUtil.CalculateUvAt(rawCylinderPoints, collider, positionInModel, normalInModel);
-
-            return uv;
+            return GeneralizedCylinderUtil.CalculateUvAt(rawCylinderPoints, collider, positionInModel, normalInModel);
         }
     }
 }
