@@ -59,8 +59,7 @@ namespace CyveZo.ModelIR.Builder.Unity.Utils
         private static UnityEngine.Avatar BuildAvatar(Transform targetTransform, Common.AssetTypes.Avatar vroidAvatar, SkeletonStructure skeletonStructure)
         {
             var humanDescription = BuildHumanDescription(vroidAvatar, skeletonStructure);
-            var unityAvatar = UnityEngine.AvatarBuilder.BuildHumanAvatar(targetTransform.gameObject, humanDescription);
-            return unityAvatar;
+            return UnityEngine.AvatarBuilder.BuildHumanAvatar(targetTransform.gameObject, humanDescription);
         }
 
         public static HumanDescription BuildHumanDescription(Common.AssetTypes.Avatar vroidAvatar, SkeletonStructure skeletonStructure)
