@@ -157,8 +157,7 @@ namespace CyveZo.ModelIR.Builder.Unity
                 return null;
             }
             
-            var gameObject = PartBuildUtil.Build(buildCache, accessedCacheList, shaderLibrary, targetTransform, part, skeletonStructure, skeletonTopologyUpdated, buildModifier);
-            return gameObject;
+            return PartBuildUtil.Build(buildCache, accessedCacheList, shaderLibrary, targetTransform, part, skeletonStructure, skeletonTopologyUpdated, buildModifier);
         }
 
         private Animator BuildAnimator(Context.State.AvatarState avatarState, bool needsUpdateAvatar, AnimatorState animatorState)
@@ -178,8 +177,7 @@ namespace CyveZo.ModelIR.Builder.Unity
 
         private AnimatorState CleanupAnimator(Context.State.AvatarState avatarState, bool needsUpdateAvatar)
         {
-            var animatorState = AvatarBuildUtil.Cleanup(targetTransform, needsUpdateAvatar); 
-            return animatorState;
+            return AvatarBuildUtil.Cleanup(targetTransform, needsUpdateAvatar);
         }
 
         private void ApplyBoneTransform(Context.State.AvatarState avatarState, bool needsUpdateAvatar)
