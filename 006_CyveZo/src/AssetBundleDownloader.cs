@@ -103,8 +103,7 @@ public sealed class AssetBundleDownloader
     public bool CheckIsCached(Uri uri, string name, Hash128 hash, uint crc)
     {
         var cacheFilePath = GetCacheFilePath(cacheType, cacheGroupId, name, hash, crc);
-        var isExisting = File.Exists(cacheFilePath);
-        return isExisting;
+        return File.Exists(cacheFilePath);
     }
 
     // Loads or downloads an AssetBundle and loads it.
