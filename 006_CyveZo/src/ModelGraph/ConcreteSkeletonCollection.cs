@@ -53,8 +53,8 @@ namespace CyveZo.ModelGraph
 
 		public void ClearAllNeedsUpdateDependents()
 		{
-			foreach (var texture in this.skeletons.Values) {
-				texture.UnsafeGetWithoutLoading().ClearNeedsUpdateDependents();
+			foreach (var skeleton in this.skeletons.Values) {
+				skeleton.UnsafeGetWithoutLoading().ClearNeedsUpdateDependents();
 			}
 		}
 	}
