@@ -476,14 +476,14 @@ namespace CyveZo.AssetStorage
                 this.thumbnailAddress = thumbnailAddress;
             }
 
-            public static TransferableGroupEntry FromSerializable(CyveZoAssetCatalog.TransferableGroupEntry assetEntry)
+            public static TransferableGroupEntry FromSerializable(CyveZoAssetCatalog.TransferableGroupEntry transferableGroupEntry)
             {
                 return new TransferableGroupEntry(
-                    assetEntry.resourceName,
-                    assetEntry.id,
-                    assetEntry.transferableGroupType,
-                    BundleContentAddress.FromSerializable(assetEntry.address),
-                    BundleContentAddress.FromSerializableNullable(assetEntry.thumbnailAddress)
+                    transferableGroupEntry.resourceName,
+                    transferableGroupEntry.id,
+                    transferableGroupEntry.transferableGroupType,
+                    BundleContentAddress.FromSerializable(transferableGroupEntry.address),
+                    BundleContentAddress.FromSerializableNullable(transferableGroupEntry.thumbnailAddress)
                 );
             }
         
