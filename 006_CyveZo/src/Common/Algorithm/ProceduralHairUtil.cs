@@ -111,12 +111,12 @@ namespace CyveZo.Common.Algorithm
 
             for (int i = 0; i < Param.HairCount; i++)
             {
-                var prl = new List<ControlPoint>();
+                var controlPoints = new List<ControlPoint>();
                 for (int j = 0; j <= numControlPoints; j++)
                 {
                     var cp = guides[i, j];
                     generalizedCylinder.CalculateNormalAndUvAt(cp, out var normal, out var uv);
-                    prl.Add(new ControlPoint
+                    controlPoints.Add(new ControlPoint
                     {
                         Point = cp,
                         Normal = generalizedCylinder.CalculateNormalAt(cp),
@@ -124,32 +124,32 @@ namespace CyveZo.Common.Algorithm
                     });
                 }
 
-                var product = (0.06f * relativeThicknesses[i]);
+                var widthScale = (0.06f * relativeThicknesses[i]);
                 if (reuseStrands)
                 {
                     // Reusing strands assumes Children already has at least HairCount entries.
-                    var product2 = hairGroup.Children[i];
-                    product2.ControlPoints = prl;
-                    product2.ParameterSet.HairParameterSet.WidthScale = product;
+                    var hair = hairGroup.Children[i];
+                    hair.ControlPoints = controlPoints;
+                    hair.ParameterSet.HairParameterSet.WidthScale = widthScale;
                 }
                 else
                 {
                     // Existing strands keep their id, name, visibility and parameters by position;
                     // only indices beyond the old count get new ones.
                     bool newItem = hairsInGroup.Count - 1 < i;
-                    var product2 = new ProceduralHair
+                    var hair = new ProceduralHair
                     {
                         Id = newItem ? Guid.NewGuid().ToString("N") : (hairsInGroup[i].Id),
                         Name = newItem ? HairLocalizationKeyUtil.CreateProceduralHairStrandIndexed(i + 1) : hairsInGroup[i].Name,
                         IsVisible = newItem || hairsInGroup[i].IsVisible,
                         TransferElementInfo = newItem ? null : hairsInGroup[i].TransferElementInfo,
                         ParameterSet = newItem ? HairDefaultUtil.ProceduralHairParameterSet() : hairsInGroup[i].ParameterSet,
-                        ControlPoints = prl
+                        ControlPoints = controlPoints
                     };
-                    product2.ParameterSet.HairParameterSet.WidthScale = product;
-                    hairGroup.Add(product2);
+                    hair.ParameterSet.HairParameterSet.WidthScale = widthScale;
+                    hairGroup.Add(hair);
                 }
-                d += product / (radius * 2 * Mathf.PI) * 360;
+                d += widthScale / (radius * 2 * Mathf.PI) * 360;
             }
 
             // Strands were dropped, so their ids are removed from the bone groups that referenced
