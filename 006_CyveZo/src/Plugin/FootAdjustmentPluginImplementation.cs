@@ -74,11 +74,11 @@ namespace CyveZo.Plugin
 			var curMeshIds = new List<ProceduralResolvedMeshId>();
 			// Only resolved procedural mesh ids are kept; other entries in the collection are
 			// ignored and also do not count toward change detection.
-			foreach (var meshIds_ in meshIds)
+			foreach (var meshId in meshIds)
 			{
-				if (meshIds_ is ProceduralResolvedMeshId)
+				if (meshId is ProceduralResolvedMeshId)
 				{
-					curMeshIds.Add((ProceduralResolvedMeshId)meshIds_);
+					curMeshIds.Add((ProceduralResolvedMeshId)meshId);
 				}
 			}
 
