@@ -68,8 +68,8 @@ namespace CyveZo.Common.SpecificTypes {
 
         // The blitter gets its own copy of the blit material, separate from the one held in
         // _blitMaterial.
-        var dta = new UnityEngine.Material(this._blitMaterial.Body);
-        var tb = new DrawTextureBlitter(dta);
+        var blitterMaterial = new UnityEngine.Material(this._blitMaterial.Body);
+        var tb = new DrawTextureBlitter(blitterMaterial);
 
         var bmp = new PatchUpdateGPUBitmap<PixelType, PixelType>(rta, pta, ptu, tb, tiledBitmapProperty);
 
