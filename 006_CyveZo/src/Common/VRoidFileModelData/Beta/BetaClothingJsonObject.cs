@@ -452,8 +452,8 @@ namespace CyveZo.Common.VRoidFileModelData.Beta
                 foreach (var partId in partsIdEnumerable.DictionaryKeyEnumerable)
                 {
                     var oldParts2 = specificCollection["parts"];
-                    var oldParts3 = oldParts2[partId];
-                    var meshIdValue = oldParts3["meshId"];
+                    var oldPart = oldParts2[partId];
+                    var meshIdValue = oldPart["meshId"];
                     if (meshIdValue.StringValue == "F00/F00_002_01_Onepiece/F00_002_01_Accessory/M_F00_002_01_Accessory.mesh")
                     {
                         partsDictionary.Remove(partId);
