@@ -145,8 +145,8 @@ namespace CyveZo.Draw.Brush.Brush3d.ShapePoint
                     float shapeValue = shape[s1 * shapeSize.x + s0] * point.OpacityFactor;
                     // Strength fades with depth: at half the radius behind the plane it is opacity
                     // times sqrt(0.5) times the shape value.
-                    float rouge = opacity * Mathf.Sqrt(Mathf.Clamp01(1 - -x * invRadius)) * shapeValue;
-                    float rest = 1 - rouge;
+                    float strength = opacity * Mathf.Sqrt(Mathf.Clamp01(1 - -x * invRadius)) * shapeValue;
+                    float rest = 1 - strength;
 
                     alpha *= rest;
                     premulColor = rest * premulColor;
