@@ -117,9 +117,8 @@ namespace CyveZo.Draw.Brush
             // For n = 2 the offset is half of (v + a), added to the last event, not to the
             // previously extrapolated point.
             PointerEvent l0 = v + a * n * 0.5f;
-            PointerEvent halfLigature = lastPoint + l0 * 0.5f;
 
-            result = halfLigature;
+            result = lastPoint + l0 * 0.5f;
             return true;
         }
 
