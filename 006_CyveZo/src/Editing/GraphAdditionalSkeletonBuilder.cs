@@ -71,16 +71,16 @@ namespace CyveZo.Editing
 				// The part origin skeleton is keyed by the transferable id plus a fixed suffix so
 				// it stays apart from named skeletons.
 				string id = transferableId + "-PartOrigin";
-				UnresolvedSkeleton contract = partOrigin.ToUnresolvedSkeleton();
-				BuildSkeleton( graph, restorationInfo, graphBuilders, accessedCacheLists, id, transferableId, contract, result );
+				UnresolvedSkeleton skeleton = partOrigin.ToUnresolvedSkeleton();
+				BuildSkeleton( graph, restorationInfo, graphBuilders, accessedCacheLists, id, transferableId, skeleton, result );
 			}
 			// Named skeletons are keyed by the transferable id plus the dictionary key, so the same
 			// key in two collections maps to separate graph entries.
 			foreach ( KeyValuePair< string, UnresolvedSkeleton > pair in additionalSkeleton.Skeletons )
 			{
 				string id           = transferableId + "-Named-" + pair.Key;
-				UnresolvedSkeleton contract = pair.Value;
-				BuildSkeleton( graph, restorationInfo, graphBuilders, accessedCacheLists, id, transferableId, contract, result );
+				UnresolvedSkeleton skeleton = pair.Value;
+				BuildSkeleton( graph, restorationInfo, graphBuilders, accessedCacheLists, id, transferableId, skeleton, result );
 			}
 		}
 
