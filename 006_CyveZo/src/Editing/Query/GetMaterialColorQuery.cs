@@ -35,15 +35,13 @@ namespace CyveZo.Editing.Query
                 {
                     // Inherit falls back to the default declared by the material's asset for the
                     // same key.
-                    var color = bodyMaterial.Asset.ColorParameters[parameterKey].DefaultValue;
-                    return color;
+                    return bodyMaterial.Asset.ColorParameters[parameterKey].DefaultValue;
                 }
                 case NonRemovableOverrideStatus.Override:
                 {
                     // The disable flag is not looked at here; a disabled colour still returns its
                     // stored value.
-                    var color = colors[parameterOverride.OverrideWithDisableFlag.OverrideValueId].Value;
-                    return color;
+                    return colors[parameterOverride.OverrideWithDisableFlag.OverrideValueId].Value;
                 }
             }
 
