@@ -35,14 +35,12 @@ namespace CyveZo.Editing.Query
                 {
                     // Inherit falls back to the default declared by the material's asset for the
                     // same key.
-                    var float_ = bodyMaterial.Asset.FloatParameters[parameterKey].DefaultValue;
-                    return float_;
+                    return bodyMaterial.Asset.FloatParameters[parameterKey].DefaultValue;
                 }
 
                 case NonRemovableOverrideStatus.Override:
                 {
-                    var float_ = floats[parameterOverride.OverrideWithDisableFlag.OverrideValueId].Value;
-                    return float_;
+                    return floats[parameterOverride.OverrideWithDisableFlag.OverrideValueId].Value;
                 }
             }
 
