@@ -20,8 +20,7 @@ namespace CyveZo.Editing.Query
             HairMaterial hairMaterial = model.BaseCollection.Global.HairMaterials[_materialPath.SharedHairMaterialId];
             // The flag id is used without a null check, so every hair material is expected to have
             // one.
-            var overlayColor = model.BaseCollection.Common.Bools[hairMaterial.OverlayColorDisableFlagId].Value;
-            return overlayColor;
+            return model.BaseCollection.Common.Bools[hairMaterial.OverlayColorDisableFlagId].Value;
         }
     }
 }
