@@ -25,22 +25,22 @@ namespace CyveZo.Editing.History.Command
 		{
 			// Strands are grouped by hair group so each group's guide cylinder is built once and
 			// shared by all its strands.
-			IEnumerable<IGrouping<BrushHairGroupPath, BrushHairStrandPath>> enumerable = brushHairStrandPaths.GroupBy((BrushHairStrandPath brushHairStrandPath) => brushHairStrandPath.HairGroupPath);
-			foreach (IGrouping<BrushHairGroupPath, BrushHairStrandPath> item in enumerable)
+			IEnumerable<IGrouping<BrushHairGroupPath, BrushHairStrandPath>> strandPathsByGroup = brushHairStrandPaths.GroupBy((BrushHairStrandPath brushHairStrandPath) => brushHairStrandPath.HairGroupPath);
+			foreach (IGrouping<BrushHairGroupPath, BrushHairStrandPath> groupStrandPaths in strandPathsByGroup)
 			{
-				BrushHairGroup brushHairGroup = model.GetBrushHairGroup(item.Key);
+				BrushHairGroup brushHairGroup = model.GetBrushHairGroup(groupStrandPaths.Key);
 				CyveZo.Common.Types.GeneralizedCylinder guide = brushHairGroup.Guide.GenerateGeneralizedCylinder();
-				foreach (BrushHairStrandPath item2 in item)
+				foreach (BrushHairStrandPath strandPath in groupStrandPaths)
 				{
-					BrushHair brushHairStrand = model.GetBrushHairStrand(item2);
+					BrushHair brushHairStrand = model.GetBrushHairStrand(strandPath);
 					brushHairStrand.Smooth(guide, brushHairGroup.ParameterSet.HairParameterSet, brushHairStrand.ParameterSet.HairParameterSet, 0.7f);
 				}
 			}
 			// Each transferable is marked once, even when several strands belong to it.
-			IEnumerable<string> enumerable2 = brushHairStrandPaths.Select((BrushHairStrandPath path) => path.TransferableId).Distinct();
-			foreach (string item3 in enumerable2)
+			IEnumerable<string> touchedTransferableIds = brushHairStrandPaths.Select((BrushHairStrandPath path) => path.TransferableId).Distinct();
+			foreach (string transferableId in touchedTransferableIds)
 			{
-				model.MarkTransferableUpdatedSinceLastRevision(item3);
+				model.MarkTransferableUpdatedSinceLastRevision(transferableId);
 			}
 			return true;
 		}
