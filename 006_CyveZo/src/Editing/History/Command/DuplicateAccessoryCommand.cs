@@ -83,8 +83,7 @@ namespace CyveZo.Editing.History.Command
             TransferableGroupEntryType transferableType = TransferableGroupEntryType.Transferable;
             // The source must belong to this group; otherwise the duplicate would be filed in a
             // group that never held it.
-            bool flag = !transferableGroup.Entries.Any((TransferableGroupEntry entry) => entry.Type == transferableType && entry.TransferableId == _transferableId);
-            if (flag)
+            if (!transferableGroup.Entries.Any((TransferableGroupEntry entry) => entry.Type == transferableType && entry.TransferableId == _transferableId))
             {
                 throw new InvalidOperationException("Transferable " + _transferableId + " not found in TransferableGroup " + _transferableGroupId);
             }
