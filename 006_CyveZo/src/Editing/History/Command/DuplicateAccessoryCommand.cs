@@ -90,9 +90,9 @@ namespace CyveZo.Editing.History.Command
             Transferable t = transferable.CloneSpecificDeep();
             // The Guid fixes both the transferable id and the template key, so a redo recreates
             // the same two names.
-            Guid value = this._guid ?? Guid.NewGuid();
-            this._guid = new Guid?(value);
-            string text = ResourceNameUtil.GenerateTransferableId("Accessory", value);
+            Guid guid = this._guid ?? Guid.NewGuid();
+            this._guid = new Guid?(guid);
+            string duplicateTransferableId = ResourceNameUtil.GenerateTransferableId("Accessory", guid);
             // The display name is copied from the source, so the duplicate starts with the same
             // label.
             LocalizedString localizedString = new LocalizedString(transferable.Header.DisplayName);
@@ -100,7 +100,7 @@ namespace CyveZo.Editing.History.Command
             Custom customData = t.Header.CloneSpecificDeep().Custom;
             t.Header = new TransferableHeader
             {
-                Id = text,
+                Id = duplicateTransferableId,
                 ResourceName = t.Header.ResourceName,
                 DisplayName = localizedString,
                 Custom = customData
@@ -114,21 +114,21 @@ namespace CyveZo.Editing.History.Command
             // First throws when the group has no template element for the source, so the source
             // needs one.
             TransferableGroupEditableElement transferableGroupEditableElement = transferableGroup.EditableElements.Values.First((TransferableGroupEditableElement element) => element.Type == templateType && element.TransferableId == _transferableId);
-            TransferableGroupEditableElement transferableGroupEditableElement2 = transferableGroupEditableElement.CloneSpecificDeep();
+            TransferableGroupEditableElement duplicateTemplateElement = transferableGroupEditableElement.CloneSpecificDeep();
             // "N" gives 32 hex digits with no hyphens, so the key matches the id's Guid.
-            transferableGroupEditableElement2.Key = "Template_" + value.ToString("N");
-            transferableGroupEditableElement2.TransferableId = text;
+            duplicateTemplateElement.Key = "Template_" + guid.ToString("N");
+            duplicateTemplateElement.TransferableId = duplicateTransferableId;
             model.UnsafeManuallyAddTransferables(new Transferable[]
             {
                 t
             });
-            transferableGroup.Entries.Add(TransferableGroupEntry.CreateTransferable(text));
-            transferableGroup.EditableElements.AddLast(transferableGroupEditableElement2.Key, transferableGroupEditableElement2);
+            transferableGroup.Entries.Add(TransferableGroupEntry.CreateTransferable(duplicateTransferableId));
+            transferableGroup.EditableElements.AddLast(duplicateTemplateElement.Key, duplicateTemplateElement);
             // The parent table is rebuilt by hand because the add above skips the usual
             // bookkeeping.
             model.UnsafeManuallyRebuildParentTable();
             model.MarkTransferableGroupUpdatedSinceLastRevision(transferableGroup.Header.Id);
-            _memento = new Memento(text);
+            _memento = new Memento(duplicateTransferableId);
             NotifyEvents(eventNotifier);
             return true;
         }
