@@ -145,7 +145,7 @@ namespace CyveZo.Editing.History.Command
 				throw new InvalidOperationException();
 			}
 			BrushHairGroup brushHairGroup = model.GetBrushHairGroup(parameter.hairGroupPath);
-			bool flag;
+			bool strandCreated;
 			// If the last two points lie closer than 0.025, the last one is replaced by the
 			// incoming point. This keeps roughly the brush sampling spacing, e.g. points 0.01
 			// apart collapse to one.
@@ -160,23 +160,23 @@ namespace CyveZo.Editing.History.Command
 				}
 			}
 			List<ControlPoint> list = hairPoints;
-			ControlPoint controlPoint2 = new ControlPoint();
-			controlPoint2.Point = strokeHairContinueCommand.hairGuidePoint.position;
-			controlPoint2.Normal = strokeHairContinueCommand.hairGuidePoint.normal;
-			controlPoint2.Uv = HairDeoffsetUvUtil.DeoffsetUv(strokeHairContinueCommand.hairGuidePoint.uv, brushHairGroup.ParameterSet.HairParameterSet,
+			ControlPoint newControlPoint = new ControlPoint();
+			newControlPoint.Point = strokeHairContinueCommand.hairGuidePoint.position;
+			newControlPoint.Normal = strokeHairContinueCommand.hairGuidePoint.normal;
+			newControlPoint.Uv = HairDeoffsetUvUtil.DeoffsetUv(strokeHairContinueCommand.hairGuidePoint.uv, brushHairGroup.ParameterSet.HairParameterSet,
 				parameter.brushHairParameterSet.HairParameterSet);
-			list.Add(controlPoint2);
-			flag = false;
+			list.Add(newControlPoint);
+			strandCreated = false;
 			// The strand and its groupLet are created only when the second point arrives. Later
 			// points just replace the control point list.
 			if (addedHairStrandPath == null)
 			{
 				if (hairPoints.Count >= 2)
 				{
-					string text = Guid.NewGuid().ToString("N");
-					BrushHairGroupletPath hairGroupletPath = new BrushHairGroupletPath(parameter.hairGroupPath, text);
+					string hairGroupletId = Guid.NewGuid().ToString("N");
+					BrushHairGroupletPath hairGroupletPath = new BrushHairGroupletPath(parameter.hairGroupPath, hairGroupletId);
 					addedHairStrandPath = new BrushHairStrandPath(hairGroupletPath, Guid.NewGuid().ToString("N"));
-					flag = true;
+					strandCreated = true;
 					BrushHairParameterSet brushHairParameterSet = parameter.brushHairParameterSet.CloneSpecificDeep();
 					
 					if (parameter.hairWidthCurve != null)
@@ -211,8 +211,8 @@ namespace CyveZo.Editing.History.Command
 					{
 						Hair = brushHair
 					};
-					BrushHairGrouplet item = BrushHairGrouplet.CreateUnpaired(addedHairStrandPath.HairGroupletId, null, unpairedBrushHairGrouplet);
-					model.GetBrushHairGroup(parameter.hairGroupPath).Add(item);
+					BrushHairGrouplet brushHairGrouplet = BrushHairGrouplet.CreateUnpaired(addedHairStrandPath.HairGroupletId, null, unpairedBrushHairGrouplet);
+					model.GetBrushHairGroup(parameter.hairGroupPath).Add(brushHairGrouplet);
 				}
 			}
 			else
@@ -226,7 +226,7 @@ namespace CyveZo.Editing.History.Command
 			eventNotifier.NotifyNeedsUpdate(false, true);
 			// The children-updated event fires only on the call that created the strand, not on
 			// every added point.
-			if (addedHairStrandPath != null && flag)
+			if (addedHairStrandPath != null && strandCreated)
 			{
 				eventNotifier.NotifyTransferableContentUpdated(parameter.hairGroupPath.TransferableId,
 					TransferableContentType.HairGroupChildren,
