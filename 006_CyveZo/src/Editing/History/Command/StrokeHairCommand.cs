@@ -159,13 +159,12 @@ namespace CyveZo.Editing.History.Command
 					hairPoints.RemoveAt(hairPoints.Count - 1);
 				}
 			}
-			List<ControlPoint> list = hairPoints;
 			ControlPoint newControlPoint = new ControlPoint();
 			newControlPoint.Point = strokeHairContinueCommand.hairGuidePoint.position;
 			newControlPoint.Normal = strokeHairContinueCommand.hairGuidePoint.normal;
 			newControlPoint.Uv = HairDeoffsetUvUtil.DeoffsetUv(strokeHairContinueCommand.hairGuidePoint.uv, brushHairGroup.ParameterSet.HairParameterSet,
 				parameter.brushHairParameterSet.HairParameterSet);
-			list.Add(newControlPoint);
+			hairPoints.Add(newControlPoint);
 			strandCreated = false;
 			// The strand and its groupLet are created only when the second point arrives. Later
 			// points just replace the control point list.
