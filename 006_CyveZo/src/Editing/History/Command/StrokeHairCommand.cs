@@ -154,7 +154,7 @@ namespace CyveZo.Editing.History.Command
 				ControlPoint controlPoint = hairPoints[hairPoints.Count - 2];
 				Vector3 point = controlPoint.Point;
 				controlPoint = hairPoints.Last();
-				if ((point - controlPoint.Point).magnitude < 0.025000000372529f)
+				if ((point - controlPoint.Point).magnitude < StrokeHairParameter.brushSamplingInterval)
 				{
 					hairPoints.RemoveAt(hairPoints.Count - 1);
 				}
