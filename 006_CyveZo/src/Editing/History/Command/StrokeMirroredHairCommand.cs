@@ -177,7 +177,7 @@ namespace CyveZo.Editing.History.Command
             // rather than kept. Short jitter therefore does not pile up points. Both lists are
             // trimmed at the same index so the mirrored strand stays aligned point for point.
             if (2 <= hairCount && (hairPoints[hairCount - 2].Point - hairPoints[hairCount - 1].Point).magnitude <
-                0.025f)
+                StrokeHairParameter.brushSamplingInterval)
             {
                 // 連続して同じポイントを追加しない
                 hairPoints.RemoveAt(hairCount - 1);
