@@ -247,11 +247,11 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 
             // `xxx:1.0`, `xxx:legacy` is more preferable and accepted on runtime,
             // but basically we can use auto-generated UUID
-            string remoteTransferableId = ResourceNameUtil.GenerateTransferableId("AdditionalAccessoryTemplate", guid);
+            string generatedTransferableId = ResourceNameUtil.GenerateTransferableId("AdditionalAccessoryTemplate", guid);
 
             // The loaded transferable is given a new identity, so the same template can be added
             // many times without clashing ids.
-            transferable.Header.Id = remoteTransferableId;
+            transferable.Header.Id = generatedTransferableId;
             transferable.Header.ResourceName = transferableResourceName;
             transferable.TypeId = "TransferableType.Common.AdditionalAccessoryTemplate";
 
@@ -265,14 +265,14 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 
             // The cloned element must point at the new id rather than the catalog id, so that undo
             // can find it by the id stored in the memento.
-            templateElement.TransferableId = remoteTransferableId;
+            templateElement.TransferableId = generatedTransferableId;
             destinationTransferableGroup.EditableElements.AddLast(templateElement.Key, templateElement);
 
             // add a new transferable
             model.UnsafeManuallyAddTransferables(new[] { transferable });
 
             // add a transferable group entry
-            destinationTransferableGroup.Entries.Add(TransferableGroupEntry.CreateTransferable(remoteTransferableId));
+            destinationTransferableGroup.Entries.Add(TransferableGroupEntry.CreateTransferable(generatedTransferableId));
 
             // The parent table is rebuilt only after both the transferable and its group entry
             // exist, so that the new transferable resolves to the destination group.
@@ -282,7 +282,7 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
             // The memento is written only after every model change has succeeded. Undo uses it to
             // tell whether this command has already been applied.
             _memento = new Memento(
-                transferableId: remoteTransferableId
+                transferableId: generatedTransferableId
             );
 
             NotifyEvents(eventNotifier);
