@@ -32,13 +32,13 @@ namespace CyveZo.Editing.History.Command
             // transferable passed in by the base class.
             var hairGroup = model.GetBrushHairGroup(brushHairStrandPath.HairGroupPath);
 
-            var com = transferable.Collection.Addition.Hair;
+            var hair = transferable.Collection.Addition.Hair;
 
             hairGroup.DeleteStrand(brushHairStrandPath.HairGroupletId, brushHairStrandPath.HairStrandId);
 
             // A strand id is expected in at most one bone group, so only the first match is
             // cleaned up.
-            var hairBoneGroup = com.HairBoneGroups.Select(pair => pair.Value).FirstOrDefault(x => x.HairIds.Contains(brushHairStrandPath.HairStrandId));
+            var hairBoneGroup = hair.HairBoneGroups.Select(pair => pair.Value).FirstOrDefault(x => x.HairIds.Contains(brushHairStrandPath.HairStrandId));
 
             if (hairBoneGroup != null)
             {

@@ -23,15 +23,15 @@ namespace CyveZo.Editing.History.Command
             Model model,
             Transferable transferable)
         {
-            var com = transferable.Collection.Addition.Hair;
+            var hair = transferable.Collection.Addition.Hair;
             // Strand ids are collected before the group is removed, because the group can no
             // longer be looked up afterwards.
             var removedHairIds = model.GetHairGroup(proceduralHairGroupPath).HairStrands.Select(x => x.Id).ToList();
-            com.HairGroups.Remove(proceduralHairGroupPath.HairGroupId);
+            hair.HairGroups.Remove(proceduralHairGroupPath.HairGroupId);
 
             // ToArray takes a snapshot, so removing emptied groups inside the loop does not change
             // the sequence being iterated.
-            var hairBoneGroups = com.HairBoneGroups.Select(x => x.Value).Where(x => x.HairIds.Any(y => removedHairIds.Contains(y))).ToArray();
+            var hairBoneGroups = hair.HairBoneGroups.Select(x => x.Value).Where(x => x.HairIds.Any(y => removedHairIds.Contains(y))).ToArray();
             foreach (var hairBoneGroup in hairBoneGroups)
             {
                 hairBoneGroup.HairIds.RemoveAll(haiId => removedHairIds.Contains(haiId));
