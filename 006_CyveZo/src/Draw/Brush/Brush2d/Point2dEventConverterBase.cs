@@ -108,7 +108,7 @@ namespace CyveZo.Draw.Brush.Brush2d
 
                             // A faceId of -1 means no face covers this pixel, so spacing falls
                             // back to the plain texture-space interval.
-                            if (uvWorldElement.faceId == -1)
+                            if (uvWorldElement.faceId == Brush3d.UvWorldElement.faceIdNull)
                             {
                                 return baseInterval;
                             }
@@ -126,7 +126,7 @@ namespace CyveZo.Draw.Brush.Brush2d
                             var y = Mathf.Clamp(Mathf.FloorToInt(pos.y), 0, editTextureSize.y - 1);
                             var uvWorldElement = uvWorldMap[y * editTextureSize.x + x];
 
-                            if (uvWorldElement.faceId == -1)
+                            if (uvWorldElement.faceId == Brush3d.UvWorldElement.faceIdNull)
                             {
                                 return baseInterval;
                             }
@@ -148,7 +148,7 @@ namespace CyveZo.Draw.Brush.Brush2d
 
                             // Uncovered pixels use a factor of 1, which means the model-space
                             // radius is used as a pixel radius there.
-                            var uvWorldRatio = uvWorldElement.faceId == -1 ? 1f : 1f / Mathf.Sqrt(uvWorldElement.worldUvRatio / uvPixelArea);
+                            var uvWorldRatio = uvWorldElement.faceId == Brush3d.UvWorldElement.faceIdNull ? 1f : 1f / Mathf.Sqrt(uvWorldElement.worldUvRatio / uvPixelArea);
 
                             if (param.DynamicRadius)
                             {
