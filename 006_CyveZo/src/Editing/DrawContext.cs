@@ -263,7 +263,7 @@ namespace CyveZo.Editing
 							Brush3d.UvWorldElement uvWorldElement = info3dGenerated.UvWorldMap[ brushPositionY * bitmapSize.x + brushPositionX ];
 							// A face id of -1 means no face covers this texel, so the radius is
 							// returned unscaled.
-							if ( uvWorldElement.faceId == -1 )
+							if ( uvWorldElement.faceId == Brush3d.UvWorldElement.faceIdNull )
 								return radius;
 
 							// Divides by the local texel size so stretched regions of the UV
