@@ -173,16 +173,16 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 			{
 				case ColorPath cp: {
 					var element = transferableGroup.EditableElements[cp.Key];
-					var imageElement = element.ColorElement;
+					var colorElement = element.ColorElement;
 					transferable = transferables[element.TransferableId];
-					colorId = imageElement.ColorId;
+					colorId = colorElement.ColorId;
 				} break;
-				case TemplateColorPath tip: {
-					var element = transferableGroup.EditableElements[tip.templatePath.Value];
+				case TemplateColorPath tcp: {
+					var element = transferableGroup.EditableElements[tcp.templatePath.Value];
 					var templateElement = element.TemplateElement;
-					var imageElement = templateElement.Contents[tip.editableElementPath.Key].ColorElement;
+					var colorElement = templateElement.Contents[tcp.editableElementPath.Key].ColorElement;
 					transferable = transferables[element.TransferableId];
-					colorId = imageElement.ColorId;
+					colorId = colorElement.ColorId;
 				} break;
 				default: throw new ArgumentException($"Unknown {nameof(IColorPath)} {key?.GetType()}");
 			}
@@ -199,16 +199,16 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 			{
 				case ColorPath cp: {
 					var element = transferableGroup.EditableElements[cp.Key];
-					var imageElement = element.ColorElement;
+					var colorElement = element.ColorElement;
 					transferable = transferables[element.TransferableId];
-					colorId = imageElement.ColorId;
+					colorId = colorElement.ColorId;
 				} break;
-				case TemplateColorPath tip: {
-					var element = transferableGroup.EditableElements[tip.templatePath.Value];
+				case TemplateColorPath tcp: {
+					var element = transferableGroup.EditableElements[tcp.templatePath.Value];
 					var templateElement = element.TemplateElement;
-					var imageElement = templateElement.Contents[tip.editableElementPath.Key].ColorElement;
+					var colorElement = templateElement.Contents[tcp.editableElementPath.Key].ColorElement;
 					transferable = transferables[element.TransferableId];
-					colorId = imageElement.ColorId;
+					colorId = colorElement.ColorId;
 				} break;
 				default: throw new ArgumentException($"Unknown {nameof(IColorPath)} {key?.GetType()}");
 			}
@@ -231,16 +231,16 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 			{
 				case BoolPath bp: {
 					var element = transferableGroup.EditableElements[bp.Key];
-					var imageElement = element.BoolElement;
+					var boolElement = element.BoolElement;
 					transferable = transferables[element.TransferableId];
-					boolId = imageElement.BoolId;
+					boolId = boolElement.BoolId;
 				} break;
-				case TemplateBoolPath tip: {
-					var element = transferableGroup.EditableElements[tip.templatePath.Value];
+				case TemplateBoolPath tbp: {
+					var element = transferableGroup.EditableElements[tbp.templatePath.Value];
 					var templateElement = element.TemplateElement;
-					var imageElement = templateElement.Contents[tip.editableElementPath.Key].BoolElement;
+					var boolElement = templateElement.Contents[tbp.editableElementPath.Key].BoolElement;
 					transferable = transferables[element.TransferableId];
-					boolId = imageElement.BoolId;
+					boolId = boolElement.BoolId;
 				} break;
 				default: throw new ArgumentException($"Unknown {nameof(IBoolPath)} {key?.GetType()}");
 			}
@@ -261,18 +261,18 @@ namespace CyveZo.Editing.History.Command.AdvancedEdit
 			string boolId;
 			switch (key)
 			{
-				case BoolPath cp: {
-					var element = transferableGroup.EditableElements[cp.Key];
-					var imageElement = element.BoolElement;
+				case BoolPath bp: {
+					var element = transferableGroup.EditableElements[bp.Key];
+					var boolElement = element.BoolElement;
 					transferable = transferables[element.TransferableId];
-					boolId = imageElement.BoolId;
+					boolId = boolElement.BoolId;
 				} break;
-				case TemplateBoolPath tip: {
-					var element = transferableGroup.EditableElements[tip.templatePath.Value];
+				case TemplateBoolPath tbp: {
+					var element = transferableGroup.EditableElements[tbp.templatePath.Value];
 					var templateElement = element.TemplateElement;
-					var imageElement = templateElement.Contents[tip.editableElementPath.Key].BoolElement;
+					var boolElement = templateElement.Contents[tbp.editableElementPath.Key].BoolElement;
 					transferable = transferables[element.TransferableId];
-					boolId = imageElement.BoolId;
+					boolId = boolElement.BoolId;
 				} break;
 				default: throw new ArgumentException($"Unknown {nameof(IBoolPath)} {key?.GetType()}");
 			}
