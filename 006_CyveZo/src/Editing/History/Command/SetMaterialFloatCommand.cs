@@ -30,8 +30,8 @@ namespace CyveZo.Editing.History.Command
             }
 
             string materialId = model.BaseCollection.Global.HairMaterials[materialPath.SharedHairMaterialId].BodyMaterialId;
-            var colorOverrideParameter = model.BaseCollection.Common.Materials[materialId].FloatOverrideParameters[parameterKey];
-            model.BaseCollection.Common.Floats[colorOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value = memento.value;
+            var floatOverrideParameter = model.BaseCollection.Common.Materials[materialId].FloatOverrideParameters[parameterKey];
+            model.BaseCollection.Common.Floats[floatOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value = memento.value;
 
             eventNotifier.NotifyNeedsUpdate(false);
             eventNotifier.NotifyBaseContentUpdated();
@@ -44,21 +44,19 @@ namespace CyveZo.Editing.History.Command
             string materialId = model.BaseCollection.Global.HairMaterials[materialPath.SharedHairMaterialId].BodyMaterialId;
             var materials = model.BaseCollection.Common.Materials;
             var floats = model.BaseCollection.Common.Floats;
-            // The lookup is in FloatOverrideParameters, even though the variable is named
-            // colorOverrideParameter. The parameter must already have an OverrideValueId in
-            // Floats.
-            var colorOverrideParameter = materials[materialId].FloatOverrideParameters[parameterKey];
+            // The parameter must already have an OverrideValueId in Floats.
+            var floatOverrideParameter = materials[materialId].FloatOverrideParameters[parameterKey];
             // The old float is taken only on the first redo, so merges keep the value from before
             // the first edit.
             if (memento == null)
             {
                 memento = new Memento()
                 {
-                    value = floats[colorOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value,
+                    value = floats[floatOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value,
                 };
             }
 
-            floats[colorOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value =  value;
+            floats[floatOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value =  value;
 
             eventNotifier.NotifyNeedsUpdate(false);
             eventNotifier.NotifyBaseContentUpdated();
@@ -91,8 +89,8 @@ namespace CyveZo.Editing.History.Command
             var materials = model.BaseCollection.Common.Materials;
             var floats = model.BaseCollection.Common.Floats;
 
-            var colorOverrideParameter = materials[materialId].FloatOverrideParameters[parameterKey];
-            floats[colorOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value = value;
+            var floatOverrideParameter = materials[materialId].FloatOverrideParameters[parameterKey];
+            floats[floatOverrideParameter.OverrideWithDisableFlag.OverrideValueId].Value = value;
 
             eventNotifier.NotifyNeedsUpdate(false);
             eventNotifier.NotifyBaseContentUpdated();
