@@ -11,10 +11,10 @@ namespace CyveZo.Editing.History.Command
     {
         private readonly ProceduralHairGroupPath proceduralHairGroupPath;
 
-        public DeleteProceduralHairGroupCommand(ProceduralHairGroupPath brushHairStrandPath)
-            : base(brushHairStrandPath.TransferableId, true)
+        public DeleteProceduralHairGroupCommand(ProceduralHairGroupPath proceduralHairGroupPath)
+            : base(proceduralHairGroupPath.TransferableId, true)
         {
-            proceduralHairGroupPath = brushHairStrandPath;
+            this.proceduralHairGroupPath = proceduralHairGroupPath;
         }
 
         protected override bool ModifyTransferable(
