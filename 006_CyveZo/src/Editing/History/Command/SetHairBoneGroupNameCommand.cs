@@ -20,9 +20,9 @@ namespace CyveZo.Editing.History.Command
 
         private Memento memento;
 
-        public SetHairBoneGroupNameCommand(HairBoneGroupPath hairStrandPath, string value)
+        public SetHairBoneGroupNameCommand(HairBoneGroupPath hairBoneGroupPath, string value)
         {
-            boneGroupPath = hairStrandPath;
+            boneGroupPath = hairBoneGroupPath;
             this.value = value;
         }
 
