@@ -16,10 +16,10 @@ namespace CyveZo.Editing.History.Command
     {
         private readonly BrushHairGroupPath brushHairGroupPath;
 
-        public DeleteBrushHairGroupCommand(BrushHairGroupPath brushHairStrandPath)
-            : base(brushHairStrandPath.TransferableId, true)
+        public DeleteBrushHairGroupCommand(BrushHairGroupPath brushHairGroupPath)
+            : base(brushHairGroupPath.TransferableId, true)
         {
-            this.brushHairGroupPath = brushHairStrandPath;
+            this.brushHairGroupPath = brushHairGroupPath;
         }
 
 
