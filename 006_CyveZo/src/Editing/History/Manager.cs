@@ -480,9 +480,9 @@ namespace CyveZo.Editing.History
         private AnyCommand<ContextType, ModelType> PopFromUndoStack()
         {
             var last = undoStack.Count - 1;
-            var tmp = undoStack[last];
+            var command = undoStack[last];
             undoStack.RemoveAt(last);
-            return tmp;
+            return command;
         }
 
         private void PushToUndoStackIfHadEffectWithFlush(AnyCommand<ContextType, ModelType> command,
