@@ -168,14 +168,14 @@ namespace CyveZo.Draw.Brush.Brush3d
         /// </summary>
         public static void Expand(BitmapSize uvSize, UvWorldElement[] uvWorldMap)
         {
-            UvWorldElement[] tmp = uvWorldMap.ToArray();
+            UvWorldElement[] snapshot = uvWorldMap.ToArray();
             int h = uvSize.y;
             int w = uvSize.x;
             for (int row = 0; row < h; ++row)
             {
                 for (int col = 0; col < w; ++col)
                 {
-                    if (tmp[row * w + col].faceId == UvWorldElement.faceIdNull)
+                    if (snapshot[row * w + col].faceId == UvWorldElement.faceIdNull)
                     {
                         for (int i = 0; i < 8; ++i)
                         {
@@ -185,7 +185,7 @@ namespace CyveZo.Draw.Brush.Brush3d
                             int cc = col + dc;
                             if (rr >= 0 && rr < h && cc >= 0 && cc < w)
                             {
-                                var e = tmp[rr * w + cc];
+                                var e = snapshot[rr * w + cc];
                                 if (e.faceId != UvWorldElement.faceIdNull)
                                 {
                                     uvWorldMap[row * w + col] = e;
