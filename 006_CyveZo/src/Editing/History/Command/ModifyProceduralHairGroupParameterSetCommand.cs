@@ -41,19 +41,19 @@ namespace CyveZo.Editing.History.Command
 
     protected override bool RollForwardSync(RestorationInfo restorationInfo, AssetUpdateInfo updateInfo, Model model, IEventNotifier eventNotifier)
     {
-      var proceduralHairGroup1 = model.GetProceduralHairGroup(hairGroupPath);
+      var proceduralHairGroup = model.GetProceduralHairGroup(hairGroupPath);
       // The memento is set only on the first roll-forward, so undo always returns to the state
       // before the first merged edit.
       if (memento == null)
         memento = new Memento
         {
-          hairGroup = proceduralHairGroup1.CloneSpecificDeep()
+          hairGroup = proceduralHairGroup.CloneSpecificDeep()
         };
-      modifier(proceduralHairGroup1.ParameterSet);
-      var generalizedCylinder = proceduralHairGroup1.Guide.GenerateGeneralizedCylinder();
+      modifier(proceduralHairGroup.ParameterSet);
+      var generalizedCylinder = proceduralHairGroup.Guide.GenerateGeneralizedCylinder();
       // Bone groups are passed in so strand regeneration can update the hair ids they reference.
-      var list = model.GetCollection(hairGroupPath.TransferableId).Addition.Hair.HairBoneGroups.Select(x => x.Value).ToList();
-      ProceduralHairUtil.GenerateHairRing(proceduralHairGroup1, generalizedCylinder, reuseStrands, list);
+      var currentHairBoneGroups = model.GetCollection(hairGroupPath.TransferableId).Addition.Hair.HairBoneGroups.Select(x => x.Value).ToList();
+      ProceduralHairUtil.GenerateHairRing(proceduralHairGroup, generalizedCylinder, reuseStrands, currentHairBoneGroups);
       model.MarkTransferableUpdatedSinceLastRevision(hairGroupPath.TransferableId);
       eventNotifier.NotifyNeedsUpdate(false, true);
       eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairGroupAttributes);
@@ -82,13 +82,13 @@ namespace CyveZo.Editing.History.Command
       // A failed cast means the merge was called without passing IsMergableWith.
       if (groupAttributesCommand == null)
         throw new InvalidOperationException();
-      var proceduralHairGroup1 = model.GetProceduralHairGroup(hairGroupPath);
+      var proceduralHairGroup = model.GetProceduralHairGroup(hairGroupPath);
       // Later redo replays the newest modifier from the kept memento.
       modifier = groupAttributesCommand.modifier;
-      groupAttributesCommand.modifier(proceduralHairGroup1.ParameterSet);
-      var generalizedCylinder = proceduralHairGroup1.Guide.GenerateGeneralizedCylinder();
-      var list = model.GetCollection(hairGroupPath.TransferableId).Addition.Hair.HairBoneGroups.Select(x => x.Value).ToList();
-      ProceduralHairUtil.GenerateHairRing(proceduralHairGroup1, generalizedCylinder, reuseStrands, list);
+      groupAttributesCommand.modifier(proceduralHairGroup.ParameterSet);
+      var generalizedCylinder = proceduralHairGroup.Guide.GenerateGeneralizedCylinder();
+      var currentHairBoneGroups = model.GetCollection(hairGroupPath.TransferableId).Addition.Hair.HairBoneGroups.Select(x => x.Value).ToList();
+      ProceduralHairUtil.GenerateHairRing(proceduralHairGroup, generalizedCylinder, reuseStrands, currentHairBoneGroups);
       model.MarkTransferableUpdatedSinceLastRevision(hairGroupPath.TransferableId);
       eventNotifier.NotifyNeedsUpdate(false, true);
       eventNotifier.NotifyTransferableContentUpdated(hairGroupPath.TransferableId, TransferableContentType.HairGroupAttributes);
