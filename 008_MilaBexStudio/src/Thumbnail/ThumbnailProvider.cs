@@ -177,25 +177,25 @@ namespace MilaBex.Studio.Thumbnail
             // image gets 128 background rows below it and 128 above. Every cell outside the shrunk
             // image is filled with the background color, not left transparent.
             var shrinkedHeightPadding = (ThumbnailSize - shrinkedSize.y) / 2;
-            var widthHeightPadding = (ThumbnailSize - shrinkedSize.x) / 2;
+            var shrinkedWidthPadding = (ThumbnailSize - shrinkedSize.x) / 2;
 
-            for (var thumbnailColORowIndex = 0; thumbnailColORowIndex < ThumbnailSize; thumbnailColORowIndex++)
+            for (var thumbnailRowIndex = 0; thumbnailRowIndex < ThumbnailSize; thumbnailRowIndex++)
             {
-                var shrinkedColORowIndex = thumbnailColORowIndex - shrinkedHeightPadding;
-                var verticalInRange = 0 <= shrinkedColORowIndex && shrinkedColORowIndex < shrinkedSize.y;
+                var shrinkedRowIndex = thumbnailRowIndex - shrinkedHeightPadding;
+                var verticalInRange = 0 <= shrinkedRowIndex && shrinkedRowIndex < shrinkedSize.y;
 
                 for (var thumbnailColumnIndex = 0; thumbnailColumnIndex < ThumbnailSize; thumbnailColumnIndex++)
                 {
-                    var shrinkedColumnIndex = thumbnailColumnIndex - widthHeightPadding;
+                    var shrinkedColumnIndex = thumbnailColumnIndex - shrinkedWidthPadding;
                     var horizontalInRange = 0 <= shrinkedColumnIndex && shrinkedColumnIndex < shrinkedSize.x;
 
                     // Both arrays are row-major with row 0 at the bottom, matching GetPixels and
                     // SetPixels, so the offsets carry straight across.
                     var color = verticalInRange && horizontalInRange
-                        ? shrinkedColors[shrinkedColORowIndex * shrinkedSize.x + shrinkedColumnIndex]
+                        ? shrinkedColors[shrinkedRowIndex * shrinkedSize.x + shrinkedColumnIndex]
                         : s_backgroundColor;
 
-                    transparentColors[thumbnailColORowIndex * ThumbnailSize + thumbnailColumnIndex] = color;
+                    transparentColors[thumbnailRowIndex * ThumbnailSize + thumbnailColumnIndex] = color;
                 }
             }
 
