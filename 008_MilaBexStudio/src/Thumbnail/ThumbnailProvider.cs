@@ -278,18 +278,18 @@ namespace MilaBex.Studio.Thumbnail
             // Both dimensions are divided by the same larger ratio, so the aspect ratio is kept.
             // For example, 1024x512 gives ratios 2 and 1, and the result is 512x256. Min guards
             // against rounding pushing the short side past 512.
-            var xyScale = (float)size.x / ThumbnailSize;
-            var yxScale = (float)size.y / ThumbnailSize;
+            var xScale = (float)size.x / ThumbnailSize;
+            var yScale = (float)size.y / ThumbnailSize;
 
-            if (xyScale > yxScale)
+            if (xScale > yScale)
             {
                 var shrinkedWidth = ThumbnailSize;
-                var shrinkedHeight = Mathf.Min(Mathf.RoundToInt(size.y / xyScale), ThumbnailSize);
+                var shrinkedHeight = Mathf.Min(Mathf.RoundToInt(size.y / xScale), ThumbnailSize);
                 return new BitmapSize(shrinkedWidth, shrinkedHeight);
             }
             else
             {
-                var shrinkedWidth = Mathf.Min(Mathf.RoundToInt(size.x / yxScale), ThumbnailSize);
+                var shrinkedWidth = Mathf.Min(Mathf.RoundToInt(size.x / yScale), ThumbnailSize);
                 var shrinkedHeight = ThumbnailSize;
                 return new BitmapSize(shrinkedWidth, shrinkedHeight);
             }
