@@ -1024,7 +1024,7 @@ namespace MilaBex.Studio.TextureEditor
             this._onModelUpdateCompleteHandler = CreateOnModelUpdateCompleteHandler(new WeakReference<ViewModel>(this));
             this._debouncedUpdateTargetViewport = CreateDebouncedUpdateTargetViewport(new WeakReference<ViewModel>(this));
             this._delayedResetScreenTransform = CreateDelayedResetScreenTransform(new WeakReference<ViewModel>(this));
-            this._delayedDelayedResetGuideTexture = CreateDelayedResetGuideTexture(new WeakReference<ViewModel>(this));
+            this._delayedResetGuideTexture = CreateDelayedResetGuideTexture(new WeakReference<ViewModel>(this));
 
             this._model = model;
             this._engine = engine;
@@ -1208,7 +1208,7 @@ namespace MilaBex.Studio.TextureEditor
             this.TrySelectAnyLayer();
             this.UpdateTargetViewport();
             this._delayedResetScreenTransform();
-            this._delayedDelayedResetGuideTexture();
+            this._delayedResetGuideTexture();
             this._engine.AddTransferableContentUpdatedEventListener(this);
             this._engine.AddTransferableGroupListUpdatedEventListener(this);
             this._engine.AddModelUpdateCompleteEventListener(this);
@@ -1343,7 +1343,7 @@ namespace MilaBex.Studio.TextureEditor
         private readonly Action _debouncedUpdateTargetViewport;
         private readonly Action _onModelUpdateCompleteHandler;
         private readonly Action _delayedResetScreenTransform;
-        private readonly Action _delayedDelayedResetGuideTexture;
+        private readonly Action _delayedResetGuideTexture;
         private void UpdateTargetViewport(bool immediate = false)
         {
             if (immediate)
