@@ -85,8 +85,8 @@ namespace MilaBex.Studio.Util
 
             // The editor's asset catalog is copied through its serializable form. The generator
             // can then register the new groups in the copy without changing the catalog passed in.
-            var stragegeAssetStorage = assetStorage.AssetCatalog.ToSerializable();
-            var generatorAssetCatalog = EditableAssetCatalog.FromSerializable(stragegeAssetStorage);
+            var serializableAssetCatalog = assetStorage.AssetCatalog.ToSerializable();
+            var generatorAssetCatalog = EditableAssetCatalog.FromSerializable(serializableAssetCatalog);
             var generatorBundleManager = new GeneratorBundleManager(new EditableBundleCatalog(), genDir, true, false);
             var generatorAssetStorage =
                 new GeneratorAssetStorage(generatorAssetCatalog, generatorBundleManager, genDir, false,
