@@ -231,9 +231,9 @@ namespace MilaBex.Studio.HairEditor.BoneEditor.BoneUngrouped.Model
         {
             // An unlisted hair group yields an empty strand array, which is still passed to the
             // command.
-            var stands = GetHairStrandsInHairGroup(hairGroupPath);
+            var hairStrands = GetHairStrandsInHairGroup(hairGroupPath);
             _engine.Context.ExecuteSyncCommand(
-                new CyveZo.Editing.History.Command.SetHairStrandIsVisibleCommand(stands, value)
+                new CyveZo.Editing.History.Command.SetHairStrandIsVisibleCommand(hairStrands, value)
             );
         }
     }
