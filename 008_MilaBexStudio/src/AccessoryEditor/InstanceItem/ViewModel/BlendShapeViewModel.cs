@@ -58,7 +58,7 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
                 }
 
                 return _engine.Context.ExecuteSyncQuery(
-                    (ISyncQuery<float>)new GetBlendShapeQuery(
+                    new GetBlendShapeQuery(
                         _transferableGroupId,
                         _blendShapePath));
             }
@@ -94,7 +94,7 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
             get
             {
                 return _engine.Context.ExecuteSyncQuery(
-                    (ISyncQuery<bool>)new GetIsParameterValidQuery(
+                    new GetIsParameterValidQuery(
                         _transferableGroupId,
                         _blendShapePath));
             }
