@@ -7,7 +7,7 @@ namespace MilaBex.Studio.ContextMenu.View
     {
         public object MenuItemBindingContext
         {
-            get => (object) GetValue(MenuItemBindingContextProperty);
+            get => GetValue(MenuItemBindingContextProperty);
             set => SetValue(MenuItemBindingContextProperty, value);
         }
 
