@@ -739,7 +739,7 @@ namespace MilaBex.Studio.Component
             // skinning is redone on each call, using the current pose.
             if (_cachedBaseHairMesh == null)
             {
-                string id = ((EntryBase)(this._context.RestorationInfo.AssetStorage.AssetCatalog.GetAssetByName("N00/N00_BaseHair/N00_BaseHair/M_N00_000_00_HairBack.mesh"))).id;
+                string id = this._context.RestorationInfo.AssetStorage.AssetCatalog.GetAssetByName("N00/N00_BaseHair/N00_BaseHair/M_N00_000_00_HairBack.mesh").id;
                 var meshAsset = this._context.RestorationInfo.AssetStorage.GetAsset<MeshAsset, CyveZo.Protobuf.Mesh>(id);
                 _cachedBaseHairMesh = meshAsset.Mesh;
             }
