@@ -541,7 +541,7 @@ namespace MilaBex.Studio
         internal async Task<RenameDialogController.Result> RenameDialog(string initialValue)
         {
             var asset = _mainViewModel.Resources.RenameDialogPrefab;
-            var renameDialog = UnityEngine.Object.Instantiate(asset) as GameObject;
+            var renameDialog = UnityEngine.Object.Instantiate(asset);
             try
             {
                 var controller = renameDialog.transform.Find("DialogCanvas/RenameDialog")
