@@ -30,13 +30,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
         {
             get
             {
-                return this.engine.Context.ExecuteSyncQuery<bool>((ISyncQuery<bool>) new GetHairGroupIsVisibleQuery(this.HairGroupPath));
+                return this.engine.Context.ExecuteSyncQuery<bool>(new GetHairGroupIsVisibleQuery(this.HairGroupPath));
             }
             set
             {
                 // Goes through ExecuteSyncCommand with the history manager context, so each toggle
                 // is a separate recorded edit.
-                this.engine.Context.ExecuteSyncCommand((ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>) new SetHairGroupIsVisibleCommand(this.HairGroupPath, value));
+                this.engine.Context.ExecuteSyncCommand(new SetHairGroupIsVisibleCommand(this.HairGroupPath, value));
             }
         }
 
@@ -44,11 +44,11 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
         {
             get
             {
-                return this.engine.Context.ExecuteSyncQuery<bool>((ISyncQuery<bool>) new GetHairGroupIsVisibleQuery(this.HairGroupPath));
+                return this.engine.Context.ExecuteSyncQuery<bool>(new GetHairGroupIsVisibleQuery(this.HairGroupPath));
             }
             set
             {
-                this.engine.Context.ExecuteSyncCommand((ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>) new SetHairGroupIsVisibleCommand(this.HairGroupPath, value));
+                this.engine.Context.ExecuteSyncCommand(new SetHairGroupIsVisibleCommand(this.HairGroupPath, value));
             }
         }
 
@@ -58,11 +58,11 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
             {
                 // The stored name is a localized string and is translated on every read, so the
                 // shown text follows the current language.
-                return HairTranslationUtil.Translate(this.engine.Context.ExecuteSyncQuery<CyveZo.Protobuf.LocalizedString>((ISyncQuery<CyveZo.Protobuf.LocalizedString>) new GetHairGroupNameQuery(this.HairGroupPath)));
+                return HairTranslationUtil.Translate(this.engine.Context.ExecuteSyncQuery<CyveZo.Protobuf.LocalizedString>(new GetHairGroupNameQuery(this.HairGroupPath)));
             }
             set
             {
-                this.engine.Context.ExecuteSyncCommand((ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>) new SetHairGroupNameCommand(this.HairGroupPath, value));
+                this.engine.Context.ExecuteSyncCommand(new SetHairGroupNameCommand(this.HairGroupPath, value));
             }
         }
 
@@ -88,7 +88,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
                 }
                 else
                     throw new ArgumentNullException("HairGroupPath");
-                throw new Exception(string.Format("Unknown IHairGroupPath: {0}", (object) this.HairGroupPath));
+                throw new Exception(string.Format("Unknown IHairGroupPath: {0}", this.HairGroupPath));
             }
             // The note comes only from the path type, so writes are ignored.
             set
