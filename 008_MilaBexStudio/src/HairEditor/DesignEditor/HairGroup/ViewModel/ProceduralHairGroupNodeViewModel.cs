@@ -27,7 +27,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
         {
             get
             {
-                return (IHairGroupPath) this.proceduralHairGroupPath;
+                return this.proceduralHairGroupPath;
             }
         }
 
@@ -38,8 +38,8 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
             // Children are filled before the listeners are added, so the first update event finds
             // the list already built.
             this.UpdateChildren();
-            this.engine.AddTransferableContentUpdatedEventListener((ITransferableContentUpdatedEventListener) this);
-            this.featureViewModel.materialThumbnailCollection.AddUpdatedEventListener((IMaterialThumbnailCollectionUpdatedListener) this);
+            this.engine.AddTransferableContentUpdatedEventListener(this);
+            this.featureViewModel.materialThumbnailCollection.AddUpdatedEventListener(this);
         }
 
         public override IEnumerable<MenuItem> MenuItems
@@ -52,21 +52,21 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
                 int index1 = 0;
                 // Each lambda captures this row's path, so the action runs on the group shown when
                 // the item is clicked.
-                MenuItem menuItem1 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Rename", (Action) (() => this.featureViewModel.actionHandler.RenameHairGroup(this.proceduralHairGroupPath)), true, false);
+                MenuItem menuItem1 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Rename", () => this.featureViewModel.actionHandler.RenameHairGroup(this.proceduralHairGroupPath), true, false);
                 menuItemArray[index1] = menuItem1;
                 int index2 = 1;
-                MenuItem menuItem2 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ToggleVisibility", (Action) (() => this.featureViewModel.actionHandler.ToggleHairGroupVisibility(this.proceduralHairGroupPath)), true, false);
+                MenuItem menuItem2 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ToggleVisibility", () => this.featureViewModel.actionHandler.ToggleHairGroupVisibility(this.proceduralHairGroupPath), true, false);
                 menuItemArray[index2] = menuItem2;
                 int index3 = 2;
-                MenuItem menuItem3 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Clone", (Action) (() => this.featureViewModel.actionHandler.CloneProceduralHairGroup(this.proceduralHairGroupPath)), true, false);
+                MenuItem menuItem3 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Clone", () => this.featureViewModel.actionHandler.CloneProceduralHairGroup(this.proceduralHairGroupPath), true, false);
                 menuItemArray[index3] = menuItem3;
                 int index4 = 3;
-                MenuItem menuItem4 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ConvertToBrush", (Action) (() => this.featureViewModel.actionHandler.ConvertToBrushHair(this.proceduralHairGroupPath)), true, false);
+                MenuItem menuItem4 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ConvertToBrush", () => this.featureViewModel.actionHandler.ConvertToBrushHair(this.proceduralHairGroupPath), true, false);
                 menuItemArray[index4] = menuItem4;
                 int index5 = 4;
-                MenuItem menuItem5 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Delete", (Action) (() => this.featureViewModel.actionHandler.DeleteProceduralHairGroup(this.proceduralHairGroupPath)), true, true);
+                MenuItem menuItem5 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Delete", () => this.featureViewModel.actionHandler.DeleteProceduralHairGroup(this.proceduralHairGroupPath), true, true);
                 menuItemArray[index5] = menuItem5;
-                return (IEnumerable<MenuItem>) menuItemArray;
+                return menuItemArray;
             }
         }
 
@@ -76,7 +76,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
             {
                 // The colour is looked up by the group's hair material, turned into a shared
                 // material path.
-                SharedHairMaterialPath key = this.engine.Context.ExecuteSyncQuery<ProceduralHairGroupParameterSet>((ISyncQuery<ProceduralHairGroupParameterSet>) new GetProceduralHairGroupParameterSetQuery(this.proceduralHairGroupPath)).HairMaterialReference.ToSharedHairMaterialPath();
+                SharedHairMaterialPath key = this.engine.Context.ExecuteSyncQuery<ProceduralHairGroupParameterSet>(new GetProceduralHairGroupParameterSetQuery(this.proceduralHairGroupPath)).HairMaterialReference.ToSharedHairMaterialPath();
                 MaterialThumbnail materialThumbnail;
                 // If no thumbnail exists yet for that material, white is shown. A later thumbnail
                 // update raises GroupColor again.
@@ -94,9 +94,9 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
         {
             // If the path no longer resolves, the group is gone, and this row stops listening
             // instead of refreshing.
-            if (!this.engine.Context.ExecuteSyncQuery<bool>((ISyncQuery<bool>) new GetIsPathValidQuery((object) this.proceduralHairGroupPath)))
+            if (!this.engine.Context.ExecuteSyncQuery<bool>(new GetIsPathValidQuery(this.proceduralHairGroupPath)))
             {
-                this.engine.RemoveTransferableContentUpdatedEventListener((ITransferableContentUpdatedEventListener) this);
+                this.engine.RemoveTransferableContentUpdatedEventListener(this);
             }
             else
             {
@@ -122,16 +122,16 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
         {
             // Syncs Children with the engine's strand paths. A row is matched to a path by type
             // and by equal path, and unmatched paths get new strand rows parented to this group.
-            ObservableCollectionUtil.Apply<INodeViewModel, ProceduralHairStrandPath>((System.Collections.ObjectModel.ObservableCollection<INodeViewModel>) this.Children, (IEnumerable<ProceduralHairStrandPath>) this.engine.Context.ExecuteSyncQuery<ProceduralHairStrandPath[]>((ISyncQuery<ProceduralHairStrandPath[]>) new GetProceduralHairGroupChildrenQuery(this.proceduralHairGroupPath)), (Func<INodeViewModel, ProceduralHairStrandPath, bool>) ((t, s) => t is ProceduralHairStrandNodeViewModel && object.Equals((object) ((ProceduralHairStrandNodeViewModel) t).proceduralHairStrandPath, (object) s)), (Func<ProceduralHairStrandPath, INodeViewModel>) (s => (INodeViewModel) new ProceduralHairStrandNodeViewModel(this.Resources, this.featureViewModel, this.engine, s, this)), true);
+            ObservableCollectionUtil.Apply<INodeViewModel, ProceduralHairStrandPath>(this.Children, this.engine.Context.ExecuteSyncQuery<ProceduralHairStrandPath[]>(new GetProceduralHairGroupChildrenQuery(this.proceduralHairGroupPath)), (t, s) => t is ProceduralHairStrandNodeViewModel && object.Equals(((ProceduralHairStrandNodeViewModel) t).proceduralHairStrandPath, s), s => new ProceduralHairStrandNodeViewModel(this.Resources, this.featureViewModel, this.engine, s, this), true);
         }
 
         void IMaterialThumbnailCollectionUpdatedListener.OnUpdated()
         {
             // A group that no longer exists stops listening to thumbnail updates. A live group
             // only refreshes its colour binding.
-            if (!this.engine.Context.ExecuteSyncQuery<bool>((ISyncQuery<bool>) new GetIsPathValidQuery((object) this.proceduralHairGroupPath)))
+            if (!this.engine.Context.ExecuteSyncQuery<bool>(new GetIsPathValidQuery(this.proceduralHairGroupPath)))
             {
-                this.featureViewModel.materialThumbnailCollection.RemoveUpdatedEventListener((IMaterialThumbnailCollectionUpdatedListener) this);
+                this.featureViewModel.materialThumbnailCollection.RemoveUpdatedEventListener(this);
             }
             else
             {
