@@ -49,23 +49,13 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.HairGroup.ViewModel
                 // Menu order is Rename, Toggle visibility, Clone, Convert to brush, Delete. Only
                 // Delete passes true as the last argument.
                 MenuItem[] menuItemArray = new MenuItem[5];
-                int index1 = 0;
                 // Each lambda captures this row's path, so the action runs on the group shown when
                 // the item is clicked.
-                MenuItem menuItem1 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Rename", () => this.featureViewModel.actionHandler.RenameHairGroup(this.proceduralHairGroupPath), true, false);
-                menuItemArray[index1] = menuItem1;
-                int index2 = 1;
-                MenuItem menuItem2 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ToggleVisibility", () => this.featureViewModel.actionHandler.ToggleHairGroupVisibility(this.proceduralHairGroupPath), true, false);
-                menuItemArray[index2] = menuItem2;
-                int index3 = 2;
-                MenuItem menuItem3 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Clone", () => this.featureViewModel.actionHandler.CloneProceduralHairGroup(this.proceduralHairGroupPath), true, false);
-                menuItemArray[index3] = menuItem3;
-                int index4 = 3;
-                MenuItem menuItem4 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ConvertToBrush", () => this.featureViewModel.actionHandler.ConvertToBrushHair(this.proceduralHairGroupPath), true, false);
-                menuItemArray[index4] = menuItem4;
-                int index5 = 4;
-                MenuItem menuItem5 = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Delete", () => this.featureViewModel.actionHandler.DeleteProceduralHairGroup(this.proceduralHairGroupPath), true, true);
-                menuItemArray[index5] = menuItem5;
+                menuItemArray[0] = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Rename", () => this.featureViewModel.actionHandler.RenameHairGroup(this.proceduralHairGroupPath), true, false);
+                menuItemArray[1] = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ToggleVisibility", () => this.featureViewModel.actionHandler.ToggleHairGroupVisibility(this.proceduralHairGroupPath), true, false);
+                menuItemArray[2] = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Clone", () => this.featureViewModel.actionHandler.CloneProceduralHairGroup(this.proceduralHairGroupPath), true, false);
+                menuItemArray[3] = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.ConvertToBrush", () => this.featureViewModel.actionHandler.ConvertToBrushHair(this.proceduralHairGroupPath), true, false);
+                menuItemArray[4] = new MenuItem("GUI.AvatarEditor.HairEditor.HairEditorToolPanel.Delete", () => this.featureViewModel.actionHandler.DeleteProceduralHairGroup(this.proceduralHairGroupPath), true, true);
                 return menuItemArray;
             }
         }
