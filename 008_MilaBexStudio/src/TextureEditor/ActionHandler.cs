@@ -40,8 +40,8 @@ namespace MilaBex.Studio.TextureEditor
         {
             // Reads the current visibility first and writes its negation, so the toggle depends on
             // the present state of the layer.
-            bool isVisible = _engine.Context.ExecuteSyncQuery<CyveZo.Common.SpecificTypes.LayerTreeParameterSet>((CyveZo.Editing.Query.ISyncQuery<CyveZo.Common.SpecificTypes.LayerTreeParameterSet>)new CyveZo.Editing.Query.GetEditableImageLayerTreeParameterSetQuery((CyveZo.Common.SpecificTypes.EditableImageLayerTreePath)(path))).Visibility;
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)CreateModifyVisibilityCommand((CyveZo.Common.SpecificTypes.EditableImageRasterLayerPath)path, (bool)(!isVisible)));
+            bool isVisible = _engine.Context.ExecuteSyncQuery<CyveZo.Common.SpecificTypes.LayerTreeParameterSet>(new CyveZo.Editing.Query.GetEditableImageLayerTreeParameterSetQuery(path)).Visibility;
+            _engine.Context.ExecuteSyncCommand(CreateModifyVisibilityCommand(path, !isVisible));
         }
 
         private static ModifyEditableImageLayerTreeParameterSetCommand CreateModifyVisibilityCommand(EditableImageRasterLayerPath path, bool value)
@@ -55,8 +55,8 @@ namespace MilaBex.Studio.TextureEditor
         {
             // Same read-then-negate pattern as visibility, applied to the raster layer's alpha
             // lock.
-            bool isAlphaLocked = _engine.Context.ExecuteSyncQuery<CyveZo.Common.SpecificTypes.RasterLayerParameterSet>((CyveZo.Editing.Query.ISyncQuery<CyveZo.Common.SpecificTypes.RasterLayerParameterSet>)new CyveZo.Editing.Query.GetEditableImageRasterLayerParameterSetQuery(path)).AlphaLocked;
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)CreateModifyAlphaLockedCommand(path, (bool)(!isAlphaLocked)));
+            bool isAlphaLocked = _engine.Context.ExecuteSyncQuery<CyveZo.Common.SpecificTypes.RasterLayerParameterSet>(new CyveZo.Editing.Query.GetEditableImageRasterLayerParameterSetQuery(path)).AlphaLocked;
+            _engine.Context.ExecuteSyncCommand(CreateModifyAlphaLockedCommand(path, !isAlphaLocked));
         }
 
         private static ModifyEditableImageRasterLayerParameterSetCommand CreateModifyAlphaLockedCommand(EditableImageRasterLayerPath path, bool value)
@@ -70,20 +70,20 @@ namespace MilaBex.Studio.TextureEditor
         {
             // The name formatter and index parser are passed together so the command can number
             // new layer names from existing ones.
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.AddNewEmptyRasterLayerCommand(path, FormatNewLayerName, GetLayerNameIndex));
+            _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.AddNewEmptyRasterLayerCommand(path, FormatNewLayerName, GetLayerNameIndex));
         }
 
         // 指定されたレイヤーを複製する
         public void DuplicateLayer(EditableImageRasterLayerPath path)
         {
             string copyPostfix = MilaBex.UI.Messages.Messages.Current.GUI.AvatarEditor.TextureEditor.TextureEditorViewModel.CopyPostfix;
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.DuplicateEditableImageRasterLayerCommand(path, copyPostfix));
+            _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.DuplicateEditableImageRasterLayerCommand(path, copyPostfix));
         }
 
         // 指定されたレイヤーを削除する
         public void RemoveLayer(EditableImageRasterLayerPath path)
         {
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.DeleteEditableImageRasterLayerCommand(path));
+            _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.DeleteEditableImageRasterLayerCommand(path));
         }
 
         // 指定されたレイヤーを置き換える(画像ファイル指定)
@@ -114,7 +114,7 @@ namespace MilaBex.Studio.TextureEditor
                     return;
                 }
                 // Runs only after both reading and decoding have succeeded.
-                _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.LoadImageToEditableImageRasterLayerCommand(path, size, colors));
+                _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.LoadImageToEditableImageRasterLayerCommand(path, size, colors));
             }
         }
 
@@ -127,7 +127,7 @@ namespace MilaBex.Studio.TextureEditor
             {
                 // The layer is read after the dialog closes, so the exported image reflects the
                 // layer's state at that point.
-                GetRasterLayerContentQuery.Result content = _engine.Context.ExecuteSyncQuery<GetRasterLayerContentQuery.Result>((ISyncQuery<GetRasterLayerContentQuery.Result>)new GetRasterLayerContentQuery(path));
+                GetRasterLayerContentQuery.Result content = _engine.Context.ExecuteSyncQuery<GetRasterLayerContentQuery.Result>(new GetRasterLayerContentQuery(path));
                 byte[] png;
                 try
                 {
@@ -193,7 +193,7 @@ namespace MilaBex.Studio.TextureEditor
                 throw new NullReferenceException("view is null");
             }
             string newName = await view.EditName();
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)CreateModifyNameCommand((CyveZo.Common.SpecificTypes.EditableImageRasterLayerPath)path, newName));
+            _engine.Context.ExecuteSyncCommand(CreateModifyNameCommand(path, newName));
         }
 
         private static string FormatNewLayerName(int index)
@@ -251,7 +251,7 @@ namespace MilaBex.Studio.TextureEditor
                     Debug.LogException(exception2);
                     return;
                 }
-                _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.LoadImageAsNewRasterLayerCommand(path, size, colors));
+                _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.LoadImageAsNewRasterLayerCommand(path, size, colors));
             }
         }
 
@@ -271,13 +271,13 @@ namespace MilaBex.Studio.TextureEditor
         // テンプレートを複製する
         public void DuplicateClothingTemplate(string transferableGroupId, string transferableId)
         {
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.AdvancedEdit.DuplicateClothingTemplateCommand(transferableGroupId, transferableId));
+            _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.AdvancedEdit.DuplicateClothingTemplateCommand(transferableGroupId, transferableId));
         }
 
         // テンプレートを削除する
         public void RemoveClothingTemplate(string transferableGroupId, string transferableId)
         {
-            _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.AdvancedEdit.RemoveClothingTemplateCommand(transferableGroupId, transferableId));
+            _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.AdvancedEdit.RemoveClothingTemplateCommand(transferableGroupId, transferableId));
         }
 
         // 指定されたレイヤーを1つ上に入れ替える
@@ -306,7 +306,7 @@ namespace MilaBex.Studio.TextureEditor
             }
             if (changed)
             {
-                _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.SetEditableImageRasterLayerOrderCommand(path.EditableImagePath, layers));
+                _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.SetEditableImageRasterLayerOrderCommand(path.EditableImagePath, layers));
             }
         }
 
@@ -333,7 +333,7 @@ namespace MilaBex.Studio.TextureEditor
             }
             if (changed)
             {
-                _engine.Context.ExecuteSyncCommand((CyveZo.Editing.History.Command.ISyncCommand<CyveZo.Editing.Context.HistoryManagerContext, CyveZo.Common.SpecificTypes.Model>)new CyveZo.Editing.History.Command.SetEditableImageRasterLayerOrderCommand(path.EditableImagePath, layers));
+                _engine.Context.ExecuteSyncCommand(new CyveZo.Editing.History.Command.SetEditableImageRasterLayerOrderCommand(path.EditableImagePath, layers));
             }
         }
     }
