@@ -69,23 +69,23 @@ namespace MilaBex.Studio.TextureEditor.AddTemplateDialog.ViewModel
             // Array order sets the order of the categories in the list.
             var settings = new (string TransferableGroupType, string CategorySlug, string CategorySlug2, string TranslatedDisplayName)[]
             {
-                ("TransferableGroupType.N00.Level1.Tops", "Tops", null as string,
+                ("TransferableGroupType.N00.Level1.Tops", "Tops", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.Tops),
-                ("TransferableGroupType.N00.Level1.Onepiece", "Onepiece", null as string,
+                ("TransferableGroupType.N00.Level1.Onepiece", "Onepiece", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.Onepiece),
-                ("TransferableGroupType.N00.Level1.Bottoms", "Bottoms", null as string,
+                ("TransferableGroupType.N00.Level1.Bottoms", "Bottoms", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.Bottoms),
-                ("TransferableGroupType.N00.Level1.NeckAccessory", "NeckAccessory", "AccessoryNeck" as string,
+                ("TransferableGroupType.N00.Level1.NeckAccessory", "NeckAccessory", "AccessoryNeck",
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.NeckAccessory),
-                ("TransferableGroupType.N00.Level1.ArmAccessory", "ArmAccessory", "AccessoryArm" as string,
+                ("TransferableGroupType.N00.Level1.ArmAccessory", "ArmAccessory", "AccessoryArm",
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.ArmAccessory),
-                ("TransferableGroupType.N00.Level1.InnerTop", "InnerTop", null as string,
+                ("TransferableGroupType.N00.Level1.InnerTop", "InnerTop", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.InnerTop),
-                ("TransferableGroupType.N00.Level1.InnerBottom", "InnerBottom", null as string,
+                ("TransferableGroupType.N00.Level1.InnerBottom", "InnerBottom", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.InnerBottom),
-                ("TransferableGroupType.N00.Level1.Socks", "Socks", null as string,
+                ("TransferableGroupType.N00.Level1.Socks", "Socks", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.Socks),
-                ("TransferableGroupType.N00.Level1.Shoes", "Shoes", null as string,
+                ("TransferableGroupType.N00.Level1.Shoes", "Shoes", null,
                     Messages.Current.Main.ModelEditor.Category.CategoryModel.name.Shoes),
             };
 
