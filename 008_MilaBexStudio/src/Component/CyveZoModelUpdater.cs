@@ -835,8 +835,7 @@ namespace MilaBex.Studio.Component
                 return null;
             }
 
-            var skeleton = ProjectRenderingUtil.RenderSkeleton(this._graph);
-            return skeleton;
+            return ProjectRenderingUtil.RenderSkeleton(this._graph);
         }
 
         public IReadOnlyDictionary<string, float> DangerouslyGetBlendShapeState()
