@@ -145,8 +145,7 @@ namespace MilaBex.Studio.Engine
                 // The stored bytes are decoded and then re-encoded, so callers always receive PNG
                 // whatever format was stored.
                 UnityEngine.ImageConversion.LoadImage(t, data);
-                var pngBytes = t.EncodeToPNG();
-                return pngBytes;
+                return t.EncodeToPNG();
             }
             finally
             {
