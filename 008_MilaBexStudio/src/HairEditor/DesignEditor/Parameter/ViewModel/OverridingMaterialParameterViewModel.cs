@@ -62,8 +62,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Parameter.ViewModel
                 if (!validator()) return null;
                 var materialPath = _getter();
                 // Null when inheriting, since no node's path equals the null path.
-                var node = MaterialNodes.FirstOrDefault(m => m.MaterialPath.Equals(materialPath));
-                return node;
+                return MaterialNodes.FirstOrDefault(m => m.MaterialPath.Equals(materialPath));
             }
             set
             {
