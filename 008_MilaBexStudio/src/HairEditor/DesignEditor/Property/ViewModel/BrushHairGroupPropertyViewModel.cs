@@ -334,8 +334,7 @@ namespace MilaBex.Studio.HairEditor.DesignEditor.Property.ViewModel
             {
                 // Lists the materials available to this group's transferable, not to this group
                 // alone.
-                var materialPaths = this._engine.Context.ExecuteSyncQuery(new GetAllMaterialsQuery(_brushHairGroupPath.TransferableId));
-                return materialPaths;
+                return this._engine.Context.ExecuteSyncQuery(new GetAllMaterialsQuery(_brushHairGroupPath.TransferableId));
             }
             /// <summary>
             /// The discrimination key names the edited field, such as "WidthScale", so the history
