@@ -129,8 +129,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 			{
 				throw new ArgumentException("texture is invalid (texture == null)");
 			}
-			EncodedThumbnail encodedThumbnail = EncodedThumbnail.CreatePng(texture.EncodeToPNG());
-			return encodedThumbnail;
+			return EncodedThumbnail.CreatePng(texture.EncodeToPNG());
 		}
 
 		/// <summary>
@@ -145,8 +144,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
 
 			try
 			{
-				EncodedThumbnail encodedThumbnail = EncodedThumbnail.CreatePng(texture.EncodeToPNG());
-				return encodedThumbnail;
+				return EncodedThumbnail.CreatePng(texture.EncodeToPNG());
 			}
 			finally
 			{
