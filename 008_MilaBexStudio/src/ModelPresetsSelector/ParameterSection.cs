@@ -22,8 +22,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
         public static ParameterSection Create(string transferableGroupType,
             IEnumerable<ParameterModel> parameterModels)
         {
-            var parameterSection = new ParameterSection(transferableGroupType, parameterModels);
-            return parameterSection;
+            return new ParameterSection(transferableGroupType, parameterModels);
         }
 
         public static ParameterSection Create(string transferableGroupType,
