@@ -37,8 +37,7 @@ namespace MilaBex.Studio.ModelPresetsSelector
             // Encodes then decodes so the result matches how a saved item's thumbnail looks; the
             // composed texture is destroyed on the way.
             var encoded = CustomItemSerializationUtil.ToEncodedThumbnailAndDestroyTexture(composeTexture);
-            var decodedTexture = encoded.LoadToTexture2D();
-            return decodedTexture;
+            return encoded.LoadToTexture2D();
         }
 
         public void MarkNeedsUpdate()
