@@ -253,9 +253,7 @@ namespace MilaBex.Studio
 
             GlobalBus.MessageOverlayProvider.Finish();
 
-            var current = new CurrentFileModel(model, null);
-
-            _mainModel.currentFile = current;
+            _mainModel.currentFile = new CurrentFileModel(model, null);
             // CurrentFile is built only when both model transforms are already set; otherwise it
             // stays null and the exception below is thrown.
             RenewCurrentFileViewModel();
