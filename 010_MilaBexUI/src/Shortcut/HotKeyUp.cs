@@ -24,12 +24,12 @@ namespace MilaBex.UI.Shortcut
         public bool Check(CachedKeyInput cachedKeyInput, ModifierState currentModifierState)
         {
             // Alt counts as just released when one side goes up and the other side is not held.
-            var altChah = !cachedKeyInput.GetKey(KeyCode.LeftAlt) && cachedKeyInput.GetKeyUp(KeyCode.RightAlt);
+            var altChange = !cachedKeyInput.GetKey(KeyCode.LeftAlt) && cachedKeyInput.GetKeyUp(KeyCode.RightAlt);
             var altMatch = cachedKeyInput.GetKeyUp(KeyCode.LeftAlt) && !cachedKeyInput.GetKey(KeyCode.RightAlt);
 
             // The release check applies only to modifiers the pattern requires; False and DontCare
             // are not checked here.
-            var altOk = _modifierPattern.alt != KeyPattern.True || altChah || altMatch;
+            var altOk = _modifierPattern.alt != KeyPattern.True || altChange || altMatch;
 
             var shiftChange = !cachedKeyInput.GetKey(KeyCode.LeftShift) && cachedKeyInput.GetKeyUp(KeyCode.RightShift);
             var shiftMatch = cachedKeyInput.GetKeyUp(KeyCode.LeftShift) && !cachedKeyInput.GetKey(KeyCode.RightShift);
@@ -39,10 +39,10 @@ namespace MilaBex.UI.Shortcut
 
             // With Ctrl required, the trigger fires only when a Ctrl key and the main key are
             // released in the same frame.
-            var ctrlChah = !cachedKeyInput.GetKey(KeyCode.LeftControl) && cachedKeyInput.GetKeyUp(KeyCode.RightControl);
+            var ctrlChange = !cachedKeyInput.GetKey(KeyCode.LeftControl) && cachedKeyInput.GetKeyUp(KeyCode.RightControl);
             var ctrlMatch = cachedKeyInput.GetKeyUp(KeyCode.LeftControl) && !cachedKeyInput.GetKey(KeyCode.RightControl);
 
-            var ctrlOk = _modifierPattern.ctrl != KeyPattern.True || ctrlChah || ctrlMatch;
+            var ctrlOk = _modifierPattern.ctrl != KeyPattern.True || ctrlChange || ctrlMatch;
 
             // Ignores the passed ModifierState, which on release frames can already show the
             // modifier as up.
