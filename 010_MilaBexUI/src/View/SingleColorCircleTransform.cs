@@ -291,15 +291,15 @@ namespace MilaBex.UI.View
                 // Rotating by -90° makes 12 o'clock angle 0. Atan2 gives -π..π, and negative
                 // angles are wrapped to 0..2π.
                 var normalizedPosition012 = Quaternion.Euler(0, 0, -90) * _normalizedHueCirclePosition;
-                var sign012 = Mathf.Atan2(normalizedPosition012.y, normalizedPosition012.x);
-                if (sign012 < 0)
+                var angle012 = Mathf.Atan2(normalizedPosition012.y, normalizedPosition012.x);
+                if (angle012 < 0)
                 {
-                    sign012 = sign012 + Mathf.PI * 2f;
+                    angle012 = angle012 + Mathf.PI * 2f;
                 }
 
                 // Hue runs clockwise from the top: a point at 3 o'clock gives angle 3π/2 and hue 1
                 // - 0.75 = 0.25.
-                var h = 1.0f - Mathf.Clamp01(sign012 / (Mathf.PI * 2f));
+                var h = 1.0f - Mathf.Clamp01(angle012 / (Mathf.PI * 2f));
                 _currentRGBHSV = RGBHSV.ReplaceH(_currentRGBHSV, h);
                 
                 UpdateColorAndPointerPositions();
@@ -371,17 +371,17 @@ namespace MilaBex.UI.View
 
             // Inverse of OnDragHue: hue 0 sits at the top and the grip moves clockwise, so hue
             // 0.25 gives angle 0, which is 3 o'clock.
-            var normalizedPosition012 = Mathf.PI / 2f - _currentRGBHSV.H * Mathf.PI * 2f;
-            _normalizedHueCirclePosition.x = Mathf.Cos(normalizedPosition012);
-            _normalizedHueCirclePosition.y = Mathf.Sin(normalizedPosition012);
+            var angle = Mathf.PI / 2f - _currentRGBHSV.H * Mathf.PI * 2f;
+            _normalizedHueCirclePosition.x = Mathf.Cos(angle);
+            _normalizedHueCirclePosition.y = Mathf.Sin(angle);
 
             var circleRadius = defaultHueLayoutRadius;
             var hueRectTransformBody = _hueRectTransform.Body;
             if (hueRectTransformBody != null)
             {
                 var hueParentRectTransform = hueRectTransformBody.parent as UnityEngine.RectTransform;
-                var hueLayoutRadius = hueParentRectTransform != null ? hueParentRectTransform.sizeDelta : Vector2.one;
-                circleRadius = hueLayoutRadius.x / 2f;
+                var hueParentSize = hueParentRectTransform != null ? hueParentRectTransform.sizeDelta : Vector2.one;
+                circleRadius = hueParentSize.x / 2f;
             }
             // Moves the grip to the middle of the ring band. With a 214-wide parent: 107 - 11.89 =
             // 95.11.
@@ -403,16 +403,16 @@ namespace MilaBex.UI.View
             }
 
             // Offsets from the centre of the square: S = 1 on a 117-wide square gives +58.5.
-            var normalizedSaturation = (_currentRGBHSV.S - 0.5f) * saturationValueSize.x;
-            var normalizedValue = (_currentRGBHSV.V - 0.5f) * saturationValueSize.y;
+            var saturationPos = (_currentRGBHSV.S - 0.5f) * saturationValueSize.x;
+            var valuePos = (_currentRGBHSV.V - 0.5f) * saturationValueSize.y;
 
             var saturationLayout = (Sized)this.SaturationLayout;
             saturationLayout.SizeDelta = saturationGripSize;
-            saturationLayout.AnchoredPosition = normalizedSaturation;
+            saturationLayout.AnchoredPosition = saturationPos;
 
             var valueLayout = (Sized)this.ValueLayout;
             valueLayout.SizeDelta = saturationGripSize;
-            valueLayout.AnchoredPosition = normalizedValue;
+            valueLayout.AnchoredPosition = valuePos;
         }
 
         private void UpdateSaturationValueImage()
