@@ -245,18 +245,18 @@ namespace MilaBex.UI.View
 
         private Vector3? ScaleAlongAxis(Quaternion cameraRotation, Ray ray, GizmoConstraint constraint)
         {
-            Vector3 xAxisDirection;
+            Vector3 axisDirection;
             switch (constraint) {
-                case GizmoConstraint.X: xAxisDirection = Vector3.right; break;
-                case GizmoConstraint.Y: xAxisDirection = Vector3.up; break;
-                case GizmoConstraint.Z: xAxisDirection = Vector3.forward; break;
+                case GizmoConstraint.X: axisDirection = Vector3.right; break;
+                case GizmoConstraint.Y: axisDirection = Vector3.up; break;
+                case GizmoConstraint.Z: axisDirection = Vector3.forward; break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(constraint), constraint, null);
             }
 
             var positionAlongAxis = GetPositionAlongAxis(
                 _dragStartCenterWorldPoint,
-                xAxisDirection,
+                axisDirection,
                 cameraRotation*Vector3.forward,
                 ray
             );
@@ -450,13 +450,13 @@ namespace MilaBex.UI.View
 
                 // With ratio 1 the knob sits at 0.875 along the local axis and spans 0.8 to 0.95
                 // for the 0.15 knob size.
-                var firstParameter = s_defaultKnobPosition * _lengthRatio;
-                var isReverse = firstParameter < 0.0f;
-                // The knob stays centred on firstParameter; when the shaft points backwards the
-                // half-size offsets flip sign so secondParameter stays nearer the origin than
-                // thirdParameter.
-                var secondParameter = firstParameter + (-0.5f * knobSize) * (isReverse ? -1.0f : 1.0f);
-                var thirdParameter = firstParameter + 0.5f * knobSize * (isReverse ? -1.0f : 1.0f);
+                var knobCenter = s_defaultKnobPosition * _lengthRatio;
+                var isReverse = knobCenter < 0.0f;
+                // The knob stays centred on knobCenter; when the shaft points backwards the
+                // half-size offsets flip sign so knobNearEnd stays nearer the origin than
+                // knobFarEnd.
+                var knobNearEnd = knobCenter + (-0.5f * knobSize) * (isReverse ? -1.0f : 1.0f);
+                var knobFarEnd = knobCenter + 0.5f * knobSize * (isReverse ? -1.0f : 1.0f);
 
                 _vertices.Clear();
                 _triangles.Clear();
@@ -466,7 +466,7 @@ namespace MilaBex.UI.View
                     var x = Mathf.Cos(angle) * shaftRadius;
                     var y = Mathf.Sin(angle) * shaftRadius;
                     _vertices.Add(new Vector3(x, y, 0.0f));
-                    _vertices.Add(new Vector3(x, y, firstParameter));
+                    _vertices.Add(new Vector3(x, y, knobCenter));
                 }
                 for (var i = 0; i < numDivision; i++)
                 {
@@ -482,14 +482,14 @@ namespace MilaBex.UI.View
                 }
 
                 var d = knobSize * 0.5f;
-                _vertices.Add(new Vector3(d, d, secondParameter));
-                _vertices.Add(new Vector3(-d, d, secondParameter));
-                _vertices.Add(new Vector3(-d, -d, secondParameter));
-                _vertices.Add(new Vector3(d, -d, secondParameter));
-                _vertices.Add(new Vector3(d, d, thirdParameter));
-                _vertices.Add(new Vector3(-d, d, thirdParameter));
-                _vertices.Add(new Vector3(-d, -d, thirdParameter));
-                _vertices.Add(new Vector3(d, -d, thirdParameter));
+                _vertices.Add(new Vector3(d, d, knobNearEnd));
+                _vertices.Add(new Vector3(-d, d, knobNearEnd));
+                _vertices.Add(new Vector3(-d, -d, knobNearEnd));
+                _vertices.Add(new Vector3(d, -d, knobNearEnd));
+                _vertices.Add(new Vector3(d, d, knobFarEnd));
+                _vertices.Add(new Vector3(-d, d, knobFarEnd));
+                _vertices.Add(new Vector3(-d, -d, knobFarEnd));
+                _vertices.Add(new Vector3(d, -d, knobFarEnd));
                 for (var i = 0; i + 2 < s_cubeIndexOffsets.Length; i += 3)
                 {
                     // Knob cube vertices are appended after the 48 shaft vertices, so every cube
