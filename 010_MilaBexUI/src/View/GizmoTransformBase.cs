@@ -403,15 +403,15 @@ namespace MilaBex.UI.View
                 return null;
             }
 
-            var gameObject = _baseTransform.Body;
+            var baseTransform = _baseTransform.Body;
 
             // A uniform scale of k has a magnitude of k times the square root of 3, so dividing by
             // that root gives k back. For example, a scale of (2, 2, 2) returns 2. A non-uniform
             // scale returns a blend of its axes.
             return (
-                gameObject == null
+                baseTransform == null
                     ? (float?) null
-                    : gameObject.localScale.magnitude / Mathf.Sqrt(3f)
+                    : baseTransform.localScale.magnitude / Mathf.Sqrt(3f)
             );
         }
 
