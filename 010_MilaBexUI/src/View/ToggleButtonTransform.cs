@@ -23,13 +23,13 @@ namespace MilaBex.UI.View
 		/// </summary>
 		public static readonly BindableProperty IsOnProperty = BindableProperty.Create(
 			"IsOn", typeof(bool), typeof(ToggleButtonTransform), true, BindingMode.TwoWay,
-			propertyChanged: OnClickDelegate);
+			propertyChanged: OnIsOnPropertyChanged);
 
 		/// <summary>
 		/// Runs only when IsOn actually changes. That is why the TextColor default has to agree
 		/// with the IsOn default.
 		/// </summary>
-		private static void OnClickDelegate(BindableObject bindable, object oldValue, object newValue)
+		private static void OnIsOnPropertyChanged(BindableObject bindable, object oldValue, object newValue)
 		{
 			((ToggleButtonTransform)bindable).SetValue(s_textColorPropertyKey,
 				(bool)newValue ? Colors.White : Colors.Gray40);
