@@ -12,7 +12,7 @@ namespace MilaBex.Tools.Transferable.View
             typeof(object),
             typeof(TabItemTransform),
             defaultBindingMode: BindingMode.TwoWay,
-            propertyChanged: OnActiveCategoryChanged);
+            propertyChanged: OnActiveItemChanged);
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(TabItemTransform));
 
         public PanelViewModelBase ActiveItem
@@ -44,7 +44,7 @@ namespace MilaBex.Tools.Transferable.View
             this.ActiveItem = (PanelViewModelBase)this.BindingContext;
         }
 
-        private static void OnActiveCategoryChanged(BindableObject bindable, object oldvalue, object newvalue)
+        private static void OnActiveItemChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
             ((TabItemTransform)bindable).UpdateTextColor();
         }
