@@ -15,12 +15,12 @@ namespace MilaBex.Tools.Transferable.ViewModel
         {
             get
             {
-                var type = FittingCategory.s_transferableGroupTypeToDisplayName.TryGetValue(_transferableGroupEntry.transferableGroupType, out var t)
+                var displayName = FittingCategory.s_transferableGroupTypeToDisplayName.TryGetValue(_transferableGroupEntry.transferableGroupType, out var t)
                     ? t
                     : "***";
 
                 var serialNo = ResourceNameUtil.GetSerialNoFromResourceName(_transferableGroupEntry.resourceName);
-                return $"{type} - {serialNo}";
+                return $"{displayName} - {serialNo}";
             }
         }
 
