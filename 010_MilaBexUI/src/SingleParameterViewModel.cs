@@ -43,7 +43,7 @@ namespace MilaBex.UI
                     _value = value;
                     if (!Mathf.Approximately(ModelValue, value))
                     {
-                        ModelValue = (float) value;
+                        ModelValue = value;
                     }
                     this.OnPropertyChanged(nameof(Value));
                 }
