@@ -92,7 +92,7 @@ namespace MilaBex.UI.Component
             float scaleFactor;
             if (overridingDpi == 0)
             {
-                scaleFactor = (float)WindowsPlugin.GetWindowScaleFactor(_windowHandles);
+                scaleFactor = WindowsPlugin.GetWindowScaleFactor(_windowHandles);
             }
             else
             {
