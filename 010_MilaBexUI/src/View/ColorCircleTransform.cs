@@ -211,14 +211,14 @@ namespace MilaBex.UI.View {
                 _normalizedHueCirclePosition = _normalizedHueCirclePosition.normalized;
 
                 //--------
-                const float a = (float)(Mathf.PI * 2f);
+                const float a = Mathf.PI * 2f;
                 // Rotating by -90 degrees makes angle 0 point straight up, and 1 - angle/2π makes
                 // hue grow clockwise. Example: a pointer to the right, (1,0), becomes (0,-1),
                 // which gives atan2 = -π/2, then 3π/2, then 0.75, so hue is 0.25.
                 // UpdateColorAndPointerPositions applies the inverse.
                 var v = (Quaternion.Euler(0f, 0f, -90f) * _normalizedHueCirclePosition);
                 var angle = Mathf.Atan2(v.y, v.x);
-                if(angle < 0f) angle += (float)(Mathf.PI * 2f);
+                if(angle < 0f) angle += Mathf.PI * 2f;
                 var uniformAngle = 1f - Mathf.Clamp01(angle / a);
 
                 _currentRGBHSV = RGBHSV.ReplaceH(_currentRGBHSV, uniformAngle);
