@@ -8,7 +8,7 @@ using scg = global::System.Collections.Generic;
 #region Enums
 namespace CyveZo.Protobuf {
 
-#if ENUM_REPEAT // repeats of CommonRenderMode (common_render_mode.pb.cs) and MeshTopology (MeshTopology.cs), the copies built
+#if ENUM_REPEAT // repeats of CommonRenderMode (CommonRenderMode.cs) and MeshTopology (MeshTopology.cs), the copies built
   /// <summary>
   /// Values are stored on the wire as integers, so existing numbers must not be renumbered; numbers
   /// not listed here can still be read.
