@@ -253,7 +253,7 @@ namespace CyveZo.TransferableGenerator
                             };
                             // Every layer gets a fresh GUID in "N" form (32 hex digits, no
                             // dashes), so the ids are never the same across two loads of one file.
-                            var inactiveLayerTree = (InactiveLayerTree)InactiveLayerTree.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerTreeParameterSet, inactiveRasterLayer);
+                            var inactiveLayerTree = InactiveLayerTree.CreateRasterLayer(Guid.NewGuid().ToString("N"), layerTreeParameterSet, inactiveRasterLayer);
 
                             rootLayerGroup.Children.Add(inactiveLayerTree);
                         }
