@@ -624,7 +624,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 
             // BaseHairのオーバーライドしたマテリアルに対して、デフォルトの色を上書き
             var part = partGroup.PartOverrides.First().Value.OverridePart;
-            var materialId = ((MaterialOverride) part.MaterialOverrides.First().Value).OverrideWithDisableFlag.OverrideValueId;
+            var materialId = part.MaterialOverrides.First().Value.OverrideWithDisableFlag.OverrideValueId;
             var material = common.Materials[materialId];
             // The male base hair blend shape is always added, set through the "baseMale" bone
             // transform at weight 100.
