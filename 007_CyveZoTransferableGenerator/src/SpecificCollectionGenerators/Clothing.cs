@@ -129,7 +129,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
         public SpecificCollection Generate(TransferableContext transferableContext, SourceData sourceData)
         {
             var context = transferableContext.transferableGroupContext.bundleContext.context;
-            var assetStorage = (GeneratorAssetStorage)context.assetStorage;
+            var assetStorage = context.assetStorage;
             var generator = transferableContext.transferableGroupContext.bundleContext.reproductiveRandomIdGenerator;
 
             var tempPreset = new TemplatePointerCollector();
