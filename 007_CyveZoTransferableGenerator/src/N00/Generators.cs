@@ -529,7 +529,7 @@ namespace CyveZo.TransferableGenerator.N00
 				false
 			),
 			IrisTextureEditDef.CreateDefaultWithPrefix("Level3Iris"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		/// <summary>
@@ -594,7 +594,7 @@ namespace CyveZo.TransferableGenerator.N00
 				false
 			),
 			ColorableTextureEditDef.CreateDefaultWithPrefix("Level3EyeWhite"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		/// <summary>
@@ -638,7 +638,7 @@ namespace CyveZo.TransferableGenerator.N00
 				false
 			),
 			ColorableTextureEditDef.CreateDefaultWithPrefix("Level3EyeHighlight"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		public static readonly PartTransferableGroupDef eyeHighlightTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -682,7 +682,7 @@ namespace CyveZo.TransferableGenerator.N00
 				false
 			),
 			ColorableTextureEditDef.CreateDefaultWithPrefix("Level2Eyeline"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		public static readonly PartTransferableGroupDef eyelineTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -726,7 +726,7 @@ namespace CyveZo.TransferableGenerator.N00
 				false
 			),
 			ColorableTextureEditDef.CreateDefaultWithPrefix("Level2Eyelash"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		public static readonly PartTransferableGroupDef eyelashTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -766,7 +766,7 @@ namespace CyveZo.TransferableGenerator.N00
 				false
 			),
 			ColorableTextureEditDef.CreateDefaultWithPrefix("Level1Eyebrow"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		/// <summary>
@@ -820,7 +820,7 @@ namespace CyveZo.TransferableGenerator.N00
 			defaultSkinColorModifierValues,
 			"Level2Eyelid_MainImage",
 			"Level2Eyelid_OverlayColorDisableFlag",
-			250
+			TextureModifierPriorities.eyelidSkinOverlayPriority
 		);
 
 		public static readonly PartTransferableGroupDef eyelidTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -881,7 +881,7 @@ namespace CyveZo.TransferableGenerator.N00
 			defaultSkinColorModifierValues,
 			"Level1NoseLighting_MainImage",
 			"Level1NoseLighting_OverlayColorDisableFlag",
-			1500
+			TextureModifierPriorities.noseLightingOverlayPriority
 		);
 
 		public static readonly PartTransferableGroupDef noseLightingTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -925,7 +925,7 @@ namespace CyveZo.TransferableGenerator.N00
 				true
 			),
 			ColorableTextureEditDef.CreateDefaultWithPrefix("Level1Mouth"),
-			1000
+			TextureModifierPriorities.faceColorPriority
 		);
 
 		/// <summary>
@@ -1073,28 +1073,28 @@ namespace CyveZo.TransferableGenerator.N00
 		/// 21000, tops 22000 and one-piece 23000.
 		/// </summary>
 		public static readonly ClothingTransferableGroupDef topsTransferableGroupDef = CreateClothingTransferableGroupDef(
-			22000,
+			TextureModifierPriorities.topsSkinOverlayPriority,
 			"TransferableType.N00.Tops",
 			"TransferableGroupType.N00.Level1.Tops",
 			false
 		);
 
 		public static readonly ClothingTransferableGroupDef bottomsTransferableGroupDef = CreateClothingTransferableGroupDef(
-				21000,
+				TextureModifierPriorities.bottomsSkinOverlayPriority,
 				"TransferableType.N00.Bottoms",
 				"TransferableGroupType.N00.Level1.Bottoms",
 				false
 			);
 
 		public static readonly ClothingTransferableGroupDef onepieceTransferableGroupDef = CreateClothingTransferableGroupDef(
-			23000,
+			TextureModifierPriorities.onepieceSkinOverlayPriority,
 			"TransferableType.N00.Onepiece",
 			"TransferableGroupType.N00.Level1.Onepiece",
 			false
 		);
 
 		public static readonly ClothingTransferableGroupDef shoesTransferableGroupDef = CreateClothingTransferableGroupDef(
-			20000,
+			TextureModifierPriorities.shoesSkinOverlayPriority,
 			"TransferableType.N00.Shoes",
 			"TransferableGroupType.N00.Level1.Shoes",
 			false
@@ -1105,14 +1105,14 @@ namespace CyveZo.TransferableGenerator.N00
 		/// attachments use. Their relative order is not set by this number.
 		/// </summary>
 		public static readonly ClothingTransferableGroupDef accessoryNeckTransferableGroupDef = CreateClothingTransferableGroupDef(
-			24000,
+			TextureModifierPriorities.accessorySkinOverlayPriority,
 			"TransferableType.N00.NeckAccessory",
 			"TransferableGroupType.N00.Level1.NeckAccessory",
 			false
 		);
 
 		public static readonly ClothingTransferableGroupDef accessoryArmTransferableGroupDef = CreateClothingTransferableGroupDef(
-			24000,
+			TextureModifierPriorities.accessorySkinOverlayPriority,
 			"TransferableType.N00.ArmAccessory",
 			"TransferableGroupType.N00.Level1.ArmAccessory",
 			false
@@ -1123,21 +1123,21 @@ namespace CyveZo.TransferableGenerator.N00
 		/// override to its template overlay.
 		/// </summary>
 		public static readonly ClothingTransferableGroupDef socksTransferableGroupDef = CreateClothingTransferableGroupDef(
-			1000,
+			TextureModifierPriorities.socksOverlayPriority,
 			"TransferableType.N00.Socks",
 			"TransferableGroupType.N00.Level1.Socks",
 			true
 		);
 
 		public static readonly ClothingTransferableGroupDef innerTopTransferableGroupDef = CreateClothingTransferableGroupDef(
-			750,
+			TextureModifierPriorities.innerTopOverlayPriority,
 			"TransferableType.N00.InnerTop",
 			"TransferableGroupType.N00.Level1.InnerTop",
 			false
 		);
 
 		public static readonly ClothingTransferableGroupDef innerBottomTransferableGroupDef = CreateClothingTransferableGroupDef(
-			500,
+			TextureModifierPriorities.innerBottomOverlayPriority,
 			"TransferableType.N00.InnerBottom",
 			"TransferableGroupType.N00.Level1.InnerBottom",
 			false
@@ -1253,7 +1253,7 @@ namespace CyveZo.TransferableGenerator.N00
 						SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), UnityEngine.Color.white),
 						true
 					),
-					1000
+					TextureModifierPriorities.clothingColorPriority
 				),
 				CyveZo.TransferableGenerator.SpecificCollectionGenerators.TemplateOverlay.Definition.Create(
 					"MergeKey.Texture.N00_Body_Skin",
@@ -1290,7 +1290,7 @@ namespace CyveZo.TransferableGenerator.N00
 				SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), UnityEngine.Color.clear),
 				false
 			),
-			4000
+			TextureModifierPriorities.mouthLineOverlayPriority
 		);
 
 		public static readonly PartTransferableGroupDef mouthLineTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -1313,7 +1313,7 @@ namespace CyveZo.TransferableGenerator.N00
 				SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), UnityEngine.Color.clear),
 				false
 			),
-			2000
+			TextureModifierPriorities.cheekOverlayPriority
 		);
 
 		public static readonly PartTransferableGroupDef cheekTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -1340,7 +1340,7 @@ namespace CyveZo.TransferableGenerator.N00
 				SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), UnityEngine.Color.clear),
 				true
 			),
-			5000
+			TextureModifierPriorities.facePaintOverlayPriority
 		);
 
 		public static readonly PartTransferableGroupDef facePaintTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -1363,7 +1363,7 @@ namespace CyveZo.TransferableGenerator.N00
 				SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), UnityEngine.Color.clear),
 				false
 			),
-			3000
+			TextureModifierPriorities.lipOverlayPriority
 		);
 
 		public static readonly PartTransferableGroupDef lipTransferableGroupDef = PartTransferableGroupDef.Create(
@@ -1390,7 +1390,7 @@ namespace CyveZo.TransferableGenerator.N00
 				SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), UnityEngine.Color.clear),
 				true
 			),
-			2000
+			TextureModifierPriorities.safetyOverlayPriority
 		);
 
 		/// <summary>
@@ -1651,8 +1651,8 @@ namespace CyveZo.TransferableGenerator.N00
 			),
 			"SubmeshKey.Accessory_GlassesFrame_01_MATCAP",
 			"SubmeshKey.Accessory_GlassesLens_01_MATCAP",
-			1000,
-			1000
+			TextureModifierPriorities.glassesFrameColorPriority,
+			TextureModifierPriorities.glassesLensColorPriority
 		);
 
 		/// <summary>
@@ -1721,8 +1721,8 @@ namespace CyveZo.TransferableGenerator.N00
 			),
 			"SubmeshKey.Accessory_GlassesFrame_01_MATCAP",
 			"SubmeshKey.Accessory_GlassesLens_01_MATCAP",
-			1000,
-			1000
+			TextureModifierPriorities.glassesFrameColorPriority,
+			TextureModifierPriorities.glassesLensColorPriority
 		);
 
 		public static readonly PartTransferableGroupDef glassesHiTransferableGroupDef = PartTransferableGroupDef.Create(
