@@ -229,7 +229,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                 {
                     new TextureModifier(
                         bundleContext.reproductiveRandomIdGenerator.GetNext(),
-                        500,
+                        N00.TextureModifierPriorities.skinColorPriority,
                         disableFlagId,
                         new SkinGradationMapModifier()
                         {
