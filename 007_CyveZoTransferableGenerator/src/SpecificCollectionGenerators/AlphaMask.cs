@@ -62,7 +62,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                 {
                     new TextureModifier(
                         id: generator.GetNext(),
-                        priority: 10000,
+                        priority: N00.TextureModifierPriorities.skinAlphaMaskPriority,
                         disableFlagId: enableFlagKey,
                         modifier: new AlphaMaskModifier
                         {
