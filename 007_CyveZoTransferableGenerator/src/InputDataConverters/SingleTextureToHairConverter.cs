@@ -118,7 +118,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
                 uvConversionMaterialId: null),
             overlayColorId: overlayColorId,
             disableFlagId: overlayColorDisableFlagId,
-            priority: 1000,
+            priority: N00.TextureModifierPriorities.hairColorPriority,
             out var scaledWithOriginalScaleTable);
         // Main and shade textures share one image id, so recoloring the image changes both.
         baseHairMaterial.TextureOverrideParameters["MainTexture"].SetSpecificOverrideId(imageId);
