@@ -215,7 +215,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
                 // isSharedMaterial is true. The material id is passed so the image can be resolved
                 // per material.
                 var sourceImage = ImageLoadUtil.GetSourceImage(bundleContext, betaVRoidFile, isSharedMaterial, materialMainTexturePath, false, materialValueGUID);
-                var transferableTextureId = SpecificCollectionUtil.PickColorableTexture(bundleContext, collection, null, sourceImage, colorId, colorUndefinedId, 1000, out _);
+                var transferableTextureId = SpecificCollectionUtil.PickColorableTexture(bundleContext, collection, null, sourceImage, colorId, colorUndefinedId, N00.TextureModifierPriorities.hairColorPriority, out _);
 
                 // 発光マップをバンドル（Eve2とFloraの髪それぞれのスペキュラをEmissionに入れる）
                 var speculerTextureIdString = "CyveZo.TransferableGenerator/EmissionMaps/";
@@ -231,7 +231,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
                 // the main thread. The same map is loaded again for each material.
                 var imageBytesForHair = ResourcesUtil.LoadAndConvertInAnyThread<TextAsset, byte[]>(speculerTextureIdString, TimeSpan.FromMinutes(1.0), asset => asset.bytes);
                 var sourceImageForHair = ImageLoadUtil.ImageBytesToSourceImage(bundleContext, imageBytesForHair, true);
-                var transferableTextureIdForHair = SpecificCollectionUtil.PickColorableTexture(bundleContext, collection, null, sourceImageForHair, emissionColorId, emissionColorUndefinedId, 1000, out _);
+                var transferableTextureIdForHair = SpecificCollectionUtil.PickColorableTexture(bundleContext, collection, null, sourceImageForHair, emissionColorId, emissionColorUndefinedId, N00.TextureModifierPriorities.hairColorPriority, out _);
 
                 // テクスチャのオーバーライドを発光色にまで適応
                 targetMaterial.AddTextureParameterOverrride("MainTexture", new TextureParameterOverride());
@@ -686,7 +686,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
             var imagePath = bundleContext.context.assetStorage.AssetCatalog.GetAssetByName(mainTexturePath).id;
             var imageData = bundleContext.context.assetStorage.GetAssetBytes(imagePath);
             var sourceImage = ImageLoadUtil.ImageBytesToSourceImage(bundleContext, imageData, false);
-            var transferableTextureId = SpecificCollectionUtil.PickColorableTexture(bundleContext, collection, null, sourceImage, colorId, colorUndefinedId, 1000, out var pickedTextureKey);
+            var transferableTextureId = SpecificCollectionUtil.PickColorableTexture(bundleContext, collection, null, sourceImage, colorId, colorUndefinedId, N00.TextureModifierPriorities.hairColorPriority, out var pickedTextureKey);
             // No override is added before these calls, so the part group asset's material must
             // already carry MainTexture and ShadeTexture overrides.
             material.TextureOverrideParameters["MainTexture"].SetSpecificOverrideId(transferableTextureId);
