@@ -54,13 +54,13 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
           baseHairPartGroupPresetId);
       // Only the first part override of the preset is edited, so the preset is expected to hold
       // the base hair part there.
-      var baseHairGuid = partGroup.PartOverrides
+      var baseHairPart = partGroup.PartOverrides
           .First()
           .Value
           .OverridePart;
       // The cast assumes the first material override is non-removable. Any other override kind
       // throws InvalidCastException.
-      var originalBaseHairMaterialId = ((NonRemovableOverride)baseHairGuid
+      var originalBaseHairMaterialId = ((NonRemovableOverride)baseHairPart
               .MaterialOverrides.First()
               .Value)
           .OverrideWithDisableFlag.OverrideValueId;
@@ -69,7 +69,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters {
         // The key and the reference id must be the same string. The same key and "baseMale" weight
         // 100 are written by the V1 hair converter.
         var partSetForOverridingId = "BlendShape.N00_BaseHair.Male";
-        baseHairGuid.BlendShapeReferences.Add(partSetForOverridingId,
+        baseHairPart.BlendShapeReferences.Add(partSetForOverridingId,
             BlendShapeReference.Create(
                 partSetForOverridingId,
                 new BlendShapeBoneTransformReference(new[] {
