@@ -62,8 +62,8 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 
             // Only the first part override is used; its asset supplies the blend shape value set
             // and the mesh below. First() throws if the group has no overrides.
-            var collectOverrideIds = partGroup.PartOverrides.First().Value.OverridePart;
-            var collectBlendShapeValueSet = assetStorage.GetAsset<Common.AssetTypes.BlendShapeValueSet, Protobuf.BlendShapeValueSet>(collectOverrideIds.Asset.BlendShapeValueSetId);
+            var part = partGroup.PartOverrides.First().Value.OverridePart;
+            var collectBlendShapeValueSet = assetStorage.GetAsset<Common.AssetTypes.BlendShapeValueSet, Protobuf.BlendShapeValueSet>(part.Asset.BlendShapeValueSetId);
 
             definition.materialEditDef.AddToTemplatePointerCollector(
                     templatePointerCollector,
@@ -76,7 +76,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
                 templatePointerCollector,
                 transferableContext.transferableType,
                 specificCollection,
-                collectOverrideIds,
+                part,
                 sourceData.BlendShapeValues,
                 collectBlendShapeValueSet);
 
@@ -84,7 +84,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
             // entry.
             SetBlendShapeOverrides(generator, specificCollection, sourceData.partGroupPresetId);
 
-            var meshAsset = assetStorage.GetAsset<MeshAsset, Protobuf.Mesh>(collectOverrideIds.Asset.MeshId);
+            var meshAsset = assetStorage.GetAsset<MeshAsset, Protobuf.Mesh>(part.Asset.MeshId);
 
             var unresolvedMesh = meshAsset.Mesh;
 
@@ -98,7 +98,7 @@ namespace CyveZo.TransferableGenerator.SpecificCollectionGenerators
 
             // The override for this submesh must be a NonRemovableOverride; the as-cast otherwise
             // yields null and the member access throws.
-            var overrideMaterialId = (collectOverrideIds.MaterialOverrides[submeshKey] as NonRemovableOverride).OverrideWithDisableFlag.OverrideValueId;//マテリアルID取得
+            var overrideMaterialId = (part.MaterialOverrides[submeshKey] as NonRemovableOverride).OverrideWithDisableFlag.OverrideValueId;//マテリアルID取得
 
             //マテリアルidで検索してインスタンスを取得
             var target_material = specificCollection.Common.Materials[overrideMaterialId];
