@@ -197,9 +197,7 @@ namespace CyveZo.Protobuf {
         }
       }
       // Map merge overwrites entries with matching keys and keeps the keys found only here.
-      foreach (var entry in other.translatedString_) {
-        translatedString_[entry.Key] = entry.Value;
-      }
+      translatedString_.MergeFrom(other.translatedString_);
       if (other.FallbackString.Length != 0) {
         FallbackString = other.FallbackString;
       }

@@ -419,9 +419,7 @@ public sealed class Part : pb::IMessage<Part> {
       MeshId = other.MeshId;
     }
     // A key already present in the map takes the value from other.
-    foreach (var entry in other.materialIds_) {
-      materialIds_[entry.Key] = entry.Value;
-    }
+    materialIds_.MergeFrom(other.materialIds_);
     additionalSkeletonIds_.Add(other.additionalSkeletonIds_);
     attachmentIds_.Add(other.attachmentIds_);
     if (other.BlendShapeValueSetId.Length != 0) {

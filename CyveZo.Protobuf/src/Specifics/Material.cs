@@ -459,11 +459,11 @@ public sealed class Material : pb::IMessage<Material> {
       ShaderKeywordsOverride.MergeFrom(other.ShaderKeywordsOverride);
     }
     // Keys already present here take the value from the other message.
-    foreach (var entry in other.colorOverrideParameters_) colorOverrideParameters_[entry.Key] = entry.Value;
-    foreach (var entry in other.floatOverrideParameters_) floatOverrideParameters_[entry.Key] = entry.Value;
-    foreach (var entry in other.matrixOverrideParameters_) matrixOverrideParameters_[entry.Key] = entry.Value;
-    foreach (var entry in other.textureOverrideParameters_) textureOverrideParameters_[entry.Key] = entry.Value;
-    foreach (var entry in other.vectorOverrideParameters_) vectorOverrideParameters_[entry.Key] = entry.Value;
+    colorOverrideParameters_.MergeFrom(other.colorOverrideParameters_);
+    floatOverrideParameters_.MergeFrom(other.floatOverrideParameters_);
+    matrixOverrideParameters_.MergeFrom(other.matrixOverrideParameters_);
+    textureOverrideParameters_.MergeFrom(other.textureOverrideParameters_);
+    vectorOverrideParameters_.MergeFrom(other.vectorOverrideParameters_);
     _unknownFields = pb::UnknownFieldSet.MergeFrom(_unknownFields, other._unknownFields);
   }
 
