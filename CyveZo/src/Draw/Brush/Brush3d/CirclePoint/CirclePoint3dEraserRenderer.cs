@@ -136,7 +136,7 @@ namespace CyveZo.Draw.Brush.Brush3d.CirclePoint
                     if (dvn >= depth_eps || -dvn >= r) continue;
 
                     var right = Vector3.Cross(Vector3.up, point.Direction).normalized; // [-1, 1]
-                    if (right.sqrMagnitude < 0.5f) right = Vector3.Cross(Vector3.forward, point.Direction).normalized;
+                    if (right == Vector3.zero) right = Vector3.Cross(Vector3.forward, point.Direction).normalized;
                     var forward = Vector3.Cross(right, point.Direction).normalized; // [-1, 1]
 
                     var depthV = N * dvn;
