@@ -126,8 +126,8 @@ namespace MilaBex.Studio.Engine
             // Both asset loads use TaskCompletionSource to turn callback-style AssetStorage calls
             // into awaits; a failure callback makes the await throw.
             var texture = await textureCompletionSource.Task;
-            // Asks the texture for the image id matching the value 100.
-            var imageId = texture.GetImageId(100);
+            // Asks the texture for the image id of the highest quality.
+            var imageId = texture.GetImageId(TextureQualityLevel.High);
 
             var bytesCompletionSource = new System.Threading.Tasks.TaskCompletionSource<byte[]>();
             assetStorage.GetAssetBytesAsync(

@@ -43,7 +43,7 @@ namespace MilaBex.UI.TextureSource
             {
                 texture.SetException(e);
             });
-            var imageId = (await texture.Task).GetImageId(100);
+            var imageId = (await texture.Task).GetImageId(CyveZo.Common.AssetTypes.TextureQualityLevel.High);
 
             // テクスチャ
 
