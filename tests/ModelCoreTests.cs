@@ -154,6 +154,22 @@ public class ModelCoreTests : IDisposable
     }
 
     [Fact]
+    public void BundleCatalogChildOverridingAParentEntryAppliesItToTheParent()
+    {
+        var parent = new CyveZo.AssetStorage.EditableBundleCatalog();
+        parent.AddOrUpdateEager(new CyveZo.AssetStorage.EditableBundleCatalog.EagerEntry("CyveZoEagerBundleLoader", new("bundle-a", null), 1));
+        var child = new CyveZo.AssetStorage.EditableBundleCatalog(parent);
+        child.AddOrUpdateEager(new CyveZo.AssetStorage.EditableBundleCatalog.EagerEntry("CyveZoEagerBundleLoader", new("bundle-a", null), 2));
+        child.AddOrUpdateEager(new CyveZo.AssetStorage.EditableBundleCatalog.EagerEntry("CyveZoEagerBundleLoader", new("bundle-b", null), 3));
+
+        child.ApplyToParent();
+
+        Assert.Equal(2ul, parent.GetEager("bundle-a").size);
+        Assert.Equal(3ul, parent.GetEager("bundle-b").size);
+        Assert.Equal(2, child.EagerEntries.Count());
+    }
+
+    [Fact]
     public void MeshOverrideEntryWithoutConditionLoadsAnEmptyCondition()
     {
         var entry = new MeshOverrideEntry();
