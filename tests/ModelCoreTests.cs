@@ -170,6 +170,26 @@ public class ModelCoreTests : IDisposable
     }
 
     [Fact]
+    public void ClearingTheUpdatedMarkOfATransferableAndGroupResetsIt()
+    {
+        var model = context.ActiveModel;
+        var transferable = CyveZo.Common.TransferableTypes.Transferable.CreateEmpty("Test/t", "t", "type", new CyveZo.Protobuf.LocalizedString());
+        var group = CyveZo.Common.TransferableTypes.TransferableGroup.CreateEmpty("Test/g", new CyveZo.Protobuf.LocalizedString(), "type", "edit",
+            new System.Collections.Generic.Dictionary<string, CyveZo.Common.TransferableTypes.TransferableGroupEditableElement>());
+        group.Header.Id = "g";
+        model.UnsafeManuallyAddTransferables(new[] { transferable });
+        model.UnsafeManuallyAddTransferableGroups(new[] { group });
+        model.MarkTransferableUpdatedSinceLastRevision("t");
+        model.MarkTransferableGroupUpdatedSinceLastRevision("g");
+
+        model.ClearTransferableUpdatedSinceLastRevision("t");
+        model.ClearTransferableGroupUpdatedSinceLastRevision("g");
+
+        Assert.False(transferable.Header.Custom.UpdatedSinceLastRevision);
+        Assert.False(group.Header.Custom.UpdatedSinceLastRevision);
+    }
+
+    [Fact]
     public void MeshOverrideEntryWithoutConditionLoadsAnEmptyCondition()
     {
         var entry = new MeshOverrideEntry();

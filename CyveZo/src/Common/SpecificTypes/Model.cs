@@ -2927,7 +2927,7 @@ public sealed class Model
 
     public void ClearTransferableUpdatedSinceLastRevision(string transferableId) {
         if (Transferables.TryGetValue(transferableId, out var transferable)) {
-            transferable.MarkUpdatedSinceLastRevision();
+            transferable.ClearUpdatedSinceLastRevision();
         }
         else {
             Debug.LogWarning($"TransferableId: {transferableId} not found in Model");
@@ -2936,7 +2936,7 @@ public sealed class Model
 
     public void ClearTransferableGroupUpdatedSinceLastRevision(string transferableGroupId) {
         if (TransferableGroups.TryGetValue(transferableGroupId, out var transferableGroup)) {
-            transferableGroup.MarkUpdatedSinceLastRevision();
+            transferableGroup.ClearUpdatedSinceLastRevision();
         }
         else {
             Debug.LogWarning($"TransferableGroupId: {transferableGroupId} not found in Model");
