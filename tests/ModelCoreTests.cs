@@ -215,6 +215,29 @@ public class ModelCoreTests : IDisposable
     }
 
     [Fact]
+    public void OverridingOneMaterialSharedByTwoMatchingPartsReturnsItsIds()
+    {
+        // A part group whose two parts share the merge key and the material on the target submesh.
+        var writer = storage.CreateDataWriter("test-parts", false);
+        CyveZo.Protobuf.AssetHeader Header(string name) => new() { SchemaVersion = SchemaVersionConstants.CurrentSchemaVersion, ResourceName = name };
+        string Add<P>(string name, P asset) where P : Google.Protobuf.IMessage => writer.AddAssetBytes(name, "asset", BinarySerializationUtil.ConvertProtobufObjectToBytes(asset));
+        var materialId = Add("Test/material", new CyveZo.Protobuf.Material { AssetHeader = Header("Test/material") });
+        var definitionId = Add("Test/definition", new CyveZo.Protobuf.PartGroupDefinition { AssetHeader = Header("Test/definition") });
+        string AddPart(string name) => Add(name, new CyveZo.Protobuf.Part { AssetHeader = Header(name), MergeKey = "Body", MaterialIds = { ["Cloth"] = materialId } });
+        var groupId = Add("Test/group", new CyveZo.Protobuf.PartGroup
+            { AssetHeader = Header("Test/group"), PartGroupDefinitionId = definitionId, PartIds = { AddPart("Test/part1"), AddPart("Test/part2") } });
+        writer.Commit();
+        var common = Common.CreateEmpty();
+        var initial = new CyveZo.Common.SpecificTypes.Material.MaterialOverrideInitialValue(Color.white, Color.gray, Color.black, Color.black, 1f);
+
+        CyveZo.Common.SpecificTypes.PartGroup.CreateOverridingOneMaterialWithAssetId(new RestorationInfo(storage, new CyveZo.AssetStorage.AsyncResourceRequestOption(null)),
+            common, new ReproductiveRandomIdGenerator(Guid.NewGuid()), groupId, "Body", "Cloth", initial, out var ids);
+
+        Assert.NotNull(ids);
+        Assert.Equal(Color.white, common.Colors[ids.colorId].Value);
+    }
+
+    [Fact]
     public void TextureWithSkinGradationMapOverlayIsDuplicatedIntoAnotherDocument()
     {
         var ids = new ReproductiveRandomIdGenerator(Guid.NewGuid());

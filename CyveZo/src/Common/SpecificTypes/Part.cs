@@ -327,8 +327,7 @@ namespace CyveZo.Common.SpecificTypes
 
                 string materialInstanceId;
                 // The out parameter is assigned only on this branch. When the material is already
-                // shared, materialOverrideIdInfo keeps the value set at method entry or by an
-                // earlier caller.
+                // shared, materialOverrideIdInfo keeps the null set at method entry.
                 if (!sharedMaterials.TryGetValue(materialId, out materialInstanceId))
                 {
                     // new material
@@ -656,9 +655,9 @@ namespace CyveZo.Common.SpecificTypes
 
                 // sharedMaterials is shared across matching parts, so if several parts match, only
                 // the first one to create the material sets materialOverrideIdInfo. A later part
-                // that reuses it leaves the value unchanged, because Part sets it to null only at
-                // method entry.
-                var part = Part.CreateOverridingOneMaterialWithAssetId(restorationInfo, common, reproductiveRandomIdGenerator, partId, sharedMaterials, submeshKey, materialOverrideInitialValue, out materialOverrideIdInfo);
+                // that reuses it gives null, which leaves the value unchanged.
+                var part = Part.CreateOverridingOneMaterialWithAssetId(restorationInfo, common, reproductiveRandomIdGenerator, partId, sharedMaterials, submeshKey, materialOverrideInitialValue, out var partMaterialOverrideIdInfo);
+                materialOverrideIdInfo = partMaterialOverrideIdInfo ?? materialOverrideIdInfo;
                 var partOverride = new PartOverride();
                 partOverride.SetOverridePart(part);
                 result.PartOverrides.Add(part.Id, partOverride);
