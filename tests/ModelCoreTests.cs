@@ -315,6 +315,8 @@ public class ModelCoreTests : IDisposable
             Submeshes = new[] { new Submesh { SubmeshKey = "quad", MeshTopology = MeshTopology.Triangles, Indices = new[] { 0, 1, 2, 0, 2, 3 } } },
         };
         using var target = new DrawContext.TargetData(new EditableImagePath("t", "i"), size, new ActiveLayerGroup(), mesh);
+        // The viewport was 32 by 128 before, as many pixels as the 64 by 64 it is resized to.
+        target.SetViewport(new BitmapSize(32, 128), Matrix4x4.identity);
         target.SetViewport(size, new Matrix4x4(new Vector4(2, 0, 0, 0), Vector4.zero, new Vector4(0, 2, 0, 0), new Vector4(-1, -1, 0, 1)));
         using var bitmap = new TiledBitmap<PixelType>(new TiledBitmapProperty(size, new TileSize(32, 32)), Revision.FirstModified);
         // The layer holds a half-transparent colour.

@@ -560,10 +560,10 @@ namespace CyveZo.Draw.Brush.Brush3d
             // the array.
             if (this.viewportSize.NumPixels != viewportSize.NumPixels)
             {
-                this.viewportSize = viewportSize;
                 projWorldMap.MoveOut().Dispose();
                 this.projWorldMap = new UnmanagedValueMember<NativeArray<ProjWorldElement>>(new NativeArray<ProjWorldElement>(viewportSize.NumPixels, Allocator.Persistent, NativeArrayOptions.ClearMemory));
             }
+            this.viewportSize = viewportSize;
             
             // An empty JobHandle adds no dependency for the map generation.
             ProjWorldMapUtil.GenerateProjWorldMap(projWorldMap.Body, viewportSize, uvMesh.Body, vp, new JobHandle());
