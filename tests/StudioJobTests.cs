@@ -320,6 +320,22 @@ public class StudioJobTests
             Undo(edit);
             WaitForModel(edit);
             Assert.Equal(count, rows.Count);
+            // One of its strands clicked in the view (its pickable hair's click), a width typed into the strand's own rows changes the strand's
+            // pickable mesh; undo shows the old width again and gives back the old mesh.
+            var pickable = design.DesignEditor.PickableHairs.First();
+            pickable.OnPointerClick3D(default);
+            Assert.IsType<MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel.ProceduralHairStrandNodeViewModel>(design.DesignEditor.SelectedItem);
+            string Width() => screen.GetComponentsInChildren<Transform>().Single(t => t.name == "OverridingFloatPropertyItem" && t.GetComponentInChildren<UnityEngine.UI.Text>().text.EndsWith("Width"))
+                .GetComponentInChildren<UnityEngine.UI.InputField>().text;
+            string Mesh() => string.Join(" ", pickable.Mesh.Vertices);
+            var (width, mesh) = (Width(), Mesh());
+            Type(screen, "OverridingFloatPropertyItem", "Width", "0.09");
+            Assert.NotEqual(width, Width());
+            Assert.NotEqual(mesh, Mesh());
+            Undo(edit);
+            WaitForModel(edit);
+            Assert.Equal(width, Width());
+            Assert.Equal(mesh, Mesh());
             // The screen's back button asks whether to keep the hair as a custom item: quit without saving.
             Click(screen.GetComponentsInChildren<UnityEngine.UI.Button>().Single(button => button.transform.parent == screen.transform).gameObject);
             ClickDialogButton("SaveAsCustomItemDialogTransform", MilaBex.UI.Messages.Messages.Current.V1.Studio.EditRootScreen.SaveAsCustomItemDialog.QuitWithoutSaving);

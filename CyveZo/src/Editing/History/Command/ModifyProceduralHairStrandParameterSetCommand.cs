@@ -45,8 +45,12 @@ namespace CyveZo.Editing.History.Command
             if (memento == null) { throw new InvalidOperationException(); }
 
             model.MarkTransferableUpdatedSinceLastRevision(hairStrandPath.TransferableId);
+            model.SetProceduralHairGroup(hairStrandPath.HairGroupPath, memento.hairGroup.CloneSpecificDeep());
 
             eventNotifier.NotifyNeedsUpdate(false, false);
+            eventNotifier.NotifyTransferableContentUpdated(
+                    hairStrandPath.TransferableId, TransferableContentType.HairStrand,
+                    new HairStrandUpdatedEventArgs(null, new[] { hairStrandPath }));
             eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrandAttributes);
         }
 
