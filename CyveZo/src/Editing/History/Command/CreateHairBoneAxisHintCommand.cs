@@ -55,9 +55,6 @@ namespace CyveZo.Editing.History.Command
 
 
             var boneGroup = specificCollection.Addition.Hair.HairBoneGroups[boneGroupId];            
-            // Every selected strand id is recorded as a hint, including strands that the filter
-            // below drops.
-            boneGroup.AxisHintHairIds = _hairStrandPaths.Select(p => p.HairStrandId).ToList();
 
 
             var rootBoneId = new UnresolvedBoneId("J_Bip_C_Head");            
@@ -76,6 +73,9 @@ namespace CyveZo.Editing.History.Command
             {
                 return false;
             }
+            // Every selected strand id is recorded as a hint, including strands that the filter
+            // above drops.
+            boneGroup.AxisHintHairIds = _hairStrandPaths.Select(p => p.HairStrandId).ToList();
 
             // This uses the existing group id, so the rebuilt joints belong to the selected group.
             HairBoneGenerationUtil.GenerateJointsAutomatically(
