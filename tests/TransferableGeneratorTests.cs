@@ -9,7 +9,9 @@ using CyveZo.DataGenerator.ReproductionKeyTable;
 using CyveZo.TransferableGenerator;
 using CyveZo.TransferableGenerator.Definition;
 using CyveZo.TransferableGenerator.InputDataConvertArgs;
+using CyveZo.TransferableGenerator.InputDataConverters;
 using CyveZo.TransferableGenerator.InputDatas;
+using CyveZo.TransferableGenerator.N00;
 using CyveZo.TransferableGenerator.SpecificCollectionGenerators;
 using UnityEngine;
 using Xunit;
@@ -85,6 +87,36 @@ public class TransferableGeneratorTests
                 Assert.Equal(8, decoded.width);
                 Assert.Equal(4, decoded.height);
                 Assert.Equal(new Color32(10, 20, 30, 255), decoded.GetPixels32()[0]);
+            });
+        }
+        finally
+        {
+            Directory.Delete(directory, true);
+        }
+    }
+    [Fact]
+    public void V1SkinConverterDefaultsAMissingNormalMapToTheFlatNormalColour()
+    {
+        var directory = Frames.TempDirectory();
+        try
+        {
+            File.WriteAllBytes(Path.Combine(directory, "vroid_asset_catalog.json"), new EditableAssetCatalog().ToJsonUTF8Bytes(true));
+            File.WriteAllBytes(Path.Combine(directory, "vroid_bundle_catalog.json"), new EditableBundleCatalog().ToJsonUTF8Bytes(true));
+            GeneratorAssetStorageUtil.With(directory, storage =>
+            {
+                var bundleContext = new BundleContext(
+                    new Context(storage, new NearestTextureResizer(), new ReproductionKeyTable(), true),
+                    new ReproductiveRandomIdGenerator(Guid.NewGuid()),
+                    "user/Test/Skin",
+                    storage.CreateDataWriter("test-bundle", false),
+                    "test");
+                var group = TransferableGroup.CreateEmpty("skin", new CyveZo.Protobuf.LocalizedString(),
+                    "TransferableGroupType.N00.Level1.FaceSkin", "TransferableGroupEditType.Skin",
+                    new System.Collections.Generic.Dictionary<string, TransferableGroupEditableElement>());
+                using var input = new V1TransferableGroupInputData(group, new System.Collections.Generic.Dictionary<string, Transferable>(), null, null);
+                using var result = V1VRoidFileToSkinConverter.Convert(bundleContext, input, null, Generators.skinFaceTransferableGroupDef);
+                var normalMap = ((Skin.SourceData)result.SourceData).NormalMapTexture.PlainImage.RGBABytes;
+                Assert.Equal(new byte[] { 128, 128, 255, 255 }, normalMap.Take(4).ToArray());
             });
         }
         finally

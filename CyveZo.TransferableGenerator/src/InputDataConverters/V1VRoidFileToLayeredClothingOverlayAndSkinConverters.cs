@@ -321,7 +321,7 @@ namespace CyveZo.TransferableGenerator.InputDataConverters
 				transferableGroup: transferableGroup,
 				transferables: transferables,
 				key: definition.normalMapImageEditKey,
-				defaultValueCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), Color.white)
+				defaultValueCreator: SourceImage.CreatePlainImageCreator(new BitmapSize(2048, 2048), new Color(0.5f, 0.5f, 1f, 1f))
 			);
 			return new InputDataConverter.Result<ISourceData>(
 				new Skin.SourceData(
