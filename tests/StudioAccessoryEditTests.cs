@@ -141,4 +141,23 @@ public class StudioAccessoryEditTests
         ClickMenuItem(Hamburger, MenuTexts.Redo);
         Assert.Equal(chosen, Shown(preview));
     });
+
+    [Fact]
+    public void AClosedColourPopupsItemNoLongerFollowsTheAccessorysColour() => WithANewCatEar((main, edit) =>
+    {
+        // The editor that the property panel's colour preview opens: its item follows a colour given to the accessory while it is
+        // open, and no more once the popup is dismissed (a click beside it closes it).
+        var selection = edit.AccessoryEditor.SelectedInstance.CategoryColorSelection.ColorSelections.First().SubColorSelections.First();
+        var editor = selection.GetColorGroupEditorToEdit();
+        var updates = 0;
+        editor.ColorGroup.ActiveItem.PropertyChanged += (sender, args) => updates++;
+        selection.Color = Color.red;
+        Engine.RunFrame(0.016f);
+        Assert.NotEqual(0, updates);
+        editor.Dismiss();
+        updates = 0;
+        selection.Color = Color.blue;
+        Engine.RunFrame(0.016f);
+        Assert.Equal(0, updates);
+    });
 }

@@ -76,6 +76,10 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
             {
                 UnityEngine.Debug.LogException(exception);
             }
+            foreach (var colorItem in _colorItems)
+            {
+                colorItem.RemoveEventListener();
+            }
         }
 
         public void DismissChange()
@@ -87,6 +91,10 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
             catch (Exception exception)
             {
                 UnityEngine.Debug.LogException(exception);
+            }
+            foreach (var colorItem in _colorItems)
+            {
+                colorItem.RemoveEventListener();
             }
         }
     }

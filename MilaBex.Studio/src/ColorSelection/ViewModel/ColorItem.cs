@@ -40,7 +40,7 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
             _colorAccessor = colorAccessor;
 
             // Registered listener so the colour binding refreshes when engine content changes
-            // underneath.
+            // underneath; the group removes it when its editor closes.
             _engine.AddTransferableContentUpdatedEventListener(this);
             TranslatedDisplayName = MessagesMap.Current[_translationKey];
         }
@@ -55,6 +55,11 @@ namespace MilaBex.Studio.ColorSelection.ViewModel
             }
 
             OnPropertyChanged(nameof(Color));
+        }
+
+        public void RemoveEventListener()
+        {
+            _engine.RemoveTransferableContentUpdatedEventListener(this);
         }
     }
 }
