@@ -120,8 +120,8 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
             : base(resources)
         {
             _engine = engine;
-            // The engine holds this listener until the group reports the parameter invalid;
-            // nothing else here removes it.
+            // The engine holds this listener until the group reports the parameter invalid or
+            // the instance's Remove drops this view model.
             _engine.AddTransferableContentUpdatedEventListener(this);
 
             _transferableGroupId = transferableGroupId;

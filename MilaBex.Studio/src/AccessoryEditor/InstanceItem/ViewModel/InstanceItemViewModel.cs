@@ -636,6 +636,10 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
         public void Remove()
         {
             Bones.Clear();
+            foreach (var blendShape in BlendShapes)
+            {
+                _engine.RemoveTransferableContentUpdatedEventListener(blendShape);
+            }
             BlendShapes.Clear();
             CategoryColorSelection = null;
         }
