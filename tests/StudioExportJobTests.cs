@@ -372,4 +372,32 @@ public class StudioExportJobTests
             Assert.Same(edit, main.GlobalBus.ScreenNavigation.ActiveScreen);
         });
     }
+
+    [Fact]
+    public void Print3DPreviewWhoseGenerationFailedIsGeneratedAgainForTheSameSettings()
+    {
+        var main = StartStudio();
+        NewCharacter(main);
+        ClickMenuItem(Share, MenuTexts.MoveTo3DPrintExport);
+        var screen = Assert.IsType<MilaBex.Studio.Print3DScreen.ViewModel>(main.GlobalBus.ScreenNavigation.ActiveScreen);
+        Engine.Run(2, 0.016f);
+        RunFramesWhile(() => main.ProgressProviderViewModel.IsLocking);
+
+        // A preview whose generation failed (here for want of the photo booth) is generated again when the same settings are
+        // asked for next, rather than reported as made.
+        var preview = GameObject.Find("/PhotoBooth/PUMAOptimizationPreviewAvatar").GetComponent<VRoidStudio.Application.PUMA.VRoidStudioPUMAOptimizationPreviewAvatar>();
+        string outcome = null;
+        void Request(MilaBex.Studio.PhotoBooth.ViewModel booth)
+        {
+            outcome = null;
+            preview.UpdatePreviewOptimization(booth, VRoidStudio.PhotoBooth.MaterialReductionMode.High, VRoidStudio.PhotoBooth.AtlasResolution.Resolution_2K, false,
+                composition => outcome = "made", () => outcome = "failed", _ => { });
+            RunFramesWhile(() => outcome == null);
+        }
+        Request(null);
+        Assert.Equal("failed", outcome);
+        Request(screen.ObsoleteLegacyPhotoBoothViewModel.V1PhotoBooth);
+        Assert.Equal("made", outcome);
+        Back("Print3DScreenTransform");
+    }
 }

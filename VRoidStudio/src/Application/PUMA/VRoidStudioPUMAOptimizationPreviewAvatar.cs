@@ -135,10 +135,10 @@ namespace VRoidStudio.Application.PUMA {
             }
 
             var newOptimizationSettings = new OptimizationSettings(newMaterialReductionMode, newAtlasResolution);
-            // Settings unchanged means nothing to rebuild, unless the mesh changed and a reduced
-            // preview was just evicted; with mode None the reference model is used directly, so a
-            // mesh change needs no rebuild there.
-            if (newOptimizationSettings == optimizationSettings && (!meshChanged || newOptimizationSettings.MaterialReductionMode == MaterialReductionMode.None)) {
+            // Settings unchanged means nothing to rebuild while their reduced preview is cached (a
+            // mesh change just evicted it, and a failed generation left none); with mode None the
+            // reference model is used directly, so a mesh change needs no rebuild there.
+            if (newOptimizationSettings == optimizationSettings && (exportPreviewCache.ContainsKey(newOptimizationSettings) || newOptimizationSettings.MaterialReductionMode == MaterialReductionMode.None)) {
                 onSuccess(AvatarComposition.GetModelComposition(GetPreview()));
                 return;
             }
