@@ -81,4 +81,26 @@ public class UIShortcutAndMessagesTests
             Messages.CurrentCrowdinLanguageCode = "en";
         }
     }
+
+    [Fact]
+    public void DelayedActionRunsOnceForEachCall()
+    {
+        var context = System.Threading.SynchronizationContext.Current;
+        System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Threading.SynchronizationContext());
+        try
+        {
+            var runs = 0;
+            var delayed = MilaBex.UI.Util.DelayUtil.CreateDelayed(() => System.Threading.Interlocked.Increment(ref runs), 0.05f);
+            delayed();
+            delayed();
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (System.Threading.Volatile.Read(ref runs) < 2 && watch.ElapsedMilliseconds < 2000)
+                System.Threading.Thread.Sleep(10);
+            Assert.Equal(2, runs);
+        }
+        finally
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+        }
+    }
 }

@@ -22,9 +22,9 @@ namespace MilaBex.UI.Util
                 throw new InvalidOperationException("SynchronizationContext.Current is null");
             }
 
-            Timer timer = null;
             return () =>
             {
+                Timer timer = null;
                 timer = new Timer((object state) =>
                 {
                     timer?.Dispose();
