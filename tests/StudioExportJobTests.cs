@@ -195,6 +195,12 @@ public class StudioExportJobTests
             var image = new Texture2D(1, 1);
             Assert.True(image.LoadImage(File.ReadAllBytes(png)));
             Assert.Equal((800, 600), (image.width, image.height));
+            // A change of language keeps the custom size chosen.
+            MilaBex.UI.Messages.Messages.CurrentCrowdinLanguageCode = "ja";
+            MilaBex.UI.Messages.Messages.CurrentCrowdinLanguageCode = "en";
+            Engine.RunFrame(0.016f);
+            Assert.Equal(Texts.CapturePreset_Custom, presets.options[presets.value].text);
+            Assert.True(booth.CaptureSizeSetting.IsCustomSelected);
             // The panel took the custom size's aspect; back at Auto, it stretches again and the capture size follows the view.
             Assert.Equal(800f / 600f, view.rect.width / view.rect.height, 3);
             presets.value = 0;

@@ -82,8 +82,13 @@ namespace VRoidStudio.PhotoBooth
             items.Add(new ResolutionPresetItem(MessagesMap.Current["GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.CapturePreset_4k"], new Vector2(3840, 2160)));
             items.Add(new ResolutionPresetItem(MessagesMap.Current["GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.CapturePreset_Photo"], new Vector2(3840, 2560)));
             items.Add(new ResolutionPresetItem(MessagesMap.Current["GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.CapturePreset_8k"], new Vector2(7680, 4320)));
-            // Replaces the whole list, which drops any Custom entry while customItem still points
-            // to it.
+            // A Custom entry is made again in the new language at index 1, so the selected index
+            // still names the same entry in the replaced list.
+            if (customItem != null)
+            {
+                customItem = new ResolutionPresetItem(Messages.Current.GUI.AvatarEditor.PhotoBooth.PhotoBoothViewModel.CapturePreset_Custom, customItem.resolutionSize);
+                items.Insert(1, customItem);
+            }
             ResolutionPresetItems = items;
             OnPropertyChanged(nameof(ResolutionPresetItems));
         }
