@@ -286,7 +286,7 @@ namespace VRoidStudio.PhotoBooth
         }
 
         /// <summary>
-        /// Throws if SelectedIndex is out of range, e.g. after the list was rebuilt without Custom.
+        /// Throws if SelectedIndex is out of range.
         /// </summary>
         public Vector2 SelectedResolution => ResolutionPresetItems[SelectedIndex].resolutionSize;
 
