@@ -94,6 +94,7 @@ public class TransferableGeneratorTests
             Directory.Delete(directory, true);
         }
     }
+
     [Fact]
     public void V1SkinConverterDefaultsAMissingNormalMapToTheFlatNormalColour()
     {
