@@ -1146,6 +1146,16 @@ public class StudioJobTests
             Press(KeyCode.LeftControl, KeyCode.D);
             RunFramesWhile(() => accessories.Instances.Count == count);
             Assert.Equal(count + 1, accessories.Instances.Count);
+            // Delete removes the selected one; the other still lists the bones, and a bone chosen there becomes its parent (the
+            // model gives the choice back).
+            Press(KeyCode.Delete);
+            RunFramesWhile(() => accessories.Instances.Count != count);
+            var left = accessories.Instances.Single();
+            var head = left.Bones.FindIndex(bone => bone.humanBodyBone == HumanBodyBones.Head);
+            Assert.True(head > 0);
+            left.SelectedBoneIndex = head;
+            WaitForModel(edit);
+            Assert.Equal(head, left.SelectedBoneIndex);
         });
     }
 }

@@ -208,7 +208,7 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
         {
             _engine = engine;
             _engineViewModel = engineViewModel;
-            Bones = bones;
+            Bones = new List<BoneViewModel>(bones);
             this.transferableInfo = transferableInfo;
 
             // The listener is removed only in OnTransferableContentUpdated, once the group stops
