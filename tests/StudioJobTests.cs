@@ -306,6 +306,25 @@ public class StudioJobTests
                 WaitForModel(edit);
                 Assert.Equal(old, Shown());
             }
+            // A drag over the head with the view's brush tool adds a strand to the group. Clicked in the view (its pickable hair's click,
+            // with the Select tool), a width typed into the strand's own rows changes its pickable mesh; undo gives back the old mesh.
+            Click(Labelled<UnityEngine.UI.Button>(screen, design.DesignEditor.AvatarEditorCommonToolsDictionary["Brush"]));
+            var view = StudioViewPointerTests.View<VRoidStudio.GUI.UserControls.VRoidStudioAvatarCameraViewController>(main, "HairDesignEditorScreenTransform");
+            var at = StudioViewPointerTests.Over(view, GameObject.Find("UI3DTransform").GetComponentsInChildren<MeshCollider>().First(collider => collider.name == "BodyTransform"));
+            StudioViewPointerTests.Drag(view.view, PointerEventData.InputButton.Left, Enumerable.Range(-4, 9).Select(y => at + new Vector2(0, y)).ToArray());
+            WaitForModel(edit);
+            Click(Labelled<UnityEngine.UI.Button>(screen, design.DesignEditor.AvatarEditorCommonToolsDictionary["Select"]));
+            var brushed = design.DesignEditor.PickableHairs.Single();
+            brushed.OnPointerClick3D(default);
+            Assert.IsType<MilaBex.Studio.HairEditor.DesignEditor.HairStrand.ViewModel.BrushHairStrandNodeViewModel>(design.DesignEditor.SelectedItem);
+            string Brushed() => string.Join(" ", brushed.Mesh.Vertices);
+            var shape = Brushed();
+            Type(screen, "OverridingFloatPropertyItem", "Width", "0.09");
+            Assert.NotEqual(shape, Brushed());
+            Undo(edit);
+            WaitForModel(edit);
+            Assert.Equal(shape, Brushed());
+            Undo(edit);
             Undo(edit);
             RunFramesWhile(() => edit.GetCanUndo());
             // A procedural hair group, whose strands the bone editor groups below. Picked in the tool panel's hair list, a hair count typed

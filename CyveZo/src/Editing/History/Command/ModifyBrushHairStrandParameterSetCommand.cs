@@ -50,6 +50,7 @@ namespace CyveZo.Editing.History.Command
             // Attribute listeners are refreshed on undo as well, so panels showing the strand's
             // values reload them.
             eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrandAttributes, null);
+            eventNotifier.NotifyTransferableContentUpdated(hairStrandPath.TransferableId, TransferableContentType.HairStrand, new HairStrandUpdatedEventArgs(null, new[] { hairStrandPath }));
         }
 
 
