@@ -1166,14 +1166,17 @@ public class StudioJobTests
             RunFramesWhile(() => accessories.Instances.Count == count);
             Assert.Equal(count + 1, accessories.Instances.Count);
             // Delete removes the selected one; the other still lists the bones, and a bone chosen there becomes its parent (the
-            // model gives the choice back).
+            // model gives the choice back) with nothing thrown (the removed one's colours no longer follow the model).
             Press(KeyCode.Delete);
             RunFramesWhile(() => accessories.Instances.Count != count);
             var left = accessories.Instances.Single();
             var head = left.Bones.FindIndex(bone => bone.humanBodyBone == HumanBodyBones.Head);
             Assert.True(head > 0);
-            left.SelectedBoneIndex = head;
-            WaitForModel(edit);
+            NothingThrown(() =>
+            {
+                left.SelectedBoneIndex = head;
+                WaitForModel(edit);
+            });
             Assert.Equal(head, left.SelectedBoneIndex);
         });
     }

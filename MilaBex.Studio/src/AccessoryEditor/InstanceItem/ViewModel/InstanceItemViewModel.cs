@@ -641,6 +641,13 @@ namespace MilaBex.Studio.AccessoryEditor.InstanceItem.ViewModel
                 _engine.RemoveTransferableContentUpdatedEventListener(blendShape);
             }
             BlendShapes.Clear();
+            if (CategoryColorSelection != null)
+            {
+                foreach (var subColorSelection in CategoryColorSelection.ColorSelections.SelectMany(colorSelection => colorSelection.SubColorSelections))
+                {
+                    _engine.RemoveTransferableContentUpdatedEventListener(subColorSelection);
+                }
+            }
             CategoryColorSelection = null;
         }
 
