@@ -162,11 +162,49 @@ public class ModelCoreTests : IDisposable
         child.AddOrUpdateEager(new CyveZo.AssetStorage.EditableBundleCatalog.EagerEntry("CyveZoEagerBundleLoader", new("bundle-a", null), 2));
         child.AddOrUpdateEager(new CyveZo.AssetStorage.EditableBundleCatalog.EagerEntry("CyveZoEagerBundleLoader", new("bundle-b", null), 3));
 
+        // Before it is applied, the child lists the shadowed name once, and its catalog reads back.
+        Assert.Equal(new[] { 2ul, 3ul }, child.EagerEntries.Select(entry => entry.size).OrderBy(size => size));
+        Assert.Equal(2, CyveZo.AssetStorage.EditableBundleCatalog.FromJson(child.ToJson()).EagerEntries.Count());
+
         child.ApplyToParent();
 
         Assert.Equal(2ul, parent.GetEager("bundle-a").size);
         Assert.Equal(3ul, parent.GetEager("bundle-b").size);
         Assert.Equal(2, child.EagerEntries.Count());
+    }
+
+    [Fact]
+    public void BundleCatalogEagerEntryMadeLazyTurnsEagerAgain()
+    {
+        var catalog = new CyveZo.AssetStorage.EditableBundleCatalog();
+        catalog.AddOrUpdateLazy(new CyveZo.AssetStorage.EditableBundleCatalog.EagerEntry("CyveZoEagerBundleLoader", new("bundle-a", null), 1).ToLazy());
+
+        Assert.Equal("CyveZoLazyBundleLoader", catalog.GetLazy("bundle-a").method);
+        catalog.MakeEager("bundle-a");
+        Assert.Equal("CyveZoEagerBundleLoader", catalog.GetEager("bundle-a").method);
+    }
+
+    [Fact]
+    public void BakingAMeshClampsABoneIndexBeyondThePoseForTangentsAsForPositions()
+    {
+        var mesh = new ResolvedMesh
+        {
+            Vertices = new[] { Vector3.one },
+            Normals = new[] { Vector3.up },
+            Tangents = new[] { new Vector4(1, 0, 0, 1) },
+            BoneWeights = new[] { new BoneWeight { boneIndex0 = 1, weight0 = 1 } },
+            BlendShapes = new BlendShape[0],
+            Bindposes = new[] { Matrix4x4.identity },
+        };
+        var vertices = new Vector3[1];
+        var normals = new Vector3[1];
+        var tangents = new Vector4[1];
+        // The one bone turns a quarter about y.
+        CyveZo.Common.Algorithm.SkinningUtil.BakeInplace(mesh, new[] { Matrix4x4.Rotate(Quaternion.Euler(0, 90, 0)) }, new BlendShape[0],
+            vertices, normals, tangents, new BlendShape[0], out _, out _);
+
+        Assert.True(Vector3.Distance(new Vector3(1, 1, -1), vertices[0]) < 1e-5f);
+        Assert.True((new Vector4(0, 0, -1, 1) - tangents[0]).magnitude < 1e-5f);
     }
 
     [Fact]

@@ -143,12 +143,14 @@ namespace CyveZo.AssetStorage
 			}
 
 			/// <summary>
-			/// The method name is copied unchanged, so the lazy entry still names the eager loader
-			/// method.
+			/// The built-in eager loader becomes its lazy counterpart, the reverse of
+			/// <see cref="EditableBundleCatalog.MakeEager"/>; other method names are copied unchanged.
 			/// </summary>
 			public LazyEntry ToLazy()
 			{
-				return new LazyEntry(method, address, size);
+				return new LazyEntry(
+					method == "CyveZoEagerBundleLoader" ? "CyveZoLazyBundleLoader" : method,
+					address, size);
 			}
 		}
 
@@ -302,9 +304,9 @@ namespace CyveZo.AssetStorage
 				{
 					var inheritValues =
 						(inherit != null) ? inherit.Values : Enumerable.Empty<T>();
-					// A name shadowed in this layer shows up twice, once from here and once from
-					// the parent.
-					return entries.Values.Concat(inheritValues);
+					// A name shadowed in this layer is listed once, from here.
+					return entries.Values.Concat(
+						inheritValues.Where(x => !entries.ContainsKey(x.address.bundle)));
 				}
 			}
 

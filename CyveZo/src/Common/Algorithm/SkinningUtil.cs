@@ -706,10 +706,10 @@ namespace CyveZo.Common.Algorithm
                 var tangentInt = new Vector3(tangent.x, tangent.y, tangent.z);
                 var boneWeight = boneWeights[i];
                 var skinnedTangentInt = Vector3.zero;
-                skinnedTangentInt += boneWeight.weight0 * skinningMatrices[boneWeight.boneIndex0].MultiplyVector(tangentInt);
-                skinnedTangentInt += boneWeight.weight1 * skinningMatrices[boneWeight.boneIndex1].MultiplyVector(tangentInt);
-                skinnedTangentInt += boneWeight.weight2 * skinningMatrices[boneWeight.boneIndex2].MultiplyVector(tangentInt);
-                skinnedTangentInt += boneWeight.weight3 * skinningMatrices[boneWeight.boneIndex3].MultiplyVector(tangentInt);
+                skinnedTangentInt += boneWeight.weight0 * skinningMatrices[ClampBoneIndex(boneWeight.boneIndex0, skinningMatrices.Length)].MultiplyVector(tangentInt);
+                skinnedTangentInt += boneWeight.weight1 * skinningMatrices[ClampBoneIndex(boneWeight.boneIndex1, skinningMatrices.Length)].MultiplyVector(tangentInt);
+                skinnedTangentInt += boneWeight.weight2 * skinningMatrices[ClampBoneIndex(boneWeight.boneIndex2, skinningMatrices.Length)].MultiplyVector(tangentInt);
+                skinnedTangentInt += boneWeight.weight3 * skinningMatrices[ClampBoneIndex(boneWeight.boneIndex3, skinningMatrices.Length)].MultiplyVector(tangentInt);
                 var skinnedTangent = skinnedTangentInt.normalized;
                 // w keeps the source handedness sign, since skinning only moves the direction.
                 var skinnedTangent2 = new Vector4(skinnedTangent.x, skinnedTangent.y, skinnedTangent.z, tangent.w);
