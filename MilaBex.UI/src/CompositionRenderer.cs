@@ -32,9 +32,10 @@ namespace MilaBex.UI
         /// </summary>
         private void OnRenderImage(RenderTexture src, RenderTexture dest)
         {
-            // With no managers assigned, the method returns without blitting into dest.
+            // With no managers assigned, the scene is passed to dest as it is.
             if (_renderTextureManagers == null)
             {
+                Graphics.Blit(src, dest);
                 return;
             }
 
